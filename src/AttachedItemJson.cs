@@ -1,0 +1,66 @@
+using System;
+
+/// <summary>
+/// Item granted by mail or rewards; type is an E_Type value and index or amount are read according
+/// to it.
+/// </summary>
+[Serializable]
+public class AttachedItemJson
+{
+    public int type;
+    public int index;
+    public int amount;
+    public string provideType;
+
+    /// <summary>
+    /// These enums start at 1, so a value of 0 matches no member.
+    /// </summary>
+    public enum E_GuildType
+    {
+        GuildPoint = 1,
+        LoyaltyPoint,
+    }
+
+    public enum E_LuckyBox
+    {
+        Gold = 1,
+        HonorPoint,
+    }
+
+    public enum E_PointType
+    {
+        Stamina = 1,
+        FriendShipPoint,
+        HonorPoint,
+        RandEvolutionTicket,
+        SoulStamp,
+        Karma,
+        elemIcePoint,
+        elemElectricPoint,
+        elemEarthPoint,
+        elemFirePoint,
+    }
+
+    public enum E_Type
+    {
+        Gold = 1,
+        Gemstone = 2,
+        HeroGachaGrade = 3,
+        HeroGachaIndex = 4,
+        Point = 5,
+        RuneGacha = 6,
+        RuneIndex = 7,
+        HeroPackage = 8,
+        StaminaPotion = 9,
+        ExpPotion = 10,
+        GoldPotion = 11,
+        DailyGemPotion = 12,
+        HeroGachaGradeMaxLevel = 13,
+        RunePackage = 14,
+        LuckyBox = 15,
+        Clan = 16,
+        UserPointReset = 17,
+        Nickname = 18,
+    }
+    
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class Formula_Effect_Silence : Formula_Effect_Passive
+{
+    public Formula_Effect_Silence(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD) :
+        base(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD)
+    {
+    }
+
+    #region Implement Formula_Effect_Passive abstract function.
+
+    protected override void Activate()
+    {
+        // 產生持續特效物件
+        m_gameObjectFx = FxManager.instance.CreateFx(effectInfo.FxName, formula.avatar.transform, Vector3.zero);
+
+        // Resistance is applied again here on top of the reduction already made in the passive
+        // base, so a rate of 0.5 leaves a quarter of the duration.
+        lifeTime *= Mathf.Clamp01(1.0f - formula.currentStatus.GetResistRate(
+            m_avatarCaster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type));
+
+        // When full resistance drops the life time to zero, the silence counter is never raised.
+        if(lifeTime <= 0.0f)
+        {
+            isComplete = true;
+            return;
+        }
+
+        // Silence is a counter so overlapping silences stack; each Deactivate lowers it by one.
+        formula.cc_silence.value += 1;
+
+        Create_UI_HUD_Text();
+    }
+
+    protected override void Deactivate()
+    {
+        formula.cc_silence.value -= 1;
+
+        // 移除特效
+        if (null != m_gameObjectFx)
+        {
+            GameObject.Destroy(m_gameObjectFx);
+            m_gameObjectFx = null;
+        }
+    }
+
+    public override Color GetHUDColor()
+    {
+        return Color.gray;
+    }
+
+    public override eHUDType GetHUDType()
+    {
+        return eHUDType.text;
+    }
+
+    public override string GetHUDString()
+    {
+        return LocaleString.Find("Level.FormulaStatus.Silence");
+    }
+
+    public override string GetDescString()
+    {
+        return LocaleString.Find("Level.FormulaStatus.Silence");
+    }
+
+    #endregion
+}

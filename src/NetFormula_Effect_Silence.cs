@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds one silence count on the target while active; the counter lets overlapping silences stack.
+/// </summary>
+public class NetFormula_Effect_Silence : NetFormula_Effect_Passive
+{
+	public NetFormula_Effect_Silence( NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false )
+		: base( i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration )
+	{
+	}
+
+	protected override void Activate()
+	{
+		m_gameObjectFx = FxManager.instance.CreateFx( effectInfo.FxName, formula.avatar.transform, Vector3.zero );
+		// The resist scaling runs on top of the one already done by the passive base, so
+		// resistance is applied twice: with resist 0.5, LifeTime 4 becomes 1.
+		lifeTime *= Mathf.Clamp01( 1f - formula.currentStatus.GetResistRate( m_avatarCaster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type ) );
+
+		// A fully resisted silence finishes at once without touching the counter.
+		if ( lifeTime <= 0f )
+		{
+			isComplete = true;
+			return;
+		}
+
+		formula.cc_silence.value++;
+
+		Create_UI_HUD_Text();
+	}
+	protected override void Deactivate()
+	{
+		// Runs even when Activate returned early without incrementing, so the counter can be
+		// lowered below its earlier level.
+		formula.cc_silence.value--;
+		
+		if ( null != m_gameObjectFx )
+		{
+			Object.Destroy( m_gameObjectFx );
+			m_gameObjectFx = null;
+		}
+	}
+
+	public override Color GetHUDColor()								{	return Color.gray;	}
+	public override Formula_Effect.eHUDType GetHUDType()			{	return Formula_Effect.eHUDType.text;	}
+	public override string GetHUDString()							{	return LocaleString.Find( "Level.FormulaStatus.Silence" );	}
+	public override string GetDescString()							{	return LocaleString.Find( "Level.FormulaStatus.Silence" );	}
+};

@@ -1,0 +1,27 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.CodeDom.Compiler;
+
+[GeneratedCode("wsdl", "4.0.30319.18020")]
+[DesignerCategory("code")]
+[DebuggerStepThrough]
+public class P_MAILBOX_DAILYGEM_BUFF_REWARD_DCompletedEventArgs : AsyncCompletedEventArgs
+{
+	private object[] results;
+
+	public o_mailbox_dailygem_buff_reward_d Result
+	{
+		get
+		{
+			RaiseExceptionIfNecessary();
+			return (o_mailbox_dailygem_buff_reward_d)results[0];
+		}
+	}
+
+	internal P_MAILBOX_DAILYGEM_BUFF_REWARD_DCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+		: base(exception, cancelled, userState)
+	{
+		this.results = results;
+	}
+}

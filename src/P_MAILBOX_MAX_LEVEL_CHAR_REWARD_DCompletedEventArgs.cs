@@ -1,0 +1,27 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+
+[DebuggerStepThrough]
+[GeneratedCode("wsdl", "4.0.30319.18020")]
+[DesignerCategory("code")]
+public class P_MAILBOX_MAX_LEVEL_CHAR_REWARD_DCompletedEventArgs : AsyncCompletedEventArgs
+{
+	private object[] results;
+
+	public o_mailbox_max_level_char_reward_d Result
+	{
+		get
+		{
+			RaiseExceptionIfNecessary();
+			return (o_mailbox_max_level_char_reward_d)results[0];
+		}
+	}
+
+	internal P_MAILBOX_MAX_LEVEL_CHAR_REWARD_DCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+		: base(exception, cancelled, userState)
+	{
+		this.results = results;
+	}
+}

@@ -1,0 +1,7 @@
+public class Preload_Fx_Info
+{
+    /// <summary>
+    /// Name of an effect to load ahead of use.
+    /// </summary>
+    public readonly string FxName;
+}

@@ -1,0 +1,11 @@
+using GameKernel;
+
+/// <summary>
+/// Weekly arena reward row; DescKey is a locale key and RewardCount is the amount given.
+/// </summary>
+public class Record_ArenaWeeklyReward : Record 
+{
+    public readonly SecureInt Index = 0;
+    public readonly string DescKey = string.Empty;
+    public readonly SecureInt RewardCount = 0;
+}

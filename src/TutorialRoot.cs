@@ -1,0 +1,8 @@
+using UnityEngine;
+
+class TutorialRoot : MonoBehaviour {
+
+	void Awake() {
+		RootScript.Register( this );
+	}
+}

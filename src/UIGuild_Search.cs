@@ -1,0 +1,11 @@
+using UnityEngine;
+using AssetBundles;
+
+
+/// <summary>
+/// Empty component with no fields or methods.
+/// </summary>
+public class UIGuild_Search : MonoBehaviour
+{
+	
+}

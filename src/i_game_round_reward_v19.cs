@@ -1,0 +1,50 @@
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://dev.roundservice.example:7069")]
+public class i_game_round_reward_v19 {
+    private long i_user_noField;
+    private long i_game_noField;
+    private int i_mission_indexField;
+    private string xhashField;
+    
+    public i_game_round_reward_v19() {
+    }
+    
+    public long i_user_no {
+        get {
+            return this.i_user_noField;
+        }
+        set {
+            this.i_user_noField = value;
+        }
+    }
+    
+    public long i_game_no {
+        get {
+            return this.i_game_noField;
+        }
+        set {
+            this.i_game_noField = value;
+        }
+    }
+    
+    public int i_mission_index {
+        get {
+            return this.i_mission_indexField;
+        }
+        set {
+            this.i_mission_indexField = value;
+        }
+    }
+    
+    public string xhash {
+        get {
+            return this.xhashField;
+        }
+        set {
+            this.xhashField = value;
+        }
+    }
+}
