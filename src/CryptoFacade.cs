@@ -173,7 +173,7 @@ public class CryptoFacade
         where TInput : class
     {
         // The request is serialized as XML and then encrypted with the shared session key.
-        byte[] inputBinary = GameKernel.XmlFacade.SerializeByte<TInput>(input);
+        byte[] inputBinary = Security.XmlFacade.SerializeByte<TInput>(input);
         byte[] ret = cryptoProvider.Encrypt(inputBinary);
 
         string methodName = syncMethod.Method.Name;
@@ -197,7 +197,7 @@ public class CryptoFacade
         where TInput : class
         where TService : class, new()
     {
-        byte[] inputBinary = GameKernel.XmlFacade.SerializeByte<TInput>(input);
+        byte[] inputBinary = Security.XmlFacade.SerializeByte<TInput>(input);
         byte[] ret = cryptoProvider.Encrypt(inputBinary);
 
         var service = typeof(TService);
@@ -309,7 +309,7 @@ public class CryptoFacade
                     // throwing sends the flow to the error handlers.
                     byte[] binary = cryptoProvider.Decrypt(encrypted);
 
-                    TOutput decrypted = XmlFacade.Deserialize<TOutput>(binary);
+                    TOutput decrypted = Security.XmlFacade.DeserializeByte<TOutput>(binary);
 
                     reqContext.decryptedResponse = encrypted;
                     yield break;
@@ -415,6 +415,7 @@ public class CryptoFacade
             {
                 var coroutine2 = webFacade.Call<byte[]>(reqContext.endMethod, ar);
                 yield return coroutine2;
+                TOutput decrypted = null;
 
                 try
                 {
@@ -425,10 +426,9 @@ public class CryptoFacade
                     // Service responses are compressed, so they must be decompressed after
                     // decryption and before the XML is parsed.
                     string decompressed = StringCompressExt.DecompressString(binary);
-                    TOutput decrypted = XmlFacade.LoadFromString<TOutput>(decompressed);
+                    decrypted = Security.XmlFacade.LoadFromString<TOutput>(decompressed);
 
                     reqContext.decryptedResponse = encrypted;
-                    yield break;
                 }
                 catch (System.Net.WebException ex)
                 {
@@ -444,6 +444,7 @@ public class CryptoFacade
                     XnLog.Log.write("RetryLastRequestService() " + getRequestServiceLogInfo(reqContext), XnLog.Warning);
                     XnLog.Log.write(ex.ToString(), XnLog.Warning);
                 }
+                if (decrypted != null) { yield return decrypted; yield break; }
             }
 
             // The unknown error is checked first, so if both kinds were recorded only the

@@ -9,10 +9,6 @@ using System.ComponentModel;
 
 
 /// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
-[System.Diagnostics.DebuggerStepThroughAttribute()]
-[System.ComponentModel.DesignerCategoryAttribute("code")]
-[System.Web.Services.WebServiceBindingAttribute(Name="GameSoap", Namespace="http://dev.norvaria.example:7069")]
 public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol {
     
     /// <remarks/>

@@ -28,13 +28,13 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// field checked here, the result and any error are dropped without a trace.
     /// </summary>
     private void OnP_GAME_WAVE_ROUND_END_v20OperationCompleted(object arg) {
-        if ((this.brb != null)) {
+        if ((this.P_GAME_WAVE_ROUND_END_v20Completed != null)) {
             // InvokeAsync always hands back InvokeCompletedEventArgs, so this cast holds. Results
             // is only meaningful when Error is null and Cancelled is false.
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // The typed args wrap the raw results array. Reading the typed result when Error is
             // set throws instead of returning null.
-            this.brb(this, new P_GAME_WAVE_ROUND_END_v20CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_WAVE_ROUND_END_v20Completed(this, new P_GAME_WAVE_ROUND_END_v20CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -44,7 +44,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Bare style makes the input object itself the body element.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GET_AND_UPDATE_WAVE_RANK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GET_AND_UPDATE_WAVE_RANK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_get_and_update_wave_ranking P_GET_AND_UPDATE_WAVE_RANK(i_get_and_update_wave_ranking input) {
         // This blocks the calling thread until the response arrives or the timeout expires. SOAP
         // faults and transport errors surface here as exceptions.
@@ -100,9 +100,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// handler, the work is done but nothing is reported.
     /// </summary>
     private void OnP_GET_AND_UPDATE_WAVE_RANKOperationCompleted(object arg) {
-        if ((this.brc != null)) {
+        if ((this.P_GET_AND_UPDATE_WAVE_RANKCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brc(this, new P_GET_AND_UPDATE_WAVE_RANKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GET_AND_UPDATE_WAVE_RANKCompleted(this, new P_GET_AND_UPDATE_WAVE_RANKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -111,7 +111,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// the server address means changing every one of these attributes.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_tower_round_start P_GAME_TOWER_ROUND_START(i_game_tower_round_start input) {
         // This is a blocking call, so it stalls the caller's thread, including a game loop thread,
         // for the whole round trip.
@@ -159,9 +159,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Completion for tower round start. Nothing is raised when no handler is attached.
     /// </summary>
     private void OnP_GAME_TOWER_ROUND_STARTOperationCompleted(object arg) {
-        if ((this.brd != null)) {
+        if ((this.P_GAME_TOWER_ROUND_STARTCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brd(this, new P_GAME_TOWER_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_TOWER_ROUND_STARTCompleted(this, new P_GAME_TOWER_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -170,7 +170,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// server operations. Only the operation name separates them.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_round_reward_v19 P_GAME_TOWER_ROUND_REWARD(i_game_round_reward_v19 input) {
         // The operation name picks the tower reward endpoint. Reusing the input type does not
         // route to pig rewards.
@@ -215,9 +215,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Tower reward completion. Errors are visible only through the handler's args.
     /// </summary>
     private void OnP_GAME_TOWER_ROUND_REWARDOperationCompleted(object arg) {
-        if ((this.bre != null)) {
+        if ((this.P_GAME_TOWER_ROUND_REWARDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bre(this, new P_GAME_TOWER_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_TOWER_ROUND_REWARDCompleted(this, new P_GAME_TOWER_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -225,7 +225,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// The tower round end uses the same ShdValue header.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_TOWER_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_tower_round_end P_GAME_TOWER_ROUND_END(i_game_tower_round_end input) {
         // This blocks until the server replies.
         object[] results = this.Invoke("P_GAME_TOWER_ROUND_END", new object[] {
@@ -265,9 +265,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Tower round-end completion. Without a handler, the outcome is dropped.
     /// </summary>
     private void OnP_GAME_TOWER_ROUND_ENDOperationCompleted(object arg) {
-        if ((this.brf != null)) {
+        if ((this.P_GAME_TOWER_ROUND_ENDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brf(this, new P_GAME_TOWER_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_TOWER_ROUND_ENDCompleted(this, new P_GAME_TOWER_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -276,7 +276,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// version suffix. The server side must accept that pairing.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PLAY_BOARD_R_V21", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PLAY_BOARD_R_V21", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_play_board_r P_GAME_PLAY_BOARD_R_V21(i_game_play_board_r input) {
         // The operation name includes the V21 suffix, and it must match the method name exactly.
         object[] results = this.Invoke("P_GAME_PLAY_BOARD_R_V21", new object[] {
@@ -316,9 +316,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Play board completion is delivered only through the handler field checked here.
     /// </summary>
     private void OnP_GAME_PLAY_BOARD_R_V21OperationCompleted(object arg) {
-        if ((this.brg != null)) {
+        if ((this.P_GAME_PLAY_BOARD_R_V21Completed != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brg(this, new P_GAME_PLAY_BOARD_R_V21CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PLAY_BOARD_R_V21Completed(this, new P_GAME_PLAY_BOARD_R_V21CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -326,7 +326,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// History flags update. The header member must already be set.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_HISTORYFLAGS_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_HISTORYFLAGS_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_record_historyflags_u P_GAME_RECORD_HISTORYFLAGS_U(i_game_record_historyflags_u input) {
         // This blocks until the server confirms the update.
         object[] results = this.Invoke("P_GAME_RECORD_HISTORYFLAGS_U", new object[] {
@@ -366,9 +366,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// If no handler is attached, a failed flag update leaves no trace on the client.
     /// </summary>
     private void OnP_GAME_RECORD_HISTORYFLAGS_UOperationCompleted(object arg) {
-        if ((this.brh != null)) {
+        if ((this.P_GAME_RECORD_HISTORYFLAGS_UCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brh(this, new P_GAME_RECORD_HISTORYFLAGS_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_RECORD_HISTORYFLAGS_UCompleted(this, new P_GAME_RECORD_HISTORYFLAGS_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -376,7 +376,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Friendship point update, with the same header and namespace rules.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_FRIENDSHIP_POINT_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_RECORD_FRIENDSHIP_POINT_U", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_record_friendship_point_u P_GAME_RECORD_FRIENDSHIP_POINT_U(i_game_record_friendship_point_u input) {
         // This blocks until the server replies.
         object[] results = this.Invoke("P_GAME_RECORD_FRIENDSHIP_POINT_U", new object[] {
@@ -416,9 +416,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Friendship point completion. The result is dropped when no handler is attached.
     /// </summary>
     private void OnP_GAME_RECORD_FRIENDSHIP_POINT_UOperationCompleted(object arg) {
-        if ((this.bri != null)) {
+        if ((this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bri(this, new P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted(this, new P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -427,7 +427,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// and method name must all keep that exact spelling.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/GAME_EVENT_R", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/GAME_EVENT_R", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_event_r GAME_EVENT_R(i_game_event_r input) {
         // This blocks until the event data arrives.
         object[] results = this.Invoke("GAME_EVENT_R", new object[] {
@@ -467,9 +467,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Event read completion. It is raised only when a handler is attached.
     /// </summary>
     private void OnGAME_EVENT_ROperationCompleted(object arg) {
-        if ((this.brj != null)) {
+        if ((this.GAME_EVENT_RCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brj(this, new GAME_EVENT_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.GAME_EVENT_RCompleted(this, new GAME_EVENT_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -477,7 +477,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig round start, with the same header and namespace rules.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_START", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_pig_round_start P_GAME_PIG_ROUND_START(i_game_pig_round_start input) {
         // This blocks until the server replies.
         object[] results = this.Invoke("P_GAME_PIG_ROUND_START", new object[] {
@@ -517,9 +517,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig round-start completion. Nothing is raised when no handler is attached.
     /// </summary>
     private void OnP_GAME_PIG_ROUND_STARTOperationCompleted(object arg) {
-        if ((this.brk != null)) {
+        if ((this.P_GAME_PIG_ROUND_STARTCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brk(this, new P_GAME_PIG_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PIG_ROUND_STARTCompleted(this, new P_GAME_PIG_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -528,7 +528,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// pig endpoint.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_REWARD", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_round_reward_v19 P_GAME_PIG_ROUND_REWARD(i_game_round_reward_v19 input) {
         // The operation name routes the call to pig rewards.
         object[] results = this.Invoke("P_GAME_PIG_ROUND_REWARD", new object[] {
@@ -568,9 +568,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig reward completion. Errors are visible only through the handler's args.
     /// </summary>
     private void OnP_GAME_PIG_ROUND_REWARDOperationCompleted(object arg) {
-        if ((this.brl != null)) {
+        if ((this.P_GAME_PIG_ROUND_REWARDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brl(this, new P_GAME_PIG_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PIG_ROUND_REWARDCompleted(this, new P_GAME_PIG_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -578,7 +578,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig round end, with the same header and namespace rules.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
-    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+    [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GAME_PIG_ROUND_END", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
     public o_game_pig_round_end P_GAME_PIG_ROUND_END(i_game_pig_round_end input) {
         // This blocks until the server replies.
         object[] results = this.Invoke("P_GAME_PIG_ROUND_END", new object[] {
@@ -618,9 +618,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig round-end completion. The outcome is dropped when no handler is attached.
     /// </summary>
     private void OnP_GAME_PIG_ROUND_ENDOperationCompleted(object arg) {
-        if ((this.brm != null)) {
+        if ((this.P_GAME_PIG_ROUND_ENDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brm(this, new P_GAME_PIG_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PIG_ROUND_ENDCompleted(this, new P_GAME_PIG_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Schema;
 using ManagedWebService;
-using RootScript;
+using static RootScript;
 using LitJson;
 using GameKernel;
 

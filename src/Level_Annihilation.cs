@@ -565,7 +565,7 @@ public class Level_Annihilation : Level
 		if (listLevelUp.Count == 0)
 			yield break;
 
-        WebServiceFacade<Schema.Game> webFacade = new WebServiceFacade<Schema.Game>();
+        WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
         {
             webFacade.Service.EShdValue = CryptoFacade._header;
 			CryptoFacade.serviceMethod<o_character_levelexp_u, i_character_levelexp_u> web107_handler = webFacade.Service.P_CHARACTER_LEVELEXP_U;
@@ -578,7 +578,7 @@ public class Level_Annihilation : Level
 			param.i_char_list = listLevelUp.ToArray();
 			
 
-            CoroutineExention.Coroutine<o_character_levelexp_u> ar_web107_handler_encrypt = CryptoFacade.EncryptCallServiceEx<o_character_levelexp_u, i_character_levelexp_u, Schema.Game>(webFacade, web107_handler, web107_req_encryption, web107_res_encryption, param);
+            CoroutineExention.Coroutine<o_character_levelexp_u> ar_web107_handler_encrypt = CryptoFacade.EncryptCallServiceEx<o_character_levelexp_u, i_character_levelexp_u, Game>(webFacade, web107_handler, web107_req_encryption, web107_res_encryption, param);
             yield return ar_web107_handler_encrypt.coroutine;
 
             o_character_levelexp_u output = ar_web107_handler_encrypt.Value;
@@ -675,7 +675,7 @@ public class Level_Annihilation : Level
 	{
 		yield return RootScript.StartRootCoroutine( PlatformService.instance.Coroutine_UpdateXignCode() );
 
-		WebServiceFacade<Schema.Game> webFacade = new WebServiceFacade<Schema.Game>();
+		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
         {
             webFacade.Service.EShdValue = CryptoFacade._header;
 
@@ -715,7 +715,7 @@ public class Level_Annihilation : Level
 			param.i_add_hero_exp_total = take_total_char_exp;
 			param.i_play_real_sec = (int)playtime;
 
-			CoroutineExention.Coroutine<o_game_round_end> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_game_round_end, i_game_round_end, Schema.Game>( webFacade, web_handler, web_req_encryption, web_res_encryption, param );
+			CoroutineExention.Coroutine<o_game_round_end> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_game_round_end, i_game_round_end, Game>( webFacade, web_handler, web_req_encryption, web_res_encryption, param );
             yield return arEncrypt.coroutine;
 
             o_game_round_end output = arEncrypt.Value;
@@ -775,7 +775,7 @@ public class Level_Annihilation : Level
 	{
 		yield return RootScript.StartRootCoroutine( PlatformService.instance.Coroutine_UpdateXignCode() );
 
-		WebServiceFacade<Schema.Game> webFacade = new WebServiceFacade<Schema.Game>();
+		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
         {
             webFacade.Service.EShdValue = CryptoFacade._header;
 
@@ -813,7 +813,7 @@ public class Level_Annihilation : Level
 			param.i_add_hero_exp_total = take_total_char_exp;
 			param.i_play_real_sec = (int)playtime;
 
-			CoroutineExention.Coroutine<o_game_round_end> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_game_round_end, i_game_round_end, Schema.Game>( webFacade, web_handler, web_req_encryption, web_res_encryption, param );
+			CoroutineExention.Coroutine<o_game_round_end> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_game_round_end, i_game_round_end, Game>( webFacade, web_handler, web_req_encryption, web_res_encryption, param );
             yield return arEncrypt.coroutine;
 
             o_game_round_end output = arEncrypt.Value;
@@ -891,7 +891,7 @@ public class Level_Annihilation : Level
 		rewardResult = 2;
 
 		//  최초 1회 클리어 보상, 제조법 등 보상 처리
-		WebServiceFacade<Schema.Game> webFacade = new WebServiceFacade<Schema.Game>();
+		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
         {
 			webFacade.Service.EShdValue = CryptoFacade._header;
 
@@ -908,7 +908,7 @@ public class Level_Annihilation : Level
 			param.i_user_no = Player_Info.instance.User_no;
 			param.xhash = hash;
 
-			CoroutineExention.Coroutine<o_game_round_reward_v19> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_game_round_reward_v19, i_game_round_reward_v19, Schema.Game>( webFacade, web001_handler, web001_req_encryption, web001_res_encryption, param );
+			CoroutineExention.Coroutine<o_game_round_reward_v19> arEncrypt = CryptoFacade.EncryptCallServiceEx<o_game_round_reward_v19, i_game_round_reward_v19, Game>( webFacade, web001_handler, web001_req_encryption, web001_res_encryption, param );
 			yield return arEncrypt.coroutine;
 
 			o_game_round_reward_v19 output = arEncrypt.Value;

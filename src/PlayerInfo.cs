@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using ManagedWebService;
 using UnityEngine;
 using LitJson;
-using RootScript;
+using static RootScript;
 using System.Net;
 using System.Reflection;
 
@@ -21,18 +21,18 @@ public class PlayerInfoInitializer : IAppInitializer
     {
         Player_Info pinfo = new Player_Info();
         pinfo.Initialize();
-        RootScript.RootScript.Register<Player_Info>(pinfo);
+        RootScript.Register<Player_Info>(pinfo);
         RecruitHero_Info rinfo = new RecruitHero_Info();
         rinfo.Initialize();
-        RootScript.RootScript.Register<RecruitHero_Info>(rinfo);
+        RootScript.Register<RecruitHero_Info>(rinfo);
         Reward_Info atkRewardInfo = new Reward_Info();
         atkRewardInfo.Initialize();
-        RootScript.RootScript.Register<Reward_Info>(atkRewardInfo);
+        RootScript.Register<Reward_Info>(atkRewardInfo);
         BuyHero_Info bhinfo = new BuyHero_Info();
         bhinfo.Initialize();
-        RootScript.RootScript.Register<BuyHero_Info>(bhinfo);
+        RootScript.Register<BuyHero_Info>(bhinfo);
 
-        RootScript.RootScript.RegisterWebServiceHelper(new HodWebServiceHelper());
+        RootScript.RegisterWebServiceHelper(new HodWebServiceHelper());
 
         // for gem
         JsonMapper.RegisterImporter((int input) =>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 
 using GameKernel;
-using GameKernel.Http2.Web.UnityService;
 
 public class RankingManager  {
 
@@ -1598,7 +1597,7 @@ public class RankingManager  {
 
         // Call web service
         var arEncrypt =
-            CryptoFacade.EncryptCallServiceEx<o_game_record_rank_reset_u, i_game_record_rank_reset_u, GameKernel.Http2.Web.UnityService.Game>(
+            CryptoFacade.EncryptCallServiceEx<o_game_record_rank_reset_u, i_game_record_rank_reset_u, Game>(
                 webFacade,
                 webFacade.Service.P_GAME_RECORD_RANK_RESET_U,
                 webFacade.Service.BeginSP_CALL_RAW_GAME,
@@ -1683,7 +1682,7 @@ public class RankingManager  {
 
 		// Call web service
 		var arEncrypt =
-		    CryptoFacade.EncryptCallServiceEx<o_game_record_ranking_reward_c, i_game_record_ranking_reward_c, GameKernel.Http2.Web.UnityService.Game>(
+		    CryptoFacade.EncryptCallServiceEx<o_game_record_ranking_reward_c, i_game_record_ranking_reward_c, Game>(
 			    webFacade,
 			    webFacade.Service.P_GAME_RECORD_RANKING_REWARD_C,
 			    webFacade.Service.BeginSP_CALL_RAW_GAME,

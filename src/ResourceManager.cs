@@ -610,6 +610,8 @@ public class ResourceManager
 
     }
 
+    public T PreloadObject<T>(string i_stringPrefabName) where T : Object { return PreloadObject<T>(i_stringPrefabName, false); }
+
     /// <summary>
     /// 프리팹을 미리 로딩합니다.
     /// </summary>

@@ -515,6 +515,28 @@ public class RootScript : MonoBehaviour
     {
         return StartRootCoroutine(coroutine_RetryWaiting(Code));
     }
+
+    // Longest wait for one encrypted call; RetryLastRequestService blocks on 60% of it.
+    public const float MAX_WEB_WAIT_SECONDS = 30f;
+
+    /// <summary>
+    /// A transport failure: with no answer from the server it is a request failure (-999999),
+    /// with an answer a response failure (-999998), the codes the helper's popups know.
+    /// </summary>
+    static public UnityEngine.Coroutine HandleWebError(WebResponseErrorEventArgs error)
+    {
+        Debug.LogWarning(string.Format("web error {0} {1}", error.Status, error.StatusCode));
+        return HandleRequestFailedWebService(error.StatusCode == 0 ? -999999 : -999998);
+    }
+
+    /// <summary>
+    /// Any other failure (timeout, a reply that does not decrypt or parse) is a response failure.
+    /// </summary>
+    static public UnityEngine.Coroutine HandleUnknownError(System.Exception error)
+    {
+        Debug.LogWarning("web call failed: " + error.Message);
+        return HandleRequestFailedWebService(-999998);
+    }
     
     static private IEnumerator coroutine_HandleLogicErrorWebService<TOutput>(TOutput output) where TOutput : class, new()
     {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RootScript;
+using static RootScript;
 
 /// <summary>
 /// Runs each listed initializer once at Start, in list order, then destroys its own GameObject so

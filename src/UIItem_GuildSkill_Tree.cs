@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 using MessagePack;
 
 // 스킬 빌드 type item

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-[UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", UIPanelPrefabAttribute.eAnchor.Center)]
+[UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", "Anchor_Center")]
 public class UIPanel_Setting : MonoBehaviour
 {
 	public UICheckbox bgmOnCheckBox;

@@ -21,7 +21,7 @@ public class UITextureFromAssetBundle : UITexture
                 return;
             }
 
-            Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + value);
+            Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + value, null, Vector3.zero);
             if (null == tex)
             {
                 this.enabled = false;

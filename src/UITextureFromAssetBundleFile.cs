@@ -17,7 +17,7 @@ public class UITextureFromAssetBundleFile : UITexture
         if (string.IsNullOrEmpty(textureName))
             return;
 
-        Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + textureName);
+        Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + textureName, null, Vector3.zero);
         if (null == tex)
             return;
 

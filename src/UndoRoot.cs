@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RootScript;
+using static RootScript;
 using GameKernel;
 using System.Linq;
 

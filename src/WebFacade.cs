@@ -3,7 +3,7 @@ public class WebFacade
   /// <summary>
   /// Root address without a trailing slash. The service paths below are joined to it with "/".
   /// </summary>
-  public static string ServiceBaseUrl { get; set; }
+  public static string ServiceBaseUrl { get; set; } = SystemValue.service_url;
 
   /// <summary>
   /// Paths are relative to ServiceBaseUrl, and the version segment differs per service.

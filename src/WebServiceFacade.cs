@@ -9,6 +9,16 @@ public class WebServiceFacade<TService> where TService : class, new()
 {
   private TService _service;
 
+  /// <summary>
+  /// Service o_result codes the callers name: the procedure's code plus an ordinal
+  /// (WebServiceErrorCode.Procedure).
+  /// </summary>
+  public enum eServiceError
+  {
+    ARENA_PVP_RECORD_RESET_U_CHECK_WEEK = 221_600_001,
+    PVP_OVER_MAX_REWARD_COUNT = 221_630_001,
+  }
+
   public WebServiceFacade()
   {
     refreshService();
@@ -93,6 +103,51 @@ public class WebServiceFacade<TService> where TService : class, new()
     get
     {
       return this._service;
+    }
+  }
+
+  /// <summary>
+  /// What a Call gave: Value is the method's return value, or throws what the method threw.
+  /// </summary>
+  public class CallResult<TResult>
+  {
+    private readonly TResult value;
+    private readonly Exception error;
+
+    public CallResult(TResult value, Exception error)
+    {
+      this.value = value;
+      this.error = error;
+    }
+
+    public TResult Value
+    {
+      get
+      {
+        if (error != null)
+          throw error;
+        return value;
+      }
+    }
+  }
+
+  /// <summary>
+  /// Runs one method of the service (found by reflection, e.g. a Begin or End of its calls) with
+  /// these arguments, at once; the outcome is in the result's Value.
+  /// </summary>
+  public CallResult<TResult> Call<TResult>(System.Reflection.MethodInfo method, params object[] args)
+  {
+    // A facade made before InitializeCrypto (the user login) still sends the current header.
+    System.Reflection.PropertyInfo header = typeof(TService).GetProperty("EShdValue");
+    if (header != null && CryptoFacade._header != null)
+      header.SetValue(this._service, CryptoFacade._header, null);
+    try
+    {
+      return new CallResult<TResult>((TResult)method.Invoke(this._service, args), null);
+    }
+    catch (System.Reflection.TargetInvocationException ex)
+    {
+      return new CallResult<TResult>(default(TResult), ex.InnerException);
     }
   }
   

@@ -35,6 +35,13 @@ namespace Security
             return DeSerializeFromByte(input, typeof(T)) as T;
         }
         /// <summary>
+        /// Reads XML text in the form SerializeByte writes (the type's XmlType namespace as default).
+        /// </summary>
+        static public T LoadFromString<T>(string input) where T : class
+        {
+            return DeserializeByte<T>(Encoding.UTF8.GetBytes(input));
+        }
+        /// <summary>
         /// Turns bytes back into an object. The default namespace comes from the type's own XmlType
         /// attribute, matching SerializeToByte, so the two round-trip.
         /// </summary>

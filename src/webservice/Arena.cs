@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+global using webservice;
 namespace webservice {
     using System;
     using System.Web.Services;

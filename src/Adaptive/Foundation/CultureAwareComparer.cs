@@ -34,7 +34,7 @@ internal sealed class CultureAwareComparer : System.StringComparer
 		return retval;
 	}
 
-	public override bool Equals(Object obj)
+	public override bool Equals(object obj)
 	{
 		CultureAwareComparer comparer = null;
 		bool retval = false;

@@ -1,0 +1,156 @@
+// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest sign-in, no friends, push, billing that never pays.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SimpleJSON;
+using UnityEngine;
+
+/// <summary>
+/// Answers the plug-in calls that TALNORELMethods makes through AndroidJavaClass the way the device
+/// does: one frame later, by SendMessage of a JSON text to the named receiver object. Only a guest
+/// signs in (its open id is made once and kept in a file under persistentDataPath); a Garena or
+/// Facebook sign-in fails, the friend lists are empty, push registration needs no answer, and a
+/// purchase, the rebate list and a redeem all answer with a failure flag: nothing is ever paid.
+/// No token is issued.
+/// </summary>
+public static class PlatformBridge
+{
+	const string PluginClass = "com.calsaria.unity.plugin.TALNORELMethods";
+	/// <summary>Any flag but 0 is a failure to the callbacks.</summary>
+	const int Failed = 1;
+
+	static readonly Queue<string[]> answers = new Queue<string[]>();
+	static GameObject courier;
+	static string signedInOpenID = string.Empty;
+
+	public static void Install()
+	{
+		AndroidJavaClass.AndroidBridge = Call;
+	}
+
+	static object Call(string className, string method, object[] args)
+	{
+		if (className != PluginClass)
+			return null;
+
+		switch (method)
+		{
+			case "getInstance":
+				return new AndroidJavaObject(PluginClass);
+			case "TALNORELLoginPlatform":
+				Login((int)args[1]);
+				break;
+			case "TALNORELLogoutPlatform":
+				signedInOpenID = string.Empty;
+				Answer("TALNORELLogin", "_SetLoginResult", LoginResult(0, 0, string.Empty));
+				break;
+			case "TALNORELLoadFriendsGroup":
+			case "TALNORELLoadAppFriendsGroup":
+				JSONClass groups = new JSONClass();
+				groups["flag"] = new JSONData(0);
+				groups["groups"] = new JSONArray();
+				Answer("TALNORELFriends", "_SetGroupFriends", groups.ToString());
+				break;
+			case "TALNORELLoadGroupFriendsInfo":
+				Answer("TALNORELFriends", "_SetGroupFriendsInfo", FriendsInfo((string)args[0]));
+				break;
+			case "TALNORELPurchase":
+				JSONClass payment = new JSONClass();
+				payment["purchaseRetFlag"] = new JSONData((int)TORVITRO.PurchaseRetFlag.FAILED);
+				payment["serverID"] = new JSONData((int)args[1]);
+				Answer("TALNORELPayment", "_SetPaymentResult", payment.ToString());
+				break;
+			case "TALNORELGetRebateIDList":
+				JSONClass rebates = new JSONClass();
+				rebates["flag"] = new JSONData(Failed);
+				rebates["ids"] = new JSONArray();
+				Answer("TALNORELPayment", "_SetRebateIDsInfo", rebates.ToString());
+				break;
+			case "TALNORELRedeemAll":
+				JSONClass redeem = new JSONClass();
+				redeem["flag"] = new JSONData(Failed);
+				redeem["totalRedeemed"] = new JSONData(0);
+				redeem["redeemItems"] = new JSONArray();
+				Answer("TALNORELPayment", "_SetRedeemInfo", redeem.ToString());
+				break;
+		}
+		Debug.Log("[PlatformBridge] " + method);
+		return null;
+	}
+
+	static void Login(int platform)
+	{
+		if (platform != (int)TORVITRO.ePlatform.ePlatform_Guest)
+		{
+			Answer("TALNORELLogin", "_SetLoginResult", LoginResult(Failed, platform, string.Empty));
+			return;
+		}
+
+		string file = Path.Combine(Application.persistentDataPath, "guest_openid.txt");
+		if (!File.Exists(file))
+			File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+		signedInOpenID = File.ReadAllText(file).Trim();
+		Answer("TALNORELLogin", "_SetLoginResult", LoginResult(0, platform, signedInOpenID));
+	}
+
+	static string LoginResult(int flag, int platform, string openID)
+	{
+		JSONClass login = new JSONClass();
+		login["flag"] = new JSONData(flag);
+		login["platform"] = new JSONData(platform);
+		login["openID"] = openID;
+		login["token"] = new JSONArray();
+		return login.ToString();
+	}
+
+	/// <summary>
+	/// Of the asked ids ({"IDList":[...]}) only the signed-in guest is known: its profile is blank.
+	/// </summary>
+	static string FriendsInfo(string request)
+	{
+		JSONArray info = new JSONArray();
+		foreach (JSONNode id in JSON.Parse(request)["IDList"].Children)
+		{
+			if (signedInOpenID.Length == 0 || id.Value != signedInOpenID)
+				continue;
+			JSONClass user = new JSONClass();
+			user["platform"] = new JSONData((int)TORVITRO.ePlatform.ePlatform_Guest);
+			user["openID"] = signedInOpenID;
+			user["nickName"] = string.Empty;
+			user["iconURL"] = string.Empty;
+			user["gender"] = new JSONData(0);
+			info.Add(user);
+		}
+		JSONClass answer = new JSONClass();
+		answer["flag"] = new JSONData(0);
+		answer["info"] = info;
+		return answer.ToString();
+	}
+
+	static void Answer(string receiver, string callback, string json)
+	{
+		answers.Enqueue(new[] { receiver, callback, json });
+		if (courier == null)
+		{
+			courier = new GameObject("PlatformBridge");
+			UnityEngine.Object.DontDestroyOnLoad(courier);
+			courier.AddComponent<Courier>();
+		}
+	}
+
+	/// <summary>Hands the queued answers over at the next frame.</summary>
+	class Courier : MonoBehaviour
+	{
+		void Update()
+		{
+			for (int n = answers.Count; n > 0; --n)
+			{
+				string[] answer = answers.Dequeue();
+				Debug.Log("[PlatformBridge] " + answer[0] + "." + answer[1] + " " + answer[2]);
+				GameObject receiver = GameObject.Find(answer[0]);
+				if (receiver != null)
+					receiver.SendMessage(answer[1], answer[2]);
+			}
+		}
+	}
+}

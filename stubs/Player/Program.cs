@@ -1,0 +1,51 @@
+// The host's part, standing in for the Unity player: it sets the engine stand-in's paths, builds
+// each scene in code (Scenes.cs) and runs frames until Application.Quit or the frame bound.
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public const float FrameTime = 1.0f / 30.0f;
+
+	/// <summary>Usage: Player.exe [--frames N]   (N = 0 or absent: run until Application.Quit)</summary>
+	public static int Main(string[] args)
+	{
+		int maxFrames = 0;
+		for (int i = 0; i + 1 < args.Length; ++i)
+		{
+			if (args[i] == "--frames")
+				maxFrames = int.Parse(args[i + 1]);
+		}
+
+		Setup(FindRoot());
+		EngineHost.LoadFirstScene("Splash");
+		while (!EngineHost.QuitRequested && (maxFrames == 0 || EngineHost.FrameCount < maxFrames))
+		{
+			EngineHost.RunFrame(FrameTime);
+			Thread.Sleep((int)(FrameTime * 1000));
+		}
+		Console.WriteLine("[Player] stopped after " + EngineHost.FrameCount + " frames in scene " + Application.loadedLevelName);
+		return 0;
+	}
+
+	/// <summary>Points the engine stand-in at the project's folders and at the scene builder.</summary>
+	public static void Setup(string root)
+	{
+		EngineHost.ResourcesPath = Path.Combine(root, Path.Combine("src", "Resources"));
+		EngineHost.DataPath = Path.Combine(root, Path.Combine("run", "Data"));
+		EngineHost.PersistentDataPath = Path.Combine(EngineHost.DataPath, "_Data");
+		Directory.CreateDirectory(EngineHost.PersistentDataPath);
+		EngineHost.SceneBuilder = Scenes.Build;
+	}
+
+	/// <summary>The project's root: the first folder above the program that holds Game.sln.</summary>
+	public static string FindRoot()
+	{
+		string dir = AppDomain.CurrentDomain.BaseDirectory;
+		while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+		return dir ?? Directory.GetCurrentDirectory();
+	}
+}

@@ -1,0 +1,238 @@
+// Stand-in for the game servers' logic: plain replies of the client's own reply types, from a small per-user state.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+
+static class Replies
+{
+    class Account
+    {
+        public long user_no;
+        public string session, platform_id, nick_name = string.Empty, history_flags = string.Empty;
+        public uint user_level = 1, user_exp, money, gem_stone;
+        public long last_game_no;
+        public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index
+        public readonly List<int[]> party = new List<int[]>();      // hero position, group_no, slot_no
+    }
+
+    static readonly Dictionary<string, Account> bySession = new Dictionary<string, Account>();
+    static readonly Dictionary<string, Account> byPlatformId = new Dictionary<string, Account>();
+    static long lastUserNo = 100000, lastCharNo = 1000000, lastGameNo;
+
+    /// <summary>Starter heroes and party: set by StandInServers from the shipped data (hero index, group, slot).</summary>
+    internal static readonly List<int[]> starterParty = new List<int[]>();
+
+    /// <summary>
+    /// The reply to one call: o_result 0, the request's fields copied where the reply has the same name (i_x to o_x),
+    /// the account's values where the call is about them, else empty values (strings "", arrays empty, times now).
+    /// </summary>
+    public static object Make(string method, Type type, object input, string session)
+    {
+        if (type == typeof(void)) return null;
+        object output = New(type, 0);
+        if (input != null && output != null && !(output is string))
+            foreach (var member in Members(output.GetType()))
+            {
+                var source = Member(input.GetType(), member.Name) ?? (member.Name.StartsWith("o_") ? Member(input.GetType(), "i_" + member.Name.Substring(2)) : null);
+                if (source != null && member.Type.IsAssignableFrom(source.Type)) member.Set(output, source.Get(input));
+            }
+        lock (bySession)
+        {
+            Account account = null;
+            if (session != null) bySession.TryGetValue(session, out account);
+            Fill(method, output, input, account);
+        }
+        return output;
+    }
+
+    static void Fill(string method, object output, object input, Account account)
+    {
+        switch (method)
+        {
+            case "GetPushServer":
+                Set(output, "address", Chat.Address);
+                return;
+            case "P_USER_LOGIN":
+                string id = Get(input, "i_platform_user_id") as string ?? string.Empty;
+                if (!byPlatformId.TryGetValue(id, out account))
+                {
+                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id };
+                    foreach (int[] starter in starterParty)
+                    {
+                        if (account.heroes.All(h => h[1] != starter[0])) account.heroes.Add(new long[] { ++lastCharNo, starter[0] });
+                        account.party.Add(new[] { account.heroes.FindIndex(h => h[1] == starter[0]), starter[1], starter[2] });
+                    }
+                }
+                if (account.session != null) bySession.Remove(account.session);
+                account.session = Guid.NewGuid().ToString("N");
+                bySession[account.session] = account;
+                Set(output, "o_session_no", account.session);
+                Set(output, "o_xc_seed", account.session.Substring(0, 8));
+                Set(output, "o_user_login_info.user_no", account.user_no);
+                Set(output, "o_user_login_info.nick_name", account.nick_name);
+                return;
+        }
+        if (account == null) return;
+        string nick = Get(input, "i_nick_name") as string;
+        if (!string.IsNullOrEmpty(nick) && (method == "P_USER_UPDATE_NICKNAME" || (method == "P_MEMBER_LOGIN" && account.nick_name.Length == 0)))
+            account.nick_name = nick;
+        string flags = Get(input, "i_history_flags") as string;
+        if (flags != null) account.history_flags = flags;
+
+        switch (method)
+        {
+            case "P_MEMBER_LOGIN":
+                object user = Element(output, "o_user_info");
+                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags" })
+                    Set(user, name, typeof(Account).GetField(name).GetValue(account));
+                Set(user, "max_char_slot", 20);
+                Set(user, "current_group_no", account.party.Select(p => p[1]).DefaultIfEmpty(1).First());
+                break;
+            case "P_CHARACTER_READ":
+                foreach (long[] hero in account.heroes)
+                {
+                    object info = Element(output, "character_info_list");
+                    Set(info, "char_no", hero[0]);
+                    Set(info, "char_index", hero[1]);
+                    Set(info, "char_level", 1);
+                }
+                break;
+            case "P_CHARACTER_PARTY_R":
+                foreach (int[] slot in account.party)
+                {
+                    object info = Element(output, "char_party");
+                    Set(info, "char_no", account.heroes[slot[0]][0]);
+                    Set(info, "group_no", slot[1]);
+                    Set(info, "slot_no", slot[2]);
+                }
+                break;
+        }
+
+        if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
+            // Play coins are not spent here: each board reads as a day since the last play, so the client's own charge rule fills it.
+            foreach (char type in "MAWTPCBGVL")
+            {
+                object board = Element(output, "p_boards");
+                Set(board, "game_type", type.ToString());
+                Set(board, "passed_sec", "PCG".IndexOf(type) >= 0 ? 0 : 86400);
+            }
+        if (method.Contains("ROUND_START"))
+        {
+            account.last_game_no = Interlocked.Increment(ref lastGameNo);
+            Set(output, "o_game_no", account.last_game_no);
+            Set(output, "o_passed_sec", 86400);
+            Set(output, "o_cur_money", account.money);
+            Set(output, "o_cur_gemstone", account.gem_stone);
+        }
+        if (method.Contains("ROUND_END"))
+        {
+            // The round's take and exp as the request counts them; the level as the client reports it.
+            if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
+            {
+                account.money += (uint)Number(input, "i_money");
+                account.user_exp = (uint)(Number(input, "i_user_exp") + Number(input, "i_add_user_exp") + Number(input, "i_bonus_exp"));
+                account.user_level = Math.Max(account.user_level, (uint)Number(input, "i_user_level"));
+            }
+            Set(output, "o_money", account.money);
+            Set(output, "o_user_exp", account.user_exp);
+            Set(output, "o_user_level", account.user_level);
+        }
+        var rewards = Get(Get(output, "o_mission_reward"), "rewarded_list") as Array;
+        if (rewards != null && rewards.Length == 0 && Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
+        {
+            // One gold reward a round.
+            const int gold = 100;
+            account.money += gold;
+            account.last_game_no = 0;
+            object reward = Element(output, "o_mission_reward.rewarded_list");
+            Set(reward, "type", 1);
+            Set(reward, "value", gold);
+            Set(output, "o_db.o_cur_money", account.money);
+        }
+    }
+
+    // ---- reflection over the wsdl message types: properties (or public fields) by name
+
+    class Field
+    {
+        public string Name; public Type Type; public Func<object, object> Get; public Action<object, object> Set;
+    }
+
+    static IEnumerable<Field> Members(Type type)
+    {
+        foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0)
+                yield return new Field { Name = p.Name, Type = p.PropertyType, Get = o => p.GetValue(o, null), Set = (o, v) => p.SetValue(o, v, null) };
+        foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            yield return new Field { Name = f.Name, Type = f.FieldType, Get = f.GetValue, Set = f.SetValue };
+    }
+
+    static Field Member(Type type, string name)
+    {
+        return Members(type).FirstOrDefault(m => m.Name == name);
+    }
+
+    static object New(Type type, int depth)
+    {
+        if (type == typeof(string)) return string.Empty;
+        if (type == typeof(DateTime)) return DateTime.Now;
+        if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+        if (type.IsValueType) return Activator.CreateInstance(type);
+        if (depth > 4 || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+        object value = Activator.CreateInstance(type);
+        foreach (var member in Members(type))
+            if (member.Type == typeof(string) || member.Type == typeof(DateTime) || member.Type.IsArray || (member.Type.IsClass && member.Get(value) == null))
+                member.Set(value, New(member.Type, depth + 1));
+        return value;
+    }
+
+    static object Get(object target, string name)
+    {
+        var member = target == null ? null : Member(target.GetType(), name);
+        return member == null ? null : member.Get(target);
+    }
+
+    static long Number(object target, string name)
+    {
+        object value = Get(target, name);
+        return value == null ? 0 : Convert.ToInt64(value);
+    }
+
+    /// <summary>Sets a member by dotted path (nested objects are made); a member the type lacks is left out.</summary>
+    static void Set(object target, string path, object value)
+    {
+        string[] names = path.Split('.');
+        for (int i = 0; target != null && i < names.Length; i++)
+        {
+            var member = Member(target.GetType(), names[i]);
+            if (member == null) return;
+            if (i < names.Length - 1)
+            {
+                object next = member.Get(target);
+                if (next == null) member.Set(target, next = New(member.Type, 0));
+                target = next;
+            }
+            else
+                member.Set(target, member.Type.IsEnum ? Enum.ToObject(member.Type, value) : Convert.ChangeType(value, member.Type));
+        }
+    }
+
+    /// <summary>Appends a new element to the array at path and returns it (null when the reply has no such array).</summary>
+    static object Element(object target, string path)
+    {
+        int dot = path.LastIndexOf('.');
+        if (dot > 0) target = Get(target, path.Substring(0, dot)) ?? target;
+        var member = target == null ? null : Member(target.GetType(), path.Substring(dot + 1));
+        if (member == null || !member.Type.IsArray) return null;
+        var old = (Array)member.Get(target) ?? Array.CreateInstance(member.Type.GetElementType(), 0);
+        var grown = Array.CreateInstance(member.Type.GetElementType(), old.Length + 1);
+        Array.Copy(old, grown, old.Length);
+        object element = New(member.Type.GetElementType(), 0);
+        grown.SetValue(element, old.Length);
+        member.Set(target, grown);
+        return element;
+    }
+}
