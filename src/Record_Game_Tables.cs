@@ -120,16 +120,6 @@ public class Record_AIPhase_Info : Record
     public SkillCast[] SkillCastInfo;
 }
 
-public class Record_WorldPart : Record
-{
-    public readonly SecureInt Index = 0;
-    public readonly SecureInt PartSeq = 0;
-    public readonly Player_Info.eDificulty Difficulty = Player_Info.eDificulty.eEasy;
-    public readonly SecureInt StartMapIndex = 0;
-    public readonly SecureInt EndMapIndex = 0;
-    public readonly string PrefabName = string.Empty;
-}
-
 public class Record_Audio_Info : Record
 {
     public readonly string Index = string.Empty;

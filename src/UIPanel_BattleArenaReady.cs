@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameKernel;
+using CoroutineExention;
 
 [UIPanelPrefab("Prefabs/UI/Arena/Panel_BattleArenaReady" , "Anchor_Center")]
 public class UIPanel_BattleArenaReady : MonoBehaviour {

@@ -617,7 +617,7 @@ public class UIPanel_Level_ClearResult_43 : MonoBehaviour
             OnAutoRelese();
         }
 
-        UInt32 record_index = (UInt32)StartLevel_Info.recordStageInfo.Index;
+        UInt32 record_index = (UInt32)(int)StartLevel_Info.recordStageInfo.Index;
         StartLevel_Info.moveStageIndex = WorldMapManager.instance.FindRecordNextStageInfoIndex((int)record_index);
         StartLevel_Info.autoStart = false;
 

@@ -64,21 +64,11 @@ public class GooglePurchaseTemplate
 	public string purchaseData;
 	public string signature;
 	public string price;
-	public long time;
-}
-
-public class GoogleProductTemplate
-{
-	public string SKU;
-	public string price;
-	public string title;
-	public string description;
 }
 
 public class AndroidInventory
 {
 	public List<GooglePurchaseTemplate> purchases = new List<GooglePurchaseTemplate>();
-	public List<GoogleProductTemplate> products = new List<GoogleProductTemplate>();
 }
 
 public class BillingResult
@@ -94,7 +84,6 @@ public class BillingResult
 	public BillingResult(int response, string message, GooglePurchaseTemplate purchase) { this.response = response; this.message = message; this.purchase = purchase; }
 
 	public bool isSuccess { get { return response == BILLING_RESPONSE_RESULT_OK; } }
-	public bool isFailure { get { return !isSuccess; } }
 }
 
 /// <summary>Google Play in-app billing. No billing service is reachable, so every request ends in a failed result.</summary>
@@ -110,13 +99,9 @@ public class AndroidInAppPurchaseManager : UnionAssets.FLE.EventDispatcherBase
 	public static AndroidInAppPurchaseManager instance { get { return _instance ?? (_instance = new AndroidInAppPurchaseManager()); } }
 
 	public readonly AndroidInventory inventory = new AndroidInventory();
-	public string base64EncodedPublicKey { get; private set; }
-	public bool IsConnectd { get; private set; }
 
 	public void loadStore(string base64EncodedPublicKey)
 	{
-		this.base64EncodedPublicKey = base64EncodedPublicKey;
-		IsConnectd = false;
 		dispatch(ON_BILLING_SETUP_FINISHED, new BillingResult(BillingResult.BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE, Unavailable));
 	}
 
@@ -124,8 +109,6 @@ public class AndroidInAppPurchaseManager : UnionAssets.FLE.EventDispatcherBase
 	{
 		dispatch(ON_RETRIEVE_PRODUC_FINISHED, new BillingResult(BillingResult.BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE, Unavailable));
 	}
-
-	public void purchase(string SKU) { purchase(SKU, ""); }
 
 	public void purchase(string SKU, string developerPayload)
 	{
@@ -153,7 +136,6 @@ public class GoogleCloudMessageService : UnionAssets.FLE.EventDispatcherBase
 	public static GoogleCloudMessageService instance { get { return _instance ?? (_instance = new GoogleCloudMessageService()); } }
 
 	public string registrationId { get; private set; }
-	public string lastMessage { get; private set; }
 }
 
 /// <summary>A native message dialog; the text goes to the log.</summary>

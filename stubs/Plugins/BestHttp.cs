@@ -47,7 +47,6 @@ namespace BestHTTP.WebSocket
 {
 	public delegate void OnWebSocketOpenDelegate(WebSocket webSocket);
 	public delegate void OnWebSocketMessageDelegate(WebSocket webSocket, string message);
-	public delegate void OnWebSocketBinaryDelegate(WebSocket webSocket, byte[] data);
 	public delegate void OnWebSocketClosedDelegate(WebSocket webSocket, UInt16 code, string message);
 	public delegate void OnWebSocketErrorDelegate(WebSocket webSocket, Exception ex);
 	public delegate void OnWebSocketErrorDescriptionDelegate(WebSocket webSocket, string reason);
@@ -58,19 +57,16 @@ namespace BestHTTP.WebSocket
 		readonly ClientWebSocket socket = new ClientWebSocket();
 		readonly SemaphoreSlim sendLock = new SemaphoreSlim(1, 1);
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
-		volatile bool open, closing, finished;
+		volatile bool open, closing;
+		int finished;
 
 		public event OnWebSocketOpenDelegate OnOpen;
 		public event OnWebSocketMessageDelegate OnMessage;
-		public event OnWebSocketBinaryDelegate OnBinary;
 		public event OnWebSocketClosedDelegate OnClosed;
 		public event OnWebSocketErrorDelegate OnError;
 		public event OnWebSocketErrorDescriptionDelegate OnErrorDesc;
 
 		public WebSocket(Uri uri) { this.uri = uri; }
-
-		public Uri Uri { get { return uri; } }
-		public bool IsOpen { get { return open; } }
 
 		public void Open()
 		{
@@ -92,27 +88,25 @@ namespace BestHTTP.WebSocket
 					WebSocketReceiveResult r = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), cancel.Token).ConfigureAwait(false);
 					if (r.MessageType == WebSocketMessageType.Close)
 					{
-						if (!closing) await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).ConfigureAwait(false);
 						Finish((ushort)(r.CloseStatus ?? WebSocketCloseStatus.NormalClosure), r.CloseStatusDescription ?? "");
+						// Answered off this thread: under Mono the answer blocks when sent from the receive's own continuation.
+						if (!closing) _ = Task.Run(() => socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None));
 						return;
 					}
 					message.Write(buffer, 0, r.Count);
 					if (!r.EndOfMessage) continue;
 					byte[] data = message.ToArray();
 					message.SetLength(0);
-					if (r.MessageType == WebSocketMessageType.Text)
-					{
-						string text = Encoding.UTF8.GetString(data);
-						Post(() => { if (OnMessage != null) OnMessage(this, text); });
-					}
-					else Post(() => { if (OnBinary != null) OnBinary(this, data); });
+					if (r.MessageType != WebSocketMessageType.Text) continue;
+					string text = Encoding.UTF8.GetString(data);
+					Post(() => { if (OnMessage != null) OnMessage(this, text); });
 				}
 			}
 			catch (Exception e)
 			{
 				if (closing) { Finish((ushort)WebSocketCloseStatus.NormalClosure, ""); return; }
 				open = false;
-				finished = true;
+				if (Interlocked.Exchange(ref finished, 1) == 1) return;
 				Post(() =>
 				{
 					if (OnError != null) OnError(this, e);
@@ -123,24 +117,22 @@ namespace BestHTTP.WebSocket
 
 		void Finish(ushort code, string reason)
 		{
-			if (finished) return;
-			finished = true;
+			if (Interlocked.Exchange(ref finished, 1) == 1) return;
 			open = false;
 			Post(() => { if (OnClosed != null) OnClosed(this, code, reason); });
 		}
 
 		void Post(Action action) { BestHTTP.HTTPManager.Post(action); }
 
-		public void Send(string message) { Send(Encoding.UTF8.GetBytes(message), WebSocketMessageType.Text); }
-		public void Send(byte[] buffer) { Send(buffer, WebSocketMessageType.Binary); }
-
-		void Send(byte[] data, WebSocketMessageType type)
+		/// <summary>Sends a text message; does nothing unless open.</summary>
+		public void Send(string message)
 		{
 			if (!open) return;
+			byte[] data = Encoding.UTF8.GetBytes(message);
 			Task.Run(async () =>
 			{
 				await sendLock.WaitAsync().ConfigureAwait(false);
-				try { await socket.SendAsync(new ArraySegment<byte>(data), type, true, cancel.Token).ConfigureAwait(false); }
+				try { await socket.SendAsync(new ArraySegment<byte>(data), WebSocketMessageType.Text, true, cancel.Token).ConfigureAwait(false); }
 				catch (Exception) { }
 				finally { sendLock.Release(); }
 			});
@@ -156,9 +148,16 @@ namespace BestHTTP.WebSocket
 			Task.Run(async () =>
 			{
 				await sendLock.WaitAsync().ConfigureAwait(false);
-				try { await socket.CloseOutputAsync((WebSocketCloseStatus)code, message, CancellationToken.None).ConfigureAwait(false); }
-				catch (Exception) { cancel.Cancel(); }
+				try
+				{
+					await socket.CloseOutputAsync((WebSocketCloseStatus)code, message, CancellationToken.None).ConfigureAwait(false);
+					// Mono leaves a pending receive waiting after the server's answer, so the state is watched instead.
+					for (int i = 0; i < 100 && socket.State == WebSocketState.CloseSent; i++) await Task.Delay(20).ConfigureAwait(false);
+				}
+				catch (Exception) { }
 				finally { sendLock.Release(); }
+				Finish((ushort)(socket.CloseStatus ?? (WebSocketCloseStatus)code), socket.CloseStatusDescription ?? message);
+				cancel.Cancel();
 			});
 		}
 	}

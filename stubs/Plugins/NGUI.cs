@@ -10,16 +10,14 @@ public abstract class UIWidget : MonoBehaviour
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
 	[SerializeField] protected int mDepth;
 	protected UIPanel mPanel;
-	bool mChanged = true;
 
-	public Color color { get { return mColor; } set { if (mColor != value) { mColor = value; mChanged = true; } } }
+	public Color color { get { return mColor; } set { mColor = value; } }
 	public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; color = c; } }
 	/// <summary>Alpha as drawn: the widget's own alpha times its panel's.</summary>
-	public float finalAlpha { get { return mPanel != null ? mColor.a * mPanel.alpha : mColor.a; } }
-	public Pivot pivot { get { return mPivot; } set { mPivot = value; mChanged = true; } }
-	public int depth { get { return mDepth; } set { mDepth = value; mChanged = true; } }
+	public float finalAlpha { get { UIPanel p = panel; return p != null ? mColor.a * p.alpha : mColor.a; } }
+	public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
+	public int depth { get { return mDepth; } set { mDepth = value; } }
 	public UIPanel panel { get { if (mPanel == null) CreatePanel(); return mPanel; } set { mPanel = value; } }
-	public bool changed { get { return mChanged; } set { mChanged = value; } }
 	public virtual Material material { get; set; }
 	public virtual Texture mainTexture { get { return material != null ? material.mainTexture : null; } set { } }
 	public virtual Vector2 relativeSize { get { return Vector2.one; } }
@@ -40,7 +38,8 @@ public abstract class UIWidget : MonoBehaviour
 		}
 	}
 
-	public virtual void MarkAsChanged() { mChanged = true; }
+	/// <summary>Asks for the geometry to be rebuilt; nothing is drawn here, so there is none.</summary>
+	public virtual void MarkAsChanged() { }
 	public virtual void MakePixelPerfect() { }
 
 	public void CreatePanel()
@@ -54,17 +53,14 @@ public abstract class UIWidget : MonoBehaviour
 		}
 	}
 
-	protected virtual void OnEnable() { mChanged = true; CreatePanel(); }
+	protected virtual void OnEnable() { CreatePanel(); }
 	protected virtual void OnDisable() { if (mPanel != null) mPanel.RemoveWidget(this); mPanel = null; }
 	protected virtual void OnDestroy() { if (mPanel != null) mPanel.RemoveWidget(this); }
 }
 
 public class UIPanel : MonoBehaviour
 {
-	public enum DebugInfo { None, Gizmos, Geometry }
-
 	public bool widgetsAreStatic;
-	public bool depthPass;
 	public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
 	public Vector4 clipRange = Vector4.zero;
 	public Vector2 clipSoftness = new Vector2(40f, 40f);
@@ -75,16 +71,9 @@ public class UIPanel : MonoBehaviour
 	public float alpha
 	{
 		get { return mAlpha; }
-		set
-		{
-			float v = Mathf.Clamp01(value);
-			if (mAlpha == v) return;
-			mAlpha = v;
-			foreach (UIWidget w in mWidgets) if (w != null) w.MarkAsChanged();
-		}
+		set { mAlpha = Mathf.Clamp01(value); }
 	}
 
-	public List<UIWidget> widgets { get { return mWidgets; } }
 	public Transform cachedTransform { get { return transform; } }
 
 	/// <summary>How far a rectangle (panel space) must move to sit inside the clipped area; fromBottom keeps a taller one's bottom edge in view.</summary>
@@ -105,27 +94,23 @@ public class UIPanel : MonoBehaviour
 	public void AddWidget(UIWidget w) { if (w != null && !mWidgets.Contains(w)) mWidgets.Add(w); }
 	public void RemoveWidget(UIWidget w) { mWidgets.Remove(w); }
 
-	/// <summary>Collects the widgets below this panel again and marks them changed.</summary>
+	/// <summary>Collects the widgets below this panel (and under no nearer panel) again.</summary>
 	public void Refresh()
 	{
+		mWidgets.RemoveAll(w => w == null);
 		foreach (UIWidget w in GetComponentsInChildren<UIWidget>(true))
-		{
 			if (UIPanel.Find(w.transform) == this) { w.panel = this; AddWidget(w); }
-			w.MarkAsChanged();
-		}
 	}
 
-	public static UIPanel Find(Transform trans) { return Find(trans, false); }
-
-	public static UIPanel Find(Transform trans, bool createIfMissing)
+	/// <summary>The nearest panel at or above the transform.</summary>
+	public static UIPanel Find(Transform trans)
 	{
-		Transform origin = trans;
 		for (; trans != null; trans = trans.parent)
 		{
 			UIPanel p = trans.GetComponent<UIPanel>();
 			if (p != null) return p;
 		}
-		return createIfMissing && origin != null ? origin.gameObject.AddComponent<UIPanel>() : null;
+		return null;
 	}
 
 	void Start() { Refresh(); }
@@ -138,24 +123,11 @@ public class UIDrawCall : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline }
-	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-
 	[SerializeField] string mText = "";
 	[SerializeField] UIFont mFont;
-	public int lineWidth;
-	public int lineHeight;
-	public int maxLineCount;
-	public bool multiLine = true;
-	public bool supportEncoding = true;
-	public bool password;
-	public bool shrinkToFit;
-	public Effect effectStyle;
-	public Color effectColor = Color.black;
-	public Vector2 effectDistance = Vector2.one;
 
-	public string text { get { return mText; } set { string v = value ?? ""; if (mText != v) { mText = v; MarkAsChanged(); } } }
-	public UIFont font { get { return mFont; } set { mFont = value; MarkAsChanged(); } }
+	public string text { get { return mText; } set { mText = value ?? ""; } }
+	public UIFont font { get { return mFont; } set { mFont = value; } }
 
 	/// <summary>Printed size in units of the font size: about half an em per character, one unit per line.</summary>
 	public override Vector2 relativeSize
@@ -174,19 +146,18 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
 	public enum Type { Simple, Sliced, Tiled, Filled }
-	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
 	[SerializeField] float mFillAmount = 1f;
 	public Type type = Type.Simple;
-	public FillDirection fillDirection = FillDirection.Radial360;
-	public bool invert;
 
-	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; MarkAsChanged(); } }
-	public string spriteName { get { return mSpriteName; } set { if (mSpriteName != value) { mSpriteName = value; MarkAsChanged(); } } }
-	public float fillAmount { get { return mFillAmount; } set { float v = Mathf.Clamp01(value); if (mFillAmount != v) { mFillAmount = v; MarkAsChanged(); } } }
+	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
+	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
+	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 	public override Material material { get { return mAtlas != null ? mAtlas.spriteMaterial : null; } set { } }
+	/// <summary>Whether the atlas holds a sprite of this name.</summary>
+	public bool isValid { get { return mAtlas != null && mAtlas.GetSprite(mSpriteName) != null; } }
 }
 
 public class UITexture : UIWidget
@@ -195,8 +166,8 @@ public class UITexture : UIWidget
 	[SerializeField] Texture mTex;
 	public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
 
-	public override Material material { get { return mMat; } set { mMat = value; MarkAsChanged(); } }
-	public override Texture mainTexture { get { return mTex != null ? mTex : (mMat != null ? mMat.mainTexture : null); } set { mTex = value; MarkAsChanged(); } }
+	public override Material material { get { return mMat; } set { mMat = value; } }
+	public override Texture mainTexture { get { return mTex != null ? mTex : (mMat != null ? mMat.mainTexture : null); } set { mTex = value; } }
 }
 
 public class UIAtlas : MonoBehaviour
@@ -204,9 +175,8 @@ public class UIAtlas : MonoBehaviour
 	[System.Serializable]
 	public class Sprite
 	{
-		public string name = "Unity Bug";
+		public string name = "";
 		public Rect outer = new Rect(0f, 0f, 1f, 1f);
-		public Rect inner = new Rect(0f, 0f, 1f, 1f);
 	}
 
 	public Material spriteMaterial;

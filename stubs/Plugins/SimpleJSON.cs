@@ -12,6 +12,7 @@ namespace SimpleJSON
 		public virtual JSONNode this[string key] { get { return null; } set { } }
 		public virtual string Value { get { return ""; } set { } }
 		public virtual int Count { get { return 0; } }
+		public virtual IEnumerable<JSONNode> Children { get { yield break; } }
 
 		public virtual void Add(string key, JSONNode item) { }
 		public void Add(JSONNode item) { Add(null, item); }
@@ -168,6 +169,7 @@ namespace SimpleJSON
 		}
 		public override JSONNode this[string key] { get { return new JSONLazyCreator(this); } set { list.Add(value); } }
 		public override int Count { get { return list.Count; } }
+		public override IEnumerable<JSONNode> Children { get { return list; } }
 		public override void Add(string key, JSONNode item) { list.Add(item); }
 
 		internal override void Write(StringBuilder sb)
@@ -199,6 +201,7 @@ namespace SimpleJSON
 			set { if (index >= 0 && index < items.Count) items[index] = new KeyValuePair<string, JSONNode>(items[index].Key, value); }
 		}
 		public override int Count { get { return items.Count; } }
+		public override IEnumerable<JSONNode> Children { get { foreach (var kv in items) yield return kv.Value; } }
 
 		public override void Add(string key, JSONNode item)
 		{

@@ -1,10 +1,11 @@
 // Stand-in for the game servers' logic: plain replies of the client's own reply types, from a small per-user state.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Xml;
 
 static class Replies
 {
@@ -15,15 +16,45 @@ static class Replies
         public uint user_level = 1, user_exp, money, gem_stone;
         public long last_game_no;
         public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index
-        public readonly List<int[]> party = new List<int[]>();      // hero position, group_no, slot_no
+        public readonly List<int[]> party = new List<int[]>();      // position in heroes, group_no, slot_no
     }
 
     static readonly Dictionary<string, Account> bySession = new Dictionary<string, Account>();
     static readonly Dictionary<string, Account> byPlatformId = new Dictionary<string, Account>();
     static long lastUserNo = 100000, lastCharNo = 1000000, lastGameNo;
 
-    /// <summary>Starter heroes and party: set by StandInServers from the shipped data (hero index, group, slot).</summary>
-    internal static readonly List<int[]> starterParty = new List<int[]>();
+    static readonly List<int> starterHeroes = new List<int>();
+    static string starterHistory = string.Empty;
+
+    /// <summary>
+    /// A new account's heroes are the player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
+    /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" when Table_EventKey names it.
+    /// </summary>
+    internal static void LoadStarters(string root)
+    {
+        string tables = Path.Combine(root, "src", "AssetBundles", "GameDatabase");
+        starterHeroes.Clear();
+        foreach (XmlElement hero in Records(Path.Combine(tables, "Table_Hero_Info.xml")))
+            if (hero.GetAttribute("IsNpc") != "true") starterHeroes.Add(int.Parse(hero.GetAttribute("Index")));
+        starterHistory = string.Empty;
+        foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
+            if (key.GetAttribute("EventKey") == "BattleTutorial")
+            {
+                // EventManager.LoadFrom: bit i (bit i%8 of byte i/8) is the Table_EventKey record of index i.
+                int bit = int.Parse(key.GetAttribute("Index"));
+                var bytes = new byte[bit / 8 + 1];
+                bytes[bit / 8] = (byte)(1 << (bit % 8));
+                starterHistory = Convert.ToBase64String(bytes);
+            }
+    }
+
+    static IEnumerable<XmlElement> Records(string file)
+    {
+        if (!File.Exists(file)) return Enumerable.Empty<XmlElement>();
+        var document = new XmlDocument();
+        document.Load(file);
+        return document.DocumentElement.ChildNodes.OfType<XmlElement>();
+    }
 
     /// <summary>
     /// The reply to one call: o_result 0, the request's fields copied where the reply has the same name (i_x to o_x),
@@ -59,11 +90,11 @@ static class Replies
                 string id = Get(input, "i_platform_user_id") as string ?? string.Empty;
                 if (!byPlatformId.TryGetValue(id, out account))
                 {
-                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id };
-                    foreach (int[] starter in starterParty)
+                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory };
+                    foreach (int hero in starterHeroes)
                     {
-                        if (account.heroes.All(h => h[1] != starter[0])) account.heroes.Add(new long[] { ++lastCharNo, starter[0] });
-                        account.party.Add(new[] { account.heroes.FindIndex(h => h[1] == starter[0]), starter[1], starter[2] });
+                        if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
+                        account.heroes.Add(new long[] { ++lastCharNo, hero });
                     }
                 }
                 if (account.session != null) bySession.Remove(account.session);
@@ -89,7 +120,7 @@ static class Replies
                 foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", 20);
-                Set(user, "current_group_no", account.party.Select(p => p[1]).DefaultIfEmpty(1).First());
+                Set(user, "current_group_no", 0);
                 break;
             case "P_CHARACTER_READ":
                 foreach (long[] hero in account.heroes)

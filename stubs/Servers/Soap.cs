@@ -18,14 +18,14 @@ static class Soap
     static readonly RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
     static readonly Dictionary<string, List<Type>> services = FindProxies();
     static readonly Dictionary<MethodInfo, XmlSerializer[]> serializers = new Dictionary<MethodInfo, XmlSerializer[]>();
-    static readonly Type xmlFacade = typeof(CryptoFacade).Assembly.GetType("GameKernel.XmlFacade") ?? typeof(CryptoFacade).Assembly.GetType("Security.XmlFacade");
+    static readonly Type xmlFacade = typeof(PatchInfo).Assembly.GetType("Security.XmlFacade") ?? typeof(PatchInfo).Assembly.GetType("GameKernel.XmlFacade");
 
     /// <summary>The proxies by class name: the name is the .asmx file name of the service (WebServiceFacade.getFullUrl).</summary>
     static Dictionary<string, List<Type>> FindProxies()
     {
         var map = new Dictionary<string, List<Type>>(StringComparer.OrdinalIgnoreCase);
         Type[] types;
-        try { types = typeof(CryptoFacade).Assembly.GetTypes(); }
+        try { types = typeof(PatchInfo).Assembly.GetTypes(); }
         catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
         foreach (Type type in types.Where(t => typeof(SoapHttpClientProtocol).IsAssignableFrom(t)))
         {

@@ -28,10 +28,13 @@ public static class StandInServers
         cdnFolderUrl = cdnUrl + "/" + folder;
         cdnFolderPath = new Uri(cdnFolderUrl).AbsolutePath.TrimEnd('/') + "/";
         BuildPatch(root);
+        Replies.LoadStarters(root);
 
         Listen(new Uri(cdnUrl), ServeHttp);
         Listen(new Uri(serviceUrl), Soap.Serve);
-        Chat.Start(new Uri(settings.Get("push_url", "ws://127.0.0.1:8882/chat")));
+        // The push server (Community.GetPushServer) listens on the SOAP host, next port.
+        var soap = new Uri(serviceUrl);
+        Chat.Start(new UriBuilder("ws", soap.Host, soap.Port + 1, "chat").Uri);
     }
 
     public static void Stop()

@@ -9,8 +9,6 @@ namespace UnityEngine
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum AnimationBlendMode { Blend, Additive }
-	public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers, BasedOnClipBounds, BasedOnUserBounds }
 
 	public struct Keyframe
 	{
@@ -85,21 +83,11 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class AnimationEvent
-	{
-		public string functionName = "", stringParameter = "";
-		public float floatParameter, time;
-		public int intParameter;
-		public Object objectReferenceParameter;
-	}
-
 	public sealed class AnimationClip : Object
 	{
-		readonly List<AnimationEvent> events = new List<AnimationEvent>();
 		public float length, frameRate = 30f;
 		public WrapMode wrapMode;
 		public Bounds localBounds;
-		public void AddEvent(AnimationEvent e) { events.Add(e); }
 		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { if (curve != null && curve.length > 0) length = Mathf.Max(length, curve[curve.length - 1].time); }
 		public void ClearCurves() { length = 0f; }
 		public void EnsureQuaternionContinuity() { }
@@ -114,7 +102,6 @@ namespace UnityEngine
 		public float weight, speed = 1f;
 		public int layer;
 		public WrapMode wrapMode;
-		public AnimationBlendMode blendMode;
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public float time
 		{
@@ -133,7 +120,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public bool playAutomatically = true, animatePhysics;
 		public WrapMode wrapMode;
-		public AnimationCullingType cullingType;
 		public Bounds localBounds;
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
@@ -190,25 +176,11 @@ namespace UnityEngine
 		public void Sample() { }
 	}
 
-	public class RuntimeAnimatorController : Object { }
-	public struct AnimatorStateInfo
-	{
-		public int nameHash { get; set; }
-		public float normalizedTime { get; set; }
-		public float length { get; set; }
-		public int tagHash { get; set; }
-		public bool loop { get; set; }
-		public bool IsName(string name) { return Animator.StringToHash(name) == nameHash; }
-		public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHash; }
-	}
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-		int stateHash;
-		float stateStart;
 		public float speed = 1f;
 		public bool applyRootMotion;
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name ?? "") h = h * 31 + c; return h; } }
 		object Get(int id) { object v; return parameters.TryGetValue(id, out v) ? v : null; }
 		public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
@@ -225,9 +197,5 @@ namespace UnityEngine
 		public int GetInteger(int id) { return Get(id) as int? ?? 0; }
 		public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
 		public void ResetTrigger(string name) { parameters.Remove(StringToHash(name)); }
-		public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { stateHash = StringToHash(stateName); stateStart = Time.time; }
-		public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0f) { Play(stateName, layer, normalizedTime); }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { nameHash = stateHash, normalizedTime = (Time.time - stateStart) * speed }; }
-		public bool IsInTransition(int layerIndex) { return false; }
 	}
 }

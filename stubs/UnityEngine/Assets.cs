@@ -45,14 +45,14 @@ namespace UnityEngine
 		{
 			ext = ext.ToLowerInvariant();
 			Object o;
-			if (type == typeof(TextAsset) || (type == typeof(Object) && (textExt.Contains(ext) || ext == "")))
-				o = new TextAsset { name = name, data = bytes() };
-			else if (imageExt.Contains(ext) || typeof(Texture).IsAssignableFrom(type)) o = Texture(name, bytes());
+			if (imageExt.Contains(ext)) o = Texture(name, bytes());
 			else if (audioExt.Contains(ext)) o = new AudioClip { name = name };
-			else if (ext == ".prefab" || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) o = Placeholder(name, typeof(GameObject));
-			else o = Placeholder(name, type) ?? new TextAsset { name = name, data = bytes() };
+			else if (ext == ".mat") o = Placeholder(name, typeof(Material));
+			else if (ext == ".prefab") o = Placeholder(name, typeof(GameObject));
+			else if (textExt.Contains(ext) || type == typeof(Object) || type == typeof(TextAsset)) o = new TextAsset { name = name, data = bytes() };
+			else o = Placeholder(name, type);
 			if (o is GameObject && typeof(Component).IsAssignableFrom(type)) return ((GameObject)o).GetComponent(type);
-			return type.IsInstanceOfType(o) ? o : null;
+			return (object)o != null && type.IsInstanceOfType(o) ? o : null;
 		}
 
 		static Texture2D Texture(string name, byte[] b) { var t = new Texture2D(0, 0) { name = name }; t.LoadImage(b); return t; }
@@ -75,9 +75,11 @@ namespace UnityEngine
 			if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) { var s = ScriptableObject.CreateInstance(type); s.name = name; return s; }
 			return null;
 		}
-		internal static Object PlaceholderAs(string name, Type type)
+		// An untyped request stands for a GameObject only when its path names a prefab folder.
+		internal static Object PlaceholderAs(string path, Type type)
 		{
-			var o = Placeholder(name, type);
+			if (type == typeof(Object) && path.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) < 0) return null;
+			var o = Placeholder(Path.GetFileName(path), type);
 			return o is GameObject && typeof(Component).IsAssignableFrom(type) ? ((GameObject)o).GetComponent(type) : o;
 		}
 	}
@@ -97,7 +99,7 @@ namespace UnityEngine
 			var file = Find(path);
 			string name = Path.GetFileName(path);
 			if (file != null) o = Assets.Make(name, Path.GetExtension(file), () => File.ReadAllBytes(file), systemTypeInstance);
-			if ((object)o == null) o = Assets.PlaceholderAs(name, systemTypeInstance);
+			if ((object)o == null) o = Assets.PlaceholderAs(path, systemTypeInstance);
 			if ((object)o != null) cache[key] = o;
 			return o;
 		}
@@ -195,7 +197,7 @@ namespace UnityEngine
 				o = Assets.Make(Path.GetFileNameWithoutExtension(e), Path.GetExtension(e), () => Read(entry), type);
 				if ((object)o != null) break;
 			}
-			if ((object)o == null) o = Assets.PlaceholderAs(Path.GetFileName(name), type);
+			if ((object)o == null) o = Assets.PlaceholderAs(name, type);
 			if ((object)o != null) loaded[key] = o;
 			return o;
 		}

@@ -2,7 +2,6 @@
 namespace UnityEngine
 {
 	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
-	public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21 }
 
 	public class AudioClip : Object
 	{

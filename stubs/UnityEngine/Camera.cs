@@ -4,20 +4,16 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-	public enum RenderingPath { UsePlayerSettings = -1, VertexLit, Forward, DeferredLighting }
-	public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
 
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
-		public bool orthographic, useOcclusionCulling = true, hdr;
+		public bool orthographic;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public int cullingMask = -1, eventMask = -1;
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public RenderTexture targetTexture;
-		public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
-		public DepthTextureMode depthTextureMode;
 		float? fixedAspect;
 
 		public static Camera main
@@ -93,7 +89,5 @@ namespace UnityEngine
 			cullingMask = other.cullingMask; clearFlags = other.clearFlags; backgroundColor = other.backgroundColor;
 			transform.position = other.transform.position; transform.rotation = other.transform.rotation;
 		}
-		public void SetReplacementShader(Shader shader, string replacementTag) { }
-		public void ResetReplacementShader() { }
 	}
 }

@@ -4,8 +4,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum LightType { Spot, Directional, Point, Area }
-	public enum LightShadows { None, Hard, Soft }
 	public enum ParticleSystemSimulationSpace { Local, World }
 
 	public class Renderer : Component
@@ -52,22 +50,10 @@ namespace UnityEngine
 		public float time = 5f, startWidth = 1f, endWidth = 1f;
 		public bool autodestruct;
 	}
-	public class LineRenderer : Renderer
-	{
-		readonly List<Vector3> points = new List<Vector3>();
-		public bool useWorldSpace = true;
-		public void SetVertexCount(int count) { while (points.Count < count) points.Add(Vector3.zero); if (points.Count > count) points.RemoveRange(count, points.Count - count); }
-		public void SetPosition(int index, Vector3 position) { points[index] = position; }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
-	}
-
 	public class Light : Behaviour
 	{
-		public LightType type = LightType.Point;
 		public Color color = Color.white;
 		public float intensity = 1f, range = 10f, spotAngle = 30f, shadowStrength = 1f, shadowBias = 0.05f;
-		public LightShadows shadows;
 		public int cullingMask = -1;
 		public Texture cookie;
 	}
@@ -91,16 +77,6 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public struct Particle
-		{
-			public Vector3 position { get; set; }
-			public Vector3 velocity { get; set; }
-			public float lifetime { get; set; }
-			public float startLifetime { get; set; }
-			public float size { get; set; }
-			public float rotation { get; set; }
-			public Color32 color { get; set; }
-		}
 		float startedAt = -1f, pausedTime = -1f;
 		public float duration = 5f, startDelay, startLifetime = 5f, startSpeed = 5f, startSize = 1f, startRotation, emissionRate = 10f, playbackSpeed = 1f, gravityModifier;
 		public bool loop = true, playOnAwake = true, enableEmission = true;
@@ -120,10 +96,7 @@ namespace UnityEngine
 		public void Simulate(float t, bool withChildren = true, bool restart = true) { foreach (var p in Tree(withChildren)) { p.startedAt = Time.time - t; p.pausedTime = Time.time; } }
 		public bool IsAlive(bool withChildren = true) { return Tree(withChildren).Any(p => p.isPlaying); }
 		public void Emit(int count) { }
-		public int GetParticles(Particle[] particles) { return 0; }
-		public void SetParticles(Particle[] particles, int size) { }
 	}
-	public class ParticleSystemRenderer : Renderer { public float lengthScale = 2f, velocityScale, maxParticleSize = 0.5f; public Mesh mesh; }
 
 	public struct Particle
 	{
@@ -147,6 +120,4 @@ namespace UnityEngine
 		public void ClearParticles() { particles = new Particle[0]; }
 		public void Simulate(float deltaTime) { }
 	}
-	public class ParticleAnimator : Component { public bool autodestruct, doesAnimateColor = true; public Vector3 force, rndForce, worldRotationAxis, localRotationAxis; public float damping = 1f, sizeGrow; public Color[] colorAnimation = new Color[5]; }
-	public class ParticleRenderer : Renderer { public float lengthScale, velocityScale, maxParticleSize = 0.25f; }
 }

@@ -319,7 +319,6 @@ namespace UnityEngine
 			finally { loading = false; }
 			if (op != null) op.done = true;
 		}
-		internal static int LevelCount { get { return levelIndex.Count; } }
 		internal static int LevelIndex(string name) { int i; return levelIndex.TryGetValue(name, out i) ? i : -1; }
 
 		// ---- Instantiate ----
@@ -415,7 +414,7 @@ namespace UnityEngine
 				foreach (var e in (IList)v) { var x = CopyValue(e, map, depth + 1, shallowOk); list.Add(x == Skip ? null : x); }
 				return list;
 			}
-			if (type.IsSerializable && !(v is Delegate) && type.Assembly != typeof(object).Assembly)
+			if (type.IsSerializable && !(v is Delegate) && !(type.Namespace ?? "").StartsWith("System"))
 			{
 				var n = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 					? Activator.CreateInstance(type, true) : FormatterServices.GetUninitializedObject(type);

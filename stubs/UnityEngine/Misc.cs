@@ -18,13 +18,11 @@ namespace UnityEngine
 		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier { get { return ((uint)(Environment.MachineName + Environment.UserName).GetHashCode()).ToString("x8") + "standin"; } }
 		public static string deviceName { get { return Environment.MachineName; } }
 		public static string deviceModel { get { return "PC"; } }
-		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
 		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 		public static string processorType { get { return "x86_64"; } }
@@ -36,9 +34,7 @@ namespace UnityEngine
 		public static int graphicsShaderLevel = 30;
 		public static int maxTextureSize = 4096;
 		public static bool supportsShadows = true, supportsImageEffects = true, supportsRenderTextures = true, supportsVibration, supportsAccelerometer, supportsGyroscope, supportsLocationService;
-		public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
 	}
-	public enum RenderTextureFormat { ARGB32, Depth, ARGBHalf, RGB565 = 4, ARGB4444, ARGB1555, Default }
 
 	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
 	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
@@ -90,22 +86,8 @@ namespace UnityEngine
 	}
 	public static class AndroidJNIHelper { public static bool debug; }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public class Font : Object { public Material material; public int fontSize; }
-	public class GUIStyle
-	{
-		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool wordWrap, richText = true;
-		public Font font;
-	}
-	public sealed class GUISkin : Object
-	{
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(), textField = new GUIStyle();
-		public Font font;
-	}
+	public class GUIStyle { public int fontSize; }
+	public sealed class GUISkin : Object { public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(); }
 	public sealed class GUILayoutOption { internal GUILayoutOption() { } }
 	public static class GUI
 	{

@@ -90,6 +90,7 @@ namespace UnityEngine
 					return;
 				}
 				request = (HttpWebRequest)WebRequest.Create(url);
+				request.Proxy = null;
 				request.Method = postData != null ? "POST" : "GET";
 				if (headers != null)
 					foreach (DictionaryEntry h in headers)
@@ -149,7 +150,7 @@ namespace UnityEngine
 		public Texture2D texture { get { var t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
 		public Texture2D textureNonReadable { get { return texture; } }
 		public AudioClip audioClip { get { return GetAudioClip(true); } }
-		public AudioClip GetAudioClip(bool threeD, bool stream = false, AudioType audioType = AudioType.UNKNOWN) { return new AudioClip { name = url }; }
+		public AudioClip GetAudioClip(bool threeD, bool stream = false) { return new AudioClip { name = url }; }
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
 		public void Dispose() { var r = request; if (r != null && !done) r.Abort(); }
 
