@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using GameData;
+using static GameData;
 
 public class Level_DailyMission : Level
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameData;
+using static GameData;
 using Protocol;
 
 [UIPanelPrefab("Prefabs/UI/Wave/Panel_Wave", "Anchor_Center")]

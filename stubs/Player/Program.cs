@@ -9,7 +9,11 @@ public static class Program
 {
 	public const float FrameTime = 1.0f / 30.0f;
 
-	/// <summary>Usage: Player.exe [--frames N]   (N = 0 or absent: run until Application.Quit)</summary>
+	/// <summary>
+	/// Usage: Player.exe [--frames N] [--no-servers]
+	/// N = 0 or absent: run until Application.Quit. The stand-in servers start in this process
+	/// unless --no-servers is given (a second Player uses the first one's).
+	/// </summary>
 	public static int Main(string[] args)
 	{
 		int maxFrames = 0;
@@ -19,13 +23,19 @@ public static class Program
 				maxFrames = int.Parse(args[i + 1]);
 		}
 
-		Setup(FindRoot());
+		string root = FindRoot();
+		if (Array.IndexOf(args, "--no-servers") < 0)
+			StandInServers.Start(root);
+		Setup(root);
+		Commands.Listen();
 		EngineHost.LoadFirstScene("Splash");
 		while (!EngineHost.QuitRequested && (maxFrames == 0 || EngineHost.FrameCount < maxFrames))
 		{
+			Commands.Run();
 			EngineHost.RunFrame(FrameTime);
 			Thread.Sleep((int)(FrameTime * 1000));
 		}
+		StandInServers.Stop();
 		Console.WriteLine("[Player] stopped after " + EngineHost.FrameCount + " frames in scene " + Application.loadedLevelName);
 		return 0;
 	}

@@ -15,7 +15,7 @@ static class Replies
         public string session, platform_id, nick_name = string.Empty, history_flags = string.Empty;
         public uint user_level = 1, user_exp, money, gem_stone;
         public long last_game_no;
-        public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index
+        public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index, char_level, char_exp
         public readonly List<int[]> party = new List<int[]>();      // position in heroes, group_no, slot_no
     }
 
@@ -24,6 +24,7 @@ static class Replies
     static long lastUserNo = 100000, lastCharNo = 1000000, lastGameNo;
 
     static readonly List<int> starterHeroes = new List<int>();
+    static readonly Dictionary<int, int> userLevelUpExp = new Dictionary<int, int>();
     static string starterHistory = string.Empty;
 
     /// <summary>
@@ -36,6 +37,8 @@ static class Replies
         starterHeroes.Clear();
         foreach (XmlElement hero in Records(Path.Combine(tables, "Table_Hero_Info.xml")))
             if (hero.GetAttribute("IsNpc") != "true") starterHeroes.Add(int.Parse(hero.GetAttribute("Index")));
+        foreach (XmlElement level in Records(Path.Combine(tables, "Table_User_Exp_Info.xml")))
+            userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
@@ -94,7 +97,7 @@ static class Replies
                     foreach (int hero in starterHeroes)
                     {
                         if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
-                        account.heroes.Add(new long[] { ++lastCharNo, hero });
+                        account.heroes.Add(new long[] { ++lastCharNo, hero, 1, 0 });
                     }
                 }
                 if (account.session != null) bySession.Remove(account.session);
@@ -128,8 +131,18 @@ static class Replies
                     object info = Element(output, "character_info_list");
                     Set(info, "char_no", hero[0]);
                     Set(info, "char_index", hero[1]);
-                    Set(info, "char_level", 1);
+                    Set(info, "char_level", hero[2]);
+                    Set(info, "char_exp", hero[3]);
                 }
+                break;
+            case "P_CHARACTER_LEVELEXP_U":
+                // The heroes' levels and exp after the round, as the client worked them out.
+                foreach (object item in (Get(input, "i_char_list") as Array) ?? new object[0])
+                    foreach (long[] hero in account.heroes.Where(h => h[0] == Number(item, "char_no")))
+                    {
+                        hero[2] = Number(item, "char_level_e");
+                        hero[3] = Number(item, "char_exp_e");
+                    }
                 break;
             case "P_CHARACTER_PARTY_R":
                 foreach (int[] slot in account.party)
@@ -160,24 +173,32 @@ static class Replies
         }
         if (method.Contains("ROUND_END"))
         {
-            // The round's take and exp as the request counts them; the level as the client reports it.
+            // The round's take and exp as the request counts them; exp is within the level (Table_User_Exp_Info's LevelUpExp).
             if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
             {
                 account.money += (uint)Number(input, "i_money");
-                account.user_exp = (uint)(Number(input, "i_user_exp") + Number(input, "i_add_user_exp") + Number(input, "i_bonus_exp"));
-                account.user_level = Math.Max(account.user_level, (uint)Number(input, "i_user_level"));
+                account.user_exp += (uint)(Number(input, "i_add_user_exp") + Number(input, "i_bonus_exp"));
+                int levelUp;
+                while (userLevelUpExp.TryGetValue((int)account.user_level, out levelUp) && userLevelUpExp.ContainsKey((int)account.user_level + 1) && account.user_exp >= levelUp)
+                {
+                    account.user_exp -= (uint)levelUp;
+                    account.user_level++;
+                }
             }
             Set(output, "o_money", account.money);
             Set(output, "o_user_exp", account.user_exp);
             Set(output, "o_user_level", account.user_level);
         }
         var rewards = Get(Get(output, "o_mission_reward"), "rewarded_list") as Array;
-        if (rewards != null && rewards.Length == 0 && Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
+        if (rewards != null && rewards.Length == 0)
         {
-            // One gold reward a round.
+            // One gold reward a round (the client reads rewarded_list[0]); paid once, to the round just played.
             const int gold = 100;
-            account.money += gold;
-            account.last_game_no = 0;
+            if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
+            {
+                account.money += gold;
+                account.last_game_no = 0;
+            }
             object reward = Element(output, "o_mission_reward.rewarded_list");
             Set(reward, "type", 1);
             Set(reward, "value", gold);

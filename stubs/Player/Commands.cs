@@ -1,0 +1,112 @@
+// The host's part: the player's input. The touch screen is a device, so the Player takes typed
+// commands on its standard input, one a line:
+//   list                 the active panels and buttons
+//   click <name|path>    a click as NGUI sends it: OnClick to the object (UIButtonMessage and
+//                        UIEventListener on it pass it on to their targets)
+//   type <name> <text>   sets the text of the named UIInput
+//   waitfor <name>       holds the next commands until the named object is active
+//   wait <seconds>       holds the next commands for that long
+//   quit                 Application.Quit
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+
+public static class Commands
+{
+	static readonly Queue<string> s_lines = new Queue<string>();
+	static float s_holdUntil;
+	static string s_waitFor;
+
+	/// <summary>Reads standard input on a background thread; lines are run on the main thread by Run.</summary>
+	public static void Listen()
+	{
+		Thread reader = new Thread(() =>
+		{
+			string line;
+			while ((line = Console.In.ReadLine()) != null)
+				lock (s_lines) s_lines.Enqueue(line);
+		});
+		reader.IsBackground = true;
+		reader.Start();
+	}
+
+	public static void Add(string line)
+	{
+		lock (s_lines) s_lines.Enqueue(line);
+	}
+
+	/// <summary>Runs the commands that are due; called once a frame.</summary>
+	public static void Run()
+	{
+		while (true)
+		{
+			if (Time.realtimeSinceStartup < s_holdUntil)
+				return;
+			if (s_waitFor != null)
+			{
+				if (GameObject.Find(s_waitFor) == null)
+					return;
+				s_waitFor = null;
+			}
+			string line;
+			lock (s_lines)
+			{
+				if (s_lines.Count == 0)
+					return;
+				line = s_lines.Dequeue().Trim();
+			}
+			if (line.Length > 0)
+				Execute(line);
+		}
+	}
+
+	public static void Execute(string line)
+	{
+		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		string arg = parts.Length > 1 ? parts[1] : string.Empty;
+		Console.WriteLine("[Player] > " + line);
+		switch (parts[0])
+		{
+			case "list":
+				foreach (UIPanel panel in UnityEngine.Object.FindObjectsOfType<UIPanel>().Where(p => p.gameObject.activeInHierarchy))
+					Console.WriteLine("[Player] panel  " + Path(panel.transform));
+				foreach (Collider button in UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => c.gameObject.activeInHierarchy))
+					Console.WriteLine("[Player] button " + Path(button.transform));
+				break;
+			case "click":
+				GameObject target = GameObject.Find(arg);
+				if (target == null)
+					Console.WriteLine("[Player] no active object " + arg);
+				else
+					target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				break;
+			case "type":
+				GameObject field = GameObject.Find(arg);
+				UIInput input = field == null ? null : field.GetComponent<UIInput>();
+				if (input == null)
+					Console.WriteLine("[Player] no active UIInput " + arg);
+				else
+					input.text = parts.Length > 2 ? parts[2] : string.Empty;
+				break;
+			case "waitfor":
+				s_waitFor = arg;
+				break;
+			case "wait":
+				s_holdUntil = Time.realtimeSinceStartup + float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture);
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, waitfor <name>, wait <seconds>, quit");
+				break;
+		}
+	}
+
+	static string Path(Transform t)
+	{
+		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+	}
+}
