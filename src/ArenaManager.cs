@@ -748,7 +748,7 @@ public class ArenaManager
         // battle slots and are left out.
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key < Player_Info.ePartySlot.Max)
+            if (item.Key < Player_Info.ePartySlot.eSupporters_1)
             {
                 Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)item.Value.index, item.Value.lv,
                                                                             item.Value.enchant_lv, item.Value.transcend_Step, (int)item.Value.exp, item.Value.char_no

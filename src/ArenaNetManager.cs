@@ -344,7 +344,7 @@ public class ArenaNetManager
 	{
 		foreach (HeroInfo element in Player_Info.instance.HeroBookList)
 		{
-			if (element.recordHeroInfo.HeroDescInfo.Class == (byte)Hero_Info.eHeroClass.Legend)
+			if (element.recordHeroInfo.HeroDescInfo.Class == (byte)Record_Hero_Info.eHeroClass.Legend)
 				m_BanPickHeroList.Add(element);
 		}
 	} // _CalcBanPickHeroList()
@@ -977,9 +977,9 @@ public class ArenaNetManager
 
 	public void AutoSelectHero()
 	{
-		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eDefault; group_idx++)
+		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eMax; group_idx++)
 		{
-			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eLimit; slot_idx++)
+			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eMax; slot_idx++)
 			{
 				if (m_MySelectedHero.Count >= 3)
 					return;
@@ -1022,9 +1022,9 @@ public class ArenaNetManager
 	public bool IsCanStart()
 	{
 		List<SecureInt> check_list = new List<SecureInt>();
-		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eDefault; group_idx++)
+		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eMax; group_idx++)
 		{
-			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eLimit; slot_idx++)
+			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eMax; slot_idx++)
 			{
 				if (Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)group_idx).ContainsKey((Player_Info.ePartySlot)slot_idx) == true)
 				{
@@ -1191,10 +1191,10 @@ public class ArenaNetManager
 
 		if (include_character) {
 			// 편성 정보.
-			for( int partyGroupIdx = 0; partyGroupIdx < ( int )Player_Info.ePartyGroup.eDefault; ++partyGroupIdx ) {
+			for( int partyGroupIdx = 0; partyGroupIdx < ( int )Player_Info.ePartyGroup.eMax; ++partyGroupIdx ) {
 				Dictionary<Player_Info.ePartySlot, HeroInfo> partyList = Player_Info.instance.GetPartyList( ( Player_Info.ePartyGroup )partyGroupIdx );
 				writer.Write((int)partyGroupIdx);
-				for (int slotIdx = 0; slotIdx < (int)Player_Info.ePartySlot.eLimit; ++slotIdx)
+				for (int slotIdx = 0; slotIdx < (int)Player_Info.ePartySlot.eMax; ++slotIdx)
 				{
 					HeroInfo partyHero = null;
 					bool bFound = partyList.TryGetValue((Player_Info.ePartySlot)slotIdx, out partyHero);
@@ -1259,9 +1259,9 @@ public class ArenaNetManager
 
 		if (Swift.Infra.Manager.INSTANCE.Entity.UserId == enterUserId)
 		{
-			for( int partyGroup = 0; partyGroup < (int)Player_Info.ePartyGroup.eDefault; ++partyGroup)
+			for( int partyGroup = 0; partyGroup < (int)Player_Info.ePartyGroup.eMax; ++partyGroup)
 			{
-				for (int partySlot = 0; partySlot < (int)Player_Info.ePartySlot.eLimit; ++partySlot)
+				for (int partySlot = 0; partySlot < (int)Player_Info.ePartySlot.eMax; ++partySlot)
 				{
 					Dictionary<Player_Info.ePartySlot, HeroInfo> info = Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)partyGroup);
 					if (info != null && info.ContainsKey((Player_Info.ePartySlot)partySlot) == true)
@@ -1285,11 +1285,11 @@ public class ArenaNetManager
 
 			if (include_character == 1)
 			{
-				for (int groupIdx = 0; groupIdx < (int)Player_Info.ePartyGroup.eDefault; ++groupIdx)
+				for (int groupIdx = 0; groupIdx < (int)Player_Info.ePartyGroup.eMax; ++groupIdx)
 				{
 					int currentGroupId = 0;
 					reader.Read(out currentGroupId);
-					for (int heroIdx = 0; heroIdx < (int)Player_Info.ePartySlot.eLimit; ++heroIdx)
+					for (int heroIdx = 0; heroIdx < (int)Player_Info.ePartySlot.eMax; ++heroIdx)
 					{
 						HeroInfo hero = null;
 						int partySlotIndex = 0;
@@ -1325,8 +1325,8 @@ public class ArenaNetManager
 
 							hero = Player_Info.instance.CreateHero(desc);
 						}
-						if (currentGroupId < 0 || currentGroupId >= (int)Player_Info.ePartyGroup.eDefault ||
-							partySlotIndex < 0 || partySlotIndex >= (int)Player_Info.ePartySlot.eLimit)
+						if (currentGroupId < 0 || currentGroupId >= (int)Player_Info.ePartyGroup.eMax ||
+							partySlotIndex < 0 || partySlotIndex >= (int)Player_Info.ePartySlot.eMax)
 							continue;
 
 						SetEnemyHeroAll((Player_Info.ePartyGroup)currentGroupId, (Player_Info.ePartySlot)partySlotIndex, hero);

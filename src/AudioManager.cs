@@ -273,7 +273,7 @@ public class AudioManager : MonoBehaviour
 	}
 
 	// Token: 0x06008662 RID: 34402 RVA: 0x003E6BF4 File Offset: 0x003E4FF4
-	public void Play(int i_iCnannel, string i_stringAudioInfoName, bool i_isLoop)
+	public void Play(int i_iCnannel, string i_stringAudioInfoName, bool i_isLoop = false)
 	{
 		if (i_iCnannel >= this.m_listAudioSource.Count)
 		{

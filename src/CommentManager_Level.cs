@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Puts a short line over a party hero's button when something happens to it in battle (tag,
 /// kill, death, being hit, the friend arriving and leaving). Lines are locale keys
-/// "HeroComment.Level.&lt;event&gt;"; a hit speaks only now and then, and no line follows
-/// another within commentCoolTime unless it is a tag or friend line.
+/// "HeroComment.Level.&lt;event&gt;"; an event whose key the table lacks says nothing. A hit
+/// speaks only now and then, and no line follows another within commentCoolTime unless it is a
+/// tag or friend line.
 /// </summary>
 public class CommentManager_Level : MonoBehaviour
 {
@@ -45,7 +46,7 @@ public class CommentManager_Level : MonoBehaviour
 	/// </summary>
 	private void Comment(Avatar i_avatar, string i_stringCommentIndex, bool i_isForce)
 	{
-		if (null == i_avatar || null == i_avatar.formula)
+		if (null == i_avatar || null == i_avatar.formula || !LocaleString.Has(i_stringCommentIndex))
 			return;
 		if (!i_isForce && Time.time - m_fLastCommentTime < commentCoolTime)
 			return;

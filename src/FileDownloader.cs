@@ -216,7 +216,7 @@ public class FileDownloader : MonoBehaviour
         }
 
         //다운로드 실패시 리트라이 여부 묻기 패널은 여러번 열릴 수 있기 때문에 즉시 해제한다.
-        if (UIPanel_DownloadError.ClickedAnswer.Yes == errorPanel.ClickedAnswer)
+        if (UIPanel_DownloadError.Answer.Retry == errorPanel.ClickedAnswer)
         {
             PanelRoot.Hide<UIPanel_DownloadError>();
             this.StopAllCoroutines();

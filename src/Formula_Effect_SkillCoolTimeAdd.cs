@@ -24,9 +24,9 @@ public class Formula_Effect_SkillCoolTimeAdd : Formula_Effect_Active
             Dictionary<Avatar.eSkillSlot, Formula_Skill>.Enumerator itorSkill = itorState.Current.Value.heroSkillsEnumerator;
             while (itorSkill.MoveNext())
             {
-                // Slots at or after Passive are skipped, so only active skill slots get the
+                // Slots at or after HeroSkill_Max are skipped, so only active skill slots get the
                 // increase.
-                if ((int)itorSkill.Current.Key >= (int)Avatar.eSkillSlot.Passive)
+                if ((int)itorSkill.Current.Key >= (int)Avatar.eSkillSlot.HeroSkill_Max)
                     continue;
                 // Every status in the formula gets the same rolled amount, not a fresh roll for
                 // each.

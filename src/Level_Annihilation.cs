@@ -319,7 +319,7 @@ public class Level_Annihilation : Level
 
 			// Only a "No" answer reports the loss. Any other answer resumes play with the camera
 			// and UI restored, and the loss is not reported to the server.
-			if( PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.No )
+			if( PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel )
 			{
 				//  [ 사용자 데이터 업데이트 ]
 				EndLevel_Info.takeGold = (int) AvatarManager.instance.avatarPlayer.formula.gold;
@@ -520,7 +520,7 @@ public class Level_Annihilation : Level
 
 		foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> item in Player_Info.instance.CurrentPartyList)
 		{
-			if (item.Key < Player_Info.ePartySlot.Friend)
+			if (item.Key < Player_Info.ePartySlot.eSupporters_1)
 			{
 				levelup_character_info Info = new levelup_character_info();
 

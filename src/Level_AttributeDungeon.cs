@@ -27,7 +27,7 @@ public class Level_AttributeDungeon : Level {
         m_listLevelUp.Clear();
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if ((int)item.Key < (int)Player_Info.ePartySlot.Assist)
+            if ((int)item.Key < (int)Player_Info.ePartySlot.eSupporters_1)
             {
                 levelup_character_info Info = new levelup_character_info();
                 Info.char_no = item.Value.char_no;
@@ -84,11 +84,11 @@ public class Level_AttributeDungeon : Level {
 
         // HERO_DATA_NOT_EXIST is not treated as an error. Execution falls through and still
         // applies the new levels locally and updates quests.
-        if (output.o_result != (int)ReturnValue.SUCCESS)
+        if (output.o_result != (int)WebErrorCode.SUCCESS)
         {
             switch (output.o_result)
             {
-                case (int)ReturnValue.HERO_DATA_NOT_EXIST: 
+                case (int)WebErrorCode.HERO_DATA_NOT_EXIST: 
                     break; //예외처리 그대로 넘어감
 
                 default:
@@ -124,38 +124,38 @@ public class Level_AttributeDungeon : Level {
 
             // Level quests advance only for heroes still in the basic transcend state. The quest
             // type depends on the hero's class.
-            if (heroInfo != null && heroInfo.transcend_Step == eHeroTranscend_Step.BasicState)
+            if (heroInfo != null && heroInfo.transcend_Step == 0)
             {
                 // The first element is the hero's new level and the second is a count of 1.
                 var level_arg = new int[2] { (int)item.char_level_e, 1 };
                 switch (heroInfo.Class)
                 {
-                    case eClass.Warrior:
+                    case 1:
                         // 중갑 전사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_1, level_arg));
                         break;
 
-                    case eClass.SwordMan:
+                    case 2:
                         // 경갑 전사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_2, level_arg));
                         break;
 
-                    case eClass.Soceress:
+                    case 3:
                         // 마법사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_3, level_arg));
                         break;
 
-                    case eClass.Sniper:
+                    case 4:
                         // 원거리 딜러 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_4, level_arg));
                         break;
 
-                    case eClass.Cleric:
+                    case 5:
                         // 힐러 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_5, level_arg));
                         break;
 
-                    case eClass.Folk:
+                    case 6:
                         // 정령술사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_6, level_arg));
                         break;
@@ -450,8 +450,8 @@ public class Level_AttributeDungeon : Level {
             while (PanelRoot.Get<UIPanel_Level_Resurrection>().isDone == false)
                 yield return new WaitForEndOfFrame();
 
-            // A None result from the revival panel means the player declined to revive.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.None)
+            // A cancel result from the revival panel means the player declined to revive.
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 
@@ -569,7 +569,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)ReturnValue.SUCCESS)
+        if (output.o_result != (int)WebErrorCode.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
         }
@@ -637,7 +637,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)ReturnValue.SUCCESS)
+        if (output.o_result != (int)WebErrorCode.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
         }
@@ -689,7 +689,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)ReturnValue.SUCCESS)
+        if (output.o_result != (int)WebErrorCode.SUCCESS)
         {
             rewardResult = 2;
 
@@ -800,7 +800,7 @@ public class Level_AttributeDungeon : Level {
             yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.level_clear_boss, level_arg));
         
             level_arg[0] = 1;
-            level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
+            level_arg[1] = 0;
             yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_success, level_arg));
         }
 
@@ -809,7 +809,7 @@ public class Level_AttributeDungeon : Level {
         level_arg[0] = 1;
         level_arg[1] = 0; yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.mission_try, level_arg)); // Chapter(Mission)_Try
         level_arg[0] = 1;
-        level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
+        level_arg[1] = 0;
         yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_try, level_arg));
 
         // Each destroyed-object entry sends its key and its count as a separate quest update.
@@ -849,10 +849,10 @@ public class Level_AttributeDungeon : Level {
         level_arg[0] = 1;
         level_arg[1] = 0; yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.mission_try, level_arg)); // Chapter(Mission)_Try
         level_arg[0] = 1;
-        level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
+        level_arg[1] = 0;
         yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_try, level_arg));
         level_arg[0] = 1;
-        level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
+        level_arg[1] = 0;
         yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_fail, level_arg));
 
         if (0 < EndLevel_Info.objectDestroyList.Count)

@@ -192,8 +192,8 @@ public class Level_DailyMission : Level
             
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0f);
 
-            AudioManager.instance.Stop ((int)AudioManager.eChannel.BGM_0);
-            SceneState_Level.instance.mainCameraController.InterpolationView ((int)Level_Game.eMode.Finale);
+            AudioManager.instance.Stop ((int)eAudioChannel.BackGround);
+            SceneState_Level.instance.mainCameraController.InterpolationView (2);
 
             bool isPlaySound = false;
 
@@ -208,7 +208,7 @@ public class Level_DailyMission : Level
                 if (factor > 0.1f && isPlaySound == false)
                 {
                     isPlaySound = true;
-                    AudioManager.instance.PlayOneShot ((int)AudioManager.eChannel.BGM_0, "victory", true);
+                    AudioManager.instance.PlayOneShot ((int)eAudioChannel.BackGround, "victory", true);
                 }
 
                 // The time scale ramps linearly from 0.3 back toward 1 as factor goes from 0 to 1,
@@ -228,7 +228,7 @@ public class Level_DailyMission : Level
             // The range upper bound is exclusive, so iRandom is 1 or 2 and picks one of two voice
             // lines.
             int iRandom = UnityEngine.Random.Range (0, 2) + 1;
-            AudioManager.instance.Play ((int)AudioManager.eChannel.Hero, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
+            AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
             
             if(PanelRoot.Contains<UIPanel_SelectChannel>())
             {
@@ -283,9 +283,9 @@ public class Level_DailyMission : Level
         else if(result == eResult.Fail )
         {
             int iRandom = UnityEngine.Random.Range (0, 2) + 1;
-            AudioManager.instance.Play ((int)AudioManager.eChannel.Hero, "HeroComment.Player.MissionFail" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
+            AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
             
-            SceneState_Level.instance.mainCameraController.InterpolationView ((int)Level_Game.eMode.Fail);
+            SceneState_Level.instance.mainCameraController.InterpolationView (1);
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0f);
 
             yield return new UnityEngine.WaitForSeconds (waitGoLobbyTime);
@@ -307,7 +307,7 @@ public class Level_DailyMission : Level
                 yield return new UnityEngine.WaitForEndOfFrame();
             }
 
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.No)
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
             {
                 // The gold is recorded only on a final failure. On a clear it was set to 0
                 // earlier.
@@ -391,7 +391,7 @@ public class Level_DailyMission : Level
 		{
 			// Only the party slots ordered before Support get a placeholder entry. Each
 			// placeholder starts with zero exp gain and identical start and end values.
-			if(info.Key < Player_Info.ePartySlot.Support)
+			if(info.Key < Player_Info.ePartySlot.eSupporters_1)
 			{
 				levelup_character_info Info = new levelup_character_info();
 				

@@ -176,11 +176,11 @@ public class Level_EventMission : Level
 		
 		if ( result == eResult.Success )
 		{
-			VibrateFacade.VibrateNotify ();
+			VibrateFacade.VibrateNotify(2.0f);
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
-            AudioManager.instance.Stop(AudioManager.eAudioType.BackgroundMusic);
-			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleSuccess);
+            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+			SceneState_Level.instance.mainCameraController.InterpolationView (2);
 			
 			bool isPlaySound = false;
 			
@@ -191,7 +191,7 @@ public class Level_EventMission : Level
 				if ( factor > 0.1f && false == isPlaySound )
 				{
 					isPlaySound = true;
-					AudioManager.instance.PlayOneShot (AudioManager.eAudioType.BackgroundMusic, "victory");
+					AudioManager.instance.PlayOneShot ((int)eAudioChannel.BackGround, "victory");
 				}
 				
 				// Eases the slow-motion finale back to normal speed. A factor of 0 gives 0.3, 0.5
@@ -211,7 +211,7 @@ public class Level_EventMission : Level
 			// Random.Range with int arguments excludes the upper bound, so this picks 1 or 2.
 			int			iRandom = Random.Range (0, 2) + 1;
 			
-			AudioManager.instance.Play (AudioManager.eAudioType.HeroComment, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." +AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." +AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
 			if ( PanelRoot.Contains<UIPanel_SelectChannel>() )
 				PanelRoot.Hide<UIPanel_SelectChannel>();
@@ -253,9 +253,9 @@ public class Level_EventMission : Level
 		{
             // Random.Range with int arguments excludes the upper bound, so this picks 1 or 2.
             int iRandom = Random.Range(0, 2) + 1;
-            AudioManager.instance.Play(AudioManager.eAudioType.HeroComment, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
-			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleFail);
+			SceneState_Level.instance.mainCameraController.InterpolationView (1);
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 			yield return new WaitForSeconds (waitGoLobbyTime);
 			
@@ -273,10 +273,10 @@ public class Level_EventMission : Level
 				yield return new WaitForEndOfFrame ();
 			}
 
-            // Only the Resurrection_Yes result reports the defeat and leaves the stage. Any other
+            // Only the cancel result reports the defeat and leaves the stage. Any other
             // result restores the view and restarts the update loop, so the stage continues from
             // here.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Resurrection_Yes)
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 				
@@ -361,7 +361,7 @@ public class Level_EventMission : Level
 
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key < Player_Info.ePartySlot.Four)
+            if (item.Key < Player_Info.ePartySlot.eSupporters_1)
             {
                 levelup_character_info Info = new levelup_character_info();
                 Info.char_no = item.Value.char_no;

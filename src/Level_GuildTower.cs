@@ -90,7 +90,7 @@ class Level_GuildTower : Level
 			{
 				// Each member needs its own start point assigned, since its transform is read as
 				// soon as the member is created.
-				AvatarManager.instance.avatarGuildMember_1 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[0], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform);
+				AvatarManager.instance.avatarGuildMember_1 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[0], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform, false);
 				if (null != AvatarManager.instance.avatarGuildMember_1)
 				{
 					(AvatarManager.instance.avatarGuildMember_1).transform.position = startPoint_guildMember_1.position;// 시작 위치 잡아주기
@@ -101,7 +101,7 @@ class Level_GuildTower : Level
 			}
 			if (1 < SceneState_Level.instance.guildMemberList.Count)
 			{
-				AvatarManager.instance.avatarGuildMember_2 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[1], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform);
+				AvatarManager.instance.avatarGuildMember_2 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[1], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform, false);
 				if (null != AvatarManager.instance.avatarGuildMember_2)
 				{
 					(AvatarManager.instance.avatarGuildMember_2).transform.position = startPoint_guildMember_2.position;// 시작 위치 잡아주기
@@ -230,7 +230,7 @@ class Level_GuildTower : Level
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
 			// 배경 음 끄기
-			AudioManager.instance.Stop(eAudioType.CrossfadeBGM);
+			AudioManager.instance.Stop((int)eAudioChannel.BackGround);
 
 			// 카메라 보간 시켜줌.
 			SceneState_Level.instance.mainCameraController.InterpolationView(2);
@@ -251,7 +251,7 @@ class Level_GuildTower : Level
 				{
 					// 성공 사운드는 0.1초 정도 전에 나간다. 카메라 연출 대부분이 1장 몬스터의 사망 신이므로, 몬스터 사망 신이 나오기 전 나와야 타이밍이 맞음.
 					isPlaySound = true;
-					AudioManager.instance.PlayOneShot(eAudioType.CrossfadeBGM, "victory", true);
+					AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
 				}
 
 				Time.timeScale = finaleTimeScale + (1.0f - finaleTimeScale) * factor;
@@ -276,7 +276,7 @@ class Level_GuildTower : Level
 			// 영웅별 승리 코멘트 출력
 			int iRandom = UnityEngine.Random.Range(0, 2) + 1;
 			AudioManager.instance.Play(
-				eAudioType.Voice, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
+				(int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
 			);
 
 			if (PanelRoot.Contains<UIPanel_SelectChannel>()) //채널 선택 Panel이 있을 겨우 이순해 종료 시키기. (길드(초보) 길드(예비)던전 리워드 시 끊김현상)
@@ -342,7 +342,7 @@ class Level_GuildTower : Level
 			// 영웅별 패배 코멘트 출력
 			int iRandom = UnityEngine.Random.Range(0, 2) + 1;
 			AudioManager.instance.Play(
-				eAudioType.Voice, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
+				(int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
 			);
 
 			// 카메라 보간 시켜줌.
@@ -377,7 +377,7 @@ class Level_GuildTower : Level
 
 			// When the panel was skipped, timeOutFail short-circuits the test so the resurrection
 			// panel is never read.
-			if (timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Wait)
+			if (timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
 			{
 				StartCoroutine(Coroutine_ShowNoticeMessage());
 
@@ -683,22 +683,22 @@ class Level_GuildTower : Level
 
 		// 보상 아이템 리스트는 첫 번째 요소가 메인 보상이다.
 		UserResult rewardInfo = output.o_mission_reward.rewarded_list[0];
-		if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Gold)
+		if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Gold)
 		{
 			// 필드 골드에 보상 값 대입
 			Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
 		}
-		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Gem)
+		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Gem)
 		{
 			// 필드 젬에 보상 값 대입
 			Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;
 		}
-		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.HonorPoint)
+		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.HonorPoint)
 		{
 			// 명예 포인트 갱신
 			Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point;
 		}
-		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Hero)
+		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Hero)
 		{
 			// 생성될 영웅의 상세 데이터를 먼저 보고 표현 해
 			Record_Hero_Info recordHeroInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", rewardInfo.value) as Record_Hero_Info;
@@ -731,7 +731,7 @@ class Level_GuildTower : Level
 				yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(new int[] { desc.char_index }));
 			}
 		}
-		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Rune)
+		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Rune)
 		{
 			RuneInfo newRune = Player_Info.instance.InsertRuneList(rewardInfo.value, output.o_db.o_cur_rune_count);
 

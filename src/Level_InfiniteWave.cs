@@ -239,8 +239,8 @@ public class Level_InfiniteWave : Level
 
         if (result == Level.eResult.Success)
         {
-            VibrateFacade.VibrateNotify();
-            AudioManager.instance.Stop(AudioManager.eTYPE.VOICE);
+            VibrateFacade.VibrateNotify(2.0f);
+            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
             SceneState_Level.instance.mainCameraController.InterpolationView(1);
 
             bool isPlaySound = false;
@@ -253,7 +253,7 @@ public class Level_InfiniteWave : Level
                 if (factor > 0.1f && !isPlaySound)
                 {
                     isPlaySound = true;
-                    AudioManager.instance.PlayOneShot(AudioManager.eTYPE.VOICE, "victory");
+                    AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory");
                 }
 
                 Time.timeScale = finaleTimeScale + (1.0f - finaleTimeScale) * factor;
@@ -265,7 +265,7 @@ public class Level_InfiniteWave : Level
             AvatarManager.instance.avatarPlayer.Cheer();
 
             int iRandom = UnityEngine.Random.Range(0, 2) + 1;
-            AudioManager.instance.Play(AudioManager.eTYPE.FX_LOOP_3D, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 
             // The rank point is captured before the round-end calls update it, so the new-record
             // check compares it with the old value.
@@ -324,7 +324,7 @@ public class Level_InfiniteWave : Level
         else if (result == Level.eResult.Fail)
         {
             int iRandom = UnityEngine.Random.Range(0, 2) + 1;
-            AudioManager.instance.Play(AudioManager.eTYPE.FX_LOOP_3D, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
             SceneState_Level.instance.mainCameraController.InterpolationView(1);
 
             if (PanelRoot.Contains<UIPanel_SelectChannel>())
@@ -522,7 +522,7 @@ public class Level_InfiniteWave : Level
         {
             AvatarManager.instance.avatarPlayer.transform.position = levelDesign.startPoint.transform.position;
             AvatarManager.instance.avatarPlayer.transform.rotation = levelDesign.startPoint.transform.rotation;
-            ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarPlayer.transform);
+            ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", null, AvatarManager.instance.avatarPlayer.transform.position);
             AvatarManager.instance.avatarPlayer.Move(levelDesign.startPoint.transform.position);
 
             if (null != AvatarManager.instance.avatarFriend && !AvatarManager.instance.avatarFriend.formula.isDead)
@@ -532,7 +532,7 @@ public class Level_InfiniteWave : Level
                 Vector3 v3 = AvatarManager.instance.avatarPlayer.transform.position + AvatarManager.instance.avatarPlayer.transform.right * 1.5f;
                 AvatarManager.instance.avatarFriend.transform.position = v3;
                 AvatarManager.instance.avatarFriend.transform.rotation = AvatarManager.instance.avatarPlayer.transform.rotation;
-                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarFriend.transform);
+                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", null, AvatarManager.instance.avatarFriend.transform.position);
                 AvatarManager.instance.avatarFriend.Move(v3);
             }
 
@@ -541,7 +541,7 @@ public class Level_InfiniteWave : Level
                 Vector3 v3 = AvatarManager.instance.avatarPlayer.transform.position - AvatarManager.instance.avatarPlayer.transform.right * 1.5f;
                 AvatarManager.instance.avatarDeckHero.transform.position = v3;
                 AvatarManager.instance.avatarDeckHero.transform.rotation = AvatarManager.instance.avatarPlayer.transform.rotation;
-                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarDeckHero.transform);
+                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", null, AvatarManager.instance.avatarDeckHero.transform.position);
                 AvatarManager.instance.avatarDeckHero.Move(v3);
             }
 

@@ -169,7 +169,7 @@ class Level_Tower : Level
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0);
 
 			// 배경음악 멈춘다???
-			AudioManager.instance.Stop(AudioManager.Type.Background);
+			AudioManager.instance.Stop((int)eAudioChannel.BackGround);
 
 			// 마지막 배경화면으로 카메라뷰 고정
 			SceneState_Level.instance.mainCameraController.InterpolationView(2);
@@ -188,7 +188,7 @@ class Level_Tower : Level
 					if(!isPlaySound)
 					{
 						isPlaySound = true;
-						AudioManager.instance.PlayOneShot(AudioManager.Type.Background, "victory", true);
+						AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
 					}
 				}
 
@@ -202,7 +202,7 @@ class Level_Tower : Level
 			// 아군 대기
 			AvatarManager.instance.avatarPlayer.LookAt(Camera.main.transform.position);
 			AvatarManager.instance.avatarPlayer.Cheer();	
-			AudioManager.instance.Play(AudioManager.Type.Effect, "HeroComment.Player.MissionSuccess" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 
 			// 체팅창, 채널선택창 종료;
 			if(PanelRoot.Contains<UIPanel_SelectChannel>() == true)	PanelRoot.Hide<UIPanel_SelectChannel>();
@@ -243,7 +243,7 @@ class Level_Tower : Level
 		// 실패...
 		else if(result == eResult.Fail)
 		{
-			AudioManager.instance.Play(AudioManager.Type.Effect, "HeroComment.Player.MissionFail" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 
 	    	// 카메라 이동.
 			SceneState_Level.instance.mainCameraController.InterpolationView(1);
@@ -263,7 +263,7 @@ class Level_Tower : Level
 				yield return new WaitForEndOfFrame();
 	
 			// 사망 실패를 선택했을 경우에는 타워를 복귀 한다
-			if(PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.NO)       
+			if(PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)       
 			{
 				// 소지금 정보 넣어준다.
 				EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
@@ -358,7 +358,7 @@ class Level_Tower : Level
 			                                  {
 				i_game_no = StartLevel_Info.gameNo,
 				i_cleared_stage = 1,
-				i_user_no = GameKernel.Player_Info.instance.User_no,
+				i_user_no = Player_Info.instance.User_no,
 				xhash = hash,
 				i_auto_battle_cnt = (sbyte)(GameOption.autoBattle ? 1 : 0),
 				i_auto_skill_cnt = (sbyte)(GameOption.autoSkill ? 1 : 0),
@@ -397,7 +397,7 @@ class Level_Tower : Level
 		if(output.o_is_changed_score == 1 && GuildManager.instance.MyGuildInfo != null)
 		{
 			GuildManager.instance.MyGuildInfo.guild_Point = output.o_after_clan_score;
-			GuildUserinfo info = GuildManager.instance.FindGuildUser(GameKernel.Player_Info.instance.User_no);
+			GuildUserinfo info = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
 			
 			if(info != null)
 			{
@@ -428,7 +428,7 @@ class Level_Tower : Level
 			                                  {
 				i_game_no = StartLevel_Info.gameNo,
 				i_cleared_stage = 0,
-				i_user_no = GameKernel.Player_Info.instance.User_no,
+				i_user_no = Player_Info.instance.User_no,
 				xhash = hash,				
 				i_auto_battle_cnt = (sbyte)(GameOption.autoBattle ? 1 : 0),
 				i_auto_skill_cnt = (sbyte)(GameOption.autoSkill ? 1 : 0),
@@ -466,7 +466,7 @@ class Level_Tower : Level
 		if(output.o_is_changed_score == 1 && GuildManager.instance.MyGuildInfo != null)
 		{
 			GuildManager.instance.MyGuildInfo.guild_Point = output.o_after_clan_score;
-			GuildUserinfo info = GuildManager.instance.FindGuildUser(GameKernel.Player_Info.instance.User_no);
+			GuildUserinfo info = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
 			
 			if(info != null)
 			{
@@ -512,7 +512,7 @@ class Level_Tower : Level
 				                                  {
 					i_mission_index = (int)StartLevel_Info.recordStageInfo.Index,
 					i_game_no = StartLevel_Info.gameNo,
-					i_user_no = GameKernel.Player_Info.instance.User_no,
+					i_user_no = Player_Info.instance.User_no,
 					xhash = hash
 				});
 		
@@ -541,17 +541,17 @@ class Level_Tower : Level
 
 		if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Gold) // 골드      
 		{
-			GameKernel.Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
+			Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
 		}
-		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Diamond) // 보석(or 재화)  
+		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Gem) // 보석(or 재화)  
 		{
-			GameKernel.Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;           
+			Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;           
 		}
-		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Medal) // 명예 포인트(or 메달)  
+		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.HonorPoint) // 명예 포인트(or 메달)  
 		{
-			GameKernel.Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point; 
+			Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point; 
 		}
-		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Character) // 캐릭터     
+		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Hero) // 캐릭터     
 		{
 			Record_Hero_Info recordHeroInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", rewardInfo.value) as Record_Hero_Info;
 			if(null != recordHeroInfo)
@@ -562,7 +562,7 @@ class Level_Tower : Level
 				createDesc.char_index    = rewardInfo.value;
 				createDesc.char_level    = 1;
 				
-				HeroInfo newHero = GameKernel.Player_Info.instance.CreateHeroInfo(createDesc);
+				HeroInfo newHero = Player_Info.instance.CreateHeroInfo(createDesc);
 				// Creation failure only shows an error message; the next lines still use the
 				// result.
 				if(newHero == null)
@@ -571,17 +571,17 @@ class Level_Tower : Level
 				}
 
 				newHero.new_hero = true;  //new 캐릭터 들어왔음을 설정
-				newHero.event_skill = GameKernel.Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
+				newHero.event_skill = Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
 
 				int[] heroIndex = new int[] {createDesc.char_index};
-				yield return StartCoroutine(GameKernel.Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
+				yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
 			}
 		}
 		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Rune) // 룬           
 		{
 			// The rune count from the server becomes the stored count for that rune, and the new
 			// flag marks it in the UI.
-			RuneInfo newRune = GameKernel.Player_Info.instance.InsertRuneList(rewardInfo.value, output.o_db.o_cur_rune_count);
+			RuneInfo newRune = Player_Info.instance.InsertRuneList(rewardInfo.value, output.o_db.o_cur_rune_count);
 			if(newRune != null)
 			{
 				newRune.newRune = true;

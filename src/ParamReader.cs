@@ -13,7 +13,7 @@ internal class ParamReader
 		m_params = i_listParams;
 	}
 	
-	public T GetValue<T>(int i_iIndex, T i_defaultValue)
+	public T GetValue<T>(int i_iIndex, T i_defaultValue = default(T))
 	{
 		try
 		{

@@ -137,6 +137,7 @@ public class Player_Info
 		eGroup_2,
 		eGroup_3,
 		eGroup_4,
+		eDefault,				// count of the four ordinary groups (the real-time arena sends these)
 
 		eGroup_Monster = 10,	// 괴물난동 파티 따로 준비됨
 
@@ -1219,7 +1220,7 @@ public class Player_Info
 	}
 
 	// 파티리스트 넣기
-	public IEnumerator Coroutine_InsertPartyList(ePartyGroup i_GropIndex, ePartySlot i_ePartySlot, HeroInfo i_heroInfo, bool i_save)
+	public IEnumerator Coroutine_InsertPartyList(ePartyGroup i_GropIndex, ePartySlot i_ePartySlot, HeroInfo i_heroInfo, bool i_save = true)
 	{
 		#region 예외처리 부분
 		if ( i_heroInfo == null )
@@ -3410,7 +3411,7 @@ public class Player_Info
 		}
 	}
 
-	public IEnumerator Coroutine_HeroOptionValue( long game_no, string use_type, DateTime game_start_time, bool isStart, bool isEnd )
+	public IEnumerator Coroutine_HeroOptionValue( long game_no, string use_type, DateTime game_start_time, bool isStart = true, bool isEnd = false )
 	{	// 공식에 반영된 파라미터값 수신 전용
 		// Log type is 1 for the start, 2 for the end and 3 for anything between; order_no restarts
 		// at 1 on start and is static, shared by all logs.

@@ -609,7 +609,7 @@ public class QuestManager
     }
 
     // 데일리 퀘스트 Task 갱신 리스트 찾아서 갱신
-    public IEnumerator Coroutine_UpdateDailyQuestProgress(Quest_Task.eType i_eType, int[] i_arg)
+    public IEnumerator Coroutine_UpdateDailyQuestProgress(Quest_Task.eType i_eType, params int[] i_arg)
     {
         // 인자의 배열이 비어있다면 넘어감. 
         if (0 == i_arg.Length)
@@ -700,7 +700,7 @@ public class QuestManager
     }
     
     // Task 갱신 리스트 찾아서 갱신
-    public IEnumerator Coroutine_UpdateQuestProgress(Quest_Task.eType i_eType, int[] i_arg)
+    public IEnumerator Coroutine_UpdateQuestProgress(Quest_Task.eType i_eType, params int[] i_arg)
     {
         // 인자의 배열이 비어있다면 넘어감. 
         if (0 == i_arg.Length)

@@ -124,7 +124,7 @@ public class Record_Audio_Info : Record
 {
     public readonly string Index = string.Empty;
     public readonly string AudioClipName = string.Empty;
-    public readonly int PermissionLayer;
+    public readonly string PermissionLayer = string.Empty;
 }
 
 public class Record_Fx_Info : Record
@@ -160,7 +160,7 @@ public class StageAppearInfo : Record
     public readonly eRecommendType StageType = eRecommendType.None;
     public readonly string RewardDescKey = string.Empty;
     public readonly string IconSpriteName = string.Empty;
-    public AppearInfo[] AppearList;
+    public System.Collections.Generic.List<AppearInfo> AppearList;
 }
 
 public class AppearInfo
@@ -213,13 +213,13 @@ public class Record_PopupShopInfo : Record
     public readonly SecureInt ShopNo = 0;
     public readonly string Trigger = string.Empty;
     public readonly string LimitValue1 = string.Empty;
-    public readonly string LimitValue2 = string.Empty;
-    public readonly string LimitValue3 = string.Empty;
-    public readonly string LimitValue4 = string.Empty;
-    public readonly string LimitValue5 = string.Empty;
-    public readonly string LimitValue6 = string.Empty;
-    public readonly string LimitValue7 = string.Empty;
-    public readonly string LimitValue8 = string.Empty;
+    public readonly SecureInt LimitValue2 = 0;
+    public readonly SecureInt LimitValue3 = 0;
+    public readonly SecureInt LimitValue4 = 0;
+    public readonly SecureInt LimitValue5 = 0;
+    public readonly SecureInt LimitValue6 = 0;
+    public readonly SecureInt LimitValue7 = 0;
+    public readonly SecureInt LimitValue8 = 0;
 }
 
 public class Record_ChattingOption : Record

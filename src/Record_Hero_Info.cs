@@ -47,6 +47,11 @@ public class Hero_Desc_Info
 
 public class Record_Hero_Info : Record
 {
+	/// <summary>
+	/// Hero_Desc_Info.Class by name: Legend is the top class (ClassMax, 6 stars).
+	/// </summary>
+	public enum eHeroClass { Legend = 6 }
+
 	public readonly string BasePrefabName;
 	public readonly string FigurePrefabName;
 	public readonly bool IsNpc;

@@ -12,7 +12,7 @@ public class Record_Skill_Info : Record
     public readonly string SpriteName = string.Empty;
     public readonly SecureInt RequireMp = 0;
     public readonly SecureFloat CoolTime = 0f;
-    public readonly bool CastingUI;
+    public readonly string CastingUI = string.Empty;
     public readonly bool isHealSkill;
     public readonly bool isRemoveEffectSkill;
     public Action_Info[] ActionList;
@@ -79,7 +79,7 @@ public class Action_Info
     public readonly float TargetSelectAngle;
     public readonly string FxName = string.Empty;
     public readonly int HitSkillIndex;
-    public readonly int HitSkillType;
+    public readonly string HitSkillType = string.Empty;
     public readonly int DeadSkillIndex;
     public readonly bool IsHitLevelObject;
     public Effect_Info[] EffectList;

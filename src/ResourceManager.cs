@@ -228,7 +228,7 @@ public class ResourceManager
     /// <summary>
     /// 스태틱 프리팹들을 등록합니다.
     /// </summary>
-    public void RegisterStaticPrefab(string i_stringObjectName, GameObject prefab)
+    public void RegisterStaticPrefab(string i_stringObjectName, GameObject prefab = null)
     {
         // A name already registered keeps its first prefab. Later calls are ignored even with a
         // different prefab.

@@ -730,7 +730,7 @@ internal class SceneState_SelectChar : SceneState
         {
             foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
             {
-                if (kv.Key > Player_Info.ePartySlot.index_2)
+                if (kv.Key > Player_Info.ePartySlot.eParty_2)
                 {
                     continue;
                 }
@@ -758,7 +758,7 @@ internal class SceneState_SelectChar : SceneState
         //우선 현재 파티원 파괴해준다
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
         {
-            if (kv.Key > Player_Info.ePartySlot.index_2)
+            if (kv.Key > Player_Info.ePartySlot.eParty_2)
             {
                 continue;
             }
@@ -824,7 +824,7 @@ internal class SceneState_SelectChar : SceneState
 
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
         {
-            if (kv.Key > Player_Info.ePartySlot.index_2)
+            if (kv.Key > Player_Info.ePartySlot.eParty_2)
             {
                 continue;
             }

@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Tints every material under its object through one additive shader colour (_AddColor or
-/// _AddColor2). SetColor holds a colour until changed (black is no tint); Activate flashes white for
-/// the duration given to Initialize, then goes back to the held colour.
+/// _AddColor2). SetColor holds a colour until changed (black is no tint); Activate flashes the
+/// flash colour (white unless UseCustomColor set another) for the duration given to Initialize,
+/// then goes back to the held colour.
 /// </summary>
 public class SetShaderColorProperty : MonoBehaviour
 {
@@ -17,6 +18,7 @@ public class SetShaderColorProperty : MonoBehaviour
 	private float m_fDuration = 0.1f;
 	private string m_propertyName = "_AddColor";
 	private Color m_color = Color.black;
+	private Color m_flashColor = Color.white;
 
 	public Color color { get { return m_color; } }
 
@@ -33,6 +35,11 @@ public class SetShaderColorProperty : MonoBehaviour
 		Apply(m_color);
 	}
 
+	public void UseCustomColor(Color i_color)
+	{
+		m_flashColor = i_color;
+	}
+
 	public void Activate()
 	{
 		StopAllCoroutines();
@@ -41,7 +48,7 @@ public class SetShaderColorProperty : MonoBehaviour
 
 	private IEnumerator Coroutine_Flash()
 	{
-		Apply(Color.white);
+		Apply(m_flashColor);
 		yield return new WaitForSeconds(m_fDuration);
 		Apply(m_color);
 	}

@@ -315,8 +315,8 @@ public class ShopItemInfo
 	public ShopItem recordShopItem;
 
 	int index				= 0;
-	ShopItem.eType type		= ShopItem.eType.character;
-    ShopItem.eCashType cashType = ShopItem.eCashType.none;
+	ShopItem.eType type		= ShopItem.eType.None;
+    ShopItem.eCashType cashType = ShopItem.eCashType.None;
 	string storeProductId	= string.Empty;
 	int period				= 0;
 	int repurchase_period	= 0;

@@ -77,7 +77,7 @@ public class UIButton_Level_Skill : MonoBehaviour {
 		// changes.
 		if( 0.0f != formulaSkill.coolTime ) {
 			eCheck = eState.cooltime;
-		} else if( eStateSkillCheck.Available != AvatarManager.instance.avatarPlayer.Check_SkillCast(formulaSkill.skillSlot) ) {
+		} else if( Avatar.eSkillCastResult.Success != AvatarManager.instance.avatarPlayer.Check_SkillCast(formulaSkill.skillSlot) ) {
 			eCheck = eState.disable;
 		} else {
 			eCheck = eState.ready;

@@ -463,7 +463,7 @@ public class UIMailInfo : cUIScrollListBase
                         // go past it.
                         if (mission.Current >= MailManager.instance.MaxStamana)
                         {
-                            PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+                            var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
                             UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
                             panelConfirm.ShowMessage(LocaleString.Find("Lobby.Mail.MaxStamana"));
                         }
@@ -478,7 +478,7 @@ public class UIMailInfo : cUIScrollListBase
                         // refused.
                         if (Player_Info.instance.FriendShip_Point_Max < (Player_Info.instance.Friendship_point + attachItem.amount))
                         {
-                            PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+                            var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
                             UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
                             panelConfirm.ShowMessage(LocaleString.Find("Lobby.Mail.MaxFriendShopPoint"));
                         }
@@ -513,7 +513,7 @@ public class UIMailInfo : cUIScrollListBase
                 int nextAmount = Player_Info.instance.HeroList.Count + attachItem.amount;
                 if (Player_Info.instance.HeroSlotCount < nextAmount)
                 {
-                    PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+                    var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
                     UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
                     panelConfirm.ShowMessage(LocaleString.Find("Shop.InvenShortage"), OnOpenExtendHeroInven);
                 }
@@ -547,7 +547,7 @@ public class UIMailInfo : cUIScrollListBase
                 int nextAmount2 = Player_Info.instance.HeroList.Count + attachItem.amount;
                 if (Player_Info.instance.HeroSlotCount < nextAmount2)
                 {
-                    PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+                    var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
                     UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
                     panelConfirm.ShowMessage(LocaleString.Find("Shop.InvenShortage"), OnOpenExtendHeroInven);
                 }
@@ -562,7 +562,7 @@ public class UIMailInfo : cUIScrollListBase
                 // and no request is made.
                 if (GuildManager.instance.guildBaseInfo.joined_Guild == false)
                 {
-                    PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+                    var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
                     UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
                     panelConfirm.ShowMessage(LocaleString.Find("Lobby.Guild.Withdrawal.Not2"));
                     return;
@@ -575,8 +575,8 @@ public class UIMailInfo : cUIScrollListBase
             case AttachedItemJson.E_Type.Nickname:
                 // The nickname change is done by the ChangeName panel. MailIndex is handed over so
                 // that panel can use the mail.
-                nGUI.PanelRoot.Show<UIPanel_ChangeName>().Mode = UIPanel_ChangeName.eMode.NICK_NAME;
-                nGUI.PanelRoot.Get<UIPanel_ChangeName>().MailIndex = MailIndex;
+                PanelRoot.Show<UIPanel_ChangeName>().Mode = UIPanel_ChangeName.eMode.NICK_NAME;
+                PanelRoot.Get<UIPanel_ChangeName>().MailIndex = MailIndex;
                 break;
         }
     }
@@ -604,13 +604,13 @@ public class UIMailInfo : cUIScrollListBase
         {
             case AttachedItemJson.E_Type.Gold:
                 msg = string.Format(LocaleString.Find("Lobby.Mail.TakeGold"), attachItem.amount);
-                PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+                var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
                 UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
                 panelConfirm.ShowMessage(msg);
                 break;
             case AttachedItemJson.E_Type.Gemstone:
                 msg = string.Format(LocaleString.Find("Lobby.Mail.TakeGem"), attachItem.amount);
-                PanelRoot panelRoot1 = PanelRoot.Show<UIPanel_Message_Confirm>();
+                var panelRoot1 = PanelRoot.Show<UIPanel_Message_Confirm>();
                 UIPanel_Message_Confirm panelConfirm1 = panelRoot1 as UIPanel_Message_Confirm;
                 panelConfirm1.ShowMessage(msg);
                 break;
@@ -654,7 +654,7 @@ public class UIMailInfo : cUIScrollListBase
                     msg = string.Format(LocaleString.Find("Lobby.Mail.TakeFireEssence"), attachItem.amount);
                 }
 
-                PanelRoot panelRoot2 = PanelRoot.Show<UIPanel_Message_Confirm>();
+                var panelRoot2 = PanelRoot.Show<UIPanel_Message_Confirm>();
                 UIPanel_Message_Confirm panelConfirm2 = panelRoot2 as UIPanel_Message_Confirm;
                 panelConfirm2.ShowMessage(msg);
                 break;
@@ -663,13 +663,13 @@ public class UIMailInfo : cUIScrollListBase
                 {
                     // Lucky boxes show the amount the manager holds after the request, not the
                     // amount in the mail.
-                    PanelRoot panelRoot3 = PanelRoot.Show<UIPanel_Rooting_Item_Popup>();
+                    var panelRoot3 = PanelRoot.Show<UIPanel_Rooting_Item_Popup>();
                     UIPanel_Rooting_Item_Popup rootingPopup = panelRoot3 as UIPanel_Rooting_Item_Popup;
                     rootingPopup.luckyGold = MailManager.instance.luckyGold;
                 }
                 else if (attachItem.index == 2)
                 {
-                    PanelRoot panelRoot3 = PanelRoot.Show<UIPanel_Rooting_Item_Popup>();
+                    var panelRoot3 = PanelRoot.Show<UIPanel_Rooting_Item_Popup>();
                     UIPanel_Rooting_Item_Popup rootingPopup = panelRoot3 as UIPanel_Rooting_Item_Popup;
                     rootingPopup.luckyHP = MailManager.instance.luckyHonorPoint;
                 }
@@ -693,7 +693,7 @@ public class UIMailInfo : cUIScrollListBase
                 msg = string.Format(LocaleString.Find("Lobby.Mail.TakeStamina"), attachItem.amount);
                 break;
         }
-        PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+        var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
         UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
         panelConfirm.ShowMessage(msg);
         yield return new WaitForEndOfFrame();
@@ -751,7 +751,7 @@ public class UIMailInfo : cUIScrollListBase
                 msg = string.Format(LocaleString.Find("Lobby.Mail.TakeStamanaPotion1"), staminaTime);
                 break;
         }
-        PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+        var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
         UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
         panelConfirm.ShowMessage(msg);
         yield return new WaitForEndOfFrame();
@@ -771,7 +771,7 @@ public class UIMailInfo : cUIScrollListBase
                 msg = string.Format(LocaleString.Find("Lobby.Mail.TakeDailyGem1"), time);
                 break;
         }
-        PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+        var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
         UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
         panelConfirm.ShowMessage(msg);
         yield return new WaitForEndOfFrame();
@@ -800,7 +800,7 @@ public class UIMailInfo : cUIScrollListBase
                 msg = string.Format(LocaleString.Find("Lobby.Mail.TakeLoyaltyPT"), MailManager.instance.loyaltyPoint);
                 break;
         }
-        PanelRoot panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
+        var panelRoot = PanelRoot.Show<UIPanel_Message_Confirm>();
         UIPanel_Message_Confirm panelConfirm = panelRoot as UIPanel_Message_Confirm;
         panelConfirm.ShowMessage(msg);
     }

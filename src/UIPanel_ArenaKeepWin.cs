@@ -81,9 +81,9 @@ public class UIPanel_ArenaKeepWin : MonoBehaviour
 		yield return startRound.coroutine;
 		int startRoundResult = startRound.Value;
 
-		// Any result other than Protocol.None keeps the panel open and unlocks the buttons for
+		// Any result other than SUCCESS keeps the panel open and unlocks the buttons for
 		// another try.
-		if (startRoundResult != (int)Protocol.None)
+		if (startRoundResult != (int)WebErrorCode.SUCCESS)
 		{
 			blockClick = false;
 			yield break;

@@ -74,7 +74,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour {
 		
 		int price = 5;
 
-		if (Level.instance.type == Level.eType.Main)
+		if (Level.instance.type == Level.eType.Annihilation)
 		{
 			price = (int)ConsoleValue.Find("ResurrectionCost_M");
 		}

@@ -158,55 +158,55 @@ public class UIPanel_MaterialInventory : MonoBehaviour
         switch (panel_InvenSort.CurrentSortType)
         {
             case UIPanel_InvenSort.eSortType.eDefault:
-                if ( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower )
+                if ( panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow )
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());        
                 break;
             case UIPanel_InvenSort.eSortType.eAttack:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Attack());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Attack_Upper());
                 break;
             case UIPanel_InvenSort.eSortType.eDefense:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Defense());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Defense_Upper());
                 break;
             case UIPanel_InvenSort.eSortType.eHp:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_HpMax());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_HpMax_Upper());
                 break;
             case UIPanel_InvenSort.eSortType.eMagicAttack:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack_Upper());
                 break;
             case UIPanel_InvenSort.eSortType.eMagicDefense:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense_Upper());
                 break;         
             case UIPanel_InvenSort.eSortType.eClass:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());
                 break;
             case UIPanel_InvenSort.eSortType.eLv:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Lv());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Lv_Upper());
                 break;
             case UIPanel_InvenSort.eSortType.eStrengthen:
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
                     m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv_Upper());
@@ -421,19 +421,19 @@ public class UIPanel_MaterialInventory : MonoBehaviour
 	{
 		if(m_SelectCharState.CurrentState == UIEventReceiver_SelectCharState.eState.eState_Strengthen)
 		{
-			Record_AboutInfo Record_about_strengthen = GameKernel.GameDatabase.FindRecord("Table_About_Info", (int)Record_AboutInfo.Index.ABOUT_CHAR_STRENGTHEN) as Record_AboutInfo;
+			Record_AboutInfo Record_about_strengthen = GameKernel.GameDatabase.FindRecord("Table_About_Info", (int)Record_AboutInfo.eIndex.ABOUT_CHAR_STRENGTHEN) as Record_AboutInfo;
 			if(Record_about_strengthen != null)
 				PanelRoot.Show<UIPanel_About>().ShowLocaleString(Record_about_strengthen.NameKey, Record_about_strengthen.DescKey);
 		}
 		else if(m_SelectCharState.CurrentState == UIEventReceiver_SelectCharState.eState.eState_Evolution)
 		{
-			Record_AboutInfo Record_about_evolution = GameKernel.GameDatabase.FindRecord("Table_About_Info", (int)Record_AboutInfo.Index.ABOUT_EVOLUTION) as Record_AboutInfo;
+			Record_AboutInfo Record_about_evolution = GameKernel.GameDatabase.FindRecord("Table_About_Info", (int)Record_AboutInfo.eIndex.ABOUT_EVOLUTION) as Record_AboutInfo;
 			if(Record_about_evolution != null)
 				PanelRoot.Show<UIPanel_About>().ShowLocaleString(Record_about_evolution.NameKey, Record_about_evolution.DescKey);
 		}
 		else if(m_SelectCharState.CurrentState == UIEventReceiver_SelectCharState.eState.eState_Transcend)
 		{
-			Record_AboutInfo Record_about_transcend = GameKernel.GameDatabase.FindRecord("Table_About_Info", (int)Record_AboutInfo.Index.ABOUT_CHAR_TRANSCEND) as Record_AboutInfo;
+			Record_AboutInfo Record_about_transcend = GameKernel.GameDatabase.FindRecord("Table_About_Info", (int)Record_AboutInfo.eIndex.ABOUT_CHAR_TRANSCEND) as Record_AboutInfo;
 			if(Record_about_transcend != null)
 				PanelRoot.Show<UIPanel_About>().ShowLocaleString(Record_about_transcend.NameKey, Record_about_transcend.DescKey);
 		}

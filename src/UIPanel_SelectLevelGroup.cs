@@ -33,28 +33,28 @@ class UIPanel_SelectLevelGroup : MonoBehaviour
 		{
 			switch (level.Record.GroupIndex)
 			{
-			case (eSelectLevelGroup.eEasy): 
+			case ((int)Player_Info.eDificulty.eEasy): 
 				level.OpenGate();
 				break;
-			case (eSelectLevelGroup.eNormal): 
+			case ((int)Player_Info.eDificulty.eNormal): 
 				if (canOpenNormal())
 				{
 					level.OpenGate();
 				}
 				break;
-			case (eSelectLevelGroup.eHard): 
+			case ((int)Player_Info.eDificulty.eHard): 
 				if (canOpenHard())
 				{
 					level.OpenGate();
 				}
 				break;
-			case (eSelectLevelGroup.eSnow): 
+			case ((int)Player_Info.eDificulty.eSnow): 
 				if (canOpenSnow())
 				{
 					level.OpenGate();
 				}
 				break;
-			case (eSelectLevelGroup.eFire): 
+			case ((int)Player_Info.eDificulty.eFire): 
 				if (canOpenFire())
 				{
 					level.OpenGate();

@@ -137,7 +137,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 				while (enumerator.MoveNext())
 				{
 					BuffInfo current = enumerator.Current;
-					if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
+					if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
 					{
 						flag = true;
 						break;
@@ -149,7 +149,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 				while (enumerator2.MoveNext())
 				{
 					BuffInfo current = enumerator2.Current;
-					if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
+					if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
 					{
 						flag = true;
 						break;
@@ -799,7 +799,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				BuffInfo current = enumerator.Current;
-				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
 				{
 					flag = true;
 					break;
@@ -811,7 +811,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator2.MoveNext())
 			{
 				BuffInfo current = enumerator2.Current;
-				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
 				{
 					flag = true;
 					break;
@@ -858,16 +858,16 @@ public class UIPanel_StageInfo : MonoBehaviour
 	{
 		PanelRoot.Show<UIPanel_Message_AutoBattle>().ShowLocaleString("Common.AutoBattleStart.Msg");
 		this.label_timer.text = "3";
-		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
+		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
 		yield return new WaitForSeconds(1f);
 		this.label_timer.text = "2";
-		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
+		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
 		yield return new WaitForSeconds(1f);
 		this.label_timer.text = "1";
-		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
+		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
 		yield return new WaitForSeconds(1f);
 		this.label_timer.text = "0";
-		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
+		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
 		this.Blocker.SetActive(true);
 		this.start = true;
 		base.StartCoroutine(this.Coroutine_Start(false));
@@ -920,7 +920,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				BuffInfo current = enumerator.Current;
-				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
 				{
 					flag = true;
 					break;
@@ -932,7 +932,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator2.MoveNext())
 			{
 				BuffInfo current = enumerator2.Current;
-				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
 				{
 					flag = true;
 					break;

@@ -109,9 +109,9 @@ public class UIPanel_Wave : MonoBehaviour
             {
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
 
-                if(i==(int)Player_Info.ePartySlot.eFirstSlot)
+                if(i==(int)Player_Info.ePartySlot.eLeader)
                     PartySlotEmpty1.SetActive(false);
-                else if (i == (int)Player_Info.ePartySlot.eSecondSlot)
+                else if (i == (int)Player_Info.ePartySlot.eParty_1)
                     PartySlotEmpty2.SetActive(false);
 
             }
@@ -122,9 +122,9 @@ public class UIPanel_Wave : MonoBehaviour
                 // placeholder object to show instead.
                 m_PartySlotInfoList[i].gameObject.SetActive(false);
 
-                if (i == (int)Player_Info.ePartySlot.eFirstSlot)
+                if (i == (int)Player_Info.ePartySlot.eLeader)
                     PartySlotEmpty1.SetActive(true);
-                else if (i == (int)Player_Info.ePartySlot.eSecondSlot)
+                else if (i == (int)Player_Info.ePartySlot.eParty_1)
                     PartySlotEmpty2.SetActive(true);
             }
                
@@ -140,9 +140,9 @@ public class UIPanel_Wave : MonoBehaviour
         {
             // Supporters take consecutive slots from eWaveSupporterSlot onward; the loop stops at
             // eMaxSubPartySlotCount even when the list has more entries.
-            Player_Info.ePartySlot _ePartySlot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eWaveSupporterSlot + i);
+            Player_Info.ePartySlot _ePartySlot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eSupporters_1 + i);
 
-            if ((int)_ePartySlot >= (int)Player_Info.ePartySlot.eMaxSubPartySlotCount)
+            if ((int)_ePartySlot >= (int)Player_Info.ePartySlot.eMax)
                 return;
 
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, _ePartySlot) != null)

@@ -344,7 +344,7 @@ public class WaveManager
                             , RuneList
                             , 0
                             , enemyTeamDeckBuffList
-                            , essenceStampList:essenceStampList
+                            , i_essenceStampList:essenceStampList
                         );
 
                     playHeroInfo.recordHeroInfo = GameDatabase.FindRecord("Table_Hero_Info", item.char_index) as Record_Hero_Info;

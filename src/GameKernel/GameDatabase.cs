@@ -126,6 +126,14 @@ namespace GameKernel
 		}
 
 		/// <summary>
+		/// uint and enum keys (hero indexes, essence stamp options) find the record under their int value.
+		/// </summary>
+		public static IRecord FindRecord(string tableName, IConvertible key)
+		{
+			return FindRecord(tableName, key.ToInt32(null));
+		}
+
+		/// <summary>
 		/// Reads every element named elementName under the root as a recordType keyed by its int Index,
 		/// into a new table registered as tableName.
 		/// </summary>

@@ -65,7 +65,7 @@ namespace GameKernel
                 StageAppearInfo stageAppearInfo = XMLTableLoader.ReadAttributeFromXmlNode<StageAppearInfo>(node);
                 // The spawn list is set before Insert, so a stored record always has a non-null
                 // array.
-                stageAppearInfo.AppearList = Parse_Appear_Info(node);
+                stageAppearInfo.AppearList = new List<AppearInfo>(Parse_Appear_Info(node));
                 targetTable.Insert(stageAppearInfo.Index, stageAppearInfo);
 			}
 		}

@@ -1143,7 +1143,7 @@ public class o_clan_shop_pester_r {
 [Serializable]
 [XmlType(Namespace="http://dev.gameservice.example:7069")]
 public class o_clan_tower_end {
-    private int o_after_clan_scoreField;
+    private ulong o_after_clan_scoreField;
     private ulong o_before_clan_scoreField;
     private int o_add_scoreField;
     private uint o_cur_loyaltyField;
@@ -1152,7 +1152,7 @@ public class o_clan_tower_end {
     private long o_passed_secField;
     private int o_resultField;
 
-    public int o_after_clan_score { get { return o_after_clan_scoreField; } set { o_after_clan_scoreField = value; } }
+    public ulong o_after_clan_score { get { return o_after_clan_scoreField; } set { o_after_clan_scoreField = value; } }
     public ulong o_before_clan_score { get { return o_before_clan_scoreField; } set { o_before_clan_scoreField = value; } }
     public int o_add_score { get { return o_add_scoreField; } set { o_add_scoreField = value; } }
     public uint o_cur_loyalty { get { return o_cur_loyaltyField; } set { o_cur_loyaltyField = value; } }

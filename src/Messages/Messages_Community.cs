@@ -105,10 +105,10 @@ public class friend_tag_info_v25 {
 [Serializable]
 [XmlType(Namespace="http://dev.community.example:7069")]
 public class friends_user_login_info {
-    private string gift_countField;
+    private int gift_countField;
     private int battle_countField;
     private int help_countField;
-    private string delete_count_todayField;
+    private int delete_count_todayField;
     private string nick_nameField;
     private System.DateTime delete_upt_timeField;
     private System.DateTime gift_upt_timeField;
@@ -120,10 +120,10 @@ public class friends_user_login_info {
     private string img_link_urlField;
     private int user_levelField;
 
-    public string gift_count { get { return gift_countField; } set { gift_countField = value; } }
+    public int gift_count { get { return gift_countField; } set { gift_countField = value; } }
     public int battle_count { get { return battle_countField; } set { battle_countField = value; } }
     public int help_count { get { return help_countField; } set { help_countField = value; } }
-    public string delete_count_today { get { return delete_count_todayField; } set { delete_count_todayField = value; } }
+    public int delete_count_today { get { return delete_count_todayField; } set { delete_count_todayField = value; } }
     public string nick_name { get { return nick_nameField; } set { nick_nameField = value; } }
     public System.DateTime delete_upt_time { get { return delete_upt_timeField; } set { delete_upt_timeField = value; } }
     public System.DateTime gift_upt_time { get { return gift_upt_timeField; } set { gift_upt_timeField = value; } }

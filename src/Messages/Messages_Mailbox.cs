@@ -359,14 +359,14 @@ public class mail_char_info {
 public class mailinfo {
     private System.DateTime expire_timeField;
     private string attach_item_stringField;
-    private string mail_noField;
+    private long mail_noField;
     private long send_user_noField;
     private string titleField;
     private string messageField;
 
     public System.DateTime expire_time { get { return expire_timeField; } set { expire_timeField = value; } }
     public string attach_item_string { get { return attach_item_stringField; } set { attach_item_stringField = value; } }
-    public string mail_no { get { return mail_noField; } set { mail_noField = value; } }
+    public long mail_no { get { return mail_noField; } set { mail_noField = value; } }
     public long send_user_no { get { return send_user_noField; } set { send_user_noField = value; } }
     public string title { get { return titleField; } set { titleField = value; } }
     public string message { get { return messageField; } set { messageField = value; } }

@@ -61,13 +61,13 @@ public class CashShopInfoTStore {
 public class MailBoxShopInfo {
     private string DescField;
     private string TitleField;
-    private string PriceField;
+    private int PriceField;
     private string SpriteNameField;
     private int IndexField;
 
     public string Desc { get { return DescField; } set { DescField = value; } }
     public string Title { get { return TitleField; } set { TitleField = value; } }
-    public string Price { get { return PriceField; } set { PriceField = value; } }
+    public int Price { get { return PriceField; } set { PriceField = value; } }
     public string SpriteName { get { return SpriteNameField; } set { SpriteNameField = value; } }
     public int Index { get { return IndexField; } set { IndexField = value; } }
 }

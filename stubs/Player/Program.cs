@@ -48,6 +48,8 @@ public static class Program
 		EngineHost.PersistentDataPath = Path.Combine(EngineHost.DataPath, "_Data");
 		Directory.CreateDirectory(EngineHost.PersistentDataPath);
 		EngineHost.SceneBuilder = Scenes.Build;
+		EngineHost.PlaceholderFiller = Scenes.Wire;
+		PlatformBridge.Install();
 	}
 
 	/// <summary>The project's root: the first folder above the program that holds Game.sln.</summary>

@@ -53,3 +53,8 @@ namespace WebAPI { internal class _ { } }
 namespace GameKernel.GamePlatform { internal class _ { } }
 namespace Swift.Gideon { internal class _ { } }
 namespace Swift.Util { internal class _ { } }
+namespace Protocol { internal class _ { } }
+namespace Schema.Bridge { internal class _ { } }
+namespace Schema.Log { internal class _ { } }
+namespace Schema.Util { internal class _ { } }
+namespace Schema { internal class _ { } }

@@ -12,6 +12,8 @@ namespace UnityEngine
 	{
 		public static Action<string> SceneBuilder;
 		public static Action<string> AdditiveSceneBuilder;
+		// The host fills a script that a blank placeholder (a missing prefab) takes on, as the prefab would have, before its Awake.
+		public static Action<Component> PlaceholderFiller;
 		public static string PersistentDataPath, DataPath, ResourcesPath;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsEditor;
 		public static bool QuitRequested { get; internal set; }
@@ -30,6 +32,7 @@ namespace UnityEngine
 				EngineLoop.nextFrame.Clear();
 				foreach (var a in due) a();
 				EngineLoop.RunStarts();
+				if (Time.timeNow - Time.fixedTimeNow > Time.maximumDeltaTime) Time.fixedTimeNow = Time.timeNow - Time.maximumDeltaTime;
 				while (Time.fixedTimeNow + Time.fixedDeltaTime <= Time.timeNow)
 				{
 					Time.fixedTimeNow += Time.fixedDeltaTime;

@@ -136,6 +136,7 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			if (c is MonoBehaviour && inScene) EngineLoop.behaviours.Add((MonoBehaviour)c);
+			if (placeholder && EngineHost.PlaceholderFiller != null) EngineHost.PlaceholderFiller(c);
 			if (activeInHierarchy) EngineLoop.Wake(c);
 			return c;
 		}
