@@ -5,6 +5,11 @@ using GameKernel;
 /// </summary>
 public class Record_Level_Info : Record
 {
+    /// <summary>
+    /// Index of a dungeon's level; the attribute dungeon's is also its i_group_no (115) at round start.
+    /// </summary>
+    public enum Type { Attribute = 115 }
+
     public readonly SecureInt Index = 0;
     public readonly string Name = string.Empty;
     public Stage_Info[] StageList;

@@ -13,6 +13,7 @@ public static class Scenes
 		switch (name)
 		{
 			case "Splash": Splash(); break;
+			case "Patch": Patch(); break;
 		}
 	}
 
@@ -25,6 +26,69 @@ public static class Scenes
 		splash.calsaria_Splash = Child(panel, "calsaria_Splash", false);
 		splash.dormenia_Splash = Child(panel, "dormenia_Splash", false);
 		splash.dormenia_Splash_Dot = Child(panel, "dormenia_Splash_Dot", false);
+	}
+
+	static void Patch()
+	{
+		new GameObject("RootScript").AddComponent<RootScript>();
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<PanelRoot>();
+		GameObject anchor = Child(uiRoot, "Anchor_Center", true);
+		new GameObject("UndoRoot").AddComponent<UndoRoot>();
+		new GameObject("FxPos");
+		new GameObject("TALNORELLogin").AddComponent<TALNORELLogin>();
+		new GameObject("TALNORELFriends").AddComponent<TALNORELFriends>();
+		new GameObject("TALNORELPayment").AddComponent<TALNORELPayment>();
+		new GameObject("TALNORELPushNotify").AddComponent<TALNORELPushNotify>();
+		new GameObject("TALNORELGuestBind").AddComponent<TALNORELGuestBind>();
+		new GameObject("GOPUSNS").AddComponent<GOPUSNS>();
+
+		GameObject patcherObject = new GameObject("Patcher");
+		patcherObject.AddComponent<AudioSource>();
+		patcherObject.AddComponent<FileDownloader>();
+		patcherObject.AddComponent<SceneState_Patcher>();
+		Patcher patcher = patcherObject.AddComponent<Patcher>();
+		patcher.rootScript = GameObject.Find("RootScript");
+		patcher.Anchor_Center = anchor;
+
+		// The login panel: the terms checkbox enables the three sign-in buttons.
+		patcher.panelLogin = Child(anchor, "panelLogin", false);
+		patcher.Checkbox_Terms = Button(patcher.panelLogin, "Checkbox_Terms", null, null).AddComponent<UICheckbox>();
+		patcher.Checkbox_Terms.startsChecked = false;
+		patcher.Checkbox_Terms.eventReceiver = patcherObject;
+		patcher.Checkbox_Terms.functionName = "OnActivateCheck";
+		patcher.btn_GarenaLogin = Button(patcher.panelLogin, "btn_GarenaLogin", patcherObject, "OnClick_Button_Garena_Login").AddComponent<UIButton>();
+		patcher.btn_FaceBookLogin = Button(patcher.panelLogin, "btn_FaceBookLogin", patcherObject, "OnClick_Button_FaceBook_Login").AddComponent<UIButton>();
+		patcher.btn_GuestLogin = Button(patcher.panelLogin, "btn_GuestLogin", patcherObject, "OnClick_Button_Guest_Login").AddComponent<UIButton>();
+		Button(patcher.panelLogin, "btn_Terms", patcherObject, "OnClick_Button_Terms");
+
+		GameObject nickName = Child(anchor, "panelNickName", false);
+		Wire(nickName.AddComponent<UIPanel_InputNicName>());
+		patcher.panelNickName = nickName;
+
+		GameObject panelPatch = Child(anchor, "UIPanel_Patch", true);
+		panelPatch.AddComponent<AudioSource>();
+		UIPanel_Patch uiPatch = panelPatch.AddComponent<UIPanel_Patch>();
+		Wire(uiPatch, false);
+		uiPatch.patcher = patcher;
+		patcher.ProgressBar = uiPatch.progressBar.gameObject;
+		patcher.btn_Start = Button(panelPatch, "btn_Start", panelPatch, "OnClick_Btn_Start");
+		patcher.btn_Start.SetActive(false);
+		Wire(patcher, false);
+	}
+
+	/// <summary>A clickable child: a collider for the touch and, with a target, a UIButtonMessage.</summary>
+	static GameObject Button(GameObject parent, string name, GameObject target, string functionName)
+	{
+		GameObject button = Child(parent, name, true);
+		button.AddComponent<BoxCollider>();
+		if (target != null)
+		{
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = functionName;
+		}
+		return button;
 	}
 
 	/// <summary>A blank child object, as the scene file would hold it.</summary>
@@ -44,6 +108,12 @@ public static class Scenes
 	/// UIButtonMessage calls it, as the prefab's buttons do.
 	/// </summary>
 	public static void Wire(Component component)
+	{
+		Wire(component, true);
+	}
+
+	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
+	public static void Wire(Component component, bool buttons)
 	{
 		if (!(component is MonoBehaviour) || component.GetType().Assembly != typeof(UIPanel_Splash).Assembly)
 			return;
@@ -71,16 +141,11 @@ public static class Scenes
 			}
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (!method.Name.StartsWith("OnClick_") || method.GetParameters().Length > 1)
+				if (!buttons || !method.Name.StartsWith("OnClick_") || method.GetParameters().Length > 1)
 					continue;
 				string name = method.Name.Substring("OnClick_".Length);
-				if (owner.transform.Find(name) != null)
-					continue;
-				GameObject button = Child(owner, name, true);
-				button.AddComponent<BoxCollider>();
-				UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-				message.target = owner;
-				message.functionName = method.Name;
+				if (owner.transform.Find(name) == null)
+					Button(owner, name, owner, method.Name);
 			}
 		}
 	}
