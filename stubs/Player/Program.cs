@@ -55,9 +55,9 @@ public static class Program
 	/// <summary>The project's root: the first folder above the program that holds Game.sln.</summary>
 	public static string FindRoot()
 	{
-		string dir = AppDomain.CurrentDomain.BaseDirectory;
-		while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
-			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-		return dir ?? Directory.GetCurrentDirectory();
+		DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+		while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln")))
+			dir = dir.Parent;
+		return dir != null ? dir.FullName : Directory.GetCurrentDirectory();
 	}
 }

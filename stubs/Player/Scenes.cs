@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Build(string name)
 	{
@@ -63,14 +63,15 @@ public static class Scenes
 		Button(patcher.panelLogin, "btn_Terms", patcherObject, "OnClick_Button_Terms");
 
 		GameObject nickName = Child(anchor, "panelNickName", false);
+		nickName.AddComponent<TweenScale>();
 		Wire(nickName.AddComponent<UIPanel_InputNicName>());
 		patcher.panelNickName = nickName;
 
 		GameObject panelPatch = Child(anchor, "UIPanel_Patch", true);
 		panelPatch.AddComponent<AudioSource>();
 		UIPanel_Patch uiPatch = panelPatch.AddComponent<UIPanel_Patch>();
-		Wire(uiPatch, false);
 		uiPatch.patcher = patcher;
+		Wire(uiPatch, false);
 		patcher.ProgressBar = uiPatch.progressBar.gameObject;
 		patcher.btn_Start = Button(panelPatch, "btn_Start", panelPatch, "OnClick_Btn_Start");
 		patcher.btn_Start.SetActive(false);
