@@ -48,6 +48,7 @@ public static class Program
 		EngineHost.PersistentDataPath = Path.Combine(EngineHost.DataPath, "_Data");
 		Directory.CreateDirectory(EngineHost.PersistentDataPath);
 		EngineHost.SceneBuilder = Scenes.Build;
+		EngineHost.AdditiveSceneBuilder = Scenes.BuildAdditive;
 		EngineHost.PlaceholderFiller = Scenes.Wire;
 		PlatformBridge.Install();
 	}

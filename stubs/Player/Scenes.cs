@@ -14,8 +14,26 @@ public static partial class Scenes
 		{
 			case "Splash": Splash(); break;
 			case "Patch": Patch(); break;
+			case "IntroMovie": IntroMovie(); break;
+			case "IntroSenario": IntroSenario(); break;
+			case "Character_select": Character_select(); break;
+			case "Level": Level(); break;
 		}
 	}
+
+	/// <summary>A scene loaded on top of the current one (a stage's sub-scene).</summary>
+	public static void BuildAdditive(string name)
+	{
+		Console.WriteLine("[Player] additive scene " + name);
+		Stage(name);
+	}
+
+	// Each is written in its own file, Scenes.<name>.cs.
+	static partial void IntroMovie();
+	static partial void IntroSenario();
+	static partial void Character_select();
+	static partial void Level();
+	static partial void Stage(string name);
 
 	static void Splash()
 	{
