@@ -977,7 +977,7 @@ public class ArenaNetManager
 
 	public void AutoSelectHero()
 	{
-		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eMax; group_idx++)
+		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eDefault; group_idx++)
 		{
 			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eMax; slot_idx++)
 			{
@@ -1022,7 +1022,7 @@ public class ArenaNetManager
 	public bool IsCanStart()
 	{
 		List<SecureInt> check_list = new List<SecureInt>();
-		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eMax; group_idx++)
+		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eDefault; group_idx++)
 		{
 			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eMax; slot_idx++)
 			{
@@ -1191,7 +1191,7 @@ public class ArenaNetManager
 
 		if (include_character) {
 			// 편성 정보.
-			for( int partyGroupIdx = 0; partyGroupIdx < ( int )Player_Info.ePartyGroup.eMax; ++partyGroupIdx ) {
+			for( int partyGroupIdx = 0; partyGroupIdx < ( int )Player_Info.ePartyGroup.eDefault; ++partyGroupIdx ) {
 				Dictionary<Player_Info.ePartySlot, HeroInfo> partyList = Player_Info.instance.GetPartyList( ( Player_Info.ePartyGroup )partyGroupIdx );
 				writer.Write((int)partyGroupIdx);
 				for (int slotIdx = 0; slotIdx < (int)Player_Info.ePartySlot.eMax; ++slotIdx)
@@ -1259,7 +1259,7 @@ public class ArenaNetManager
 
 		if (Swift.Infra.Manager.INSTANCE.Entity.UserId == enterUserId)
 		{
-			for( int partyGroup = 0; partyGroup < (int)Player_Info.ePartyGroup.eMax; ++partyGroup)
+			for( int partyGroup = 0; partyGroup < (int)Player_Info.ePartyGroup.eDefault; ++partyGroup)
 			{
 				for (int partySlot = 0; partySlot < (int)Player_Info.ePartySlot.eMax; ++partySlot)
 				{
@@ -1285,7 +1285,7 @@ public class ArenaNetManager
 
 			if (include_character == 1)
 			{
-				for (int groupIdx = 0; groupIdx < (int)Player_Info.ePartyGroup.eMax; ++groupIdx)
+				for (int groupIdx = 0; groupIdx < (int)Player_Info.ePartyGroup.eDefault; ++groupIdx)
 				{
 					int currentGroupId = 0;
 					reader.Read(out currentGroupId);
@@ -1325,7 +1325,7 @@ public class ArenaNetManager
 
 							hero = Player_Info.instance.CreateHero(desc);
 						}
-						if (currentGroupId < 0 || currentGroupId >= (int)Player_Info.ePartyGroup.eMax ||
+						if (currentGroupId < 0 || currentGroupId >= (int)Player_Info.ePartyGroup.eDefault ||
 							partySlotIndex < 0 || partySlotIndex >= (int)Player_Info.ePartySlot.eMax)
 							continue;
 

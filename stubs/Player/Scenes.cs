@@ -134,7 +134,12 @@ public static partial class Scenes
 	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
 	public static void Wire(Component component, bool buttons)
 	{
-		if (!(component is MonoBehaviour) || component.GetType().Assembly != typeof(UIPanel_Splash).Assembly)
+		Wire(component, buttons, 0);
+	}
+
+	static void Wire(Component component, bool buttons, int depth)
+	{
+		if (!(component is MonoBehaviour) || (component.GetType().Assembly != typeof(UIPanel_Splash).Assembly && (depth == 0 || component.GetType().Assembly != typeof(UIPanel).Assembly)))
 			return;
 		GameObject owner = component.gameObject;
 		for (Type type = component.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
@@ -145,17 +150,24 @@ public static partial class Scenes
 					continue;
 				object value = field.GetValue(component);
 				Type fieldType = field.FieldType;
+				// The slots of an array of parts (made with empty places) hold parts too.
+				if (value is Component[] && depth < 3)
+					for (int i = 0; i < ((Array)value).Length; ++i)
+						if (((Component[])value)[i] == null)
+							((Array)value).SetValue(Part(owner, field.Name + "_" + i, fieldType.GetElementType(), buttons, depth), i);
 				if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
 					continue;
 				if (fieldType == typeof(GameObject))
 					field.SetValue(component, Child(owner, field.Name, true));
 				else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
-					field.SetValue(component, Child(owner, field.Name, true).AddComponent(fieldType));
+					field.SetValue(component, Part(owner, field.Name, fieldType, buttons, depth));
 				else if (fieldType == typeof(string))
 					field.SetValue(component, string.Empty);
 				else if (fieldType.IsArray)
 					field.SetValue(component, Array.CreateInstance(fieldType.GetElementType(), 0));
 				else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
+					field.SetValue(component, Activator.CreateInstance(fieldType));
+				else if (fieldType.IsClass && fieldType.IsSerializable && !fieldType.IsGenericType && fieldType.Assembly != typeof(object).Assembly && !typeof(UnityEngine.Object).IsAssignableFrom(fieldType) && fieldType.GetConstructor(Type.EmptyTypes) != null)
 					field.SetValue(component, Activator.CreateInstance(fieldType));
 			}
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -167,5 +179,19 @@ public static partial class Scenes
 					Button(owner, name, owner, method.Name);
 			}
 		}
+	}
+
+	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
+	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
+	{
+		for (Transform above = owner.transform; above != null; above = above.parent)
+			if (above.gameObject.GetComponent(type) != null)
+				return above.gameObject.GetComponent(type);
+		GameObject child = Child(owner, name, false);
+		Component part = child.AddComponent(type);
+		if (depth < 3)
+			Wire(part, buttons, depth + 1);
+		child.SetActive(true);
+		return part;
 	}
 }

@@ -20,7 +20,7 @@ static class Chat
         public Stream stream;
         public long uno;
         public string uname;
-        public int clan;
+        public int clan, room = Room;
     }
 
     static TcpListener listener;
@@ -78,7 +78,7 @@ static class Chat
             using (var sha1 = SHA1.Create()) accept = Convert.ToBase64String(sha1.ComputeHash(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
             Send(user.stream, Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Accept: " + accept + "\r\n\r\n"));
             lock (users) users.Add(user);
-            Frame(user, 1, Message("Enter", "{}", Room));
+            Frame(user, 1, Message("Enter", "{}", user.room));
 
             var message = new MemoryStream();
             while (true)
@@ -111,8 +111,9 @@ static class Chat
     }
 
     /// <summary>
-    /// The client's input_msg {"text","type"}: User goes to the public room as PlainText, Clan to the user's clan as
-    /// ClanText, EnterClan joins the clan whose number is the text; Ping is answered with a pong frame.
+    /// The client's input_msg {"text","type"}: User goes to the user's room as PlainText, Clan to the user's clan as
+    /// ClanText, EnterClan joins the clan whose number is the text, ChangeRoom moves to the room whose number is the
+    /// text (answered Enter); Ping is answered with a pong frame.
     /// </summary>
     static void Receive(User user, string json)
     {
@@ -131,13 +132,30 @@ static class Chat
             case "EnterClan":
                 int.TryParse(text, out user.clan);
                 break;
+            case "ChangeRoom":
+                if (int.TryParse(text, out user.room) && user.room > 0) Frame(user, 1, Message("Enter", "{}", user.room));
+                else user.room = Room;
+                break;
             case "User":
-                Broadcast(u => true, Message("PlainText", body, Room));
+                Broadcast(u => u.room == user.room, Message("PlainText", body, user.room));
                 break;
             case "Clan":
                 if (user.clan != 0) Broadcast(u => u.clan == user.clan, Message("ClanText", body, user.clan));
                 break;
         }
+    }
+
+    /// <summary>A guild's event (ClanAction) to its members in the chat.</summary>
+    internal static void ToClan(int clan, string type, string body)
+    {
+        Broadcast(u => u.clan == clan, Message(type, body, clan));
+    }
+
+    /// <summary>A user put out of the guild: ClanKicked {t_name} to it, and it leaves the guild's chat.</summary>
+    internal static void Kicked(long uno, string name)
+    {
+        Broadcast(u => u.uno == uno, Message("ClanKicked", "{\"t_name\":" + Quote(name) + "}", Room));
+        lock (users) foreach (var user in users.Where(u => u.uno == uno)) user.clan = 0;
     }
 
     static byte[] Message(string type, string body, int group)
@@ -170,7 +188,7 @@ static class Chat
         stream.Flush();
     }
 
-    static string Quote(string text)
+    internal static string Quote(string text)
     {
         var quoted = new StringBuilder("\"");
         foreach (char c in text)

@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Xml;
 
-static class Replies
+static partial class Replies
 {
     class Account
     {
@@ -77,7 +77,7 @@ static class Replies
         {
             Account account = null;
             if (session != null) bySession.TryGetValue(session, out account);
-            Fill(method, output, input, account);
+            if (!Social(method, ref output, input, account)) Fill(method, output, input, account);
         }
         return output;
     }
@@ -143,6 +143,10 @@ static class Replies
                         hero[2] = Number(item, "char_level_e");
                         hero[3] = Number(item, "char_exp_e");
                     }
+                break;
+            case "P_GET_PVP_IP":
+                Set(output, "ip", "127.0.0.1");
+                Set(output, "port", SwiftServer.MatchPort);
                 break;
             case "P_CHARACTER_PARTY_R":
                 foreach (int[] slot in account.party)

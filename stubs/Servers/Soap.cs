@@ -76,7 +76,7 @@ static class Soap
             else if (method.Name.StartsWith("SP_CALL_RAW"))
                 result = Encrypted(service, method.DeclaringType, header, (byte[])args[0], (string)args[1]);
             else
-                result = Replies.Make(method.Name, method.ReturnType, args.FirstOrDefault(), null);
+                result = Replies.Make(method.Name, method.ReturnType, args.Length > 1 ? args : args.FirstOrDefault(), null);
         }
         catch (Exception e)
         {

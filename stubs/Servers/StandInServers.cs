@@ -35,6 +35,8 @@ public static class StandInServers
         // The push server (Community.GetPushServer) listens on the SOAP host, next port.
         var soap = new Uri(serviceUrl);
         Chat.Start(new UriBuilder("ws", soap.Host, soap.Port + 1, "chat").Uri);
+        // The Swift match and play servers (Arena.P_GET_PVP_IP answers the match port) take the two ports after it.
+        SwiftServer.Start(soap.Port + 2, soap.Port + 3);
     }
 
     public static void Stop()
@@ -43,6 +45,7 @@ public static class StandInServers
         listeners.Clear();
         cdnFiles.Clear();
         Chat.Stop();
+        SwiftServer.Stop();
     }
 
     static void Listen(Uri url, Action<HttpListenerContext> serve)

@@ -53,12 +53,15 @@ public static class SwiftServer
     static uint nextRoom;
     static int playPort;
 
+    public static int MatchPort { get; private set; }
+
     public static void Start(int matchPort, int playPort)
     {
         lock (gate)
         {
             if (timer != null) return;
             SwiftServer.playPort = playPort;
+            MatchPort = matchPort;
             clock.Restart();
             Listen(matchPort, matchSessions, Code.Match.CQ_MatchStartNormal, OnMatchPacket);
             Listen(playPort, playSessions, Code.Play.NN_EnterRoom, OnPlayPacket);

@@ -1,0 +1,69 @@
+// The host's part: the lobby scene "Character_select", with the objects and scripts its code looks up.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static readonly string[] LobbyAnchors = { "Anchor_Center", "Anchor_Top", "Anchor_Bottom", "Anchor_TopRight", "Anchor_BottomLeft", "Anchor_BottomRight", "Anchor_GaChaTopRight", "Anchor_GaChaBottomRight" };
+
+	static partial void Character_select()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<PanelRoot>();
+		foreach (string name in LobbyAnchors)
+			Child(uiRoot, name, true);
+		new GameObject("UndoRoot").AddComponent<UndoRoot>();
+		new GameObject("AudioManager").AddComponent<AudioManager>();
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		new GameObject("BestHttpChattingListener").AddComponent<BestHttpChattingListener>();
+		Scripted(null, "LobbyBGRoot");
+		Scripted(null, "HeroPreviewCameraControl");
+
+		// The scene state first: the receiver sits on its object and the menus look both up in Awake.
+		GameObject state = new GameObject("SceneState");
+		state.SetActive(false);
+		state.AddComponent<AudioSource>();
+		// Both are internal to the game's assembly: added by name.
+		Component sceneState = state.AddComponent("SceneState_SelectChar");
+		sceneState.GetType().GetField("mainCamera").SetValue(sceneState, camera.GetComponent<Camera>());
+		Wire(sceneState, false);
+		Wire(state.AddComponent("UIEventReceiver_SelectCharState"));
+		state.SetActive(true);
+
+		// The menus slide out and back (they stay in the scene when hidden).
+		UIPanel_TopMenu topMenu = Scripted(uiRoot.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween)).GetComponent<UIPanel_TopMenu>();
+		topMenu.User_ThumbNail.AddComponent<ImageDownLoader>();
+		GameObject bottom = Scripted(uiRoot.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
+		// Its start button's handler is spelled OnCkick_, which Wire does not take for a button.
+		Button(bottom, "Button_Start", bottom, "OnCkick_Button_Start");
+		// The show window holds a name tag for each of the three party slots.
+		Scripted(uiRoot.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");
+	}
+
+	/// <summary>An object holding one wired script, woken after the wiring as a scene's objects are.</summary>
+	static GameObject Scripted(GameObject parent, string name, System.Type showHide = null, string slotsField = null)
+	{
+		GameObject owner = parent == null ? new GameObject(name) : Child(parent, name, true);
+		owner.SetActive(false);
+		if (showHide != null)
+			owner.AddComponent(showHide);
+		Component script = owner.AddComponent(name);
+		if (slotsField != null)
+		{
+			// A serialized array of one entry a party slot.
+			System.Reflection.FieldInfo field = script.GetType().GetField(slotsField, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			System.Array slots = System.Array.CreateInstance(field.FieldType.GetElementType(), 3);
+			for (int i = 0; i < 3; ++i)
+			{
+				Component slot = Child(owner, slotsField + i, true).AddComponent(field.FieldType.GetElementType());
+				Wire(slot);
+				slots.SetValue(slot, i);
+			}
+			field.SetValue(script, slots);
+		}
+		Wire(script);
+		owner.SetActive(true);
+		return owner;
+	}
+}

@@ -1,0 +1,155 @@
+// The host's part: the battle scene "Level" and the stage sub-scenes it loads additively, built in
+// code with the objects and scripts that the battle's code looks up.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>
+	/// The UI root, the cameras (the main one with the battle camera's preset views) and the scene
+	/// state with its in-scene parts: the main battle panel, the comment manager and the HUD root.
+	/// </summary>
+	static partial void Level()
+	{
+		GameObject uiRoot = new GameObject("UI Root");
+		uiRoot.AddComponent<PanelRoot>();
+		GameObject anchor = Child(uiRoot, "Anchor_Center", true);
+		GameObject guiCamera = Child(uiRoot, "Camera", true);
+		guiCamera.AddComponent<Camera>();
+		guiCamera.AddComponent<UICamera>();
+		new GameObject("UndoRoot").AddComponent<UndoRoot>();
+
+		GameObject root = new GameObject("SceneState_Level");
+		root.SetActive(false);
+		SceneState_Level state = root.AddComponent<SceneState_Level>();
+		state.GUICamera = guiCamera.camera;
+		state.mainCameraController = BattleCamera("Main Camera", "MainCamera");
+		state.subCameraController = BattleCamera("Sub Camera", "Untagged");
+		state.commentManagerLevel = Child(root, "CommentManager_Level", true).AddComponent<CommentManager_Level>();
+		state.uiHudRoot = Child(anchor, "HUD", true);
+		GameObject main = Child(anchor, "UIPanel_Level_Main", false);
+		main.AddComponent<UIPanel>();
+		state.mainPanel = main.AddComponent<UIPanel_Level_Main>();
+		Wire(state);
+		Wire(state.mainPanel);
+		main.SetActive(true);
+		root.SetActive(true);
+	}
+
+	/// <summary>A camera with the battle camera script and its views: 0, 1 play, 1 fail, 2 clear.</summary>
+	static CameraController BattleCamera(string name, string tag)
+	{
+		GameObject cameraObject = new GameObject(name);
+		cameraObject.tag = tag;
+		cameraObject.AddComponent<Camera>();
+		CameraController controller = cameraObject.AddComponent<CameraController>();
+		for (int i = 0; i < 4; ++i)
+			controller.presetViewList.Add(new CameraController.View());
+		Wire(controller);
+		return controller;
+	}
+
+	/// <summary>
+	/// A stage: the Level subclass its mode names, its start points, the level designs under a
+	/// LevelDesignManager (the one the stage names with its spawners) and the pathfinder.
+	/// </summary>
+	static partial void Stage(string name)
+	{
+		GameObject root = new GameObject(name);
+		root.SetActive(false);
+		new GameObject("AstarPath").AddComponent<AstarPath>();
+		Level level = (Level)root.AddComponent(LevelType());
+		Wire(level);
+		foreach (FieldInfo field in level.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Transform)))
+			((Transform)field.GetValue(level)).position = new Vector3(0, 0, -2);
+
+		Stage_Info stage = SceneState_Level.instance != null ? SceneState_Level.instance.stageInfo : null;
+		if (stage != null && !string.IsNullOrEmpty(stage.LevelDesignName))
+		{
+			GameObject manager = Child(root, "LevelDesignManager", true);
+			manager.AddComponent<LevelDesignManager>();
+			LevelDesign(manager, stage.LevelDesignName);
+		}
+		root.SetActive(true);
+	}
+
+	/// <summary>The Level subclass of the mode that the lobby's entry set in StartLevel_Info.</summary>
+	static Type LevelType()
+	{
+		return typeof(Level).Assembly.GetType(LevelTypeName());
+	}
+
+	static string LevelTypeName()
+	{
+		Stage_Info stage = StartLevel_Info.recordStageInfo;
+		if (stage != null && stage.Index == 100000) return "Level_Tutorial";
+		if (StartLevel_Info.monsterArenaMode) return "Level_MonsterArena";
+		if (StartLevel_Info.friendMatchMode) return "Level_FriendMatch";
+		if (StartLevel_Info.arenaMode) return "Level_Arena";
+		if (StartLevel_Info.towerMode) return "Level_Tower";
+		if (StartLevel_Info.waveMode) return "Level_InfiniteWave";
+		if (StartLevel_Info.guildGiantBossMode) return "Level_GiantBoss";
+		if (StartLevel_Info.guildDungeonMode) return "Level_GuildTower";
+		if (StartLevel_Info.eventDungeonMode) return "Level_EventMission";
+		if (StartLevel_Info.attributeDungeonMode) return "Level_AttributeDungeon";
+		if (StartLevel_Info.pigMode) return "Level_DailyMission";
+		return "Level_Annihilation";
+	}
+
+	/// <summary>
+	/// One level design: an activator started with the level that completes (clears the design)
+	/// when each of its spawners, one for each step of the design's number, has seen its enemies
+	/// die; each spawner brings the stage's enemies at two spawn points.
+	/// </summary>
+	static void LevelDesign(GameObject manager, string name)
+	{
+		GameObject designObject = Child(manager, name, true);
+		LevelDesign design = designObject.AddComponent<LevelDesign>();
+		design.startPoint = Child(designObject, "StartPoint", true);
+		GameObject activatorObject = Child(designObject, "Activator", true);
+		LevelObject_Activator activator = activatorObject.AddComponent<LevelObject_Activator>();
+		design.activateOnStartLevelObject = activator;
+		design.clearLevelOnCompleteLevelObject = activator;
+
+		int number;
+		int.TryParse(new string(name.Where(char.IsDigit).ToArray()), out number);
+		List<int> enemies = EnemyIndexes();
+		for (int i = 0; i < Math.Max(1, number); ++i)
+		{
+			GameObject spawnerObject = Child(activatorObject, "Spawner_" + (i + 1), true);
+			spawnerObject.transform.position = new Vector3(0, 0, 6 + 4 * i);
+			LevelObject spawner = (LevelObject)spawnerObject.AddComponent(typeof(LevelObject).Assembly.GetType("LevelObject_AvatarSpawner"));
+			Set(spawner, "spawnAvatarIndexList", enemies);
+			Set(spawner, "totalSpawnCount", 3);
+			Set(spawner, "maxAvatarCount", 2);
+			Set(spawner, "spawnTime", 1.0f);
+			for (int p = 0; p < 2; ++p)
+			{
+				GameObject point = Child(spawnerObject, "SpawnPoint_" + (p + 1), true);
+				point.transform.position = spawnerObject.transform.position + new Vector3(p == 0 ? -2 : 2, 0, 0);
+				point.transform.rotation = Quaternion.Euler(0, 180, 0);
+				point.AddComponent<LevelObject_AvatarSpawnPoint>().spawnFxPrefabName = null;
+			}
+		}
+	}
+
+	/// <summary>The enemies the stage shows in its info (Table_Stage_Appear_Info), else the NPC heroes.</summary>
+	static List<int> EnemyIndexes()
+	{
+		List<int> list = new List<int>();
+		Stage_Info stage = SceneState_Level.instance.stageInfo;
+		StageAppearInfo appear = GameKernel.GameDatabase.FindRecord("Table_Stage_Appear_Info", stage.StageAppearInfoIndex) as StageAppearInfo;
+		if (appear != null)
+			foreach (AppearInfo info in appear.AppearList)
+				list.Add((int)info.ID);
+		return list;
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+}

@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Swift.Infra;
+using Swift.Infra.Network;
+using Swift.Infra.Network.Packet;
+using SwiftProxy;
+using UnityEngine;
+using Xunit;
+using Flow = LevelArenaNetReceiver_Swift.UIFlow;
+
+/// <summary>The real-time arena's Swift runtime, the Swift stand-in and the client's own packet code, two clients in one process.</summary>
+public class ArenaTests
+{
+	/// <summary>One client: its connection and its ArenaNetManager, made current (Manager.INSTANCE and ArenaNetManager.instance are one a process) before it runs.</summary>
+	class Client
+	{
+		public long User;
+		public Entity<LevelArenaNetReceiver_Swift> Entity;
+		public ArenaNetManager Arena = new ArenaNetManager { Mode = ArenaNetManager.eMode.ArenaNet, ArenaNetMode = ArenaNetManager.eArenaNetMode.Normal };
+		public Flow Flow { get { return Entity.Logic.UIFLOW; } }
+
+		public void Use()
+		{
+			typeof(ArenaNetManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Arena);
+			typeof(Manager).GetProperty("Entity").GetSetMethod(true).Invoke(Manager.INSTANCE, new object[] { Entity });
+		}
+
+		/// <summary>As UIPanel_BattleArenaNet.Coroutine_Ready does: Start, then the user number.</summary>
+		public void Start(string ip, ushort port, uint code)
+		{
+			Use();
+			Manager.INSTANCE.Start(ip, port, User, code);
+			Entity = Manager.INSTANCE.Entity;
+			Entity.UserId = User;
+		}
+	}
+
+	static void Pump(params Client[] clients)
+	{
+		foreach (var c in clients)
+		{
+			c.Use();
+			ManualFacade.INSTANCE.Update();
+			c.Entity.Update();
+		}
+		EngineHost.RunFrame(0.05f);
+		Thread.Sleep(5);
+	}
+
+	static void Until(Func<bool> done, Client[] clients, string what)
+	{
+		for (var end = DateTime.Now.AddSeconds(10); !done(); Pump(clients))
+			Assert.True(DateTime.Now < end, "timed out waiting for " + what + "; flows " + string.Join(", ", clients.Select(c => c.User + ":" + c.Flow)));
+	}
+
+	static void Both(Client[] clients, Action<Client> act)
+	{
+		foreach (var c in clients) { c.Use(); act(c); }
+	}
+
+	static Client[] Setup()
+	{
+		EngineHost.Reset();
+		Program.Setup(Program.FindRoot());
+		StandInServers.Start(Program.FindRoot());
+		new Player_Info();
+		// As after the login: the seed is fresh, so the arena's SOAP calls go out without renewing it first.
+		CryptoFacade.XcSeedUpdated = DateTime.Now;
+		return new[] { new Client { User = 7001 }, new Client { User = 7002 } };
+	}
+
+	/// <summary>Matching, room, pick, loading and motion through the client's own commands and ArenaNetManager, to SN_BattleStart on both.</summary>
+	static void MatchToBattle(Client[] c)
+	{
+		Both(c, x => x.Start("127.0.0.1", (ushort)SwiftServer.MatchPort, 0x00050003u));
+		Until(() => c.All(x => x.Flow == Flow.Online), c, "match server open");
+		Both(c, x => x.Entity.SendMatchStart());
+		Until(() => c.All(x => x.Flow == Flow.MatchSync), c, "SN_MatchCompleteSyn");
+		// The arena panel answers the sync (LevelArenaNetReceiver_Swift.OnMatchSync acks only while it is shown).
+		Both(c, x => x.Entity.SendMatchCompleteAck(true));
+		Until(() => c.All(x => x.Flow == Flow.MatchComplete), c, "SN_MatchComplete");
+		Assert.Equal(c[0].Arena.RoomIndex, c[1].Arena.RoomIndex);
+		Both(c, x => x.Start(x.Arena.PlayServerIP, x.Arena.PlayServerPort, 0x00060003u));
+		Until(() => c.All(x => x.Flow == Flow.Online), c, "play server open");
+		Both(c, x => x.Entity.SendEnterRoom());
+		Until(() => c.All(x => x.Flow == Flow.CharacterSelect), c, "SN_CharacterSelectStart");
+		// The first to enter starts at position 1 and bans first.
+		Assert.Equal(new[] { 1, 2 }, c.Select(x => x.Entity.StartPosition).OrderBy(p => p));
+		Both(c, x => x.Entity.SendCharacterInfos());
+		Until(() => c.All(x => x.Flow == Flow.LoadingStart), c, "SN_LoadingStart");
+		Both(c, x => x.Entity.SendLoading(100));
+		Until(() => c.All(x => x.Flow == Flow.MotionStart), c, "SN_MotionStart");
+		Both(c, x => x.Entity.SendMotionComplete());
+		Until(() => c.All(x => x.Flow == Flow.BattleStart), c, "SN_BattleStart");
+	}
+
+	[Fact]
+	public void WriterAndReaderRoundTripEveryType()
+	{
+		var w = new Writer(Writer.PACKET_TYPE_BASE | Writer.PACKET_TYPE_CLIENT | (uint)PacketArenaNet.PACKET_ENTER_ROOM);
+		w.Write(-5L); w.Write(ulong.MaxValue); w.Write(-7); w.Write(7u); w.Write((short)-300); w.Write((ushort)65000);
+		w.Write((byte)9); w.Write(true); w.Write(1.5f); w.Write("héllo 한"); w.write(new byte[] { 1, 2, 3 });
+		var r = new Reader(w);
+		long l; ulong ul; int i; uint ui; short s; ushort us; byte b; bool bo; float f; string st; var ms = new MemoryStream();
+		Assert.True(r.Read(out l) & r.Read(out ul) & r.Read(out i) & r.Read(out ui) & r.Read(out s) & r.Read(out us)
+			& r.Read(out b) & r.Read(out bo) & r.Read(out f) & r.Read(out st) & r.Read(ms));
+		Assert.Equal(new object[] { -5L, ulong.MaxValue, -7, 7u, (short)-300, (ushort)65000, (byte)9, true, 1.5f, "héllo 한" }, new object[] { l, ul, i, ui, s, us, b, bo, f, st });
+		Assert.Equal(new byte[] { 1, 2, 3 }, ms.ToArray());
+		Assert.False(r.Read(out i));
+		Assert.Equal(0x00060003u, r.Code);
+		Assert.Equal(0x00060009u, Writer.PACKET_TYPE_BASE | Writer.PACKET_TYPE_CLIENT | (uint)PacketArenaNet.PACKET_SELECTED_HEROINFO);
+		Assert.Equal(0x00060005u, Writer.PACKET_TYPE_BASE | Writer.PACKET_TYPE_CLIENT | (uint)PacketArenaNet.PACKET_SELECTED_BAN_PICK);
+
+		var v = new Vector3(1, 2, 3); var q = new Quaternion(0.1f, 0.2f, 0.3f, 0.9f);
+		var t = new GameObject("t").transform; t.position = v; t.localRotation = q;
+		var bytes = new MemoryStream();
+		var bw = new BinaryWriter(bytes);
+		Writer.WriteVector3(bw, v); Writer.WriteQuaternion(bw, q); Writer.WriteTransform(bw, t);
+		var br = new BinaryReader(new MemoryStream(bytes.ToArray()));
+		Vector3 v2 = Vector3.zero; Quaternion q2 = Quaternion.identity; var t2 = new GameObject("t2").transform;
+		Reader.ReadVector3(br, ref v2); Reader.ReadQuaternion(br, ref q2); Reader.ReadTransform(br, t2);
+		Assert.Equal(v, v2); Assert.Equal(q, q2); Assert.Equal(v, t2.position); Assert.Equal(q, t2.localRotation);
+	}
+
+	[Fact]
+	public void MatchThroughSwiftStandInReachesBattleStartOnBoth()
+	{
+		var c = Setup();
+		try
+		{
+			MatchToBattle(c);
+			// The enemy is the other client, as NN_EnterRoom told each.
+			c[0].Use();
+			Assert.Equal(c[1].User, (long)typeof(ArenaNetManager).GetField("m_enemyUserID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c[0].Arena));
+		}
+		finally { Both(c, x => Manager.INSTANCE.ShutDown()); }
+	}
+
+	[Fact]
+	public void DroppedConnectionResendsFromLastSerial()
+	{
+		var c = Setup();
+		try
+		{
+			MatchToBattle(c);
+			// A's socket goes; both post ban picks (NN_BanPick, relayed to the other) while A is away.
+			var channel = typeof(Entity<LevelArenaNetReceiver_Swift>).GetField("_channel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c[0].Entity);
+			((System.Net.Sockets.Socket)channel.GetType().GetField("socket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel)).Close();
+			c[1].Use(); for (int k = 1; k <= 5; k++) c[1].Arena.PACKET_SYN_BAN_PICK(100 + k);
+			Until(() => c[0].Entity.Logic.LocalPaused, c, "A's local pause");
+			c[0].Use(); for (int k = 1; k <= 5; k++) c[0].Arena.PACKET_SYN_BAN_PICK(200 + k);
+			Until(() => c[0].Entity.ReconnectSuccessCount == 1 && c[0].Arena.HeroLimit.Count == 5 && c[1].Arena.HeroLimit.Count == 5, c, "the reconnect and the resends");
+			for (int k = 0; k < 20; k++) Pump(c);
+			// Each side has every packet of the other once, in order.
+			Assert.Equal(Enumerable.Range(101, 5), c[0].Arena.HeroLimit);
+			Assert.Equal(Enumerable.Range(201, 5), c[1].Arena.HeroLimit);
+			Assert.False(c[0].Entity.Logic.LocalPaused);
+		}
+		finally { Both(c, x => Manager.INSTANCE.ShutDown()); }
+	}
+}
