@@ -52,7 +52,15 @@ public class BattleTests
 			EngineHost.RunFrame(Program.FrameTime);
 			System.Threading.Thread.Sleep(1);
 		}
-		Assert.True(until(), "not reached in " + seconds + " s; scene " + Application.loadedLevelName);
+		Assert.True(until(), "not reached in " + seconds + " s; scene " + Application.loadedLevelName + Describe());
+	}
+
+	static string Describe()
+	{
+		SceneState_Level s = SceneState_Level.instance;
+		if (s == null) return "";
+		return string.Format(" done {0} start {1} level {2} state {3} player {4} panels {5}{6}{7}{8}", s.isDone, s.isLevelStart, Level.instance, Level.instance == null ? "" : Level.instance.state.ToString(),
+			AvatarManager.instance.avatarPlayer, s.mainPanel.playerPanel.isStarted, s.mainPanel.skillPanel.isStarted, s.mainPanel.battlePanel.isStarted, s.isProgressEnd);
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ public class SocialTests
 		};
 		for (var end = DateTime.Now.AddSeconds(120); Application.loadedLevelName == "Splash" || Application.loadedLevelName == "Patch"; Frame())
 		{
-			Assert.True(DateTime.Now < end, "sign-in timed out in " + Application.loadedLevelName + "; shown: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<UIPanel>().Where(p => p.gameObject.activeInHierarchy).Select(p => p.name)));
+			Assert.True(DateTime.Now < end, "sign-in timed out in " + Application.loadedLevelName + "; shown: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<UIPanel>().Where(p => p.gameObject.activeInHierarchy).Select(p => p.name)) + " | " + string.Join(" | ", UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text)));
 			if (ready("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
 			if (ready("Yes")) Commands.Execute("click Yes");
 			if (ready("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }

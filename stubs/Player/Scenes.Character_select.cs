@@ -34,9 +34,7 @@ public static partial class Scenes
 		// The menus slide out and back (they stay in the scene when hidden).
 		UIPanel_TopMenu topMenu = Scripted(uiRoot.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween)).GetComponent<UIPanel_TopMenu>();
 		topMenu.User_ThumbNail.AddComponent<ImageDownLoader>();
-		GameObject bottom = Scripted(uiRoot.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
-		// Its start button's handler is spelled OnCkick_, which Wire does not take for a button.
-		Button(bottom, "Button_Start", bottom, "OnCkick_Button_Start");
+		Scripted(uiRoot.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
 		// The show window holds a name tag for each of the three party slots.
 		Scripted(uiRoot.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");
 	}

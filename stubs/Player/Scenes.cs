@@ -172,11 +172,21 @@ public static partial class Scenes
 			}
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (!buttons || !method.Name.StartsWith("OnClick_") || method.GetParameters().Length > 1)
+				// OnCkick_ is the spelling some of the game's handlers have.
+				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_")) || method.GetParameters().Length > 1)
 					continue;
 				string name = method.Name.Substring("OnClick_".Length);
-				if (owner.transform.Find(name) == null)
+				Transform existing = owner.transform.Find(name);
+				if (existing == null)
 					Button(owner, name, owner, method.Name);
+				else if (existing.GetComponent<UIButtonMessage>() == null)
+				{
+					// A serialized field's object that is also the handler's button.
+					existing.gameObject.AddComponent<BoxCollider>();
+					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
+					message.target = owner;
+					message.functionName = method.Name;
+				}
 			}
 		}
 	}

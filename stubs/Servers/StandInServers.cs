@@ -15,6 +15,8 @@ public static class StandInServers
     static readonly List<HttpListener> listeners = new List<HttpListener>();
     static readonly Dictionary<string, byte[]> cdnFiles = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
     static string cdnFolderUrl, cdnFolderPath, serviceUrl;
+    /// <summary>The service-status Code answered ("0" = in service); only a test sets another.</summary>
+    public static string StatusCode = "0";
 
     /// <summary>Starts every server on the addresses of the client's settings file under root (the folder of Game.sln).</summary>
     public static void Start(string root)
@@ -94,7 +96,7 @@ public static class StandInServers
             Answer(context, Encoding.UTF8.GetBytes("{\"enableGuestLogin\":true,\"enableCupon\":true,\"enable30DaysShop\":true,\"enablePremiumShop\":true,\"enableInviteFriend\":false,\"enableRecommander\":false}"), "application/json");
         else if (name.IndexOf("status", StringComparison.OrdinalIgnoreCase) >= 0)
             // Protocol_Garena_ServiceStatus: "0" = in service; Url is the SOAP root, ext the patch folder.
-            Answer(context, Encoding.UTF8.GetBytes("{\"Code\":\"0\",\"Url\":\"" + serviceUrl + "\",\"Msg\":\"\",\"ext\":\"" + cdnFolderUrl + "\"}"), "application/json");
+            Answer(context, Encoding.UTF8.GetBytes("{\"Code\":\"" + StatusCode + "\",\"Url\":\"" + serviceUrl + "\",\"Msg\":\"\",\"ext\":\"" + cdnFolderUrl + "\"}"), "application/json");
         else
             context.Response.StatusCode = 404;
     }

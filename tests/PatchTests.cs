@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using System.Threading;
+using GameKernel;
+using UnityEngine;
+using Xunit;
+
+public class PatchTests
+{
+	/// <summary>The Patch scene on a fresh device (an empty data folder), with the stand-in servers.</summary>
+	static Patcher StartPatch(string statusCode)
+	{
+		string root = Program.FindRoot();
+		StandInServers.Start(root);
+		StandInServers.StatusCode = statusCode;
+		string data = Path.Combine(Path.GetTempPath(), "patchtests");
+		if (Directory.Exists(data)) Directory.Delete(data, true);
+		EngineHost.Reset();
+		Program.Setup(root, data);
+		UITouchBlocker.Unlock();
+		EngineHost.LoadFirstScene("Patch");
+		return GameObject.Find("Patcher").GetComponent<Patcher>();
+	}
+
+	/// <summary>Runs frames (real time passing, as the network and the touch guard need) until the condition holds.</summary>
+	static void RunUntil(Func<bool> done, float seconds = 30f)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (!done() && DateTime.Now < end)
+		{
+			EngineHost.RunFrame(Program.FrameTime);
+			Thread.Sleep(5);
+		}
+	}
+
+	static void Wait(float seconds)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		RunUntil(() => DateTime.Now >= end);
+	}
+
+	static void WaitFor(string name)
+	{
+		RunUntil(() => GameObject.Find(name) != null);
+		Assert.NotNull(GameObject.Find(name));
+	}
+
+	[Fact]
+	public void GuestLoginWithANicknameReachesStartAndAnEmptyNicknameIsRefused()
+	{
+		try
+		{
+			Patcher patcher = StartPatch("0");
+			WaitFor("panelLogin");
+			Commands.Execute("click Checkbox_Terms");
+			Commands.Execute("click btn_GuestLogin");
+			Wait(0.5f);
+			Commands.Execute("click Yes");
+			WaitFor("panelNickName");
+
+			// UIPanel_InputNicName.OnClick_Button_OK: an empty name shows the slang message and goes no further.
+			Wait(0.5f);
+			Commands.Execute("click Button_OK");
+			Wait(1f);
+			UIPanel_InputNicName nickName = patcher.panelNickName.GetComponent<UIPanel_InputNicName>();
+			Assert.Equal(LocaleString.Find("System.Patch.Slang"), nickName.Label_duplication.text);
+			Assert.True(patcher.panelNickName.activeInHierarchy);
+			Assert.False(patcher.btn_Start.activeInHierarchy);
+
+			Commands.Execute("type input_NicName Hero01");
+			Commands.Execute("click Button_OK");
+			WaitFor("btn_Start");
+			// The login through Auth.PUB_KEY, P_USER_LOGIN and P_MEMBER_LOGIN gave a user number and the starter party.
+			Assert.True(Player_Info.instance.User_no > 0);
+			Assert.Equal("Hero01", Player_Info.instance.NicName);
+			Assert.True(TableLoading.isTableLoaded);
+			Assert.False(patcher.panelNickName.activeInHierarchy);
+		}
+		finally { StandInServers.StatusCode = "0"; }
+	}
+
+	[Fact]
+	public void AServiceStatusOtherThanZeroStopsThePatch()
+	{
+		try
+		{
+			// "1": the system popup with the server's message; any code it does not know: the state line only.
+			Patcher patcher = StartPatch("1");
+			RunUntil(() => PanelRoot.Contains<UIPanel_SystemPopUp>(), 10f);
+			Assert.True(PanelRoot.Contains<UIPanel_SystemPopUp>());
+
+			patcher = StartPatch("7");
+			string invalid = LocaleString.Find("System.Patch.State.InvalidServiceCode");
+			RunUntil(() => patcher.state == invalid, 10f);
+			Assert.Equal(invalid, patcher.state);
+			Wait(1f);
+			Assert.Null(GameObject.Find("panelLogin"));
+			Assert.False(PanelRoot.Contains<UIPanel_SystemPopUp>());
+		}
+		finally { StandInServers.StatusCode = "0"; }
+	}
+}
