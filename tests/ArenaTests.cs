@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using GameKernel;
+using ICSharpCode.SharpZipLib.Zip;
 using Swift.Infra;
 using Swift.Infra.Network;
 using Swift.Infra.Network.Packet;
@@ -10,6 +13,7 @@ using SwiftProxy;
 using UnityEngine;
 using Xunit;
 using Flow = LevelArenaNetReceiver_Swift.UIFlow;
+using Command = Avatar_NetPlayer.NetCommand_Type;
 
 /// <summary>The real-time arena's Swift runtime, the Swift stand-in and the client's own packet code, two clients in one process.</summary>
 public class ArenaTests
@@ -160,5 +164,78 @@ public class ArenaTests
 			Assert.False(c[0].Entity.Logic.LocalPaused);
 		}
 		finally { Both(c, x => Manager.INSTANCE.ShutDown()); }
+	}
+
+	/// <summary>Wraps one of Avatar_NetUnit's command readers: notes the command, then lets the unit's own reader take it.</summary>
+	class Seen
+	{
+		public List<Command> Commands; public Command Type; public Delegate Real;
+		public bool Call(int gap, BinaryReader reader)
+		{
+			Commands.Add(Type);
+			return (bool)Real.DynamicInvoke(gap, reader);
+		}
+	}
+
+	/// <summary>The shipped tables, loaded as the patcher loads them (TableTests).</summary>
+	static void LoadTables()
+	{
+		string bundles = Path.Combine(Program.FindRoot(), "src", "AssetBundles");
+		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "arenatests", "_Data");
+		Directory.CreateDirectory(Path.Combine(EngineHost.PersistentDataPath, "Prepatch"));
+		new FastZip().CreateZip(Path.Combine(EngineHost.PersistentDataPath, "Prepatch", "PreGameDatabase.assetbundle"), Path.Combine(bundles, "Prepatch", "PreGameDatabase"), false, null);
+		new FastZip().CreateZip(Path.Combine(EngineHost.PersistentDataPath, "GameDatabase.assetbundle"), Path.Combine(bundles, "GameDatabase"), false, null);
+		new GameObject("RootScript").AddComponent<RootScript>();
+		TableLoading.LoadPreGameDatabase();
+		foreach (float progress in TableLoading.LoadGameDatabase()) { }
+	}
+
+	[Fact]
+	public void BroadcastStreamOfNetPlayerIsReadBackByNetUnit()
+	{
+		var c = Setup();
+		LoadTables();
+		c[0].Entity = new Entity<LevelArenaNetReceiver_Swift>(new LevelArenaNetReceiver_Swift()) { UserId = c[0].User };
+		c[0].Use();
+		Play_Hero_Info hero = Builder_Play_Hero_Info.Build(1, 5, 0, 0);
+
+		// The sender: its position and a move, then a combo attack and a finished skill into its command buffer.
+		var player = new GameObject("player").AddComponent<Avatar_NetPlayer>();
+		player.formula = new NetPlayerFormula(player, new[] { hero });
+		player.transform.position = new Vector3(1, 0, 2);
+		player.transform.localRotation = new Quaternion(0, 0.6f, 0, 0.8f);
+		player.MoveReservation(new Vector3(4, 0, 5));
+		player.ComboAttackStart(1, c[1].User);
+		player.DoneSkill(12);
+		var packet = (Writer)typeof(Avatar_NetPlayer).GetMethod("CreatePacketForLevel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(player, null);
+		Assert.Equal(0x00060011u, packet.Code);
+
+		// The receiver: the other side's unit for that user, with its command readers as InitializeAvatar sets them.
+		var unit = new GameObject("unit").AddComponent<Avatar_NetUnit>();
+		unit.formula = unit.netFormula = new NetFormula(unit, new[] { Builder_Play_Hero_Info.Build(1, 1, 0, 0) });
+		unit.netReady = true;
+		var seen = new List<Command>();
+		var processors = (Array)typeof(Avatar_NetUnit).GetField("netCommandProcessors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit);
+		Type processor = processors.GetType().GetElementType();
+		foreach (var pair in new[] { Tuple.Create(Command.Sync, "OnNetCommand_Type_Sync"), Tuple.Create(Command.MoveToPosition, "OnNetCommand_Type_MoveToPosition"),
+			Tuple.Create(Command.ComboAttackStart, "OnNetCommand_Type_ComboAttackStart"), Tuple.Create(Command.DoneSkill, "OnNetCommand_Type_DoneSkill") })
+		{
+			var real = Delegate.CreateDelegate(processor, unit, pair.Item2);
+			processors.SetValue(Delegate.CreateDelegate(processor, new Seen { Commands = seen, Type = pair.Item1, Real = real }, "Call"), (int)pair.Item1);
+		}
+		foreach (var component in new Component[] { unit.gameObject.AddComponent<NetUnitMoveComponent>(), unit.gameObject.AddComponent<NetUnitComboAttckComponent>(), unit.gameObject.AddComponent<NetUnitSkillComponent>() })
+		{
+			component.GetType().GetMethod("Initialize").Invoke(component, new object[] { unit });
+			typeof(Avatar_NetUnit).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).First(f => f.FieldType == component.GetType()).SetValue(unit, component);
+		}
+		var receiver = c[0].Entity.Logic;
+		receiver.ArenaPlayers[c[0].User] = new LevelArenaNetReceiver_Swift.Arena_User_Info(unit);
+
+		receiver.OnRoomBroadcastExceptMe(new Reader(packet));
+
+		Assert.Equal(new[] { Command.Sync, Command.MoveToPosition, Command.ComboAttackStart, Command.DoneSkill }, seen);
+		Assert.Equal(player.formula.currentStatus.hp, unit.netFormula.currentStatus.hp);
+		Assert.Equal(new Vector3(4, 0, 5), unit.MoveDestination);
+		Assert.Equal(player.transform.localRotation, unit.transform.localRotation);
 	}
 }

@@ -60,7 +60,7 @@ public class BattleTests
 		SceneState_Level s = SceneState_Level.instance;
 		if (s == null) return "";
 		return string.Format(" done {0} start {1} level {2} state {3} player {4} panels {5}{6}{7}{8}", s.isDone, s.isLevelStart, Level.instance, Level.instance == null ? "" : Level.instance.state.ToString(),
-			AvatarManager.instance.avatarPlayer, s.mainPanel.playerPanel.isStarted, s.mainPanel.skillPanel.isStarted, s.mainPanel.battlePanel.isStarted, s.isProgressEnd);
+			AvatarManager.instance.avatarPlayer + " party " + string.Join(",", Array.ConvertAll(StartLevel_Info.partyList, p => p == null ? "-" : p.recordHeroInfo.Index.ToString())) + " " + Player_Info.instance.CurrentPartyList.Count + " " + Player_Info.instance.HeroList.Count, s.mainPanel.playerPanel.isStarted, s.mainPanel.skillPanel.isStarted, s.mainPanel.battlePanel.isStarted, s.isProgressEnd);
 	}
 
 	[Fact]

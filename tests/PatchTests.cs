@@ -86,8 +86,9 @@ public class PatchTests
 		{
 			// "1": the system popup with the server's message; any code it does not know: the state line only.
 			Patcher patcher = StartPatch("1");
+			var logs = new System.Collections.Generic.List<string>(); Application.RegisterLogCallback((t, st, ty) => logs.Add(ty + " " + t));
 			RunUntil(() => PanelRoot.Contains<UIPanel_SystemPopUp>(), 10f);
-			Assert.True(PanelRoot.Contains<UIPanel_SystemPopUp>());
+			Assert.True(PanelRoot.Contains<UIPanel_SystemPopUp>(), patcher.state + "|" + string.Join("\n", logs));
 
 			patcher = StartPatch("7");
 			string invalid = LocaleString.Find("System.Patch.State.InvalidServiceCode");

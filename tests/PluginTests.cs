@@ -51,6 +51,7 @@ public class PluginTests
 		list.Grid.arrangement = UIGrid.Arrangement.Vertical;
 		list.Grid.cellHeight = 100f;
 		list.TemplatePrefab = new GameObject("row");
+		list.TemplatePrefab.AddComponent<cUIScrollListBase>();
 		list.TemplatePrefab.SetActive(false);
 
 		var logs = new List<string>(); Application.RegisterLogCallback((t, st, ty) => logs.Add(t + st));

@@ -31,14 +31,16 @@ public class SocialTests
 		Program.Setup(root, dir);
 		StandInServers.Start(root);
 		EngineHost.LoadFirstScene("Splash");
-		// Each step as the Player's typed commands take it: once its object has been shown for a second of frames.
-		var seen = new System.Collections.Generic.Dictionary<string, int>();
+		// Each step as the Player's typed commands take it: once its object has been shown for a second.
+		var seen = new System.Collections.Generic.Dictionary<string, DateTime>();
 		Func<string, bool> ready = name =>
 		{
-			int frames;
-			seen.TryGetValue(name, out frames);
-			seen[name] = GameObject.Find(name) == null ? 0 : frames + 1;
-			return seen[name] == 20;
+			DateTime since;
+			if (GameObject.Find(name) == null) { seen.Remove(name); return false; }
+			if (!seen.TryGetValue(name, out since)) seen[name] = since = DateTime.Now;
+			if (since == DateTime.MinValue || DateTime.Now < since.AddSeconds(1)) return false;
+			seen[name] = DateTime.MinValue;
+			return true;
 		};
 		for (var end = DateTime.Now.AddSeconds(120); Application.loadedLevelName == "Splash" || Application.loadedLevelName == "Patch"; Frame())
 		{

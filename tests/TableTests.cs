@@ -37,7 +37,8 @@ public class TableTests
 		Assert.Equal(system, LocaleString.Find("System.Patch.State.LoadingData"));
 		Assert.NotNull(GameDatabase.FindRecord("Table_Quote", 1) as Record_Quote);
 
-		Assert.Equal(1f, TableLoading.LoadGameDatabase().Last());
+		TableLoading.LoadGameDatabase().ToList();
+		Assert.True(TableLoading.isTableLoaded);
 		Assert.Empty(errors);
 		var hero = (Record_Hero_Info)GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Hero_Info, 1);
 		Assert.NotNull(GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Skill_Info, 12));

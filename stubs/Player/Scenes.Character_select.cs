@@ -9,8 +9,11 @@ public static partial class Scenes
 	{
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.AddComponent<PanelRoot>();
+		GameObject uiCamera = Child(uiRoot, "Camera", true);
+		uiCamera.AddComponent<Camera>();
+		uiCamera.AddComponent<UICamera>();
 		foreach (string name in LobbyAnchors)
-			Child(uiRoot, name, true);
+			Child(uiCamera, name, true);
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 		new GameObject("AudioManager").AddComponent<AudioManager>();
 		GameObject camera = new GameObject("Main Camera");
@@ -27,16 +30,17 @@ public static partial class Scenes
 		// Both are internal to the game's assembly: added by name.
 		Component sceneState = state.AddComponent("SceneState_SelectChar");
 		sceneState.GetType().GetField("mainCamera").SetValue(sceneState, camera.GetComponent<Camera>());
+		sceneState.GetType().GetField("NGUI_Camera").SetValue(sceneState, uiCamera);
 		Wire(sceneState, false);
 		Wire(state.AddComponent("UIEventReceiver_SelectCharState"));
 		state.SetActive(true);
 
 		// The menus slide out and back (they stay in the scene when hidden).
-		UIPanel_TopMenu topMenu = Scripted(uiRoot.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween)).GetComponent<UIPanel_TopMenu>();
+		UIPanel_TopMenu topMenu = Scripted(uiCamera.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween)).GetComponent<UIPanel_TopMenu>();
 		topMenu.User_ThumbNail.AddComponent<ImageDownLoader>();
-		Scripted(uiRoot.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
+		Scripted(uiCamera.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
 		// The show window holds a name tag for each of the three party slots.
-		Scripted(uiRoot.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");
+		Scripted(uiCamera.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");
 	}
 
 	/// <summary>An object holding one wired script, woken after the wiring as a scene's objects are.</summary>
