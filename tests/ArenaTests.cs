@@ -202,6 +202,7 @@ public class ArenaTests
 		// The sender: its position and a move, then a combo attack and a finished skill into its command buffer.
 		var player = new GameObject("player").AddComponent<Avatar_NetPlayer>();
 		player.formula = new NetPlayerFormula(player, new[] { hero });
+		player.formula.currentStatus.hp = 123;
 		player.transform.position = new Vector3(1, 0, 2);
 		player.transform.localRotation = new Quaternion(0, 0.6f, 0, 0.8f);
 		player.MoveReservation(new Vector3(4, 0, 5));
@@ -212,7 +213,7 @@ public class ArenaTests
 
 		// The receiver: the other side's unit for that user, with its command readers as InitializeAvatar sets them.
 		var unit = new GameObject("unit").AddComponent<Avatar_NetUnit>();
-		unit.formula = unit.netFormula = new NetFormula(unit, new[] { Builder_Play_Hero_Info.Build(1, 1, 0, 0) });
+		unit.formula = unit.netFormula = new NetFormula(unit, new[] { Builder_Play_Hero_Info.Build(1, 5, 0, 0) });
 		unit.netReady = true;
 		var seen = new List<Command>();
 		var processors = (Array)typeof(Avatar_NetUnit).GetField("netCommandProcessors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit);
@@ -233,8 +234,8 @@ public class ArenaTests
 
 		receiver.OnRoomBroadcastExceptMe(new Reader(packet));
 
-		Assert.Equal(new[] { Command.Sync, Command.MoveToPosition, Command.ComboAttackStart, Command.DoneSkill }, seen);
-		Assert.Equal(player.formula.currentStatus.hp, unit.netFormula.currentStatus.hp);
+		Assert.Equal(new[] { Command.Sync, Command.MoveToPosition, Command.ComboAttackStart, Command.DoneSkill }, seen.ToArray());
+		Assert.Equal(123, unit.netFormula.currentStatus.hp);
 		Assert.Equal(new Vector3(4, 0, 5), unit.MoveDestination);
 		Assert.Equal(player.transform.localRotation, unit.transform.localRotation);
 	}

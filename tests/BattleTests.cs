@@ -7,7 +7,8 @@ using Xunit;
 public class BattleTests
 {
 	/// <summary>
-	/// A fresh account signs in through the Patch scene (guest, nickname); then, as the lobby's
+	/// A fresh account signs in through the Patch scene (guest, nickname, Start: the heroes and the
+	/// party are read, and the first start goes on to the intro movie); then, as the lobby's
 	/// stage panel does, the stage is chosen (Player_Info.CurrentLevelInfo), UIPanel_StageInfo's
 	/// OnStartGame sends the round start and builds the party from the account's heroes, and the
 	/// scene "Level" is loaded.
@@ -22,9 +23,9 @@ public class BattleTests
 		Program.Setup(root);
 		EngineHost.LoadFirstScene("Patch");
 		foreach (string line in new[] { "waitfor panelLogin", "click Checkbox_Terms", "click btn_GuestLogin", "waitfor Yes", "wait 0.5", "click Yes",
-			"waitfor panelNickName", "wait 1", "type input_NicName Hero01", "click Button_OK" })
+			"waitfor panelNickName", "wait 1", "type input_NicName Hero01", "click Button_OK", "waitfor btn_Start", "click btn_Start" })
 			Commands.Add(line);
-		Run(() => GameObject.Find("btn_Start") != null, 60);
+		Run(() => Application.loadedLevelName != "Patch" && Player_Info.instance.CurrentPartyList.Count >= 3, 90);
 
 		Player_Info.instance.CurrentLevelInfo.StageID = stageIndex;
 		UIPanel_StageInfo stagePanel = PanelRoot.Show<UIPanel_StageInfo>();
@@ -63,12 +64,110 @@ public class BattleTests
 			AvatarManager.instance.avatarPlayer + " party " + string.Join(",", Array.ConvertAll(StartLevel_Info.partyList, p => p == null ? "-" : p.recordHeroInfo.Index.ToString())) + " " + Player_Info.instance.CurrentPartyList.Count + " " + Player_Info.instance.HeroList.Count, s.mainPanel.playerPanel.isStarted, s.mainPanel.skillPanel.isStarted, s.mainPanel.battlePanel.isStarted, s.isProgressEnd);
 	}
 
+	static Avatar Enemy()
+	{
+		foreach (Avatar avatar in UnityEngine.Object.FindObjectsOfType<Avatar>())
+			if (avatar is Avatar_Unit && avatar.Group != AvatarManager.instance.avatarPlayer.Group && !avatar.formula.isDead && avatar.enabled)
+				return avatar;
+		return null;
+	}
+
+	/// <summary>The stage's first effect of a shipped skill: skill index, action, effect.</summary>
+	static Effect_Info Effect(int skill, int effect)
+	{
+		Record_Skill_Info info = (Record_Skill_Info)GameKernel.GameDatabase.FindRecord("Table_Skill_Info", skill);
+		return info.ActionList[0].EffectList[effect];
+	}
+
 	[Fact]
 	public void NormalStageEndsInClearWithReward()
 	{
 		StartStage(1);
 		Assert.IsType<Level_Annihilation>(Level.instance);
 		Assert.NotNull(AvatarManager.instance.avatarPlayer);
-		Run(() => Level.instance == null || Level.instance.result != Level.eResult.Doing, 120);
+		uint goldBefore = Player_Info.instance.Gold;
+		Level.eResult result = Level.eResult.Doing;
+		Run(() =>
+		{
+			if (Level.instance != null && Level.instance.result != Level.eResult.Doing)
+				result = Level.instance.result;
+			return PanelRoot.Get<UIPanel_Level_Reward>() != null || Application.loadedLevelName == "Character_select";
+		}, 240);
+		Assert.Equal(Level.eResult.Success, result);
+		// The reward reply (one gold reward) is in, after the round end and the heroes' exp.
+		Assert.NotEmpty(Reward_Info.instance.RewardItemList);
+		Assert.True(Player_Info.instance.Gold > goldBefore);
+	}
+
+	[Fact]
+	public void DamageFormulaCriticalResistImmune()
+	{
+		StartStage(1);
+		Run(() => Enemy() != null, 60);
+		Avatar caster = AvatarManager.instance.avatarPlayer;
+		Avatar target = Enemy();
+		// Knight's combo attack: attackpower x1 against hp_attackdefensivepower.
+		Effect_Info attack = Effect(11, 0);
+		Formula_Status source = caster.formula.currentStatus, dest = target.formula.currentStatus;
+		float power = source.attackPower, defence = dest.attackDefensivePower;
+		float plain = -power * power / (power + defence);
+
+		// Critical: every hit critical, amplified by the caster's critical rate.
+		caster.formula.formulaValue.criticalAdd += 1000;
+		int hp = dest.hp;
+		target.formula.CreateFormula_Effect(attack, 0, caster);
+		float expected = plain * (1f - dest.GetResistRate(source.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type)) * source.criticalAmpRate;
+		Assert.Equal((int)expected, dest.hp - hp);
+		caster.formula.formulaValue.criticalAdd -= 1000;
+
+		// Resist: half of the fire damage more is resisted.
+		target.formula.formulaValue.AddResistRateAdd(Hero_Formula_Info.eType.Fire, 0.5f);
+		float resist = dest.GetResistRate(Hero_Formula_Info.eType.Fire);
+		Assert.True(resist > 0f);
+		hp = dest.hp;
+		target.formula.CreateFormula_Effect(attack, 0, caster);
+		Assert.Equal((int)(plain * (1f - resist)), dest.hp - hp);
+
+		// Immune: a physical immunity takes the hit to nothing.
+		Effect_Info immune = Effect(13, 1);
+		target.formula.CreateFormula_Effect(immune, 0, target);
+		hp = dest.hp;
+		target.formula.CreateFormula_Effect(attack, 0, caster);
+		Assert.Equal(hp, dest.hp);
+	}
+
+	[Fact]
+	public void StunStopsActionsForItsLifetime()
+	{
+		StartStage(1);
+		Run(() => Enemy() != null && Enemy().stateCurrent.ToString() != "Idle", 60);
+		Avatar target = Enemy();
+		// Knight's first hero skill stuns its target (no resist on the goblin: the full lifetime).
+		Effect_Info stun = Effect(12, 1);
+		target.formula.CreateFormula_Effect(stun, 0, AvatarManager.instance.avatarPlayer);
+		float start = Time.time;
+		while (Time.time - start < stun.LifeTime - 0.1f)
+		{
+			Assert.Equal("Stun", target.stateCurrent.ToString());
+			EngineHost.RunFrame(Program.FrameTime);
+		}
+		Run(() => target.stateCurrent.ToString() != "Stun", 5);
+		Assert.True(Time.time - start >= stun.LifeTime - 0.1f);
+	}
+
+	[Fact]
+	public void StageFailsWhenThePartyDies()
+	{
+		StartStage(1);
+		foreach (Formula_Status status in AvatarManager.instance.avatarPlayer.formula.statuses)
+			status.hp = 0;
+		Level.eResult result = Level.eResult.Doing;
+		Run(() =>
+		{
+			if (Level.instance != null && Level.instance.result != Level.eResult.Doing)
+				result = Level.instance.result;
+			return result != Level.eResult.Doing;
+		}, 30);
+		Assert.Equal(Level.eResult.Fail, result);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using GameKernel;
 using UnityEngine;
@@ -18,6 +19,10 @@ public class PatchTests
 		EngineHost.Reset();
 		Program.Setup(root, data);
 		UITouchBlocker.Unlock();
+		// A fresh start of the app: the platform bridge objects, which live as long as the app in the game,
+		// bind again to the new scene's objects.
+		foreach (Type bridge in new[] { typeof(TALNORELLogin), typeof(TALNORELFriends), typeof(TALNORELPayment), typeof(TALNORELPushNotify), typeof(TALNORELGuestBind), typeof(GOPUSNS) })
+			bridge.GetField("_instanceConstructed", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		EngineHost.LoadFirstScene("Patch");
 		return GameObject.Find("Patcher").GetComponent<Patcher>();
 	}
@@ -86,9 +91,8 @@ public class PatchTests
 		{
 			// "1": the system popup with the server's message; any code it does not know: the state line only.
 			Patcher patcher = StartPatch("1");
-			var logs = new System.Collections.Generic.List<string>(); Application.RegisterLogCallback((t, st, ty) => logs.Add(ty + " " + t));
 			RunUntil(() => PanelRoot.Contains<UIPanel_SystemPopUp>(), 10f);
-			Assert.True(PanelRoot.Contains<UIPanel_SystemPopUp>(), patcher.state + "|" + string.Join("\n", logs));
+			Assert.True(PanelRoot.Contains<UIPanel_SystemPopUp>());
 
 			patcher = StartPatch("7");
 			string invalid = LocaleString.Find("System.Patch.State.InvalidServiceCode");

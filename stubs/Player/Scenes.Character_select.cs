@@ -36,8 +36,7 @@ public static partial class Scenes
 		state.SetActive(true);
 
 		// The menus slide out and back (they stay in the scene when hidden).
-		UIPanel_TopMenu topMenu = Scripted(uiCamera.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween)).GetComponent<UIPanel_TopMenu>();
-		topMenu.User_ThumbNail.AddComponent<ImageDownLoader>();
+		Scripted(uiCamera.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween));
 		Scripted(uiCamera.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
 		// The show window holds a name tag for each of the three party slots.
 		Scripted(uiCamera.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");

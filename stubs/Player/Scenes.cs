@@ -158,7 +158,7 @@ public static partial class Scenes
 				if (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null)
 					continue;
 				if (fieldType == typeof(GameObject))
-					field.SetValue(component, Child(owner, field.Name, true));
+					field.SetValue(component, Blank(owner, field.Name));
 				else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
 					field.SetValue(component, Part(owner, field.Name, fieldType, buttons, depth));
 				else if (fieldType == typeof(string))
@@ -189,6 +189,15 @@ public static partial class Scenes
 				}
 			}
 		}
+	}
+
+	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>
+	static GameObject Blank(GameObject parent, string name)
+	{
+		GameObject blank = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Blank", typeof(GameObject)));
+		blank.name = name;
+		blank.transform.parent = parent.transform;
+		return blank;
 	}
 
 	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
