@@ -54,11 +54,10 @@ public class PluginTests
 		list.TemplatePrefab.AddComponent<cUIScrollListBase>();
 		list.TemplatePrefab.SetActive(false);
 
-		var logs = new List<string>(); Application.RegisterLogCallback((t, st, ty) => logs.Add(t + st));
 		var shown = new Dictionary<GameObject, int>();
 		list.StartCoroutine(list.Coroutine_Init(20, (item, index) => shown[item.Target] = index, new WaitForEndOfFrame()));
 		EngineHost.RunFrame(0.05f);
-		Assert.True(list.InitComplete, string.Join("\n", logs));
+		Assert.True(list.InitComplete);
 		// Three rows show in 300 of height; one more is kept to scroll in.
 		Assert.Equal(new[] { 0, 1, 2, 3 }, shown.Values.OrderBy(i => i));
 
@@ -67,6 +66,9 @@ public class PluginTests
 		Assert.Equal(4, shown.Count);
 		Assert.Equal(new[] { 2, 3, 4, 5 }, shown.Values.OrderBy(i => i));
 		foreach (var row in shown)
+		{
 			Assert.Equal(-100f * row.Value, row.Key.transform.localPosition.y);
+			Assert.Equal(row.Value, row.Key.GetComponent<cUIScrollListBase>().ListItem.Index);
+		}
 	}
 }

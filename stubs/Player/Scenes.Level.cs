@@ -22,6 +22,10 @@ public static partial class Scenes
 		guiCamera.AddComponent<UICamera>();
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 
+		// The unit prefabs (blank art) carry the unit script, as the prefabs do.
+		foreach (string unit in new[] { "Player", "ArenaUnit" })
+			Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit).GetComponent<Avatar_Unit>();
+
 		GameObject root = new GameObject("SceneState_Level");
 		root.SetActive(false);
 		SceneState_Level state = root.AddComponent<SceneState_Level>();
@@ -35,7 +39,12 @@ public static partial class Scenes
 		state.mainPanel = main.AddComponent<UIPanel_Level_Main>();
 		Wire(state);
 		Wire(state.mainPanel);
+		// The party panel's buttons: two party heroes, the friend and a supporter.
+		state.mainPanel.playerPanel.heroButtons = new UIButton_Level_Hero[4];
+		Wire(state.mainPanel.playerPanel);
 		main.SetActive(true);
+		if (AudioManager.instance == null)
+			new GameObject("AudioManager").AddComponent<AudioManager>();
 		root.SetActive(true);
 	}
 

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The lobby's jobs through their panels and managers, as the typed clicks run them, against the stand-in servers.</summary>
+public class LobbyTests
+{
+	static void Frame()
+	{
+		EngineHost.RunFrame(0.05f);
+		Thread.Sleep(1);
+	}
+
+	static void RunUntil(Func<bool> done, int seconds = 60)
+	{
+		for (var end = DateTime.Now.AddSeconds(seconds); !done(); Frame())
+			Assert.True(DateTime.Now < end, "timed out in " + Application.loadedLevelName);
+	}
+
+	/// <summary>A fresh guest signs in through the Patch scene into the lobby; the intro movie is marked seen, as MoviePlayerManager reads it.</summary>
+	static void ToLobby()
+	{
+		string root = Program.FindRoot();
+		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
+		EngineHost.Reset();
+		Program.Setup(root, dir);
+		StandInServers.Start(root);
+		EngineHost.LoadFirstScene("Splash");
+		var done = new System.Collections.Generic.HashSet<string>();
+		Func<string, bool> once = name => GameObject.Find(name) != null && done.Add(name);
+		RunUntil(() =>
+		{
+			if (once("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
+			if (GameObject.Find("Yes") != null) Commands.Execute("click Yes");
+			if (once("input_NicName")) { Commands.Execute("type input_NicName Lobby01"); Commands.Execute("click Button_OK"); }
+			if (once("btn_Start"))
+			{
+				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
+				Commands.Execute("click btn_Start");
+			}
+			return Application.loadedLevelName == "Character_select" && LobbyReady();
+		}, 180);
+	}
+
+	/// <summary>SceneState_SelectChar (internal to the game) has shown its notices: the lobby takes clicks.</summary>
+	static bool LobbyReady()
+	{
+		Type state = typeof(UIPanel_TopMenu).Assembly.GetType("SceneState_SelectChar");
+		object instance = state.GetProperty("instance").GetValue(null, null);
+		return instance != null && (bool)state.GetProperty("isAfterNoticeEnded").GetValue(instance, null);
+	}
+
+	[Fact]
+	public void HeroInventoryListsTheHeroesTheServerHolds()
+	{
+		ToLobby();
+		Assert.NotEmpty(Player_Info.instance.HeroList);
+		Commands.Execute("click Button_TeamSetting");
+		RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>());
+		Assert.True(PanelRoot.Get<UIPanel_Inventory>().gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void StaminaWithTooFewGemsIsRefusedAndOffersTheGemShop()
+	{
+		ToLobby();
+		uint gems = Player_Info.instance.Gem;
+		UIPanel_Store_StaminaRecovery panel = PanelRoot.Show<UIPanel_Store_StaminaRecovery>();
+		panel.ItemInfo = new ShopItemInfo { Index = 2, Type = ShopItem.eType.Stamina, CashType = ShopItem.eCashType.Gem, Price = (int)gems + 1 };
+		panel.gameObject.SendMessage("OnClick_Accept");
+		RunUntil(() => PanelRoot.Contains<UIPanel_Message_YesNo>());
+		Assert.Equal(gems, Player_Info.instance.Gem);
+	}
+
+	[Fact]
+	public void SettingsSurviveARestartThroughPlayerPrefs()
+	{
+		string root = Program.FindRoot();
+		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", "settings" + DateTime.Now.Ticks);
+		EngineHost.Reset();
+		Program.Setup(root, dir);
+		new GameOption().InitializeApplication();
+		GameOption.autoBattle = true;
+		GameOption.maxFPS = 30;
+		PlayerPrefs.Save();
+
+		// Another install reads the defaults; the first one, started again, reads its file.
+		EngineHost.Reset();
+		Program.Setup(root, dir + "-other");
+		new GameOption().InitializeApplication();
+		Assert.False(GameOption.autoBattle);
+		EngineHost.Reset();
+		Program.Setup(root, dir);
+		new GameOption().InitializeApplication();
+		Assert.True(GameOption.autoBattle);
+		Assert.Equal(30, GameOption.maxFPS);
+	}
+}
