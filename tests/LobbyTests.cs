@@ -29,12 +29,21 @@ public class LobbyTests
 		Program.Setup(root, dir);
 		StandInServers.Start(root);
 		EngineHost.LoadFirstScene("Splash");
-		var done = new System.Collections.Generic.HashSet<string>();
-		Func<string, bool> once = name => GameObject.Find(name) != null && done.Add(name);
+		// Each step as the typed commands take it: once its object has been shown for a second.
+		var seen = new System.Collections.Generic.Dictionary<string, DateTime>();
+		Func<string, bool> once = name =>
+		{
+			DateTime since;
+			if (GameObject.Find(name) == null) { seen.Remove(name); return false; }
+			if (!seen.TryGetValue(name, out since)) seen[name] = since = DateTime.Now;
+			if (since == DateTime.MinValue || DateTime.Now < since.AddSeconds(1)) return false;
+			seen[name] = DateTime.MinValue;
+			return true;
+		};
 		RunUntil(() =>
 		{
 			if (once("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
-			if (GameObject.Find("Yes") != null) Commands.Execute("click Yes");
+			if (once("Yes")) Commands.Execute("click Yes");
 			if (once("input_NicName")) { Commands.Execute("type input_NicName Lobby01"); Commands.Execute("click Button_OK"); }
 			if (once("btn_Start"))
 			{

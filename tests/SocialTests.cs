@@ -12,19 +12,71 @@ using Xunit;
 public class SocialTests
 {
 	static int s_users;
+	static bool s_patched;
+	static readonly System.Collections.Generic.Dictionary<string, string> s_ids = new System.Collections.Generic.Dictionary<string, string>();
 
-	/// <summary>A fresh guest (a new data folder) through login, nickname and Start, up to the community and guild logins; returns its nickname.</summary>
+	/// <summary>
+	/// A new user, signed in: the first of the process through the Patch scene (guest login, nickname, Start), the
+	/// next ones by the Auth login the Patcher makes (same heroes on the client), then the community, guild and mail
+	/// managers' logins afresh. Returns its nickname.
+	/// </summary>
 	static string NewUser()
 	{
 		string nick = "So" + DateTime.Now.ToString("mmss") + (++s_users);
-		string dir = Path.Combine(Path.GetTempPath(), "social-tests", nick);
-		if (Directory.Exists(dir)) Directory.Delete(dir, true);
-		SignIn(dir, nick);
+		if (!s_patched)
+		{
+			string dir = DirOf(nick);
+			if (Directory.Exists(dir)) Directory.Delete(dir, true);
+			SignIn(dir, nick);
+			s_patched = true;
+		}
+		else
+			SignIn("social-test-" + nick, nick);
+		s_ids[nick] = Player_Info.instance.PlatformUserID;
 		return nick;
 	}
 
-	/// <summary>Signs the user of a data folder in again (the process holds one session at a time).</summary>
-	static void SignIn(string dir, string nick)
+	/// <summary>Switches the process to the account of a platform id (the process holds one session at a time).</summary>
+	static void SignIn(string platformId, string nick)
+	{
+		if (!s_patched)
+		{
+			PatchSignIn(platformId, nick);
+			return;
+		}
+		Run(AuthLogin(platformId));
+		Player_Info.instance.NicName = nick;
+		new CommunityManager();
+		Run(CommunityManager.instance.Coroutine_CommunityRefresh());
+		Run(GuildManager.instance.Coroutine_ReadGuildInfo());
+		MailManager.instance.MailList.Clear();
+		MailManager.instance.MaxMailNo = 0;
+		Assert.True(CommunityManager.instance.isLogined);
+	}
+
+	/// <summary>Patcher.Coroutine_UserLogin's calls: PUB_KEY, the crypto keys, Auth.P_USER_LOGIN, the session (the proxy by reflection).</summary>
+	static IEnumerator AuthLogin(string platformId)
+	{
+		Type auth = typeof(CryptoFacade).Assembly.GetType("Auth");
+		object facade = Activator.CreateInstance(typeof(WebServiceFacade<>).MakeGenericType(auth));
+		object service = facade.GetType().GetProperty("Service").GetValue(facade, null);
+		CryptoFacade.InitializeCrypto((string)auth.GetMethod("PUB_KEY", Type.EmptyTypes).Invoke(service, null));
+		var call = (CoroutineExention.Coroutine<o_user_login_v20>)typeof(CryptoFacade).GetMethod("EncryptCallServiceEx").MakeGenericMethod(typeof(o_user_login_v20), typeof(i_user_login_v14), auth).Invoke(null, new object[]
+		{
+			facade,
+			Delegate.CreateDelegate(typeof(CryptoFacade.serviceMethod<o_user_login_v20, i_user_login_v14>), service, "P_USER_LOGIN"),
+			Delegate.CreateDelegate(typeof(CryptoFacade.encryptServiceMethod), service, "BeginSP_CALL_RAW"),
+			Delegate.CreateDelegate(typeof(CryptoFacade.encryptServiceMethodEnd), service, "EndSP_CALL_RAW"),
+			new i_user_login_v14 { i_platform_user_id = platformId, i_platform_type = Player_Info.instance.PlatformType },
+		});
+		yield return call.coroutine;
+		Assert.Equal(0, call.Value.o_result);
+		CryptoFacade.InitializeSession(call.Value.o_session_no);
+		Player_Info.instance.User_no = call.Value.o_user_login_info.user_no;
+		Player_Info.instance.PlatformUserID = platformId;
+	}
+
+	static void PatchSignIn(string dir, string nick)
 	{
 		string root = Program.FindRoot();
 		EngineHost.Reset();
@@ -44,7 +96,7 @@ public class SocialTests
 		};
 		for (var end = DateTime.Now.AddSeconds(120); Application.loadedLevelName == "Splash" || Application.loadedLevelName == "Patch"; Frame())
 		{
-			Assert.True(DateTime.Now < end, "sign-in timed out in " + Application.loadedLevelName + "; shown: " + string.Join(" ", UnityEngine.Object.FindObjectsOfType<UIPanel>().Where(p => p.gameObject.activeInHierarchy).Select(p => p.name)) + " | " + string.Join(" | ", UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text)));
+			Assert.True(DateTime.Now < end, "sign-in timed out in " + Application.loadedLevelName + "; shown: " + string.Join(" | ", UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text)));
 			if (ready("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
 			if (ready("Yes")) Commands.Execute("click Yes");
 			if (ready("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
@@ -116,7 +168,7 @@ public class SocialTests
 		Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(aNo));
 		Assert.Contains(aNo, CommunityManager.instance.FriendSendedRequestList.Keys);
 
-		SignIn(DirOf(a), a);
+		SignIn(s_ids[a], a);
 		var request = CommunityManager.instance.FriendRequestList.Values.Single();
 		Assert.Equal(b, request.NickName);
 		Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(request.ID, 1));

@@ -144,6 +144,24 @@ static partial class Replies
                         hero[3] = Number(item, "char_exp_e");
                     }
                 break;
+            case "P_ARENA_BATTLE_USER_R":
+                // The opponent: another account that has a party, with that party's heroes.
+                Account target = byPlatformId.Values.FirstOrDefault(a => a != account && a.party.Count > 0);
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                if (target == null) break;
+                Set(output, "o_target_user_no", target.user_no);
+                Set(output, "o_target_user_level", target.user_level);
+                Set(output, "o_target_nick_name", target.nick_name);
+                foreach (int[] slot in target.party)
+                {
+                    object info = Element(output, "character_info_list");
+                    Set(info, "char_no", target.heroes[slot[0]][0]);
+                    Set(info, "char_index", target.heroes[slot[0]][1]);
+                    Set(info, "char_level", target.heroes[slot[0]][2]);
+                    Set(info, "slot_no", slot[2]);
+                }
+                break;
             case "P_GET_PVP_IP":
                 Set(output, "ip", "127.0.0.1");
                 Set(output, "port", SwiftServer.MatchPort);
