@@ -62,20 +62,20 @@ public class LobbyTests
 		return instance != null && (bool)state.GetProperty("isAfterNoticeEnded").GetValue(instance, null);
 	}
 
+	/// <summary>One sign-in (the process holds one session): the hero inventory, then a stamina purchase with too few gems.</summary>
 	[Fact]
-	public void HeroInventoryListsTheHeroesTheServerHolds()
+	public void HeroInventoryListsTheHeroesAndTooFewGemsAreRefused()
 	{
 		ToLobby();
 		Assert.NotEmpty(Player_Info.instance.HeroList);
-		Commands.Execute("click Button_TeamSetting");
-		RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>());
-		Assert.True(PanelRoot.Get<UIPanel_Inventory>().gameObject.activeInHierarchy);
-	}
+		// A click while a fade holds the touch lock is dropped, as on the device: clicked again each second.
+		DateTime next = DateTime.Now;
+		RunUntil(() =>
+		{
+			if (DateTime.Now > next && GameObject.Find("Button_TeamSetting") != null) { Commands.Execute("click Button_TeamSetting"); next = DateTime.Now.AddSeconds(1); }
+			return PanelRoot.Contains<UIPanel_Inventory>();
+		});
 
-	[Fact]
-	public void StaminaWithTooFewGemsIsRefusedAndOffersTheGemShop()
-	{
-		ToLobby();
 		uint gems = Player_Info.instance.Gem;
 		UIPanel_Store_StaminaRecovery panel = PanelRoot.Show<UIPanel_Store_StaminaRecovery>();
 		panel.ItemInfo = new ShopItemInfo { Index = 2, Type = ShopItem.eType.Stamina, CashType = ShopItem.eCashType.Gem, Price = (int)gems + 1 };

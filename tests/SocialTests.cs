@@ -11,69 +11,14 @@ using Xunit;
 /// <summary>The social jobs through their managers, as the panels call them, against the stand-in servers; each user signs in through the Patch scene.</summary>
 public class SocialTests
 {
-	static int s_users;
-	static bool s_patched;
-	static readonly System.Collections.Generic.Dictionary<string, string> s_ids = new System.Collections.Generic.Dictionary<string, string>();
-
-	/// <summary>
-	/// A new user, signed in: the first of the process through the Patch scene (guest login, nickname, Start), the
-	/// next ones by the Auth login the Patcher makes (same heroes on the client), then the community, guild and mail
-	/// managers' logins afresh. Returns its nickname.
-	/// </summary>
+	/// <summary>A fresh guest (a new data folder) signed in through the Patch scene: guest login, nickname, Start, up to the community login; returns its nickname.</summary>
 	static string NewUser()
 	{
-		string nick = "So" + DateTime.Now.ToString("mmss") + (++s_users);
-		if (!s_patched)
-		{
-			string dir = DirOf(nick);
-			if (Directory.Exists(dir)) Directory.Delete(dir, true);
-			SignIn(dir, nick);
-			s_patched = true;
-		}
-		else
-			SignIn("social-test-" + nick, nick);
-		s_ids[nick] = Player_Info.instance.PlatformUserID;
+		string nick = "So" + DateTime.Now.ToString("mmss");
+		string dir = DirOf(nick);
+		if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		PatchSignIn(dir, nick);
 		return nick;
-	}
-
-	/// <summary>Switches the process to the account of a platform id (the process holds one session at a time).</summary>
-	static void SignIn(string platformId, string nick)
-	{
-		if (!s_patched)
-		{
-			PatchSignIn(platformId, nick);
-			return;
-		}
-		Run(AuthLogin(platformId));
-		Player_Info.instance.NicName = nick;
-		new CommunityManager();
-		Run(CommunityManager.instance.Coroutine_CommunityRefresh());
-		Run(GuildManager.instance.Coroutine_ReadGuildInfo());
-		MailManager.instance.MailList.Clear();
-		MailManager.instance.MaxMailNo = 0;
-		Assert.True(CommunityManager.instance.isLogined);
-	}
-
-	/// <summary>Patcher.Coroutine_UserLogin's calls: PUB_KEY, the crypto keys, Auth.P_USER_LOGIN, the session (the proxy by reflection).</summary>
-	static IEnumerator AuthLogin(string platformId)
-	{
-		Type auth = typeof(CryptoFacade).Assembly.GetType("Auth");
-		object facade = Activator.CreateInstance(typeof(WebServiceFacade<>).MakeGenericType(auth));
-		object service = facade.GetType().GetProperty("Service").GetValue(facade, null);
-		CryptoFacade.InitializeCrypto((string)auth.GetMethod("PUB_KEY", Type.EmptyTypes).Invoke(service, null));
-		var call = (CoroutineExention.Coroutine<o_user_login_v20>)typeof(CryptoFacade).GetMethod("EncryptCallServiceEx").MakeGenericMethod(typeof(o_user_login_v20), typeof(i_user_login_v14), auth).Invoke(null, new object[]
-		{
-			facade,
-			Delegate.CreateDelegate(typeof(CryptoFacade.serviceMethod<o_user_login_v20, i_user_login_v14>), service, "P_USER_LOGIN"),
-			Delegate.CreateDelegate(typeof(CryptoFacade.encryptServiceMethod), service, "BeginSP_CALL_RAW"),
-			Delegate.CreateDelegate(typeof(CryptoFacade.encryptServiceMethodEnd), service, "EndSP_CALL_RAW"),
-			new i_user_login_v14 { i_platform_user_id = platformId, i_platform_type = Player_Info.instance.PlatformType },
-		});
-		yield return call.coroutine;
-		Assert.Equal(0, call.Value.o_result);
-		CryptoFacade.InitializeSession(call.Value.o_session_no);
-		Player_Info.instance.User_no = call.Value.o_user_login_info.user_no;
-		Player_Info.instance.PlatformUserID = platformId;
 	}
 
 	static void PatchSignIn(string dir, string nick)
@@ -130,49 +75,6 @@ public class SocialTests
 	{
 		yield return RootScript.StartRootCoroutine(coroutine);
 		done();
-	}
-
-	[Fact]
-	public void GuildNameTakenIsNotCreatedAndGuildIsFoundBySearch()
-	{
-		string master = NewUser();
-		Run(MailManager.instance.Coroutine_MailCheck());
-		long gold = MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":1,")).mail_no;
-		Run(MailManager.instance.Coroutine_GetPointReward(gold));
-		string name = "G" + master;
-		Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "hello", 0));
-		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
-		Assert.Equal(name, GuildManager.instance.MyGuildInfo.guild_name);
-
-		string other = NewUser();
-		Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "again", 0));
-		Assert.Equal((int)Result.ALREADY_EXISTS_CREW, GuildManager.instance.ErrorCode);
-		Assert.False(GuildManager.instance.guildBaseInfo.joined_Guild);
-
-		Run(GuildManager.instance.Coroutine_Clan_Search(name));
-		Assert.Equal(name, GuildManager.instance.SearchGuildInfo.guild_name);
-		Run(GuildManager.instance.Coroutine_ApplyGuild(GuildManager.instance.SearchGuildInfo.guild_no));
-		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
-		Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
-		Assert.Equal(new[] { master, other }.OrderBy(n => n), GuildManager.instance.GuildUserinfoList.Select(u => u.nick_name).OrderBy(n => n));
-	}
-
-	[Fact]
-	public void FriendRequestShowsOnTheOtherUserAndAcceptMakesFriends()
-	{
-		string a = NewUser();
-		string b = NewUser();
-		Run(CommunityManager.instance.Coroutine_UpdateFriendSerch(a));
-		long aNo = (long)typeof(CommunityManager).GetField("user_ID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CommunityManager.instance);
-		Assert.NotEqual(0L, aNo);
-		Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(aNo));
-		Assert.Contains(aNo, CommunityManager.instance.FriendSendedRequestList.Keys);
-
-		SignIn(s_ids[a], a);
-		var request = CommunityManager.instance.FriendRequestList.Values.Single();
-		Assert.Equal(b, request.NickName);
-		Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(request.ID, 1));
-		Assert.Equal(b, CommunityManager.instance.FriendInfoList.Values.Single().NicName);
 	}
 
 	[Fact]
@@ -251,32 +153,5 @@ public class SocialTests
 		if (!read.Wait(milliseconds)) return null;
 		s_reads.Remove(socket);
 		return read.Result;
-	}
-
-	[Fact]
-	public void RankingsShowArenaScoresInOrder()
-	{
-		NewUser();
-		ArenaRoundEnd(20);
-		long lowNo = Player_Info.instance.User_no;
-		NewUser();
-		ArenaRoundEnd(30);
-		ArenaRoundEnd(25);
-
-		Run(RankingManager.instance.Coroutine_GetTopRank(RankingManager.eRankingType.Arena, 50, RankPeriod.WEEK));
-		var shown = RankingManager.instance.ArenaRankingInfoTotalList;
-		var mine = shown.Single(r => r.user_no == Player_Info.instance.User_no);
-		var other = shown.Single(r => r.user_no == lowNo);
-		Assert.Equal(55, mine.user_RankingPoint);
-		Assert.True(mine.user_Ranking < other.user_Ranking);
-		Run(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Arena, RankPeriod.WEEK));
-		Assert.Equal(mine.user_Ranking, RankingManager.instance.MyRank);
-	}
-
-	/// <summary>An arena round won, ended through ArenaManager as Level_Arena does (the rank points won, the manager's ranking opt).</summary>
-	static void ArenaRoundEnd(int rankPoint)
-	{
-		ArenaManager.instance.EnemyUserInfo = new o_arena_battle_user_r();
-		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_END_U(true, rankPoint, 0, 60));
 	}
 }

@@ -22,9 +22,14 @@ public static partial class Scenes
 		guiCamera.AddComponent<UICamera>();
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 
-		// The unit prefabs (blank art) carry the unit script, as the prefabs do.
+		// The unit prefabs (blank art) carry the unit script and its states, as the prefabs do.
 		foreach (string unit in new[] { "Player", "ArenaUnit" })
-			Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit).GetComponent<Avatar_Unit>();
+		{
+			GameObject prefab = Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit);
+			prefab.GetComponent<Avatar_Unit>();
+			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
+				prefab.GetComponent(stateType);
+		}
 
 		GameObject root = new GameObject("SceneState_Level");
 		root.SetActive(false);
