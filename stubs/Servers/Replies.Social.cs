@@ -13,7 +13,7 @@ static partial class Replies
 
     class Person
     {
-        public int clan, applied, grade, friendship, help_count, play_coin;
+        public int clan, grade, friendship, help_count, play_coin;
         public string pub = string.Empty, message = string.Empty;
         public DateTime joined, attend = DateTime.MinValue;
         public readonly List<long> friends = new List<long>();
