@@ -80,7 +80,7 @@ public class SocialTests
 		done();
 	}
 
-	[Fact(Skip = "Passes alone; after another Patch sign-in in the same test process the second sign-in stalls at 0% (state kept between scenes, not found yet)")
+	[Fact(Skip = "Passes alone; after another Patch sign-in in the same test process the second sign-in stalls at 0% (state kept between scenes, not found yet)")]
 	public void MailRewardTakenAddsItsAmountAndLeavesTheMailbox()
 	{
 		NewUser();
