@@ -181,7 +181,9 @@ public class ArenaTests
 	static void LoadTables()
 	{
 		string bundles = Path.Combine(Program.FindRoot(), "src", "AssetBundles");
-		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "arenatests", "_Data");
+		// The bundles where the patch download leaves them (dataPath/_Data on Windows).
+		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "arenatests");
+		EngineHost.PersistentDataPath = Path.Combine(EngineHost.DataPath, "_Data");
 		Directory.CreateDirectory(Path.Combine(EngineHost.PersistentDataPath, "Prepatch"));
 		new FastZip().CreateZip(Path.Combine(EngineHost.PersistentDataPath, "Prepatch", "PreGameDatabase.assetbundle"), Path.Combine(bundles, "Prepatch", "PreGameDatabase"), false, null);
 		new FastZip().CreateZip(Path.Combine(EngineHost.PersistentDataPath, "GameDatabase.assetbundle"), Path.Combine(bundles, "GameDatabase"), false, null);
