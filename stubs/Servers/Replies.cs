@@ -9,7 +9,7 @@ using System.Xml;
 
 static partial class Replies
 {
-    class Account
+    partial class Account
     {
         public long user_no;
         public string session, platform_id, nick_name = string.Empty, history_flags = string.Empty;
@@ -77,10 +77,21 @@ static partial class Replies
         {
             Account account = null;
             if (session != null) bySession.TryGetValue(session, out account);
-            if (!Social(method, ref output, input, account)) Fill(method, output, input, account);
+            bool done = Social(method, ref output, input, account);
+            if (!done) Heroes(method, output, input, account, ref done);
+            if (!done) Shop(method, output, input, account, ref done);
+            if (!done) Battle(method, output, input, account, ref done);
+            if (!done) Arena(method, output, input, account, ref done);
+            if (!done) Fill(method, output, input, account);
         }
         return output;
     }
+
+    // The replies of each part of the game, in Replies.<part>.cs; done is set when the part answered the call.
+    static partial void Heroes(string method, object output, object input, Account account, ref bool done);
+    static partial void Shop(string method, object output, object input, Account account, ref bool done);
+    static partial void Battle(string method, object output, object input, Account account, ref bool done);
+    static partial void Arena(string method, object output, object input, Account account, ref bool done);
 
     static void Fill(string method, object output, object input, Account account)
     {
