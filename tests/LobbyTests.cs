@@ -8,20 +8,20 @@ using Xunit;
 /// <summary>The lobby's jobs through their panels and managers, as the typed clicks run them, against the stand-in servers.</summary>
 public class LobbyTests
 {
-	static void Frame()
+	internal static void Frame()
 	{
 		EngineHost.RunFrame(0.05f);
 		Thread.Sleep(1);
 	}
 
-	static void RunUntil(Func<bool> done, int seconds = 60)
+	internal static void RunUntil(Func<bool> done, int seconds = 60)
 	{
 		for (var end = DateTime.Now.AddSeconds(seconds); !done(); Frame())
 			Assert.True(DateTime.Now < end, "timed out in " + Application.loadedLevelName);
 	}
 
 	/// <summary>A fresh guest signs in through the Patch scene into the lobby; the intro movie is marked seen, as MoviePlayerManager reads it.</summary>
-	static void ToLobby()
+	internal static void ToLobby()
 	{
 		string root = Program.FindRoot();
 		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
@@ -55,7 +55,7 @@ public class LobbyTests
 	}
 
 	/// <summary>SceneState_SelectChar (internal to the game) has shown its notices: the lobby takes clicks.</summary>
-	static bool LobbyReady()
+	internal static bool LobbyReady()
 	{
 		Type state = typeof(UIPanel_TopMenu).Assembly.GetType("SceneState_SelectChar");
 		object instance = state.GetProperty("instance").GetValue(null, null);
