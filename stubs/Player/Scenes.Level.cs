@@ -22,15 +22,6 @@ public static partial class Scenes
 		guiCamera.AddComponent<UICamera>();
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 
-		// The unit prefabs (blank art) carry the unit script and its states, as the prefabs do.
-		foreach (string unit in new[] { "Player", "ArenaUnit" })
-		{
-			GameObject prefab = Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit);
-			prefab.GetComponent<Avatar_Unit>();
-			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
-				prefab.GetComponent(stateType);
-		}
-
 		GameObject root = new GameObject("SceneState_Level");
 		root.SetActive(false);
 		SceneState_Level state = root.AddComponent<SceneState_Level>();
@@ -52,6 +43,83 @@ public static partial class Scenes
 			new GameObject("AudioManager").AddComponent<AudioManager>();
 		root.SetActive(true);
 	}
+
+	/// <summary>
+	/// The battle's prefabs (blank art) with the scripts they carry: the unit prefabs (the party's,
+	/// the arena's and the base of each hero in Table_Hero_Info) the unit script and its states (the HUD is made by the code);
+	/// a hero's figure its animation clips; the clear panel its giant boss panel; the avatar HUD its bar, and no avatar of its own (the
+	/// code gives it one).
+	/// </summary>
+	public static void Prefab(GameObject prefab)
+	{
+		if (prefab.name == "Player" || prefab.name == "ArenaUnit" || prefab.name == "Avatar_Base")
+		{
+			Avatar_Unit unit = prefab.GetComponent<Avatar_Unit>();
+			UnityEngine.Object.DestroyImmediate(unit.avatarHUD);
+			unit.avatarHUD = null;
+			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
+			{
+				AvatarState state = (AvatarState)prefab.GetComponent(stateType);
+				int priority;
+				StatePriorities.TryGetValue(state.ToString().ToLowerInvariant(), out priority);
+				state.priority = priority;
+				state.overrideSameState = StateOverrides.Contains(state.ToString().ToLowerInvariant());
+			}
+		}
+		if (IsFigure(prefab.name))
+		{
+			// A hero's figure: its clips, the skills' with their hit ("activate") halfway through.
+			prefab.GetComponent<Figure>();
+			Animation animation = prefab.GetComponent<Animation>();
+			foreach (string name in new[] { "IDLE001", "IDLE002", "IDLE003", "MOVE001" })
+				animation.AddClip(new AnimationClip { name = name, length = 1f, wrapMode = WrapMode.Loop }, name);
+			foreach (string name in new[] { "CHEER001", "DAMAGE001", "DIE001", "STUN001" })
+				animation.AddClip(new AnimationClip { name = name, length = 1f }, name);
+			foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_Skill_Info").Values)
+				foreach (Action_Info action in ((Record_Skill_Info)record).ActionList)
+					if (!string.IsNullOrEmpty(action.AnimationName) && animation.GetClip(action.AnimationName) == null)
+					{
+						AnimationClip clip = new AnimationClip { name = action.AnimationName, length = action.Length > 0 ? action.Length : 1f };
+						clip.AddEvent(new AnimationEvent { functionName = "OnAnimationEvent", stringParameter = "activate", time = clip.length / 2 });
+						animation.AddClip(clip, clip.name);
+					}
+		}
+		if (prefab.name == "LevelClearPanel")
+		{
+			// The giant boss result is a panel of its own inside the clear panel.
+			UIPanel_Level_Clear clear = prefab.GetComponent<UIPanel_Level_Clear>();
+			clear.Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
+		}
+		if (prefab.name == "UI_AvatarHUD")
+		{
+			UI_AvatarHUD hud = prefab.GetComponent<UI_AvatarHUD>();
+			UnityEngine.Object.DestroyImmediate(hud.avatar);
+			hud.avatar = null;
+			hud.hpProgressBar.slicedSpriteBar = prefab.GetComponent<tk2dSlicedSprite>();
+		}
+	}
+
+	/// <summary>A figure prefab: one that a hero of Table_Hero_Info names (bundle.prefab).</summary>
+	static bool IsFigure(string name)
+	{
+		GameKernel.TableBase heroes = GameKernel.GameDatabase.FindTable("Table_Hero_Info");
+		return heroes != null && heroes.Values.Any(h => ((Record_Hero_Info)h).FigurePrefabName.EndsWith("." + name));
+	}
+
+	/// <summary>
+	/// The unit states' priorities as the prefab sets them (a state gives way only to a higher one):
+	/// moving over idle, the combo attack over moving, a skill over the combo (the controller states'
+	/// order), hit reactions over attacks, the stun over those, death over all.
+	/// </summary>
+	static readonly Dictionary<string, int> StatePriorities = new Dictionary<string, int>
+	{
+		{ "idle", 0 }, { "specialidle", 10 }, { "cheer", 10 }, { "animation", 10 }, { "movetoposition", 50 }, { "comboattack", 200 },
+		{ "skill", 300 }, { "damagelow", 350 }, { "damage", 350 }, { "damagehigh", 400 }, { "knockback", 450 }, { "stun", 500 },
+		{ "nocancel", 600 }, { "demagedead", 900 }, { "dead", 1000 },
+	};
+
+	/// <summary>The states that start again when entered anew (a next combo step, a new hit, a new stun).</summary>
+	static readonly HashSet<string> StateOverrides = new HashSet<string> { "comboattack", "damagelow", "damage", "damagehigh", "knockback", "stun" };
 
 	/// <summary>A camera with the battle camera script and its views: 0, 1 play, 1 fail, 2 clear.</summary>
 	static CameraController BattleCamera(string name, string tag)
@@ -134,12 +202,14 @@ public static partial class Scenes
 		for (int i = 0; i < Math.Max(1, number); ++i)
 		{
 			GameObject spawnerObject = Child(activatorObject, "Spawner_" + (i + 1), true);
-			spawnerObject.transform.position = new Vector3(0, 0, 6 + 4 * i);
+			spawnerObject.transform.position = new Vector3(0, 0, 4 + 4 * i);
 			LevelObject spawner = (LevelObject)spawnerObject.AddComponent(typeof(LevelObject).Assembly.GetType("LevelObject_AvatarSpawner"));
 			Set(spawner, "spawnAvatarIndexList", enemies);
 			Set(spawner, "totalSpawnCount", 3);
 			Set(spawner, "maxAvatarCount", 2);
 			Set(spawner, "spawnTime", 1.0f);
+			// Each kill gives the party heroes the stage's exp.
+			spawner.takeExp = (int)SceneState_Level.instance.stageInfo.Exp;
 			for (int p = 0; p < 2; ++p)
 			{
 				GameObject point = Child(spawnerObject, "SpawnPoint_" + (p + 1), true);

@@ -83,8 +83,21 @@ namespace UnityEngine
 		}
 	}
 
+	// A clip's event: at its time in the clip, the function is called on the animated object (SendMessage with the string parameter).
+	public sealed class AnimationEvent
+	{
+		public string functionName, stringParameter;
+		public float time, floatParameter;
+		public int intParameter;
+		public Object objectReferenceParameter;
+		public SendMessageOptions messageOptions = SendMessageOptions.DontRequireReceiver;
+	}
+
 	public sealed class AnimationClip : Object
 	{
+		internal readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
+		public AnimationEvent[] events { get { return eventList.ToArray(); } set { eventList.Clear(); eventList.AddRange(value); } }
+		public void AddEvent(AnimationEvent e) { eventList.Add(e); }
 		public float length, frameRate = 30f;
 		public WrapMode wrapMode;
 		public Bounds localBounds;
@@ -93,9 +106,11 @@ namespace UnityEngine
 		public void EnsureQuaternionContinuity() { }
 	}
 
+	// Serializable: a copied object (Instantiate) plays its own states.
+	[Serializable]
 	public sealed class AnimationState
 	{
-		internal float startedAt = -1f;
+		internal float startedAt = -1f, firedUpTo = -1f;
 		public AnimationClip clip;
 		public string name;
 		public bool enabled;
@@ -116,7 +131,24 @@ namespace UnityEngine
 
 	public class Animation : Behaviour, IEnumerable
 	{
+		// The animations that have played a clip with events; each frame the events their playing clips passed are sent.
+		static readonly List<Animation> withEvents = new List<Animation>();
 		readonly List<AnimationState> states = new List<AnimationState>();
+
+		internal static void FireEvents()
+		{
+			withEvents.RemoveAll(a => a.destroyed);
+			foreach (var a in withEvents.ToArray())
+				foreach (var s in a.states.ToArray())
+				{
+					if (!s.enabled || s.clip == null || !a.gameObject.activeInHierarchy) continue;
+					float t = s.time;
+					foreach (var e in s.clip.events)
+						if (e.time > s.firedUpTo && e.time <= t && s.enabled)
+							a.gameObject.SendMessage(e.functionName, e.stringParameter, e.messageOptions);
+					s.firedUpTo = t;
+				}
+		}
 		public AnimationClip clip;
 		public bool playAutomatically = true, animatePhysics;
 		public WrapMode wrapMode;
@@ -151,7 +183,8 @@ namespace UnityEngine
 			if (s == null) return false;
 			foreach (var o in states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
 			if (s.wrapMode == WrapMode.Default) s.wrapMode = wrapMode;
-			s.enabled = true; s.weight = 1f; s.startedAt = Time.time;
+			s.enabled = true; s.weight = 1f; s.startedAt = Time.time; s.firedUpTo = -1f;
+			if (s.clip != null && s.clip.eventList.Count > 0 && !withEvents.Contains(this)) withEvents.Add(this);
 			return true;
 		}
 		public void CrossFade(string animationName, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Play(animationName, mode); }

@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static Action<string> AdditiveSceneBuilder;
 		// The host fills a script that a blank placeholder (a missing prefab) takes on, as the prefab would have, before its Awake.
 		public static Action<Component> PlaceholderFiller;
+		// The host gives a blank placeholder prefab, when it is made, the scripts its prefab carries (by the prefab's name).
+		public static Action<GameObject> PrefabBuilder;
 		public static string PersistentDataPath, DataPath, ResourcesPath;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsEditor;
 		public static bool QuitRequested { get; internal set; }
@@ -43,6 +45,7 @@ namespace UnityEngine
 				}
 				EngineLoop.RunStarts();
 				EngineLoop.CallAll("Update");
+				Animation.FireEvents();
 				EngineLoop.Resume(EngineLoop.Wait.Next, EngineLoop.Wait.Seconds, EngineLoop.Wait.Poll);
 				EngineLoop.RunInvokes();
 				EngineLoop.CallAll("LateUpdate");
