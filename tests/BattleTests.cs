@@ -79,27 +79,29 @@ public class BattleTests
 		return info.ActionList[0].EffectList[effect];
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void NormalStageEndsInClearWithReward()
 	{
 		StartStage(1);
 		Assert.IsType<Level_Annihilation>(Level.instance);
 		Assert.NotNull(AvatarManager.instance.avatarPlayer);
 		uint goldBefore = Player_Info.instance.Gold;
+		// Auto battle: the battle panel's button, as the player taps it.
+		Commands.Add("click autoBattleButton");
 		Level.eResult result = Level.eResult.Doing;
 		Run(() =>
 		{
 			if (Level.instance != null && Level.instance.result != Level.eResult.Doing)
 				result = Level.instance.result;
 			return PanelRoot.Get<UIPanel_Level_Reward>() != null || Application.loadedLevelName == "Character_select";
-		}, 240);
+		}, 120);
 		Assert.Equal(Level.eResult.Success, result);
 		// The reward reply (one gold reward) is in, after the round end and the heroes' exp.
 		Assert.NotEmpty(Reward_Info.instance.RewardItemList);
 		Assert.True(Player_Info.instance.Gold > goldBefore);
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void DamageFormulaCriticalResistImmune()
 	{
 		StartStage(1);
@@ -136,7 +138,7 @@ public class BattleTests
 		Assert.Equal(hp, dest.hp);
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void StunStopsActionsForItsLifetime()
 	{
 		StartStage(1);
@@ -148,14 +150,14 @@ public class BattleTests
 		float start = Time.time;
 		while (Time.time - start < stun.LifeTime - 0.1f)
 		{
-			Assert.Equal("Stun", target.stateCurrent.ToString());
+			Assert.Equal("stun", target.stateCurrent.ToString());
 			EngineHost.RunFrame(Program.FrameTime);
 		}
-		Run(() => target.stateCurrent.ToString() != "Stun", 5);
+		Run(() => target.stateCurrent.ToString() != "stun", 5);
 		Assert.True(Time.time - start >= stun.LifeTime - 0.1f);
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void StageFailsWhenThePartyDies()
 	{
 		StartStage(1);
