@@ -25,8 +25,7 @@ public class LobbyTests
 	{
 		string root = Program.FindRoot();
 		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
-		EngineHost.Reset();
-		Program.Setup(root, dir);
+		Restart.Program(root, dir);
 		StandInServers.Start(root);
 		EngineHost.LoadFirstScene("Splash");
 		// Each step as the typed commands take it: once its object has been shown for a second.
@@ -63,7 +62,7 @@ public class LobbyTests
 	}
 
 	/// <summary>One sign-in (the process holds one session): the hero inventory, then a stamina purchase with too few gems.</summary>
-	[Fact(Skip = "Passes alone; after another Patch sign-in in the same test process the second sign-in stalls in Patch (state kept between scenes, not found yet)")]
+	[Fact]
 	public void HeroInventoryListsTheHeroesAndTooFewGemsAreRefused()
 	{
 		ToLobby();

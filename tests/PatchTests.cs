@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using GameKernel;
 using UnityEngine;
@@ -16,13 +15,7 @@ public class PatchTests
 		StandInServers.StatusCode = statusCode;
 		string data = Path.Combine(Path.GetTempPath(), "patchtests");
 		if (Directory.Exists(data)) Directory.Delete(data, true);
-		EngineHost.Reset();
-		Program.Setup(root, data);
-		UITouchBlocker.Unlock();
-		// A fresh start of the app: the platform bridge objects, which live as long as the app in the game,
-		// bind again to the new scene's objects.
-		foreach (Type bridge in new[] { typeof(TALNORELLogin), typeof(TALNORELFriends), typeof(TALNORELPayment), typeof(TALNORELPushNotify), typeof(TALNORELGuestBind), typeof(GOPUSNS) })
-			bridge.GetField("_instanceConstructed", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		Restart.Program(root, data);
 		EngineHost.LoadFirstScene("Patch");
 		return GameObject.Find("Patcher").GetComponent<Patcher>();
 	}

@@ -24,12 +24,8 @@ public class SocialTests
 	static void PatchSignIn(string dir, string nick)
 	{
 		string root = Program.FindRoot();
-		EngineHost.Reset();
-		Program.Setup(root, dir);
+		Restart.Program(root, dir);
 		StandInServers.Start(root);
-		// A fresh start of the app: the platform bridge objects bind again to the new scene's objects.
-		foreach (Type bridge in new[] { typeof(TALNORELLogin), typeof(TALNORELFriends), typeof(TALNORELPayment), typeof(TALNORELPushNotify), typeof(TALNORELGuestBind), typeof(GOPUSNS) })
-			bridge.GetField("_instanceConstructed", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
 		EngineHost.LoadFirstScene("Splash");
 		// Each step as the Player's typed commands take it: once its object has been shown for a second.
 		var seen = new System.Collections.Generic.Dictionary<string, DateTime>();
@@ -80,7 +76,7 @@ public class SocialTests
 		done();
 	}
 
-	[Fact(Skip = "Passes alone; after another Patch sign-in in the same test process the second sign-in stalls at 0% (state kept between scenes, not found yet)")]
+	[Fact]
 	public void MailRewardTakenAddsItsAmountAndLeavesTheMailbox()
 	{
 		NewUser();
