@@ -1,7 +1,7 @@
 // The host's part: the player's input. The touch screen is a device, so the Player takes typed
 // commands on its standard input, one a line:
 //   list                 the active panels and buttons
-//   click <name|path>    a click as NGUI sends it: OnClick to the object (UIButtonMessage and
+//   click <name|path>[#N] a click as NGUI sends it (#N: the N-th of that path): OnClick to the object (UIButtonMessage and
 //                        UIEventListener on it pass it on to their targets)
 //   type <name> <text>   sets the text of the named UIInput
 //   waitfor <name>       holds the next commands until the named object is active
@@ -76,7 +76,11 @@ public static class Commands
 					Console.WriteLine("[Player] button " + Path(button.transform));
 				break;
 			case "click":
-				GameObject target = GameObject.Find(arg);
+				// <path>#N: the N-th active object of that path (the rows of a list share their prefab's name).
+				int nth, hash = arg.LastIndexOf('#');
+				GameObject target = hash > 0 && int.TryParse(arg.Substring(hash + 1), out nth)
+					? UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && ("/" + Path(t)).EndsWith("/" + arg.Substring(0, hash))).Select(t => t.gameObject).Skip(nth - 1).FirstOrDefault()
+					: GameObject.Find(arg);
 				if (target == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else

@@ -172,12 +172,26 @@ public static partial class Scenes
 			}
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				// OnCkick_ is the spelling some of the game's handlers have.
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_")) || method.GetParameters().Length > 1)
+				// OnCkick_ is the spelling some of the game's handlers have; OnPress_X() is a button X that acts on its press.
+				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || (method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0)) || method.GetParameters().Length > 1)
 					continue;
 				string name = method.Name.Substring("OnClick_".Length);
 				Transform existing = owner.transform.Find(name);
-				if (existing == null)
+				if (method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool))
+				{
+					// OnClick_X(bool): the prefab's checkbox X (one radio group a panel, as its tabs are) sends its state.
+					GameObject box = existing != null ? existing.gameObject : Child(owner, name, true);
+					if (box.GetComponent<Collider>() == null) box.AddComponent<BoxCollider>();
+					UICheckbox check = box.GetComponent<UICheckbox>() ?? box.AddComponent<UICheckbox>();
+					if (check.eventReceiver == null)
+					{
+						check.eventReceiver = owner;
+						check.functionName = method.Name;
+						check.startsChecked = false;
+						check.radioButtonRoot = owner.transform;
+					}
+				}
+				else if (existing == null)
 					Button(owner, name, owner, method.Name);
 				else if (existing.GetComponent<UIButtonMessage>() == null)
 				{
@@ -204,8 +218,9 @@ public static partial class Scenes
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
 		for (Transform above = owner.transform; above != null; above = above.parent)
-			if (above.gameObject.GetComponent(type) != null)
-				return above.gameObject.GetComponent(type);
+			// GetComponents: a placeholder's GetComponent would add the script it looks for.
+			if (above.gameObject.GetComponents(type).Length > 0)
+				return above.gameObject.GetComponents(type)[0];
 		GameObject child = Child(owner, name, false);
 		Component part = child.AddComponent(type);
 		if (depth < 3)

@@ -79,7 +79,7 @@ static partial class Replies
             if (session != null) bySession.TryGetValue(session, out account);
             bool done = Social(method, ref output, input, account);
             if (!done) Heroes(method, output, input, account, ref done);
-            if (!done) Shop(method, output, input, account, ref done);
+            if (!done) Shop(method, ref output, input, account, ref done);
             if (!done) Battle(method, output, input, account, ref done);
             if (!done) Arena(method, output, input, account, ref done);
             if (!done) Fill(method, output, input, account);
@@ -89,7 +89,7 @@ static partial class Replies
 
     // The replies of each part of the game, in Replies.<part>.cs; done is set when the part answered the call.
     static partial void Heroes(string method, object output, object input, Account account, ref bool done);
-    static partial void Shop(string method, object output, object input, Account account, ref bool done);
+    static partial void Shop(string method, ref object output, object input, Account account, ref bool done);   // ref: the shop lists are arrays
     static partial void Battle(string method, object output, object input, Account account, ref bool done);
     static partial void Arena(string method, object output, object input, Account account, ref bool done);
 
@@ -133,7 +133,7 @@ static partial class Replies
                 object user = Element(output, "o_user_info");
                 foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
-                Set(user, "max_char_slot", 20);
+                Set(user, "max_char_slot", account.max_char_slot);
                 Set(user, "current_group_no", 0);
                 break;
             case "P_CHARACTER_READ":

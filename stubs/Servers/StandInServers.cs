@@ -31,6 +31,7 @@ public static class StandInServers
         cdnFolderPath = new Uri(cdnFolderUrl).AbsolutePath.TrimEnd('/') + "/";
         BuildPatch(root);
         Replies.LoadStarters(root);
+        Replies.LoadShop(root);
 
         Listen(new Uri(cdnUrl), ServeHttp);
         Listen(new Uri(serviceUrl), Soap.Serve);

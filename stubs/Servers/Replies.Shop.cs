@@ -1,0 +1,243 @@
+// Stand-in for the game servers' shop: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold or friendship),
+// the server's own gold and cash lists, gem-paid packages (their items sent by mail) and timed buffs, kept per user in memory.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+
+static partial class Replies
+{
+    partial class Account
+    {
+        public uint max_char_slot = 20;
+        public readonly Dictionary<int, int> gacha_runes = new Dictionary<int, int>();          // rune index -> count
+        public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
+        public readonly Dictionary<int, int> buffValues = new Dictionary<int, int>();
+        public readonly Dictionary<string, int> purchases = new Dictionary<string, int>();       // "shop_type_shop_no" -> count
+    }
+
+    /// <summary>A Table_Shop_Info item as the server prices it.</summary>
+    class ShopEntry
+    {
+        public int tab, index, quantity, price, period, buffValue;
+        public string type, cash;
+    }
+
+    /// <summary>The server's cash shop (ReadCashShopTable): gems sold for cash ("C"), packages for gems ("G") whose item comes by mail.</summary>
+    class CashEntry
+    {
+        public long shop_no;
+        public string shop_type, product_id, cash_type, item_type, item = string.Empty;
+        public int price, quantity, bonus;
+    }
+
+    static readonly List<ShopEntry> shopItems = new List<ShopEntry>();
+    static readonly List<int> runeIndexes = new List<int>();
+    static readonly Random shopRandom = new Random();
+
+    /// <summary>Gold for gems (ReadShopTable "Gold"): Index, Quantity, BonusQuantity, Price in gems.</summary>
+    static readonly int[][] goldPackages = { new[] { 1, 10000, 0, 10 }, new[] { 2, 50000, 5000, 45 } };
+
+    static readonly CashEntry[] cashShop =
+    {
+        new CashEntry { shop_no = 1, shop_type = "Gem", product_id = "1001", cash_type = "C", item_type = "Gem", price = 299, quantity = 30 },
+        new CashEntry { shop_no = 2, shop_type = "Gem", product_id = "1002", cash_type = "C", item_type = "Gem", price = 999, quantity = 100, bonus = 10 },
+        new CashEntry { shop_no = 1, shop_type = "Premium", product_id = "2001", cash_type = "G", item_type = "Gold", price = 20, quantity = 30000, item = "{\"type\":1,\"index\":0,\"amount\":30000}" },
+        new CashEntry { shop_no = 2, shop_type = "Premium", product_id = "2002", cash_type = "C", item_type = "Gem", price = 1999, quantity = 220, item = "{\"type\":2,\"index\":0,\"amount\":220}" },
+        new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}" },
+    };
+
+    // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
+    const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
+
+    /// <summary>Reads the prices of Table_Shop_Info and the rune indexes of Table_Rune_Info (the rune draws' pool).</summary>
+    internal static void LoadShop(string root)
+    {
+        string tables = Path.Combine(root, "src", "AssetBundles", "GameDatabase");
+        shopItems.Clear();
+        foreach (XmlElement tab in Records(Path.Combine(tables, "Table_Shop_Info.xml")))
+            foreach (XmlElement item in tab.ChildNodes.OfType<XmlElement>())
+                shopItems.Add(new ShopEntry
+                {
+                    tab = Int(tab, "Index"), index = Int(item, "Index"), type = item.GetAttribute("Type"), cash = item.GetAttribute("CashType"),
+                    quantity = Math.Max(1, Int(item, "Quantity")), price = Int(item, "Price"), period = Int(item, "Period"), buffValue = Int(item, "BuffValue"),
+                });
+        runeIndexes.Clear();
+        foreach (XmlElement rune in Records(Path.Combine(tables, "Table_Rune_Info.xml")))
+            runeIndexes.Add(Int(rune, "Index"));
+    }
+
+    static int Int(XmlElement element, string name)
+    {
+        int value;
+        return int.TryParse(element.GetAttribute(name), out value) ? value : 0;
+    }
+
+    static ShopEntry ShopItem(int tab, long index)
+    {
+        return shopItems.FirstOrDefault(i => i.tab == tab && i.index == index);
+    }
+
+    /// <summary>Spends the price in the item's currency; false (nothing spent) when the user has too little.</summary>
+    static bool Pay(Account account, string cash, int price)
+    {
+        var my = Of(account.user_no);
+        switch (cash)
+        {
+            case "Gold":
+                if (account.money < price) return false;
+                account.money -= (uint)price;
+                return true;
+            case "FriendsPt":
+                if (my.friendship < price) return false;
+                my.friendship -= price;
+                return true;
+            default:
+                if (account.gem_stone < price) return false;
+                account.gem_stone -= (uint)price;
+                return true;
+        }
+    }
+
+    static partial void Shop(string method, ref object output, object input, Account account, ref bool done)
+    {
+        done = true;
+        switch (method)
+        {
+            case "ReadShopTable":
+                if (input as string == "Gold")
+                    output = goldPackages.Select(g => new ShopInfo { Index = g[0], Quantity = g[1], BonusQuantity = g[2], Price = g[3], TitleKey = "Shop.Gold." + g[0], DescKey = string.Empty }).ToArray();
+                return;
+            case "ReadCashShopTable":
+                output = cashShop.Where(c => c.shop_type == input as string).Select(c => new CashShopInfo
+                {
+                    shop_no = c.shop_no, shop_type = c.shop_type, product_id = c.product_id, price = c.price, cash_type = c.cash_type, item_type = c.item_type,
+                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty,
+                }).ToArray();
+                return;
+            case "P_ITEM_BILLING_PURCHASE_SUMMARY_R":
+                Account buyer = UserNo(Number(input, "i_user_no"));
+                if (buyer != null)
+                    foreach (var bought in buyer.purchases)
+                    {
+                        object info = Element(output, "infos");
+                        Set(info, "shop_type", bought.Key);
+                        Set(info, "purchase_cnt", bought.Value);
+                    }
+                return;
+        }
+        if (account == null) { done = false; return; }
+        int? fail = null;
+        ShopEntry entry;
+        switch (method)
+        {
+            case "P_CHARACTER_CREATE_BUY":
+            case "P_CHARACTER_CREATE_BUY_10":
+                // A hero draw: the tab 1 item's price, then that many player heroes at random, each a new hero of level 1.
+                entry = ShopItem(1, Number(input, "i_shop_info_index"));
+                if (entry == null || starterHeroes.Count == 0) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (account.heroes.Count + entry.quantity > account.max_char_slot) { fail = (int)WebErrorCode.INVALID_CHARACTER_REWARD; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                for (int i = 0; i < entry.quantity; i++)
+                {
+                    int index = starterHeroes[shopRandom.Next(starterHeroes.Count)];
+                    account.heroes.Add(new long[] { ++lastCharNo, index, 1, 0 });
+                    Set(output, "o_char_no", lastCharNo);
+                    Set(output, "o_char_index", index);
+                    object hero = Element(output, "o_char_info");
+                    Set(hero, "char_no", lastCharNo);
+                    Set(hero, "char_index", index);
+                }
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gem", account.gem_stone);
+                Set(output, "o_cur_friendship_point", Of(account.user_no).friendship);
+                break;
+            case "P_MEMBER_RUNE_GACHA_CU":
+            case "P_MEMBER_RUNE_GACHA_CU_10":
+                // A rune draw: the tab 2 item of that group; runes at random from Table_Rune_Info. -1 is the client's "no such group".
+                entry = ShopItem(2, Number(input, "gacha_group"));
+                if (entry == null || runeIndexes.Count == 0) { fail = -1; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                var made = new List<int>();
+                for (int i = 0; i < entry.quantity; i++)
+                {
+                    int rune = runeIndexes[shopRandom.Next(runeIndexes.Count)];
+                    int count;
+                    account.gacha_runes.TryGetValue(rune, out count);
+                    account.gacha_runes[rune] = count + 1;
+                    made.Add(rune);
+                    Set(output, "o_rune_index", rune);
+                    Set(output, "o_cur_rune_count", count + 1);
+                }
+                Set(output, "made_runes", made.ToArray());
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_GAME_RECORD_PLAYCOIN_MAX_U":
+                // Stamina to the full: its play board reads as a day since the last play, so the client's charge rule fills it.
+                entry = ShopItem(3, Number(input, "i_function_index"));
+                if (entry == null || entry.type != "Stamina") { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = StaminaGemShortage; break; }
+                Set(output, "o_cur_gem_stone", account.gem_stone);
+                Set(output, "o_cur_friendship_point", Of(account.user_no).friendship);
+                Set(output, "o_cur_play_coin", 0);
+                Set(output, "o_passed_sec", 86400);
+                break;
+            case "P_GAME_RECORD_MAXCHAR_SLOT_U":
+                entry = shopItems.FirstOrDefault(i => i.tab == 3 && i.type == "ExtendInven");
+                if (entry == null) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = SlotGemShortage; break; }
+                account.max_char_slot += (uint)entry.quantity;
+                Set(output, "o_cur_gem_stone", account.gem_stone);
+                Set(output, "o_cur_max_char_slot", account.max_char_slot);
+                break;
+            case "P_GAME_RECORD_ADD_MONEY_USE_GEMSTONE":
+                // The client names the gems; the gold is that of the package of that price.
+                int[] gold = goldPackages.FirstOrDefault(g => g[3] == Number(input, "i_gem_stone_sub"));
+                if (gold == null) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (!Pay(account, "Gem", gold[3])) { fail = GoldGemShortage; break; }
+                account.money += (uint)(gold[1] + gold[2]);
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gem_stone", account.gem_stone);
+                break;
+            case "P_MEMBER_BUFF_C":
+                // A timed buff (the potions): its period in hours, the buff type the potion's (BuffInfo.FunctionType: Stamina 0, Exp 1, Gold 2).
+                entry = ShopItem(3, Number(input, "i_function_index"));
+                int type = entry == null ? -1 : Array.IndexOf(new[] { "StaminaPotion", "ExpPotion", "GoldPotion" }, entry.type);
+                if (type < 0) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = BuffGemShortage; break; }
+                DateTime[] end;
+                DateTime from = account.buffs.TryGetValue(type, out end) && end[0] > DateTime.Now ? end[0] : DateTime.Now;
+                account.buffs[type] = new[] { from.AddHours(entry.period) };
+                account.buffValues[type] = entry.buffValue;
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_MEMBER_BUFF_R":
+                foreach (var buff in account.buffs.Where(b => b.Value[0] > DateTime.Now))
+                {
+                    object info = Element(output, "o_member_buff");
+                    Set(info, "buff_type", buff.Key);
+                    Set(info, "buff_value", account.buffValues[buff.Key]);
+                    Set(info, "remain_sec", (int)(buff.Value[0] - DateTime.Now).TotalSeconds);
+                }
+                break;
+            case "P_ITEM_BILLING_PURCHASE_BY_GEM":
+                // A gem-paid package: its price spent, its item sent by mail, the purchase counted.
+                string product = Get(input, "i_product_id") as string, shop = Get(input, "i_shop_type") as string;
+                CashEntry package = cashShop.FirstOrDefault(c => c.product_id == product && c.shop_type == shop && c.cash_type == "G");
+                if (package == null) { fail = (int)WebErrorCode.INVALID_PACKAGE; break; }
+                if (!Pay(account, "Gem", package.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                Post(Of(account.user_no), 0, package.item, "Shop." + package.shop_type + "." + package.shop_no);
+                string key = package.shop_type + "_" + package.shop_no;
+                int times;
+                account.purchases.TryGetValue(key, out times);
+                account.purchases[key] = times + 1;
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            default:
+                done = false;
+                return;
+        }
+        if (fail != null) Set(output, "o_result", fail.Value);
+    }
+}
