@@ -183,7 +183,8 @@ public static partial class Scenes
 					GameObject box = existing != null ? existing.gameObject : Child(owner, name, true);
 					if (box.GetComponent<Collider>() == null) box.AddComponent<BoxCollider>();
 					UICheckbox check = box.GetComponent<UICheckbox>() ?? box.AddComponent<UICheckbox>();
-					if (check.eventReceiver == null)
+					// Not yet told whom to call (a wired part's receiver is a blank, its function NGUI's default).
+					if (check.eventReceiver == null || check.functionName == "OnActivate")
 					{
 						check.eventReceiver = owner;
 						check.functionName = method.Name;
