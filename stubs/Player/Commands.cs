@@ -1,10 +1,11 @@
 // The host's part: the player's input. The touch screen is a device, so the Player takes typed
 // commands on its standard input, one a line:
 //   list                 the active panels and buttons
-//   click <name|path>    a click as NGUI sends it: OnClick to the object (UIButtonMessage and
+//   click <name|path>    a tap as NGUI sends it: OnPress true/false, OnClick to the object (UIButtonMessage and
 //                        UIEventListener on it pass it on to their targets)
 //   type <name> <text>   sets the text of the named UIInput
 //   waitfor <name>       holds the next commands until the named object is active
+//   show <name|path>     the texts of the active labels under the named object
 //   wait <seconds>       holds the next commands for that long
 //   quit                 Application.Quit
 using System;
@@ -80,7 +81,12 @@ public static class Commands
 				if (target == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else
+				{
+					// A tap as UICamera sends it: pressed, released, clicked.
+					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				}
 				break;
 			case "type":
 				GameObject field = GameObject.Find(arg);
@@ -89,6 +95,15 @@ public static class Commands
 					Console.WriteLine("[Player] no active UIInput " + arg);
 				else
 					input.text = parts.Length > 2 ? parts[2] : string.Empty;
+				break;
+			case "show":
+				GameObject shown = GameObject.Find(arg);
+				if (shown == null)
+					Console.WriteLine("[Player] no active object " + arg);
+				else
+					foreach (UILabel label in shown.GetComponentsInChildren<UILabel>())
+						if (!string.IsNullOrEmpty(label.text))
+							Console.WriteLine("[Player] label  " + label.name + ": " + label.text);
 				break;
 			case "waitfor":
 				s_waitFor = arg;
@@ -100,7 +115,7 @@ public static class Commands
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, waitfor <name>, wait <seconds>, quit");
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, waitfor <name>, wait <seconds>, quit");
 				break;
 		}
 	}

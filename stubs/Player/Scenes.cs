@@ -173,12 +173,32 @@ public static partial class Scenes
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
 				// OnCkick_ is the spelling some of the game's handlers have.
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_")) || method.GetParameters().Length > 1)
+				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
+				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
+				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || press) || method.GetParameters().Length > 1)
 					continue;
-				string name = method.Name.Substring("OnClick_".Length);
+				string name = method.Name.Substring(method.Name.IndexOf('_') + 1);
 				Transform existing = owner.transform.Find(name);
-				if (existing == null)
-					Button(owner, name, owner, method.Name);
+				if (method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool))
+				{
+					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
+					GameObject toggle = existing != null ? existing.gameObject : Button(owner, name, null, null);
+					if (toggle.GetComponent<Collider>() == null) toggle.AddComponent<BoxCollider>();
+					UICheckbox box = toggle.GetComponent<UICheckbox>() ?? toggle.AddComponent<UICheckbox>();
+					box.eventReceiver = owner;
+					box.functionName = method.Name;
+					box.startsChecked = false;
+					if ((name.StartsWith("Radio") || name.StartsWith("CheckBox_")) && name.LastIndexOf('_') > 0)
+					{
+						// One group a name less its last part (Radio_Guild_Join, Radio_Guild_Foundation: Radio_Guild).
+						string group = name.Substring(0, name.LastIndexOf('_'));
+						Transform root = owner.transform.Find(group) ?? Child(owner, group, true).transform;
+						toggle.transform.parent = root;
+						box.radioButtonRoot = root;
+					}
+				}
+				else if (existing == null)
+					Button(owner, name, owner, method.Name).GetComponent<UIButtonMessage>().trigger = press ? UIButtonMessage.Trigger.OnPress : UIButtonMessage.Trigger.OnClick;
 				else if (existing.GetComponent<UIButtonMessage>() == null)
 				{
 					// A serialized field's object that is also the handler's button.
@@ -186,6 +206,7 @@ public static partial class Scenes
 					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
 					message.target = owner;
 					message.functionName = method.Name;
+					if (press) message.trigger = UIButtonMessage.Trigger.OnPress;
 				}
 			}
 		}
@@ -203,9 +224,10 @@ public static partial class Scenes
 	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
+		// (GetComponents: on a placeholder GetComponent would add the part to the object itself.)
 		for (Transform above = owner.transform; above != null; above = above.parent)
-			if (above.gameObject.GetComponent(type) != null)
-				return above.gameObject.GetComponent(type);
+			if (above.gameObject.GetComponents(type).Length > 0)
+				return above.gameObject.GetComponents(type)[0];
 		GameObject child = Child(owner, name, false);
 		Component part = child.AddComponent(type);
 		if (depth < 3)
