@@ -129,7 +129,11 @@ public static partial class Scenes
 	public static void Wire(Component component)
 	{
 		Wire(component, true);
+		PrefabData(component);
 	}
+
+	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
+	static partial void PrefabData(Component component);
 
 	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
 	public static void Wire(Component component, bool buttons)
