@@ -178,12 +178,15 @@ public static partial class Scenes
 			{
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
+				// OnBtnClick_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || press) || method.GetParameters().Length > 1)
+				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
+				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
+				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || press || tab) || method.GetParameters().Length > 1)
 					continue;
-				string name = method.Name.Substring(method.Name.IndexOf('_') + 1);
+				string name = tab ? method.Name.Substring(2) : method.Name.Substring(method.Name.IndexOf('_') + 1);
 				Transform existing = owner.transform.Find(name);
-				if (method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool))
+				if (toggled)
 				{
 					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
 					GameObject toggle = existing != null ? existing.gameObject : Button(owner, name, null, null);
@@ -192,10 +195,10 @@ public static partial class Scenes
 					box.eventReceiver = owner;
 					box.functionName = method.Name;
 					box.startsChecked = false;
-					if ((name.StartsWith("Radio") || name.StartsWith("CheckBox_")) && name.LastIndexOf('_') > 0)
+					if (tab || ((name.StartsWith("Radio") || name.StartsWith("CheckBox_")) && name.LastIndexOf('_') > 0))
 					{
-						// One group a name less its last part (Radio_Guild_Join, Radio_Guild_Foundation: Radio_Guild).
-						string group = name.Substring(0, name.LastIndexOf('_'));
+						// One group a name less its last part (Radio_Guild_Join, Radio_Guild_Foundation: Radio_Guild); a tab's group its prefix.
+						string group = tab ? name.Substring(0, name.IndexOf('_')) : name.Substring(0, name.LastIndexOf('_'));
 						Transform root = owner.transform.Find(group) ?? Child(owner, group, true).transform;
 						toggle.transform.parent = root;
 						box.radioButtonRoot = root;
