@@ -6,6 +6,7 @@
 //   type <name> <text>   sets the text of the named UIInput
 //   waitfor <name>       holds the next commands until the named object is active
 //   show <name|path>     the texts of the active labels under the named object
+//   submit <name>        the Enter key in the named UIInput (sends its text to its receiver)
 //   wait <seconds>       holds the next commands for that long
 //   quit                 Application.Quit
 using System;
@@ -105,6 +106,13 @@ public static class Commands
 						if (!string.IsNullOrEmpty(label.text))
 							Console.WriteLine("[Player] label  " + label.name + ": " + label.text);
 				break;
+			case "submit":
+				GameObject entry = GameObject.Find(arg);
+				if (entry == null || entry.GetComponent<UIInput>() == null)
+					Console.WriteLine("[Player] no active UIInput " + arg);
+				else
+					entry.SendMessage("Submit", SendMessageOptions.DontRequireReceiver);
+				break;
 			case "waitfor":
 				s_waitFor = arg;
 				break;
@@ -115,7 +123,7 @@ public static class Commands
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, waitfor <name>, wait <seconds>, quit");
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, quit");
 				break;
 		}
 	}

@@ -176,6 +176,17 @@ public static partial class Scenes
 			}
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
+				// OnSubmit_X(string): the script's input whose name ends with X sends it on Enter.
+				if (buttons && method.Name.StartsWith("OnSubmit_") && method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(string))
+				{
+					foreach (UIInput input in owner.GetComponentsInChildren<UIInput>(true))
+						if (input.name.EndsWith(method.Name.Substring("OnSubmit_".Length)))
+						{
+							input.eventReceiver = owner;
+							input.functionName = method.Name;
+						}
+					continue;
+				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
 				// OnBtnClick_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
