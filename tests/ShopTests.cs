@@ -1,0 +1,182 @@
+using System;
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The lobby's shop jobs through ShopManager and the shop panels as their clicks call them, against the stand-in servers.</summary>
+public class ShopTests
+{
+	/// <summary>Runs a manager's coroutine on the scene root to its end.</summary>
+	static void Run(IEnumerator coroutine)
+	{
+		bool done = false;
+		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
+		LobbyTests.RunUntil(() => done, 30);
+	}
+
+	static IEnumerator Then(IEnumerator coroutine, Action done)
+	{
+		yield return RootScript.StartRootCoroutine(coroutine);
+		done();
+	}
+
+	/// <summary>The new user's gem mail (50 gems) taken, as the mailbox's Get button takes it.</summary>
+	static void TakeGemMail()
+	{
+		Run(MailManager.instance.Coroutine_MailCheck());
+		foreach (var mail in MailManager.instance.MailList.Values.Where(m => m.attach_item_string.Contains("\"type\":2,")).ToList())
+			Run(MailManager.instance.Coroutine_GetPointReward(mail.mail_no));
+	}
+
+	/// <summary>The Yes of the gem-price question the panel asked (UIPanel_Message_YesNo_UseGem's Accept).</summary>
+	static void Accept()
+	{
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+		UITouchBlocker.Unlock();
+		PanelRoot.Get<UIPanel_Message_YesNo_UseGem>().gameObject.SendMessage("OnClick_Accept");
+	}
+
+	/// <summary>Signed in to the lobby, once its entry has let go of the touch lock (the lobby takes touches).</summary>
+	static void Lobby()
+	{
+		LobbyTests.ToLobby();
+		LobbyTests.RunUntil(() => UITouchBlocker.TryLock());
+		UITouchBlocker.Unlock();
+	}
+
+	static UIPanel_Store Store()
+	{
+		UIPanel_Store store = PanelRoot.Show<UIPanel_Store>();
+		LobbyTests.RunUntil(() => store.gameObject.activeInHierarchy);
+		return store;
+	}
+
+	[Fact]
+	public void HeroDrawSpendsTheTableGemsAndTenWithTooFewGemsAreRefused()
+	{
+		Lobby();
+		TakeGemMail();
+		uint gems = Player_Info.instance.Gem;
+		int heroes = Player_Info.instance.HeroList.Count;
+		Run(ShopManager.instance.Coroutine_CreateHeroGachaInfoList());
+		ShopItemInfo one = ShopManager.instance.HeroGachaInfoList.First(i => i.Type == ShopItem.eType.HighHero && i.Quantity == 1);
+		ShopItemInfo ten = ShopManager.instance.HeroGachaInfoList.First(i => i.Type == ShopItem.eType.HighHero && i.Quantity == 10);
+
+		// The one-hero draw as the panel's OK runs it: the table's price spent, one new hero.
+		Run(ShopManager.instance.Coroutine_BuyHero_1(one.Index, true));
+		Assert.True(ShopManager.instance.BuyHeroOK);
+		Assert.Equal(gems - (uint)one.Price, Player_Info.instance.Gem);
+		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
+		Assert.Single(BuyHero_Info.instance.BuyHeroList);
+
+		// Ten with fewer gems than their price: the panel asks to buy gems instead, and nothing is spent.
+		Assert.True(Player_Info.instance.Gem < ten.Price);
+		UITouchBlocker.Unlock();
+		Store().Gacha_Hero(ten);
+		Assert.True(PanelRoot.Contains<UIPanel_Message_YesNo>());
+		Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+		Assert.Equal(gems - (uint)one.Price, Player_Info.instance.Gem);
+	}
+
+	[Fact]
+	public void GoldBoughtWithGemsAddsTheGoldOfThatPackage()
+	{
+		Lobby();
+		TakeGemMail();
+		uint gems = Player_Info.instance.Gem, gold = Player_Info.instance.Gold;
+		Run(ShopManager.instance.Coroutine_CreateGoldInfoList());
+		ShopItemInfo package = ShopManager.instance.GoldInfoList.First(g => g.Price <= gems);
+
+		UIPanel_Store store = Store();
+		UITouchBlocker.Unlock();
+		store.BuyGold(package.Price, package.Quantity + package.BonusQuantity);
+		Accept();
+		LobbyTests.RunUntil(() => Player_Info.instance.Gold != gold);
+		Assert.Equal(gold + (uint)(package.Quantity + package.BonusQuantity), Player_Info.instance.Gold);
+		Assert.Equal(gems - (uint)package.Price, Player_Info.instance.Gem);
+	}
+
+	[Fact]
+	public void GemPackageSpendsItsGemsMailsItsItemAndCountsThePurchase()
+	{
+		Lobby();
+		TakeGemMail();
+		uint gems = Player_Info.instance.Gem;
+		Run(ShopManager.instance.Coroutine_CreatePremiumInfoList());
+		PackageItemInfo package = ShopManager.instance.PremiumInfoList.First(p => p.cash_type == "G");
+		int mails = MailManager.instance.MailList.Count;
+
+		Run(ShopManager.instance.Coroutine_ITEM_BILLING_PURCHASE_BY_GEM(package.product_id, package.shop_type));
+		Assert.Equal(gems - (uint)package.price, Player_Info.instance.Gem);
+		Assert.Equal(mails + 1, MailManager.instance.MailList.Count);
+		Assert.Equal(1, package.purchase_cnt);
+		Assert.True(ShopManager.instance.Is_OnceBuyPremiumItem());
+	}
+
+	[Fact]
+	public void CashPurchaseEndsUnpaidAndGivesNothing()
+	{
+		Lobby();
+		Run(ShopManager.instance.Coroutine_CreateGemInfoList());
+		ShopItemInfo gem = ShopManager.instance.GemInfoList.First();
+		uint gems = Player_Info.instance.Gem;
+		bool? paid = null;
+
+		// The panel's BuyGem asks the billing bridge; its answer comes back through TALNORELPayment.
+		UIPanel_Store store = Store();
+		UITouchBlocker.Unlock();
+		TALNORELPayment.Instance.PurchaseRequest(0, Player_Info.instance.CalsariaServerID, ret => { paid = ret.purchaseRetFlag == 0; store.payReturn(ret); });
+		LobbyTests.RunUntil(() => paid != null);
+		Assert.False(paid.Value);
+		for (int i = 0; i < 20; i++) LobbyTests.Frame();
+		Assert.Equal(gems, Player_Info.instance.Gem);
+		Assert.NotEqual(string.Empty, gem.StoreProductId);
+	}
+
+	[Fact]
+	public void FunctionItemsSpendTheirGems_StaminaSlotsAndATimedBuff()
+	{
+		Lobby();
+		TakeGemMail();
+		Run(ShopManager.instance.Coroutine_CreateFunctionItemInfoList());
+		var items = ShopManager.instance.FunctionItemInfoList;
+		ShopItemInfo stamina = items.First(i => i.Type == ShopItem.eType.Stamina);
+		ShopItemInfo slots = items.First(i => i.Type == ShopItem.eType.ExtendInven);
+		ShopItemInfo potion = items.First(i => i.Type == ShopItem.eType.ExpPotion);
+		uint gems = Player_Info.instance.Gem, slotCount = Player_Info.instance.HeroSlotCount;
+
+		Run(ShopManager.instance.Coroutine_BuyStamina(stamina.Index));
+		Assert.Equal(gems -= (uint)stamina.Price, Player_Info.instance.Gem);
+		Assert.True(Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).isFull);
+
+		Run(ShopManager.instance.Coroutine_BuyHeroSlot());
+		Assert.Equal(gems -= (uint)slots.Price, Player_Info.instance.Gem);
+		Assert.Equal(slotCount + (uint)slots.Quantity, Player_Info.instance.HeroSlotCount);
+
+		// The potion's buff comes back from the buff list with its period (hours) left.
+		Run(ShopManager.instance.Coroutine_BuyFuntion_Period(potion.Index));
+		Assert.True(ShopManager.instance.BuyFuntionOK);
+		Assert.Equal(gems - (uint)potion.Price, Player_Info.instance.Gem);
+		BuffInfo buff = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfo(BuffInfo.FunctionType.ExpPotion);
+		Assert.NotNull(buff);
+		Assert.InRange((buff.expire_time - DateTime.Now).TotalHours, potion.Period - 0.1, potion.Period);
+	}
+
+	[Fact]
+	public void CouponGivesItsGemsOnceAndASecondUseIsRefused()
+	{
+		Lobby();
+		UIPanel_Coupon coupon = PanelRoot.Show<UIPanel_Coupon>();
+		coupon.input_Coupon.text = "COUPON1";
+		coupon.gameObject.SendMessage("OnClick_Confirm");
+		LobbyTests.RunUntil(() => !PanelRoot.Contains<UIPanel_Coupon>());
+		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string.Contains("\"amount\":100"));
+
+		uint gems = Player_Info.instance.Gem;
+		Run(MailManager.instance.Coroutine_FttCouponReward("COUPON1"));
+		Assert.False(MailManager.instance.RewardCheker);
+		TakeGemMail();
+		Assert.Equal(gems + 150, Player_Info.instance.Gem);
+	}
+}
