@@ -517,9 +517,10 @@ static partial class Replies
                 break;
             case "P_CLAN_GRADE_UP":
             case "P_CLAN_BUFF_C":
-                // Paid from the guild's score (its limit at the current grade), or with gems.
+                // Paid from the guild's score (its limit at the current grade), or, when i_use_gem is 1, with gems
+                // (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff 100).
                 if (!manager) { fail = (int)Result.NOT_EXISTS_CREW_MASTER; break; }
-                uint gems = (uint)Number(input, "i_use_gem");
+                uint gems = Number(input, "i_use_gem") == 0 ? 0u : method == "P_CLAN_GRADE_UP" ? 50u * (uint)mine.grade : 100u;
                 ulong price = method == "P_CLAN_GRADE_UP" ? 1000UL * (ulong)mine.grade : 100UL;
                 if (gems > 0 ? account.gem_stone < gems : mine.score < price) { fail = (int)Result.NOT_ENOUGH_CREW_SCORE; break; }
                 if (gems > 0) account.gem_stone -= gems; else mine.score -= price;
