@@ -1,4 +1,4 @@
-// The host's part: the arena stage's spawn points (Level_Arena), for the level scene's Stage() to call once the level is wired.
+// The host's part: the arena stage's spawn points (Level_Arena), set by the level scene's Stage().
 using UnityEngine;
 
 public static partial class Scenes

@@ -28,7 +28,8 @@ public static partial class Scenes
 			GameObject prefab = Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit);
 			prefab.GetComponent<Avatar_Unit>();
 			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
-				prefab.GetComponent(stateType);
+				if (!prefab.GetComponents(stateType).Any(c => c.GetType() == stateType))
+					prefab.AddComponent(stateType);   // the exact type: some states derive from the Skill state
 		}
 
 		GameObject root = new GameObject("SceneState_Level");
@@ -79,6 +80,7 @@ public static partial class Scenes
 		Wire(level);
 		foreach (FieldInfo field in level.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Transform)))
 			((Transform)field.GetValue(level)).position = new Vector3(0, 0, -2);
+		ArenaSpawnPoints(level);
 
 		Stage_Info stage = SceneState_Level.instance != null ? SceneState_Level.instance.stageInfo : null;
 		if (stage != null && !string.IsNullOrEmpty(stage.LevelDesignName))
@@ -101,7 +103,7 @@ public static partial class Scenes
 		Stage_Info stage = StartLevel_Info.recordStageInfo;
 		if (stage != null && stage.Index == 100000) return "Level_Tutorial";
 		if (StartLevel_Info.monsterArenaMode) return "Level_MonsterArena";
-		if (StartLevel_Info.friendMatchMode) return "Level_FriendMatch";
+		if (StartLevel_Info.friendMatchMode || StartLevel_Info.revengeMode) return "Level_FriendMatch";
 		if (StartLevel_Info.arenaMode) return "Level_Arena";
 		if (StartLevel_Info.towerMode) return "Level_Tower";
 		if (StartLevel_Info.waveMode) return "Level_InfiniteWave";

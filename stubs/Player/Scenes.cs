@@ -204,8 +204,9 @@ public static partial class Scenes
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
 		for (Transform above = owner.transform; above != null; above = above.parent)
-			if (above.gameObject.GetComponent(type) != null)
-				return above.gameObject.GetComponent(type);
+			// GetComponents: a placeholder's GetComponent would add the part to the placeholder itself.
+			if (above.gameObject.GetComponents(type).Length > 0)
+				return above.gameObject.GetComponents(type)[0];
 		GameObject child = Child(owner, name, false);
 		Component part = child.AddComponent(type);
 		if (depth < 3)

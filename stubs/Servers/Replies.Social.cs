@@ -120,11 +120,11 @@ static partial class Replies
         {
             // The ranking scores: the arena's rank points won (added up) and the wave mission's rank point, with the
             // client's opt (i_pub_data, RankingManager.GetRankingOpt: "version|hero|level|nick").
-            string rank = method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
+            string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
             if (rank == null) return false;
             if (!scores.ContainsKey(rank)) scores[rank] = new Dictionary<long, string[]>();
             string[] old;
-            long score = rank == "battle_score" ? Number(input, "i_rank_point") + (scores[rank].TryGetValue(me, out old) ? long.Parse(old[0]) : 0) : Number(input, "i_now_rank_point");
+            long score = rank.EndsWith("battle_score") ? Number(input, "i_rank_point") + (scores[rank].TryGetValue(me, out old) ? long.Parse(old[0]) : 0) : Number(input, "i_now_rank_point");
             string opt = Get(input, "i_pub_data") as string;
             scores[rank][me] = new[] { score.ToString(), string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
             return false;

@@ -104,7 +104,7 @@ static partial class Replies
                 string id = Get(input, "i_platform_user_id") as string ?? string.Empty;
                 if (!byPlatformId.TryGetValue(id, out account))
                 {
-                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory };
+                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory, user_level = StandInServers.NewAccountLevel };
                     foreach (int hero in starterHeroes)
                     {
                         if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
@@ -154,24 +154,6 @@ static partial class Replies
                         hero[2] = Number(item, "char_level_e");
                         hero[3] = Number(item, "char_exp_e");
                     }
-                break;
-            case "P_ARENA_BATTLE_USER_R":
-                // The opponent: another account that has a party, with that party's heroes.
-                Account target = byPlatformId.Values.FirstOrDefault(a => a != account && a.party.Count > 0);
-                Set(output, "o_cur_money", account.money);
-                Set(output, "o_cur_gemstone", account.gem_stone);
-                if (target == null) break;
-                Set(output, "o_target_user_no", target.user_no);
-                Set(output, "o_target_user_level", target.user_level);
-                Set(output, "o_target_nick_name", target.nick_name);
-                foreach (int[] slot in target.party)
-                {
-                    object info = Element(output, "character_info_list");
-                    Set(info, "char_no", target.heroes[slot[0]][0]);
-                    Set(info, "char_index", target.heroes[slot[0]][1]);
-                    Set(info, "char_level", target.heroes[slot[0]][2]);
-                    Set(info, "slot_no", slot[2]);
-                }
                 break;
             case "P_GET_PVP_IP":
                 Set(output, "ip", "127.0.0.1");

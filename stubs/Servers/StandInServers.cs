@@ -17,6 +17,8 @@ public static class StandInServers
     static string cdnFolderUrl, cdnFolderPath, serviceUrl;
     /// <summary>The service-status Code answered ("0" = in service); only a test sets another.</summary>
     public static string StatusCode = "0";
+    /// <summary>The user level a new account starts at (1; the Player's --account-level sets another, e.g. 5 for the arenas' level gate).</summary>
+    public static uint NewAccountLevel = 1;
 
     /// <summary>Starts every server on the addresses of the client's settings file under root (the folder of Game.sln).</summary>
     public static void Start(string root)

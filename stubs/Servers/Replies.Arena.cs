@@ -1,0 +1,247 @@
+// Stand-in for the arena servers' logic: the asynchronous arena (rounds on play coins, the opponent, the result, the
+// keep-win offer, the battle records that revenge reads) and the monster arena, kept per user in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+static partial class Replies
+{
+    /// <summary>One attack on a user's arena party: who attacked, whether the party lost (1) or held (0).</summary>
+    class ArenaRecord
+    {
+        public long seq, attacker;
+        public short level;
+        public sbyte defeat;
+        public string pub = string.Empty;
+        public DateTime time = DateTime.Now;
+    }
+
+    /// <summary>One arena's standing (the hero arena, the monster arena).</summary>
+    class ArenaState
+    {
+        public long round, target;
+        public int coins = CoinMax, rank_point, win, defeat;
+        public short win_acc, win_acc_max, win_acc_prev;
+        public DateTime coin_time = DateTime.Now;
+    }
+
+    partial class Account
+    {
+        public readonly ArenaState arena = new ArenaState(), monster = new ArenaState();
+        public int honor_point;
+        public string victory_message = string.Empty;
+        public long revenge_seq;
+        public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
+    }
+
+    // Player_Info.2.cs: the arena and monster arena coins, 10 at most, one back every 30 minutes; 5 gems play without one.
+    const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5;
+    static long lastArenaNo, lastRecordSeq;
+
+    static partial void Arena(string method, object output, object input, Account account, ref bool done)
+    {
+        if (account == null) return;
+        bool minor = method.StartsWith("P_MINOR_ARENA_");
+        ArenaState state = minor ? account.monster : account.arena;
+        done = true;
+        switch (method)
+        {
+            case "P_MEMBER_LOGIN":
+                Fill(method, output, input, account);
+                object user = ((Array)Get(output, "o_user_info")).GetValue(0);
+                Set(user, "honor_point", account.honor_point);
+                Set(user, "arena_win_cnt_acc", account.arena.win_acc);
+                Set(user, "arena_win_cnt_accmax", account.arena.win_acc_max);
+                Set(user, "arena_win_count", account.arena.win);
+                Set(user, "arena_defeat_count", account.arena.defeat);
+                Set(user, "arena_victory_msg", account.victory_message);
+                Set(user, "minor_arena_win_count", account.monster.win);
+                Set(user, "minor_arena_defeat_count", account.monster.defeat);
+                return;
+            case "P_ARENA_ROUND_C":
+            case "P_MINOR_ARENA_ROUND_C":
+                // A round takes a coin, or 5 gems when asked and there is none left.
+                long passed = Charge(state);
+                if (state.coins > 0)
+                {
+                    if (state.coins-- == CoinMax) state.coin_time = DateTime.Now;
+                }
+                else if (Number(input, "use_gemstone") == 1 && account.gem_stone >= CoinGems)
+                    account.gem_stone -= CoinGems;
+                else
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                state.round = NextNo(ref lastArenaNo);
+                Set(output, "o_arena_no", state.round);
+                Set(output, "o_remain_play_coin", state.coins);
+                Set(output, "o_passed_sec", state.coins == CoinMax ? 0 : passed);
+                Set(output, "o_win_cnt_acc", state.win_acc);
+                Set(output, "o_win_cnt_accprev", state.win_acc_prev);
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                return;
+            case "P_ARENA_BATTLE_USER_R":
+            case "P_MINOR_ARENA_BATTLE_USER_R":
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                if (Number(input, "i_arena_no") != state.round || state.round == 0)
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                // The opponent: another account that has a party, the next one after the last opponent; none when there is no other.
+                var others = byPlatformId.Values.Where(a => a != account && a.party.Count > 0).OrderBy(a => a.user_no).ToList();
+                Account target = others.FirstOrDefault(a => a.user_no > state.target) ?? others.FirstOrDefault();
+                state.target = target == null ? 0 : target.user_no;
+                if (target == null) return;
+                ArenaState theirs = minor ? target.monster : target.arena;
+                Set(output, "o_target_user_no", target.user_no);
+                Set(output, "o_target_user_level", target.user_level);
+                Set(output, "o_target_nick_name", target.nick_name);
+                Set(output, "o_target_rank_point", theirs.rank_point);
+                Set(output, "o_target_win_cnt", theirs.win);
+                Set(output, "o_target_defeat_cnt", theirs.defeat);
+                Set(output, "o_target_victory_message", target.victory_message);
+                PartyOf(target, output, minor ? "char_info_list" : "character_info_list");
+                return;
+            case "P_ARENA_ROUND_START_U":
+            case "P_MINOR_ARENA_ROUND_START_U":
+                if (Number(input, "i_arena_no") != state.round || state.round == 0 || Number(input, "i_target_user_no") != state.target)
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                Set(output, "o_game_start_time", DateTime.Now);
+                return;
+            case "P_ARENA_ROUND_END_U":
+            case "P_MINOR_ARENA_ROUND_END_U":
+                if (Number(input, "i_arena_no") != state.round || state.round == 0)
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                bool win = Number(input, "i_win_flag") == 1;
+                state.round = 0;
+                state.rank_point = Math.Max(0, state.rank_point + (int)Number(input, "i_rank_point"));
+                account.honor_point += (int)Number(input, "i_honor_point");
+                if (win)
+                {
+                    state.win++;
+                    state.win_acc++;
+                    state.win_acc_max = Math.Max(state.win_acc_max, state.win_acc);
+                }
+                else
+                {
+                    state.defeat++;
+                    state.win_acc_prev = state.win_acc;
+                    state.win_acc = 0;
+                }
+                // The attacked party's record, which its owner reads for revenge (lost) or a reward (held).
+                Account defender = byPlatformId.Values.FirstOrDefault(a => a.user_no == Number(input, "i_target_user_no"));
+                if (defender != null && !minor)
+                    defender.arena_records.Add(new ArenaRecord { seq = NextNo(ref lastRecordSeq), attacker = account.user_no, level = (short)account.user_level, defeat = (sbyte)(win ? 1 : 0), pub = Get(input, "i_pub_data") as string ?? string.Empty });
+                Set(output, "o_cur_rank_point", state.rank_point);
+                Set(output, "o_cur_honor_point", account.honor_point);
+                Set(output, "o_win_cnt", state.win);
+                Set(output, "o_defeat_cnt", state.defeat);
+                Set(output, "o_win_cnt_acc", state.win_acc);
+                Set(output, "o_win_cnt_accmax", state.win_acc_max);
+                return;
+            case "P_ARENA_ROUND_KEEPWIN_U":
+                // The streak lost in the last round comes back for the gems asked (ArenaManager.GetArenaKeepWinPrice).
+                int price = (int)Number(input, "i_use_gemstone");
+                if (state.win_acc_prev == 0 || Number(input, "i_prev_win_cnt_acc") != state.win_acc_prev || price < 0 || account.gem_stone < price)
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                account.gem_stone -= (uint)price;
+                state.win_acc = state.win_acc_prev;
+                state.win_acc_prev = 0;
+                Set(output, "o_win_cnt_acc", state.win_acc);
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                Set(output, "o_cur_honor_point", account.honor_point);
+                Set(output, "o_game_start_time", DateTime.Now);
+                return;
+            case "P_ARENA_VICTORY_MESSAGE_U":
+                account.victory_message = Get(input, "i_victory_message") as string ?? string.Empty;
+                return;
+            case "P_ARENA_BATTLE_RECORD_R":
+                if (account.arena_records.Count == 0)
+                    Set(output, "o_result", (int)GameServerResult.RESULT_ARENA_BATTLERECORD_NOT_EXISTS);
+                foreach (ArenaRecord record in account.arena_records)
+                {
+                    object item = Element(output, "records");
+                    Set(item, "seq_no", record.seq);
+                    Set(item, "attack_user_no", record.attacker);
+                    Set(item, "defeat_flag", record.defeat);
+                    Set(item, "user_level", record.level);
+                    Set(item, "pub_data", record.pub);
+                    Set(item, "ipt_time", record.time);
+                }
+                return;
+            case "P_ARENA_REVENGE_START_U":
+            case "P_ARENA_BATTLE_RECORD_REWARD_U":
+                // A lost defence can be fought again once; a held one pays honor once (the record is used up either way).
+                ArenaRecord seq = account.arena_records.FirstOrDefault(r => r.seq == Number(input, "i_seq_no") && r.defeat == (method == "P_ARENA_REVENGE_START_U" ? 1 : 0));
+                Account attacker = seq == null ? null : byPlatformId.Values.FirstOrDefault(a => a.user_no == seq.attacker);
+                if (seq == null || attacker == null)
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                account.arena_records.Remove(seq);
+                if (method == "P_ARENA_BATTLE_RECORD_REWARD_U")
+                    account.honor_point += RevengeHonor;
+                else
+                {
+                    account.revenge_seq = seq.seq;
+                    Set(output, "o_target_victory_msg", attacker.victory_message);
+                    PartyOf(attacker, output, "char_infos");
+                }
+                Set(output, "o_cur_honor_point", account.honor_point);
+                return;
+            case "P_ARENA_REVENGE_END_U":
+                if (account.revenge_seq == 0 || Number(input, "i_seq_no") != account.revenge_seq)
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                account.revenge_seq = 0;
+                if (Number(input, "i_win_flag") == 1) account.honor_point += RevengeHonor;
+                Set(output, "o_cur_honor_point", account.honor_point);
+                return;
+        }
+        done = false;
+    }
+
+    // The honor a won revenge or a held defence pays.
+    const int RevengeHonor = 10;
+
+    /// <summary>The coins back since the last charge (one a cycle, up to the most); the seconds into the next one.</summary>
+    static long Charge(ArenaState state)
+    {
+        long passed = (long)(DateTime.Now - state.coin_time).TotalSeconds;
+        if (state.coins >= CoinMax) return 0;
+        int back = (int)Math.Min(CoinMax - state.coins, passed / CoinCycle);
+        state.coins += back;
+        state.coin_time = state.coin_time.AddSeconds(back * CoinCycle);
+        return (long)(DateTime.Now - state.coin_time).TotalSeconds;
+    }
+
+    /// <summary>The account's party (group 1: leader, party 1, party 2) as the reply's hero list at path.</summary>
+    static void PartyOf(Account target, object output, string path)
+    {
+        foreach (int[] slot in target.party)
+        {
+            object info = Element(output, path);
+            Set(info, "char_no", target.heroes[slot[0]][0]);
+            Set(info, "char_index", target.heroes[slot[0]][1]);
+            Set(info, "char_level", target.heroes[slot[0]][2]);
+            Set(info, "slot_no", slot[2]);
+        }
+    }
+
+    static long NextNo(ref long counter)
+    {
+        return System.Threading.Interlocked.Increment(ref counter);
+    }
+}
