@@ -246,7 +246,6 @@ public static partial class Scenes
 	{
 		// (GetComponents: on a placeholder GetComponent would add the part to the object itself.)
 		for (Transform above = owner.transform; above != null; above = above.parent)
-			// GetComponents: a placeholder's GetComponent would add the script it looks for.
 			if (above.gameObject.GetComponents(type).Length > 0)
 				return above.gameObject.GetComponents(type)[0];
 		GameObject child = Child(owner, name, false);
