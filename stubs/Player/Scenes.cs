@@ -142,6 +142,16 @@ public static partial class Scenes
 		if (!(component is MonoBehaviour) || (component.GetType().Assembly != typeof(UIPanel_Splash).Assembly && (depth == 0 || component.GetType().Assembly != typeof(UIPanel).Assembly)))
 			return;
 		GameObject owner = component.gameObject;
+		// Rows the prefabs hold: a grade icon's star sprites, one a grade (six for a hero, the grade icon's most; seven for a
+		// rune, its layouts), and the strengthen panel's four small material images (five materials less the big slot's).
+		List<GameObject> row = component is UIClassIcon ? ((UIClassIcon)component).StarList : component is UIClassIcon_Rune ? ((UIClassIcon_Rune)component).StarList
+			: component is UIPanel_Strengthen ? ((UIPanel_Strengthen)component).SlotImageList : null;
+		if (row != null && row.Count == 0)
+			for (int i = 0; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
+			{
+				row.Add(Child(owner, "Row" + i, true));
+				row[i].AddComponent<UISprite>();
+			}
 		for (Type type = component.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

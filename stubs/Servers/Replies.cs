@@ -28,7 +28,7 @@ static partial class Replies
     static string starterHistory = string.Empty;
 
     /// <summary>
-    /// A new account's heroes are the player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
+    /// A new account's heroes are the grade-1 player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
     /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" when Table_EventKey names it.
     /// </summary>
     internal static void LoadStarters(string root)
@@ -36,9 +36,10 @@ static partial class Replies
         string tables = Path.Combine(root, "src", "AssetBundles", "GameDatabase");
         starterHeroes.Clear();
         foreach (XmlElement hero in Records(Path.Combine(tables, "Table_Hero_Info.xml")))
-            if (hero.GetAttribute("IsNpc") != "true") starterHeroes.Add(int.Parse(hero.GetAttribute("Index")));
+            if (hero.GetAttribute("IsNpc") != "true" && hero["HeroDescInfo"].GetAttribute("Class") == "1") starterHeroes.Add(int.Parse(hero.GetAttribute("Index")));
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_User_Exp_Info.xml")))
             userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
+        LoadHeroTables(tables);
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
@@ -110,6 +111,7 @@ static partial class Replies
                         if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
                         account.heroes.Add(new long[] { ++lastCharNo, hero, 1, 0 });
                     }
+                    Stock(account);
                 }
                 if (account.session != null) bySession.Remove(account.session);
                 account.session = Guid.NewGuid().ToString("N");
@@ -131,20 +133,10 @@ static partial class Replies
         {
             case "P_MEMBER_LOGIN":
                 object user = Element(output, "o_user_info");
-                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags" })
+                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", 20);
                 Set(user, "current_group_no", 0);
-                break;
-            case "P_CHARACTER_READ":
-                foreach (long[] hero in account.heroes)
-                {
-                    object info = Element(output, "character_info_list");
-                    Set(info, "char_no", hero[0]);
-                    Set(info, "char_index", hero[1]);
-                    Set(info, "char_level", hero[2]);
-                    Set(info, "char_exp", hero[3]);
-                }
                 break;
             case "P_CHARACTER_LEVELEXP_U":
                 // The heroes' levels and exp after the round, as the client worked them out.
