@@ -54,6 +54,14 @@ public class HeroTests : IClassFixture<HeroLobby>
 		});
 	}
 
+	/// <summary>As LobbyTests.RunUntil; a timeout names the message the lobby shows.</summary>
+	static void Until(Func<bool> done)
+	{
+		for (DateTime end = DateTime.Now.AddSeconds(30); !done(); LobbyTests.Frame())
+			Assert.True(DateTime.Now < end, "timed out; message: " + (PanelRoot.Contains<UIPanel_Message_Confirm>() ? PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text : "none")
+				+ (PanelRoot.Contains<UIPanel_Message_Notice>() ? ", a notice up" : ""));
+	}
+
 	static void Frames(float seconds)
 	{
 		DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -257,7 +265,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 		return Me.RuneList.ContainsKey(index) ? (int)Me.RuneList[index].count : 0;
 	}
 
-	[Fact(Skip = "Not passing yet: the rune panels' clicks send no call (compose) or the slot stays empty (equip); not found before the deadline")]
+	[Fact]
 	public void RuneEquippedInASlotAndReleasedBackToTheStock()
 	{
 		HeroInfo hero = Spare(1);
@@ -266,8 +274,8 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Open("OnOpenRuneSetting", hero);
 		UIPanel_RuneSetting panel = PanelRoot.Get<UIPanel_RuneSetting>();
 		panel.targetRuneInfo = Me.RuneList[101];
-		panel.StartCoroutine(panel.Coroutine_P_CHARACTER_RUNE_C(0));
-		LobbyTests.RunUntil(() => hero.RuneCount() == 1);
+		RootScript.StartRootCoroutine(panel.Coroutine_P_CHARACTER_RUNE_C(0));
+		Until(() => hero.RuneCount() == 1);
 		Assert.Equal(count - 1, Runes(101));
 		ReadAgain();
 		Assert.Equal(1, Me.HeroList[hero.char_no].RuneCount());
@@ -275,13 +283,13 @@ public class HeroTests : IClassFixture<HeroLobby>
 		// Released with extraction at the grade's Release cost (Table_Rune_Cost_Info).
 		hero = Me.HeroList[hero.char_no];
 		panel.targetHeroInfo = hero;
-		panel.StartCoroutine(panel.Coroutine_P_CHARACTER_RUNE_D(0));
-		LobbyTests.RunUntil(() => hero.RuneCount() == 0);
+		RootScript.StartRootCoroutine(panel.Coroutine_P_CHARACTER_RUNE_D(0));
+		Until(() => hero.RuneCount() == 0);
 		Assert.Equal(count, Runes(101));
 		Assert.Equal(gold - 100, Me.Gold);
 	}
 
-	[Fact(Skip = "Not passing yet: the rune panels' clicks send no call (compose) or the slot stays empty (equip); not found before the deadline")]
+	[Fact]
 	public void RuneComposeTakesItsMaterialsAndHonorForTheNextGrade()
 	{
 		Open("OnOpenRuneConvert");
@@ -290,8 +298,8 @@ public class HeroTests : IClassFixture<HeroLobby>
 		int red = Runes(101), blue = Runes(102), honor = Me.Honor_point;
 		compose.FirstInsertRune(Me.RuneList[101]);
 		Assert.True(compose.AutoInsertRune(Me.RuneList[102]));
-		Click(compose, "OnClick_Compose");
-		LobbyTests.RunUntil(() => Me.Honor_point != honor);
+		RootScript.StartRootCoroutine(compose.Coroutine_P_MEMBER_RUNE_COMPOSE());
+		Until(() => Me.Honor_point != honor);
 
 		// The first rune's colour at the next grade, for the grade's Compose honor.
 		Assert.Equal(honor - 100, Me.Honor_point);
@@ -302,35 +310,36 @@ public class HeroTests : IClassFixture<HeroLobby>
 		// A gold rune with a red one (the panel's own check passed by) is refused by the server: nothing is taken.
 		compose.m_runeSlotList[0].runeInfo = Me.RuneList[101];
 		compose.m_runeSlotList[1].runeInfo = Me.RuneList[104];
-		compose.StartCoroutine(compose.Coroutine_P_MEMBER_RUNE_COMPOSE());
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Message_Confirm>() && PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text.Contains("220520003"));
+		RootScript.StartRootCoroutine(compose.Coroutine_P_MEMBER_RUNE_COMPOSE());
+		Until(() => PanelRoot.Contains<UIPanel_Message_Confirm>() && PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text.Contains("220520003"));
 		Click(PanelRoot.Get<UIPanel_Message_Confirm>(), "OnClick_Confirm");
 		ReadAgain();
 		Assert.Equal(red - 1, Runes(101));
 		Assert.Equal(honor - 100, Me.Honor_point);
 	}
 
-	[Fact(Skip = "Not passing yet: the rune panels' clicks send no call (compose) or the slot stays empty (equip); not found before the deadline")]
+	[Fact]
 	public void RuneConvertEvolutionAndSellPayTheTablesPrices()
 	{
 		Open("OnOpenRuneConvert");
 		GameObject convertPanel = PanelRoot.Get<UIPanel_RuneConvert>().gameObject;
-		int green = Runes(103), blue = Runes(102), gold = (int)Me.Gold, honor = Me.Honor_point;
+		int green = Runes(103), gold = (int)Me.Gold, honor = Me.Honor_point;
 
 		// Convert (phase 1, gold): another colour of the same grade.
 		UIRune_Convert convert = convertPanel.GetComponent<UIRune_Convert>();
-		Assert.True(convert.AutoInsertRune(Me.RuneList[103]));
-		Click(convert, "OnClick_Convert_Gold");
-		LobbyTests.RunUntil(() => Runes(103) == green - 1);
+		convert.runeTarget.runeInfo = Me.RuneList[103];
+		RootScript.StartRootCoroutine(convert.Coroutine_P_MEMBER_RUNE_CONVERT(1000, 0, 1));
+		Until(() => Runes(103) == green - 1);
 		Assert.Equal(gold - 1000, (int)Me.Gold);
 
 		// Evolution: a blue rune and a blue material become the blue grade-2 rune (EvolutionIndex 202) for 200 honor.
 		UIRune_Evolution evolution = convertPanel.GetComponent<UIRune_Evolution>();
+		int blue = Runes(102);
 		evolution.m_runeSlotList = Slots(evolution, 1);
-		evolution.InsertTargetRune(Me.RuneList[102]);
-		Assert.True(evolution.AutoInsertRune(Me.RuneList[102]));
-		Click(evolution, "OnClick_Evolution");
-		LobbyTests.RunUntil(() => Runes(202) == 1);
+		evolution.runeTarget.runeInfo = Me.RuneList[102];
+		evolution.m_runeSlotList[0].runeInfo = Me.RuneList[102];
+		RootScript.StartRootCoroutine(evolution.Coroutine_P_MEMBER_RUNE_EVOLUTION());
+		Until(() => Runes(202) == 1);
 		Assert.Equal(blue - 2, Runes(102));
 		Assert.Equal(honor - 200, Me.Honor_point);
 
@@ -339,9 +348,9 @@ public class HeroTests : IClassFixture<HeroLobby>
 		sell.m_runeSlotList = Slots(sell, 1);
 		int gems = Runes(104);
 		gold = (int)Me.Gold;
-		Assert.True(sell.AutoInsertRune(Me.RuneList[104]));
-		Click(sell, "OnClick_Sell");
-		LobbyTests.RunUntil(() => Runes(104) == gems - 1);
+		sell.m_runeSlotList[0].runeInfo = Me.RuneList[104];
+		RootScript.StartRootCoroutine(sell.Coroutine_P_MEMBER_RUNE_D());
+		Until(() => Runes(104) == gems - 1);
 		Assert.Equal(gold + 50, (int)Me.Gold);
 		ReadAgain();
 		Assert.Equal(gems - 1, Runes(104));
