@@ -147,6 +147,7 @@ public static partial class Scenes
 		Wire(level);
 		foreach (FieldInfo field in level.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Transform)))
 			((Transform)field.GetValue(level)).position = new Vector3(0, 0, -2);
+		ArenaSpawnPoints(level);
 
 		Stage_Info stage = SceneState_Level.instance != null ? SceneState_Level.instance.stageInfo : null;
 		if (stage != null && !string.IsNullOrEmpty(stage.LevelDesignName))
@@ -169,7 +170,7 @@ public static partial class Scenes
 		Stage_Info stage = StartLevel_Info.recordStageInfo;
 		if (stage != null && stage.Index == 100000) return "Level_Tutorial";
 		if (StartLevel_Info.monsterArenaMode) return "Level_MonsterArena";
-		if (StartLevel_Info.friendMatchMode) return "Level_FriendMatch";
+		if (StartLevel_Info.friendMatchMode || StartLevel_Info.revengeMode) return "Level_FriendMatch";
 		if (StartLevel_Info.arenaMode) return "Level_Arena";
 		if (StartLevel_Info.towerMode) return "Level_Tower";
 		if (StartLevel_Info.waveMode) return "Level_InfiniteWave";

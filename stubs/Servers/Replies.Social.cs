@@ -116,15 +116,19 @@ static partial class Replies
         if (account == null) return false;
         long me = account.user_no;
         var my = Of(me);
+        // A fixture of the stand-in's accounts: STANDIN_START_LEVEL, when set, is a new account's user level (for the guild's level rule).
+        uint start;
+        if (method == "P_MEMBER_LOGIN" && account.user_level == 1 && account.user_exp == 0 && uint.TryParse(Environment.GetEnvironmentVariable("STANDIN_START_LEVEL"), out start))
+            account.user_level = start;
         if (method.Contains("ROUND_END"))
         {
             // The ranking scores: the arena's rank points won (added up) and the wave mission's rank point, with the
             // client's opt (i_pub_data, RankingManager.GetRankingOpt: "version|hero|level|nick").
-            string rank = method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
+            string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
             if (rank == null) return false;
             if (!scores.ContainsKey(rank)) scores[rank] = new Dictionary<long, string[]>();
             string[] old;
-            long score = rank == "battle_score" ? Number(input, "i_rank_point") + (scores[rank].TryGetValue(me, out old) ? long.Parse(old[0]) : 0) : Number(input, "i_now_rank_point");
+            long score = rank.EndsWith("battle_score") ? Number(input, "i_rank_point") + (scores[rank].TryGetValue(me, out old) ? long.Parse(old[0]) : 0) : Number(input, "i_now_rank_point");
             string opt = Get(input, "i_pub_data") as string;
             scores[rank][me] = new[] { score.ToString(), string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
             return false;
@@ -513,9 +517,10 @@ static partial class Replies
                 break;
             case "P_CLAN_GRADE_UP":
             case "P_CLAN_BUFF_C":
-                // Paid from the guild's score (its limit at the current grade), or with gems.
+                // Paid from the guild's score (its limit at the current grade), or, when i_use_gem is 1, with gems
+                // (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff 100).
                 if (!manager) { fail = (int)Result.NOT_EXISTS_CREW_MASTER; break; }
-                uint gems = (uint)Number(input, "i_use_gem");
+                uint gems = Number(input, "i_use_gem") == 0 ? 0u : method == "P_CLAN_GRADE_UP" ? 50u * (uint)mine.grade : 100u;
                 ulong price = method == "P_CLAN_GRADE_UP" ? 1000UL * (ulong)mine.grade : 100UL;
                 if (gems > 0 ? account.gem_stone < gems : mine.score < price) { fail = (int)Result.NOT_ENOUGH_CREW_SCORE; break; }
                 if (gems > 0) account.gem_stone -= gems; else mine.score -= price;

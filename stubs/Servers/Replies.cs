@@ -28,7 +28,7 @@ static partial class Replies
     static string starterHistory = string.Empty;
 
     /// <summary>
-    /// A new account's heroes are the player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
+    /// A new account's heroes are the grade-1 player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
     /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" when Table_EventKey names it.
     /// </summary>
     internal static void LoadStarters(string root)
@@ -36,9 +36,10 @@ static partial class Replies
         string tables = Path.Combine(root, "src", "AssetBundles", "GameDatabase");
         starterHeroes.Clear();
         foreach (XmlElement hero in Records(Path.Combine(tables, "Table_Hero_Info.xml")))
-            if (hero.GetAttribute("IsNpc") != "true") starterHeroes.Add(int.Parse(hero.GetAttribute("Index")));
+            if (hero.GetAttribute("IsNpc") != "true" && hero["HeroDescInfo"].GetAttribute("Class") == "1") starterHeroes.Add(int.Parse(hero.GetAttribute("Index")));
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_User_Exp_Info.xml")))
             userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
+        LoadHeroTables(tables);
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
@@ -79,7 +80,7 @@ static partial class Replies
             if (session != null) bySession.TryGetValue(session, out account);
             bool done = Social(method, ref output, input, account);
             if (!done) Heroes(method, output, input, account, ref done);
-            if (!done) Shop(method, output, input, account, ref done);
+            if (!done) Shop(method, ref output, input, account, ref done);
             if (!done) Battle(method, output, input, account, ref done);
             if (!done) Arena(method, output, input, account, ref done);
             if (!done) Fill(method, output, input, account);
@@ -89,7 +90,7 @@ static partial class Replies
 
     // The replies of each part of the game, in Replies.<part>.cs; done is set when the part answered the call.
     static partial void Heroes(string method, object output, object input, Account account, ref bool done);
-    static partial void Shop(string method, object output, object input, Account account, ref bool done);
+    static partial void Shop(string method, ref object output, object input, Account account, ref bool done);   // ref: the shop lists are arrays
     static partial void Battle(string method, object output, object input, Account account, ref bool done);
     static partial void Arena(string method, object output, object input, Account account, ref bool done);
 
@@ -104,12 +105,13 @@ static partial class Replies
                 string id = Get(input, "i_platform_user_id") as string ?? string.Empty;
                 if (!byPlatformId.TryGetValue(id, out account))
                 {
-                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory };
+                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory, user_level = StandInServers.NewAccountLevel };
                     foreach (int hero in starterHeroes)
                     {
                         if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
                         account.heroes.Add(new long[] { ++lastCharNo, hero, 1, 0 });
                     }
+                    Stock(account);
                 }
                 if (account.session != null) bySession.Remove(account.session);
                 account.session = Guid.NewGuid().ToString("N");
@@ -131,20 +133,10 @@ static partial class Replies
         {
             case "P_MEMBER_LOGIN":
                 object user = Element(output, "o_user_info");
-                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags" })
+                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
-                Set(user, "max_char_slot", 20);
+                Set(user, "max_char_slot", account.max_char_slot);
                 Set(user, "current_group_no", 0);
-                break;
-            case "P_CHARACTER_READ":
-                foreach (long[] hero in account.heroes)
-                {
-                    object info = Element(output, "character_info_list");
-                    Set(info, "char_no", hero[0]);
-                    Set(info, "char_index", hero[1]);
-                    Set(info, "char_level", hero[2]);
-                    Set(info, "char_exp", hero[3]);
-                }
                 break;
             case "P_CHARACTER_LEVELEXP_U":
                 // The heroes' levels and exp after the round, as the client worked them out.
@@ -154,24 +146,6 @@ static partial class Replies
                         hero[2] = Number(item, "char_level_e");
                         hero[3] = Number(item, "char_exp_e");
                     }
-                break;
-            case "P_ARENA_BATTLE_USER_R":
-                // The opponent: another account that has a party, with that party's heroes.
-                Account target = byPlatformId.Values.FirstOrDefault(a => a != account && a.party.Count > 0);
-                Set(output, "o_cur_money", account.money);
-                Set(output, "o_cur_gemstone", account.gem_stone);
-                if (target == null) break;
-                Set(output, "o_target_user_no", target.user_no);
-                Set(output, "o_target_user_level", target.user_level);
-                Set(output, "o_target_nick_name", target.nick_name);
-                foreach (int[] slot in target.party)
-                {
-                    object info = Element(output, "character_info_list");
-                    Set(info, "char_no", target.heroes[slot[0]][0]);
-                    Set(info, "char_index", target.heroes[slot[0]][1]);
-                    Set(info, "char_level", target.heroes[slot[0]][2]);
-                    Set(info, "slot_no", slot[2]);
-                }
                 break;
             case "P_GET_PVP_IP":
                 Set(output, "ip", "127.0.0.1");
