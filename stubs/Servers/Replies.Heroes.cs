@@ -10,7 +10,6 @@ static partial class Replies
 {
     partial class Account
     {
-        public int honor_point;
         public string character_illust = string.Empty;
         public readonly Dictionary<long, int[]> enchants = new Dictionary<long, int[]>();  // char_no -> enchant level, enchant exp, transcend step
         public readonly SortedDictionary<int, int> runes = new SortedDictionary<int, int>(); // rune index -> count
