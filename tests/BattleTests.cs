@@ -7,40 +7,28 @@ using Xunit;
 public class BattleTests
 {
 	/// <summary>
-	/// A fresh account signs in through the Patch scene (guest, nickname, Start: the heroes and the
-	/// party are read, and the first start goes on to the intro movie); then, as the lobby's
-	/// stage panel does, the stage is chosen (Player_Info.CurrentLevelInfo), UIPanel_StageInfo's
-	/// OnStartGame sends the round start and builds the party from the account's heroes, and the
-	/// scene "Level" is loaded.
+	/// A fresh account signs in and reaches the lobby; there, as the typed clicks take it, the
+	/// bottom menu's Start opens the world map, the stage's flag opens its stage panel, and that
+	/// panel's Start sends the round start and loads the scene "Level".
 	/// </summary>
 	static void StartStage(int stageIndex)
 	{
-		string root = Root();
-		EngineHost.Reset();
-		Program.Setup(root);
-		StandInServers.Start(root);
-		Directory.Delete(EngineHost.DataPath, true);
-		Program.Setup(root);
-		EngineHost.LoadFirstScene("Patch");
-		foreach (string line in new[] { "waitfor panelLogin", "click Checkbox_Terms", "click btn_GuestLogin", "waitfor Yes", "wait 0.5", "click Yes",
-			"waitfor panelNickName", "wait 1", "type input_NicName Hero01", "click Button_OK", "waitfor btn_Start", "click btn_Start" })
-			Commands.Add(line);
-		Run(() => Application.loadedLevelName != "Patch" && Player_Info.instance.CurrentPartyList.Count >= 3, 90);
-
-		Player_Info.instance.CurrentLevelInfo.StageID = stageIndex;
-		UIPanel_StageInfo stagePanel = PanelRoot.Show<UIPanel_StageInfo>();
-		EngineHost.RunFrame(Program.FrameTime);
-		StartLevel_Info.gameNo = 0;
-		stagePanel.OnStartGame(false);
-		Run(() => StartLevel_Info.gameNo != 0 && StartLevel_Info.partyList != null, 30);
-		LevelFacade.LoadLevel("Level");
+		LobbyTests.ToLobby();
+		Click("UIPanel_BottomMenu/Button_Start", () => GameObject.Find("Stage_" + stageIndex) != null);
+		Click("Stage_" + stageIndex, () => PanelRoot.Contains<UIPanel_StageInfo>());
+		Click("Panel_StageInfo(Clone)/Button_Start", () => Application.loadedLevelName == "Level");
 		Run(() => Level.instance != null && Level.instance.state == Level.eState.InLevel, 60);
 	}
 
-	/// <summary>The project's root: the folder above this file's (the tests may be built outside it).</summary>
-	static string Root([CallerFilePath] string file = "")
+	/// <summary>Clicks the object, again each second while a touch lock drops the click, until the condition holds.</summary>
+	static void Click(string name, Func<bool> until)
 	{
-		return Path.GetDirectoryName(Path.GetDirectoryName(file));
+		DateTime next = DateTime.Now;
+		Run(() =>
+		{
+			if (DateTime.Now > next && GameObject.Find(name) != null) { Commands.Execute("click " + name); next = DateTime.Now.AddSeconds(1); }
+			return until();
+		}, 30);
 	}
 
 	/// <summary>Runs frames until the condition holds, at most the given real seconds (the servers answer in real time).</summary>
@@ -122,7 +110,9 @@ public class BattleTests
 		Assert.Equal((int)expected, dest.hp - hp);
 		caster.formula.formulaValue.criticalAdd -= 1000;
 
-		// Resist: half of the fire damage more is resisted.
+		// Resist: half of the fire damage more is resisted. (A frame first: an active effect still
+		// in the target's list takes no second hit of the same index.)
+		EngineHost.RunFrame(Program.FrameTime);
 		target.formula.formulaValue.AddResistRateAdd(Hero_Formula_Info.eType.Fire, 0.5f);
 		float resist = dest.GetResistRate(Hero_Formula_Info.eType.Fire);
 		Assert.True(resist > 0f);
@@ -133,6 +123,7 @@ public class BattleTests
 		// Immune: a physical immunity takes the hit to nothing.
 		Effect_Info immune = Effect(13, 1);
 		target.formula.CreateFormula_Effect(immune, 0, target);
+		EngineHost.RunFrame(Program.FrameTime);
 		hp = dest.hp;
 		target.formula.CreateFormula_Effect(attack, 0, caster);
 		Assert.Equal(hp, dest.hp);

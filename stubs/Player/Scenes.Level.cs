@@ -47,7 +47,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The battle's prefabs (blank art) with the scripts they carry: the unit prefabs (the party's,
 	/// the arena's and the base of each hero in Table_Hero_Info) the unit script and its states (the HUD is made by the code);
-	/// a hero's figure its animation clips; the clear panel its giant boss panel; the avatar HUD its bar, and no avatar of its own (the
+	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear panel its giant boss panel; the avatar HUD its bar, and no avatar of its own (the
 	/// code gives it one).
 	/// </summary>
 	public static void Prefab(GameObject prefab)
@@ -84,12 +84,33 @@ public static partial class Scenes
 						animation.AddClip(clip, clip.name);
 					}
 		}
+		if (prefab.name == "Panel_UIEventBlocker")
+			// The lobby's event blocker is only hidden, never destroyed: a world map flag takes a click while it is there.
+			Set(prefab.GetComponent<ShowHideInstantDestroyPanel>(), "disableOnly", true);
+		Record_WorldPart worldPart = WorldPart(prefab.name);
+		if (worldPart != null)
+		{
+			// A world map part: a flag for each stage of its map indexes, its button named after the stage.
+			for (int index = (int)worldPart.StartMapIndex; index <= (int)worldPart.EndMapIndex; ++index)
+			{
+				GameObject flagObject = Child(prefab, "Flag_" + index, false);
+				UIWorldMap2D_Flag flag = flagObject.AddComponent<UIWorldMap2D_Flag>();
+				Set(flag, "index", index);
+				flag.spriteIcon = Child(flagObject, "Icon", true).AddComponent<UISprite>();
+				flag.button_Flag = Button(flagObject, "Stage_" + index, flagObject, "OnButtonClick");
+				flag.button_Flag.AddComponent<TweenScale>();
+				flagObject.SetActive(true);
+			}
+		}
 		if (prefab.name == "LevelClearPanel")
 		{
 			// The giant boss result is a panel of its own inside the clear panel.
 			UIPanel_Level_Clear clear = prefab.GetComponent<UIPanel_Level_Clear>();
 			clear.Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
 		}
+		if (prefab.name == "UI_HUD_Gold")
+			// The coin's sprite, which its animator plays.
+			prefab.GetComponent<tk2dSprite>();
 		if (prefab.name == "UI_AvatarHUD")
 		{
 			UI_AvatarHUD hud = prefab.GetComponent<UI_AvatarHUD>();
@@ -97,6 +118,13 @@ public static partial class Scenes
 			hud.avatar = null;
 			hud.hpProgressBar.slicedSpriteBar = prefab.GetComponent<tk2dSlicedSprite>();
 		}
+	}
+
+	/// <summary>The world map part whose prefab this is (Table_WorldMap's bundle.prefab), else null.</summary>
+	static Record_WorldPart WorldPart(string name)
+	{
+		GameKernel.TableBase parts = GameKernel.GameDatabase.FindTable("Table_WorldMap");
+		return parts == null ? null : (Record_WorldPart)parts.Values.FirstOrDefault(p => ((Record_WorldPart)p).PrefabName.EndsWith("." + name));
 	}
 
 	/// <summary>A figure prefab: one that a hero of Table_Hero_Info names (bundle.prefab).</summary>

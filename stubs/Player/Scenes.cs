@@ -229,9 +229,9 @@ public static partial class Scenes
 				}
 				else if (existing == null)
 					Button(owner, name, owner, method.Name).GetComponent<UIButtonMessage>().trigger = press ? UIButtonMessage.Trigger.OnPress : UIButtonMessage.Trigger.OnClick;
-				else if (existing.GetComponent<UIButtonMessage>() == null)
+				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
-					// A serialized field's object that is also the handler's button.
+					// A serialized field's object that is also the handler's button (GetComponents: a placeholder would make one).
 					existing.gameObject.AddComponent<BoxCollider>();
 					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
 					message.target = owner;
