@@ -38,6 +38,11 @@ public static partial class Scenes
 		// The party panel's buttons: two party heroes, the friend and a supporter.
 		state.mainPanel.playerPanel.heroButtons = new UIButton_Level_Hero[4];
 		Wire(state.mainPanel.playerPanel);
+		// The mana bar's foreground sprite (its fill places the mana recovery effect).
+		UIProgressDefault mpBar = state.mainPanel.playerPanel.playHeroStatus.mpProgressBar;
+		GameObject mpForeground = Child(mpBar.gameObject, "Foreground", true);
+		mpForeground.AddComponent<UISprite>();
+		mpBar.foreground = mpForeground.transform;
 		main.SetActive(true);
 		if (AudioManager.instance == null)
 			new GameObject("AudioManager").AddComponent<AudioManager>();
@@ -47,7 +52,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The battle's prefabs (blank art) with the scripts they carry: the unit prefabs (the party's,
 	/// the arena's and the base of each hero in Table_Hero_Info) the unit script and its states (the HUD is made by the code);
-	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear panel its giant boss panel; the avatar HUD its bar, and no avatar of its own (the
+	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear panel its giant boss panel; the clear result its reward cards; the avatar HUD its bar, and no avatar of its own (the
 	/// code gives it one).
 	/// </summary>
 	public static void Prefab(GameObject prefab)
@@ -102,15 +107,29 @@ public static partial class Scenes
 				flagObject.SetActive(true);
 			}
 		}
+		if (prefab.name == "LevelClearResultPanel")
+		{
+			// The clear result's three reward cards, each a panel that fades in.
+			UIPanel_Level_ClearResult result = prefab.GetComponent<UIPanel_Level_ClearResult>();
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject card = Child(prefab, "RewardCard_" + i, true);
+				card.AddComponent<UIPanel>();
+				card.AddComponent<TweenAlpha>();
+				UIRewardCardItem_Result item = card.AddComponent<UIRewardCardItem_Result>();
+				Wire(item);
+				result.m_RewardCardResultList.Add(item);
+			}
+		}
 		if (prefab.name == "LevelClearPanel")
 		{
 			// The giant boss result is a panel of its own inside the clear panel.
 			UIPanel_Level_Clear clear = prefab.GetComponent<UIPanel_Level_Clear>();
 			clear.Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
 		}
-		if (prefab.name == "UI_HUD_Gold")
+		if (string.Equals(prefab.name, "UI_HUD_Gold", StringComparison.OrdinalIgnoreCase))
 			// The coin's sprite, which its animator plays.
-			prefab.GetComponent<tk2dSprite>();
+			prefab.GetComponent<UI_HUD_Gold>().goldSpriteAnimator.gameObject.AddComponent<tk2dSprite>();
 		if (prefab.name == "UI_AvatarHUD")
 		{
 			UI_AvatarHUD hud = prefab.GetComponent<UI_AvatarHUD>();
