@@ -52,7 +52,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The battle's prefabs (blank art) with the scripts they carry: the unit prefabs (the party's,
 	/// the arena's and the base of each hero in Table_Hero_Info) the unit script and its states (the HUD is made by the code);
-	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear panel its giant boss panel; the clear result its reward cards; the avatar HUD its bar, and no avatar of its own (the
+	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear and fail panels their giant boss panel; the clear result its fades and reward cards; the avatar HUD its bar, and no avatar of its own (the
 	/// code gives it one).
 	/// </summary>
 	public static void Prefab(GameObject prefab)
@@ -111,6 +111,10 @@ public static partial class Scenes
 		{
 			// The clear result's three reward cards, each a panel that fades in.
 			UIPanel_Level_ClearResult result = prefab.GetComponent<UIPanel_Level_ClearResult>();
+			// Its labels and sprites fade in one after another, each by its own tween.
+			foreach (FieldInfo field in typeof(UIPanel_Level_ClearResult).GetFields().Where(f => typeof(UIWidget).IsAssignableFrom(f.FieldType)))
+				if (field.GetValue(result) != null && ((Component)field.GetValue(result)).GetComponents<TweenAlpha>().Length == 0)
+					((Component)field.GetValue(result)).gameObject.AddComponent<TweenAlpha>();
 			for (int i = 0; i < 3; ++i)
 			{
 				GameObject card = Child(prefab, "RewardCard_" + i, true);
@@ -122,11 +126,10 @@ public static partial class Scenes
 			}
 		}
 		if (prefab.name == "LevelClearPanel")
-		{
-			// The giant boss result is a panel of its own inside the clear panel.
-			UIPanel_Level_Clear clear = prefab.GetComponent<UIPanel_Level_Clear>();
-			clear.Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
-		}
+			// The giant boss result is a panel of its own inside the clear panel (and the fail panel).
+			prefab.GetComponent<UIPanel_Level_Clear>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
+		if (prefab.name == "LevelFailPanel")
+			prefab.GetComponent<UIPanel_Level_Fail>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
 		if (string.Equals(prefab.name, "UI_HUD_Gold", StringComparison.OrdinalIgnoreCase))
 			// The coin's sprite, which its animator plays.
 			prefab.GetComponent<UI_HUD_Gold>().goldSpriteAnimator.gameObject.AddComponent<tk2dSprite>();
