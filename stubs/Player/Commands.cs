@@ -1,10 +1,12 @@
 // The host's part: the player's input. The touch screen is a device, so the Player takes typed
 // commands on its standard input, one a line:
 //   list                 the active panels and buttons
-//   click <name|path>    a click as NGUI sends it: OnClick to the object (UIButtonMessage and
+//   click <name|path>[#N] a tap as NGUI sends it (#N: the N-th of that path): OnPress true/false, OnClick to the object (UIButtonMessage and
 //                        UIEventListener on it pass it on to their targets)
 //   type <name> <text>   sets the text of the named UIInput
 //   waitfor <name>       holds the next commands until the named object is active
+//   show <name|path>     the texts of the active labels under the named object
+//   submit <name>        the Enter key in the named UIInput (sends its text to its receiver)
 //   wait <seconds>       holds the next commands for that long
 //   quit                 Application.Quit
 using System;
@@ -76,11 +78,20 @@ public static class Commands
 					Console.WriteLine("[Player] button " + Path(button.transform));
 				break;
 			case "click":
-				GameObject target = GameObject.Find(arg);
+				// <path>#N: the N-th active object of that path (the rows of a list share their prefab's name).
+				int nth, hash = arg.LastIndexOf('#');
+				GameObject target = hash > 0 && int.TryParse(arg.Substring(hash + 1), out nth)
+					? UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && ("/" + Path(t)).EndsWith("/" + arg.Substring(0, hash))).Select(t => t.gameObject).Skip(nth - 1).FirstOrDefault()
+					: GameObject.Find(arg);
 				if (target == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else
+				{
+					// A tap as UICamera sends it: pressed, released, clicked.
+					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				}
 				break;
 			case "type":
 				GameObject field = GameObject.Find(arg);
@@ -89,6 +100,22 @@ public static class Commands
 					Console.WriteLine("[Player] no active UIInput " + arg);
 				else
 					input.text = parts.Length > 2 ? parts[2] : string.Empty;
+				break;
+			case "show":
+				GameObject shown = GameObject.Find(arg);
+				if (shown == null)
+					Console.WriteLine("[Player] no active object " + arg);
+				else
+					foreach (UILabel label in shown.GetComponentsInChildren<UILabel>())
+						if (!string.IsNullOrEmpty(label.text))
+							Console.WriteLine("[Player] label  " + label.name + ": " + label.text);
+				break;
+			case "submit":
+				GameObject entry = GameObject.Find(arg);
+				if (entry == null || entry.GetComponent<UIInput>() == null)
+					Console.WriteLine("[Player] no active UIInput " + arg);
+				else
+					entry.SendMessage("Submit", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "waitfor":
 				s_waitFor = arg;
@@ -100,7 +127,7 @@ public static class Commands
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, waitfor <name>, wait <seconds>, quit");
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, quit");
 				break;
 		}
 	}

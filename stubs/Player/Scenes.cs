@@ -129,7 +129,11 @@ public static partial class Scenes
 	public static void Wire(Component component)
 	{
 		Wire(component, true);
+		PrefabData(component);
 	}
+
+	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
+	static partial void PrefabData(Component component);
 
 	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
 	public static void Wire(Component component, bool buttons)
@@ -182,13 +186,49 @@ public static partial class Scenes
 			}
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				// OnCkick_ is the spelling some of the game's handlers have.
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_")) || method.GetParameters().Length > 1)
+				// OnSubmit_X(string): the script's input whose name ends with X sends it on Enter.
+				if (buttons && method.Name.StartsWith("OnSubmit_") && method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(string))
+				{
+					foreach (UIInput input in owner.GetComponentsInChildren<UIInput>(true))
+						if (input.name.EndsWith(method.Name.Substring("OnSubmit_".Length)))
+						{
+							input.eventReceiver = owner;
+							input.functionName = method.Name;
+						}
 					continue;
-				string name = method.Name.Substring("OnClick_".Length);
+				}
+				// OnCkick_ is the spelling some of the game's handlers have.
+				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
+				// OnBtnClick_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
+				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
+				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
+				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
+				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || press || tab) || method.GetParameters().Length > 1)
+					continue;
+				string name = tab ? method.Name.Substring(2) : method.Name.Substring(method.Name.IndexOf('_') + 1);
 				Transform existing = owner.transform.Find(name);
-				if (existing == null)
-					Button(owner, name, owner, method.Name);
+				if (toggled)
+				{
+					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
+					GameObject toggle = existing != null ? existing.gameObject : Button(owner, name, null, null);
+					if (toggle.GetComponent<Collider>() == null) toggle.AddComponent<BoxCollider>();
+					UICheckbox box = toggle.GetComponent<UICheckbox>() ?? toggle.AddComponent<UICheckbox>();
+					// Not yet told whom to call (a wired part's receiver is a blank, its function NGUI's default).
+					if (box.eventReceiver != null && box.functionName != "OnActivate") continue;
+					box.eventReceiver = owner;
+					box.functionName = method.Name;
+					box.startsChecked = false;
+					if (tab || ((name.StartsWith("Radio") || name.StartsWith("CheckBox_")) && name.LastIndexOf('_') > 0))
+					{
+						// One group a name less its last part (Radio_Guild_Join, Radio_Guild_Foundation: Radio_Guild); a tab's group its prefix.
+						string group = tab ? name.Substring(0, name.IndexOf('_')) : name.Substring(0, name.LastIndexOf('_'));
+						Transform root = owner.transform.Find(group) ?? Child(owner, group, true).transform;
+						toggle.transform.parent = root;
+						box.radioButtonRoot = root;
+					}
+				}
+				else if (existing == null)
+					Button(owner, name, owner, method.Name).GetComponent<UIButtonMessage>().trigger = press ? UIButtonMessage.Trigger.OnPress : UIButtonMessage.Trigger.OnClick;
 				else if (existing.GetComponent<UIButtonMessage>() == null)
 				{
 					// A serialized field's object that is also the handler's button.
@@ -196,6 +236,7 @@ public static partial class Scenes
 					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
 					message.target = owner;
 					message.functionName = method.Name;
+					if (press) message.trigger = UIButtonMessage.Trigger.OnPress;
 				}
 			}
 		}
@@ -213,9 +254,10 @@ public static partial class Scenes
 	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
+		// (GetComponents: on a placeholder GetComponent would add the part to the object itself.)
 		for (Transform above = owner.transform; above != null; above = above.parent)
-			if (above.gameObject.GetComponent(type) != null)
-				return above.gameObject.GetComponent(type);
+			if (above.gameObject.GetComponents(type).Length > 0)
+				return above.gameObject.GetComponents(type)[0];
 		GameObject child = Child(owner, name, false);
 		Component part = child.AddComponent(type);
 		if (depth < 3)
