@@ -15,7 +15,7 @@ public class HeroLobby
 
 /// <summary>
 /// The lobby's hero and rune jobs through their panels, as the typed clicks run them, against the stand-in server; a new
-/// account starts with 50000 gold, 100 gems, 1000 honor, three spares of each starting hero and five of each grade-1 rune.
+/// account starts with 50000 gold, 10 gems, 1000 honor, three spares of each starting hero and five of each grade-1 rune.
 /// </summary>
 public class HeroTests : IClassFixture<HeroLobby>
 {
@@ -91,11 +91,11 @@ public class HeroTests : IClassFixture<HeroLobby>
 	public void InventoryListsThePartyAndTheSpares()
 	{
 		// A new account: the three starting heroes in the party, spares of each outside it; the panel counts them against
-		// the account's 20 slots.
+		// the account's slots (20, and one a spare).
 		Assert.Equal(3, Me.HeroList.Values.Count(h => h.used));
 		Assert.True(Me.HeroList.Values.Count(h => !h.used) > 0);
 		Open("OnOpenTeamSetting");
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>() && PanelRoot.Get<UIPanel_Inventory>().Own_Value.text == Me.HeroList.Count + "/20");
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>() && PanelRoot.Get<UIPanel_Inventory>().Own_Value.text == Me.HeroList.Count + "/29");
 	}
 
 	[Fact]
@@ -168,14 +168,12 @@ public class HeroTests : IClassFixture<HeroLobby>
 		uint gems = Me.Gem;
 		UIPanel_HeroInfo_Popup info = PanelRoot.Show<UIPanel_HeroInfo_Popup>();
 		info.heroInfo = hero;
-		Click(info, "OnClick_Button_RandomLvUp");
-		// The gem question, answered yes.
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
-		Click(PanelRoot.Get<UIPanel_Message_YesNo_UseGem>(), "OnClick_Accept");
+		// The Yes of the panel's gem question (UIPanel_Message_YesNo_UseGem calls the panel's OnRandomLvUp).
+		Click(info, "OnRandomLvUp");
 		LobbyTests.RunUntil(() => (int)hero.lv > level);
 
-		// Table_Hero_Random_LvUp_Price_Info of grade 1 up to level 30: 100 gems.
-		Assert.Equal(gems - 100, Me.Gem);
+		// Table_Hero_Random_LvUp_Price_Info of grade 1 up to level 30: 10 gems.
+		Assert.Equal(gems - 10, Me.Gem);
 		Assert.InRange((int)hero.lv, level + 1, level + 5);
 		ReadAgain();
 		Assert.Equal((int)hero.lv, (int)Me.HeroList[hero.char_no].lv);

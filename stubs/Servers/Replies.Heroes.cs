@@ -10,7 +10,6 @@ static partial class Replies
 {
     partial class Account
     {
-        public int honor_point;
         public string character_illust = string.Empty;
         public readonly Dictionary<long, int[]> enchants = new Dictionary<long, int[]>();  // char_no -> enchant level, enchant exp, transcend step
         public readonly SortedDictionary<int, int> runes = new SortedDictionary<int, int>(); // rune index -> count
@@ -27,8 +26,9 @@ static partial class Replies
 
     // Gold prices paid in gems: a gem for each 1000 gold started (ShopManager.ClacGoldToGemCost).
     const int GoldPerGem = 1000;
-    // A new account's stock: gold, gems and honor to spend, spares of each hero it starts with and five of each grade-1 rune.
-    const int StartMoney = 50000, StartGems = 100, StartHonor = 1000, StartSpares = 3, StartRunes = 5;
+    // A new account's stock: gold, gems and honor to spend, spares of each hero it starts with (with slots of their own,
+    // beside the 20 it buys more of) and five of each grade-1 rune.
+    const int StartMoney = 50000, StartGems = 10, StartHonor = 1000, StartSpares = 3, StartRunes = 5;
     // A random level-up adds 1 to this many levels.
     const int RandomLevelsMax = 5;
 
@@ -163,7 +163,10 @@ static partial class Replies
         account.honor_point += StartHonor;
         foreach (long[] hero in account.heroes.ToArray())
             for (int spare = 0; spare < StartSpares; spare++)
+            {
                 account.heroes.Add(new long[] { ++lastCharNo, hero[1], 1, 0 });
+                account.max_char_slot++;
+            }
         foreach (RuneRecord rune in runeRecords.Values.Where(r => r.cls == 1 && !r.king))
             AddRunes(account, rune.index, StartRunes);
     }
