@@ -147,11 +147,16 @@ public static partial class Scenes
 			return;
 		GameObject owner = component.gameObject;
 		// Rows the prefabs hold: a grade icon's star sprites, one a grade (six for a hero, the grade icon's most; seven for a
-		// rune, its layouts), and the strengthen panel's four small material images (five materials less the big slot's).
-		List<GameObject> row = component is UIClassIcon ? ((UIClassIcon)component).StarList : component is UIClassIcon_Rune ? ((UIClassIcon_Rune)component).StarList
-			: component is UIPanel_Strengthen ? ((UIPanel_Strengthen)component).SlotImageList : null;
-		if (row != null && row.Count == 0)
-			for (int i = 0; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
+		// rune, its layouts), the strengthen panel's four small material images (five materials less the big slot's) and the
+		// hero popup's four effects an element (grades up to 3, 4, 5, 6).
+		var rows = new List<List<GameObject>>();
+		if (component is UIClassIcon) rows.Add(((UIClassIcon)component).StarList);
+		if (component is UIClassIcon_Rune) rows.Add(((UIClassIcon_Rune)component).StarList);
+		if (component is UIPanel_Strengthen) rows.Add(((UIPanel_Strengthen)component).SlotImageList);
+		UIPanel_HeroInfo_Popup popup = component as UIPanel_HeroInfo_Popup;
+		if (popup != null) rows.AddRange(new[] { popup.IceFXPreabs, popup.FireFXPreabs, popup.ElectricFXPreabs, popup.EarthFXPreabs });
+		foreach (List<GameObject> row in rows)
+			for (int i = row.Count; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
 			{
 				row.Add(Child(owner, "Row" + i, true));
 				row[i].AddComponent<UISprite>();
@@ -196,6 +201,12 @@ public static partial class Scenes
 							input.functionName = method.Name;
 						}
 					continue;
+				}
+				// A list item's OnClickItem: the item itself is its button, as the item prefab's collider is.
+				if (buttons && method.Name == "OnClickItem" && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
+				{
+					owner.AddComponent<BoxCollider>();
+					owner.AddComponent<UIButtonMessage>().functionName = method.Name;
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
