@@ -181,7 +181,7 @@ public static partial class Scenes
 				{
 					// OnClick_X(bool): the prefab's checkbox X (one radio group a panel, as its tabs are) sends its state.
 					GameObject box = existing != null ? existing.gameObject : Child(owner, name, true);
-					if (box.GetComponent<Collider>() == null) box.AddComponent<BoxCollider>();
+					if (box.GetComponents<Collider>().Length == 0) box.AddComponent<BoxCollider>();
 					UICheckbox check = box.GetComponent<UICheckbox>() ?? box.AddComponent<UICheckbox>();
 					// Not yet told whom to call (a wired part's receiver is a blank, its function NGUI's default).
 					if (check.eventReceiver == null || check.functionName == "OnActivate")
@@ -194,7 +194,7 @@ public static partial class Scenes
 				}
 				else if (existing == null)
 					Button(owner, name, owner, method.Name);
-				else if (existing.GetComponent<UIButtonMessage>() == null)
+				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
 					// A serialized field's object that is also the handler's button.
 					existing.gameObject.AddComponent<BoxCollider>();
@@ -204,6 +204,11 @@ public static partial class Scenes
 				}
 			}
 		}
+		// The shop rows' icons, one a price bracket: six of gold, five of gems.
+		List<GameObject> icons = component is UIGold_ShopItem ? ((UIGold_ShopItem)component).sprite_GoldList : component is UIGem_ShopItem ? ((UIGem_ShopItem)component).sprite_GemList : null;
+		if (icons != null && icons.Count == 0)
+			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
+				icons.Add(Child(owner, "Icon" + i, false));
 	}
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>
