@@ -54,6 +54,7 @@ public static class Program
 		EngineHost.SceneBuilder = Scenes.Build;
 		EngineHost.AdditiveSceneBuilder = Scenes.BuildAdditive;
 		EngineHost.PlaceholderFiller = Scenes.Wire;
+		EngineHost.PrefabFiller = Scenes.Prefab;
 		PlatformBridge.Install();
 	}
 

@@ -42,6 +42,39 @@ public static partial class Scenes
 		Scripted(uiCamera.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");
 	}
 
+	/// <summary>
+	/// Prefabs the lobby's code reads the contents of: the event blocker is only its script (no show/hide: hidden, it stays,
+	/// as the world map's flags, which take clicks only while it is there, expect); a world map part (Table_WorldMap's
+	/// PrefabName) holds a flag for each stage of its maps in the difficulty played.
+	/// </summary>
+	public static bool Prefab(GameObject prefab)
+	{
+		if (prefab.name == "Panel_UIEventBlocker")
+		{
+			prefab.AddComponent("UIPanel_UIEventBlocker");
+			return true;
+		}
+		Record_WorldPart part = prefab.name.StartsWith("WorldPart_") ? GameKernel.GameDatabase.FindRecord("Table_WorldMap", WorldMapManager.instance.FindWorldIndex()) as Record_WorldPart : null;
+		StageManager.StageGroup group = StageManager.instance.FindStageGroup((int)Player_Info.instance.difficulty);
+		if (part == null || !part.PrefabName.EndsWith("." + prefab.name) || group == null)
+			return false;
+		foreach (StageManager.Stage stage in group.stageList)
+		{
+			if (stage.stageInfo.MapIndex < part.StartMapIndex || stage.stageInfo.MapIndex > part.EndMapIndex)
+				continue;
+			GameObject flag = Child(prefab, "Flag_" + stage.Index, true);
+			UIWorldMap2D_Flag script = flag.AddComponent<UIWorldMap2D_Flag>();
+			typeof(UIWorldMap2D_Flag).GetField("index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(script, stage.Index);
+			Wire(script);
+			// The flag's button sends its click to the flag.
+			script.button_Flag.AddComponent<BoxCollider>();
+			UIButtonMessage message = script.button_Flag.AddComponent<UIButtonMessage>();
+			message.target = flag;
+			message.functionName = "OnButtonClick";
+		}
+		return false;
+	}
+
 	/// <summary>An object holding one wired script, woken after the wiring as a scene's objects are.</summary>
 	static GameObject Scripted(GameObject parent, string name, System.Type showHide = null, string slotsField = null)
 	{

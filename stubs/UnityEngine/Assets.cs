@@ -63,7 +63,12 @@ namespace UnityEngine
 			if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
 			{
 				EngineLoop.buildingAsset++;
-				try { return new GameObject(name) { placeholder = true }; }
+				try
+				{
+					var prefab = new GameObject(name) { placeholder = true };
+					if (type == typeof(GameObject) && EngineHost.PrefabFiller != null && EngineHost.PrefabFiller(prefab)) prefab.placeholder = false;
+					return prefab;
+				}
 				finally { EngineLoop.buildingAsset--; }
 			}
 			if (typeof(Texture).IsAssignableFrom(type)) return new Texture2D(0, 0) { name = name };

@@ -14,6 +14,9 @@ namespace UnityEngine
 		public static Action<string> AdditiveSceneBuilder;
 		// The host fills a script that a blank placeholder (a missing prefab) takes on, as the prefab would have, before its Awake.
 		public static Action<Component> PlaceholderFiller;
+		// The host builds the parts of a missing prefab that the code finds in it (not by lookup) as it is loaded;
+		// true when it built the whole prefab (then it is no longer a placeholder that takes on what is looked up).
+		public static Func<GameObject, bool> PrefabFiller;
 		public static string PersistentDataPath, DataPath, ResourcesPath;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsEditor;
 		public static bool QuitRequested { get; internal set; }
