@@ -179,4 +179,25 @@ public class ShopTests
 		TakeGemMail();
 		Assert.Equal(gems + 150, Player_Info.instance.Gem);
 	}
+
+	[Fact]
+	public void QuestOfAClearedStageIsRewardedOnceWithItsTableGold()
+	{
+		Lobby();
+		QuestInfo quest = QuestManager.instance.FindQuestInfo(1);
+		Assert.False(quest.IsEnableReward);
+		uint gold = Player_Info.instance.Gold;
+
+		// Stage 1 cleared, as the level's end counts it, then the progress sent.
+		StageManager.instance.FinedStageAllGroup(1).isClear = true;
+		Run(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.level_clear, 1, 0));
+		Run(QuestManager.instance.Coroutine_FlushQuestCreateAndUpdate());
+		Assert.True(quest.IsEnableReward);
+
+		// The reward button's request: the quest's gold (Table_Quest_Info: 500), the quest done.
+		Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
+		Assert.Equal(gold + 500, Player_Info.instance.Gold);
+		Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
+		Assert.Equal(gold + 500, Player_Info.instance.Gold);
+	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the game servers' shop: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold or friendship),
-// the server's own gold and cash lists, gem-paid packages (their items sent by mail) and timed buffs, kept per user in memory.
+// Stand-in for the game servers' shop and quests: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold or friendship),
+// the server's own gold and cash lists, gem-paid packages (their items sent by mail), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,18 @@ static partial class Replies
         public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
         public readonly Dictionary<int, int> buffValues = new Dictionary<int, int>();
         public readonly Dictionary<string, int> purchases = new Dictionary<string, int>();       // "shop_type_shop_no" -> count
+        public readonly Dictionary<int, string> quests = new Dictionary<int, string>();          // quest index -> progress (base64 ints)
+        public readonly Dictionary<int, DateTime> questStarts = new Dictionary<int, DateTime>(), questsDone = new Dictionary<int, DateTime>();
     }
+
+    /// <summary>A Table_Quest_Info quest as the server checks it: its tasks' goals and its rewards (type, value).</summary>
+    class QuestEntry
+    {
+        public int[] goals;
+        public string[][] rewards;
+    }
+
+    static readonly Dictionary<int, QuestEntry> questEntries = new Dictionary<int, QuestEntry>();
 
     /// <summary>A Table_Shop_Info item as the server prices it.</summary>
     class ShopEntry
@@ -63,6 +74,13 @@ static partial class Replies
                     tab = Int(tab, "Index"), index = Int(item, "Index"), type = item.GetAttribute("Type"), cash = item.GetAttribute("CashType"),
                     quantity = Math.Max(1, Int(item, "Quantity")), price = Int(item, "Price"), period = Int(item, "Period"), buffValue = Int(item, "BuffValue"),
                 });
+        questEntries.Clear();
+        foreach (XmlElement quest in Records(Path.Combine(tables, "Table_Quest_Info.xml")))
+            questEntries[Int(quest, "Index")] = new QuestEntry
+            {
+                goals = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestTask").Select(e => Int(e, "Goal")).ToArray(),
+                rewards = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestReward").Select(e => new[] { e.GetAttribute("Type"), e.GetAttribute("Value") }).ToArray(),
+            };
         runeIndexes.Clear();
         foreach (XmlElement rune in Records(Path.Combine(tables, "Table_Rune_Info.xml")))
             runeIndexes.Add(Int(rune, "Index"));
@@ -233,6 +251,56 @@ static partial class Replies
                 account.purchases.TryGetValue(key, out times);
                 account.purchases[key] = times + 1;
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_QUEST_PROGRESS_C_5":
+            case "P_QUEST_PROGRESS_U_10":
+                // The quests taken and their progress as the client counts it (QuestManager: the tasks' counts as ints, base64).
+                foreach (object quest in (Get(input, "i_create_quest_list") ?? Get(input, "i_update_quest_info")) as Array ?? new object[0])
+                {
+                    int index = (int)Number(quest, "i_quest_index");
+                    if (!account.questStarts.ContainsKey(index)) account.questStarts[index] = DateTime.Now;
+                    account.quests[index] = Get(quest, "i_quest_info") as string ?? string.Empty;
+                }
+                break;
+            case "P_QUEST_PROGRESS_R":
+                foreach (var quest in account.quests)
+                {
+                    object info = Element(output, "o_quest_info");
+                    Set(info, "quest_index", quest.Key);
+                    Set(info, "quest_info", quest.Value);
+                    Set(info, "ipt_time", account.questStarts[quest.Key]);
+                }
+                break;
+            case "P_QUEST_COMPLETE_R":
+                foreach (var quest in account.questsDone)
+                {
+                    object info = Element(output, "o_quest_cp_info");
+                    Set(info, "quest_index", quest.Key);
+                    Set(info, "end_time", quest.Value);
+                }
+                break;
+            case "P_QUEST_PROGRESS_D":
+                // Given up (reason 0): dropped. Completed (reason 1): each task's count at its goal, then the rewards paid.
+                int questIndex = (int)Number(input, "i_quest_index");
+                string progress;
+                QuestEntry questEntry;
+                if (!account.quests.TryGetValue(questIndex, out progress) || !questEntries.TryGetValue(questIndex, out questEntry)) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (Number(input, "i_reason_sort") == 1)
+                {
+                    byte[] bytes = Convert.FromBase64String(progress);
+                    var counts = new int[bytes.Length / 4];
+                    Buffer.BlockCopy(bytes, 0, counts, 0, counts.Length * 4);
+                    if (questEntry.goals.Where((goal, i) => i >= counts.Length || counts[i] < goal).Any()) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                    foreach (string[] reward in questEntry.rewards)
+                    {
+                        if (reward[0] == "gold") account.money += uint.Parse(reward[1]);
+                        if (reward[0] == "gem") account.gem_stone += uint.Parse(reward[1]);
+                    }
+                    account.questsDone[questIndex] = DateTime.Now;
+                }
+                account.quests.Remove(questIndex);
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gem", account.gem_stone);
                 break;
             default:
                 done = false;
