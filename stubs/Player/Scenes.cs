@@ -211,7 +211,7 @@ public static partial class Scenes
 				{
 					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
 					GameObject toggle = existing != null ? existing.gameObject : Button(owner, name, null, null);
-					if (toggle.GetComponent<Collider>() == null) toggle.AddComponent<BoxCollider>();
+					if (toggle.GetComponents<Collider>().Length == 0) toggle.AddComponent<BoxCollider>();
 					UICheckbox box = toggle.GetComponent<UICheckbox>() ?? toggle.AddComponent<UICheckbox>();
 					// Not yet told whom to call (a wired part's receiver is a blank, its function NGUI's default).
 					if (box.eventReceiver != null && box.functionName != "OnActivate") continue;
@@ -229,7 +229,7 @@ public static partial class Scenes
 				}
 				else if (existing == null)
 					Button(owner, name, owner, method.Name).GetComponent<UIButtonMessage>().trigger = press ? UIButtonMessage.Trigger.OnPress : UIButtonMessage.Trigger.OnClick;
-				else if (existing.GetComponent<UIButtonMessage>() == null)
+				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
 					// A serialized field's object that is also the handler's button.
 					existing.gameObject.AddComponent<BoxCollider>();
@@ -240,6 +240,11 @@ public static partial class Scenes
 				}
 			}
 		}
+		// The shop rows' icons, one a price bracket: six of gold, five of gems.
+		List<GameObject> icons = component is UIGold_ShopItem ? ((UIGold_ShopItem)component).sprite_GoldList : component is UIGem_ShopItem ? ((UIGem_ShopItem)component).sprite_GemList : null;
+		if (icons != null && icons.Count == 0)
+			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
+				icons.Add(Child(owner, "Icon" + i, false));
 	}
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>

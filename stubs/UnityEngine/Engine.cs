@@ -14,8 +14,9 @@ namespace UnityEngine
 		public static Action<string> AdditiveSceneBuilder;
 		// The host fills a script that a blank placeholder (a missing prefab) takes on, as the prefab would have, before its Awake.
 		public static Action<Component> PlaceholderFiller;
-		// The host gives a blank placeholder prefab, when it is made, the scripts its prefab carries (by the prefab's name).
-		public static Action<GameObject> PrefabBuilder;
+		// The host gives a missing prefab, when it is made, the scripts and parts its prefab carries (by the prefab's name);
+		// true when it built the whole prefab (then it is no longer a placeholder that takes on what is looked up).
+		public static Func<GameObject, bool> PrefabFiller;
 		public static string PersistentDataPath, DataPath, ResourcesPath;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsEditor;
 		public static bool QuitRequested { get; internal set; }
