@@ -200,4 +200,28 @@ public class ShopTests
 		Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
 		Assert.Equal(gold + 500, Player_Info.instance.Gold);
 	}
+
+	[Fact]
+	public void NameChangeTicketBoughtWithGemsRenamesTheUserOnce()
+	{
+		Lobby();
+		TakeGemMail();
+		Run(ShopManager.instance.Coroutine_CreatePremiumInfoList());
+		PackageItemInfo ticket = ShopManager.instance.PremiumInfoList.First(p => p.item_type == "Nickname");
+		Run(ShopManager.instance.Coroutine_ITEM_BILLING_PURCHASE_BY_GEM(ticket.product_id, ticket.shop_type));
+		mailinfo mail = MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":18,"));
+
+		// The ticket's Get opens the name panel over the mailbox; its Yes sends the name with the ticket, then to the community.
+		PanelRoot.Show<UIPanel_Mail>();
+		Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed01"));
+		Assert.True(MailManager.instance.namechangeok);
+		Assert.Equal("Renamed01", Player_Info.instance.NicName);
+		Assert.DoesNotContain(mail.mail_no, MailManager.instance.MailList.Keys);
+		Run(CommunityManager.instance.Coroutine_P_USER_UPDATE_NICKNAME());
+
+		// The ticket is spent: the same mail cannot rename again.
+		Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed02"));
+		Assert.False(MailManager.instance.namechangeok);
+		Assert.Equal("Renamed01", Player_Info.instance.NicName);
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game servers' shop and quests: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold or friendship),
-// the server's own gold and cash lists, gem-paid packages (their items sent by mail), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
+// the server's own gold and cash lists, gem-paid packages (their items sent by mail: gold, a name-change ticket), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,11 +56,13 @@ static partial class Replies
         new CashEntry { shop_no = 2, shop_type = "Gem", product_id = "1002", cash_type = "C", item_type = "Gem", price = 999, quantity = 100, bonus = 10 },
         new CashEntry { shop_no = 1, shop_type = "Premium", product_id = "2001", cash_type = "G", item_type = "Gold", price = 20, quantity = 30000, item = "{\"type\":1,\"index\":0,\"amount\":30000}" },
         new CashEntry { shop_no = 2, shop_type = "Premium", product_id = "2002", cash_type = "C", item_type = "Gem", price = 1999, quantity = 220, item = "{\"type\":2,\"index\":0,\"amount\":220}" },
+        new CashEntry { shop_no = 3, shop_type = "Premium", product_id = "2003", cash_type = "G", item_type = "Nickname", price = 10, quantity = 1, item = "{\"type\":18,\"index\":0,\"amount\":1}" },
         new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}" },
     };
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
+    const int NickIsMine = 221530002, NickTaken = 221530003;
 
     /// <summary>Reads the prices of Table_Shop_Info and the rune indexes of Table_Rune_Info (the rune draws' pool).</summary>
     internal static void LoadShop(string root)
@@ -251,6 +253,12 @@ static partial class Replies
                 account.purchases.TryGetValue(key, out times);
                 account.purchases[key] = times + 1;
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_NICK_NAME_CHECK":
+                // A new nickname (the name-change ticket's panel): not the user's own, not another user's.
+                string wanted = Get(input, "i_nick_name") as string ?? string.Empty;
+                if (wanted == account.nick_name) fail = NickIsMine;
+                else if (byPlatformId.Values.Any(a => a.nick_name == wanted)) fail = NickTaken;
                 break;
             case "P_QUEST_PROGRESS_C_5":
             case "P_QUEST_PROGRESS_U_10":
