@@ -19,7 +19,11 @@ public static partial class Scenes
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
+		// The chat connection (kept across scenes) and its listener.
+		new GameObject("WebSocketClient").AddComponent<WebSocketClient>();
 		new GameObject("BestHttpChattingListener").AddComponent<BestHttpChattingListener>();
+		// The chat notice line the top menu shows.
+		new GameObject("UIChatting").AddComponent<UIChatting>();
 		Scripted(null, "LobbyBGRoot");
 		Scripted(null, "HeroPreviewCameraControl");
 

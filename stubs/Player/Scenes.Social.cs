@@ -13,6 +13,18 @@ public static partial class Scenes
 			mark.IsBackIcon = true;
 
 		ToggleArrays(component);
+		// A chat row's name labels are touched (their collider is fitted to the name).
+		UIChattingNewRow row = component as UIChattingNewRow;
+		if (row != null)
+			foreach (UILabel name in new[] { row.Label_ItemUserName, (UILabel)typeof(UIChattingNewRow).GetField("Label_PlainUserName", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(row) })
+				if (name != null && name.GetComponent<BoxCollider>() == null)
+					name.gameObject.AddComponent<BoxCollider>();
+		// The chat panel's input sends its text to the panel (OnSubmit).
+		if (component is UIPanel_Chatting)
+		{
+			UIInput input = (UIInput)typeof(UIPanel_Chatting).GetField("input_Message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+			input.eventReceiver = component.gameObject;
+		}
 		// The guild screen's tabs (eTAB_INDEX order) each show one part.
 		if (component is UIPanel_Guild_Info)
 		{

@@ -189,14 +189,20 @@ public static partial class Scenes
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
-				// OnBtnClick_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
+				// OnBtnClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
 				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || press || tab) || method.GetParameters().Length > 1)
+				bool clickX = method.Name.StartsWith("OnButton_Click_");
+				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || clickX || press || tab) || method.GetParameters().Length > 1)
 					continue;
-				string name = tab ? method.Name.Substring(2) : method.Name.Substring(method.Name.IndexOf('_') + 1);
+				string name = tab ? method.Name.Substring(2) : clickX ? method.Name.Substring("OnButton_Click_".Length) : method.Name.Substring(method.Name.IndexOf('_') + 1);
 				Transform existing = owner.transform.Find(name);
+				// A toggle field may spell its name in another case (Checkbox_Public for OnClick_CheckBox_Public).
+				if (existing == null && method.GetParameters().Length == 1)
+					foreach (Transform child in owner.transform)
+						if (string.Equals(child.name, name, StringComparison.OrdinalIgnoreCase))
+							existing = child;
 				if (toggled)
 				{
 					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
