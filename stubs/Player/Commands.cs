@@ -1,7 +1,7 @@
 // The host's part: the player's input. The touch screen is a device, so the Player takes typed
 // commands on its standard input, one a line:
 //   list                 the active panels and buttons
-//   click <name|path>    a tap as NGUI sends it: OnPress true/false, OnClick to the object (UIButtonMessage and
+//   click <name|path>[#n] a tap as NGUI sends it (#n: the n-th object so named): OnPress true/false, OnClick to the object (UIButtonMessage and
 //                        UIEventListener on it pass it on to their targets)
 //   type <name> <text>   sets the text of the named UIInput
 //   waitfor <name>       holds the next commands until the named object is active
@@ -78,7 +78,7 @@ public static class Commands
 					Console.WriteLine("[Player] button " + Path(button.transform));
 				break;
 			case "click":
-				GameObject target = GameObject.Find(arg);
+				GameObject target = Find(arg);
 				if (target == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else
@@ -98,7 +98,7 @@ public static class Commands
 					input.text = parts.Length > 2 ? parts[2] : string.Empty;
 				break;
 			case "show":
-				GameObject shown = GameObject.Find(arg);
+				GameObject shown = Find(arg);
 				if (shown == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else
@@ -126,6 +126,18 @@ public static class Commands
 				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, quit");
 				break;
 		}
+	}
+
+	/// <summary>The active object of that name or path; name#n: the n-th of the active objects so named, in the order list shows them (rows of a list).</summary>
+	static GameObject Find(string arg)
+	{
+		int hash = arg.LastIndexOf('#'), n;
+		if (hash < 0 || !int.TryParse(arg.Substring(hash + 1), out n))
+			return GameObject.Find(arg);
+		string name = arg.Substring(0, hash);
+		return UnityEngine.Object.FindObjectsOfType<Collider>().Concat<Component>(UnityEngine.Object.FindObjectsOfType<UIWidget>())
+			.Select(c => c.gameObject).Distinct().Where(g => g.activeInHierarchy && (g.name == name || Path(g.transform).EndsWith("/" + name)))
+			.Skip(n - 1).FirstOrDefault();
 	}
 
 	static string Path(Transform t)

@@ -13,6 +13,14 @@ public static partial class Scenes
 			mark.IsBackIcon = true;
 
 		ToggleArrays(component);
+		// A hero's grade row holds its six stars (UIClassIcon: "with 6 stars 30 wide").
+		UIClassIcon stars = component as UIClassIcon;
+		if (stars != null && stars.StarList.Count == 0)
+			for (int i = 0; i < 6; ++i)
+				stars.StarList.Add(Child(stars.gameObject, "Star" + i, true));
+		if (stars != null)
+			foreach (GameObject star in stars.StarList)
+				if (star.GetComponent<UISprite>() == null) star.AddComponent<UISprite>();
 		// A chat row's name labels are touched (their collider is fitted to the name).
 		UIChattingNewRow row = component as UIChattingNewRow;
 		if (row != null)
@@ -34,6 +42,10 @@ public static partial class Scenes
 			{
 				funcs[i] = (UIPanel_Guild_Info.GuildTabFunction)Part(component.gameObject, parts[i].Name, parts[i], true, 0);
 				ToggleArrays(funcs[i]);
+				// The member tabs are TotalScore, Attend, JoinWaiting (eTAB_TYPE); OnTab_Weekly_Score is no tab of them.
+				if (funcs[i] is UIGuild_Member_Renewal)
+					typeof(UIGuild_Member_Renewal).GetField("m_Tabs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(funcs[i],
+						new[] { "Tab_Total_Score", "Tab_Attendence_Score", "Tab_Join_Waiting" }.Select(n => funcs[i].transform.Find("Tab/" + n).GetComponent<UICheckbox>()).ToArray());
 				funcs[i].gameObject.SetActive(false);
 			}
 			typeof(UIPanel_Guild_Info).GetField("m_tab_funcs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, funcs);

@@ -129,7 +129,6 @@ public static partial class Scenes
 	public static void Wire(Component component)
 	{
 		Wire(component, true);
-		PrefabData(component);
 	}
 
 	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
@@ -234,6 +233,7 @@ public static partial class Scenes
 				}
 			}
 		}
+		PrefabData(component);
 	}
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>

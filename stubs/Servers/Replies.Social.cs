@@ -14,7 +14,7 @@ static partial class Replies
     class Person
     {
         public int clan, grade, friendship, help_count, play_coin;
-        public string pub = string.Empty, message = string.Empty;
+        public string pub = string.Empty, clan_pub = string.Empty, message = string.Empty;   // pub: the community's public data; clan_pub: the guild's (clanner_pub_data)
         public DateTime joined, attend = DateTime.MinValue;
         public readonly List<long> friends = new List<long>();
         public readonly Dictionary<long, DateTime> sent = new Dictionary<long, DateTime>();  // request to user -> when
@@ -374,7 +374,7 @@ static partial class Replies
                 Set(output, "o_remain_money", account.money);
                 break;
             case "P_CLANNER_LOGIN":
-                my.pub = Get(input, "i_public_data") as string ?? my.pub;
+                my.clan_pub = Get(input, "i_public_data") as string ?? my.clan_pub;
                 var applied = clans.FirstOrDefault(c => c.applicants.Contains(me));
                 var shown = mine ?? applied;
                 if (shown == null) break;
@@ -457,7 +457,7 @@ static partial class Replies
                     Set(item, "last_login_time", DateTime.Now);
                     Set(item, "attend_date", social.attend);
                     Set(item, "clanner_message", social.message);
-                    Set(item, "public_data", social.pub);
+                    Set(item, "public_data", social.clan_pub);
                 }
                 break;
             case "P_CLANNER_KICK":
@@ -497,7 +497,7 @@ static partial class Replies
                 Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdTalk, account.nick_name, my.message);
                 break;
             case "P_CLANNER_INFO_U":
-                my.pub = Get(input, "i_public_data") as string ?? my.pub;
+                my.clan_pub = Get(input, "i_public_data") as string ?? my.clan_pub;
                 break;
             case "P_CLANNER_ATTEND_AND_REWARD_CU":
                 // Once a day: the guild's score grows by ten, and the reward is open once five members came that day.
