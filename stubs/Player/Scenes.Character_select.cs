@@ -42,6 +42,9 @@ public static partial class Scenes
 		// The menus slide out and back (they stay in the scene when hidden).
 		Scripted(uiCamera.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu", typeof(UIShowHidePanelMoveTween));
 		Scripted(uiCamera.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu", typeof(UIShowHidePanelMoveTween));
+		// The menus of a visit to another player's lobby, shown by Coroutine_OpenVisit.
+		Scripted(uiCamera.transform.Find("Anchor_Top").gameObject, "UIPanel_TopMenu_Visit", typeof(UIShowHidePanelMoveTween));
+		Scripted(uiCamera.transform.Find("Anchor_Bottom").gameObject, "UIPanel_BottomMenu_Visit", typeof(UIShowHidePanelMoveTween));
 		// The show window holds a name tag for each of the three party slots.
 		Scripted(uiCamera.transform.Find("Anchor_Center").gameObject, "UIPanel_ShowWindowMain", null, "heroNames");
 	}

@@ -27,6 +27,10 @@ public static partial class Scenes
 			foreach (UILabel name in new[] { row.Label_ItemUserName, (UILabel)typeof(UIChattingNewRow).GetField("Label_PlainUserName", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(row) })
 				if (name != null && name.GetComponent<BoxCollider>() == null)
 					name.gameObject.AddComponent<BoxCollider>();
+		// The visit menu's three button places (hero, friend request, guild).
+		UIPanel_BottomMenu_Visit visit = component as UIPanel_BottomMenu_Visit;
+		if (visit != null && visit.button_positions.Length == 0)
+			visit.button_positions = Enumerable.Range(0, 3).Select(i => Child(visit.gameObject, "button_position" + i, true).transform).ToArray();
 		// The chat panel's input sends its text to the panel (OnSubmit).
 		if (component is UIPanel_Chatting)
 		{
