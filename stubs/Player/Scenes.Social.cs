@@ -31,6 +31,23 @@ public static partial class Scenes
 		UIPanel_BottomMenu_Visit visit = component as UIPanel_BottomMenu_Visit;
 		if (visit != null && visit.button_positions.Length == 0)
 			visit.button_positions = Enumerable.Range(0, 3).Select(i => Child(visit.gameObject, "button_position" + i, true).transform).ToArray();
+		// The community panel's tabs are one group; its friend list and request tabs carry their grids.
+		UIPanel_Community community = component as UIPanel_Community;
+		if (community != null)
+		{
+			Transform tabs = Child(community.gameObject, "Tabs", true).transform;
+			foreach (UICheckbox tab in new[] { community.Button_kakaoFriends, community.Button_kakaoFriendsInvite, community.Button_GameFriends, community.Button_GameFriendsRequest, community.Button_kakaoFriendsLinkInvite })
+			{
+				tab.transform.parent = tabs;
+				tab.radioButtonRoot = tabs;
+			}
+			community.GameFriends.GetComponent<UIGrid_FriendList>();
+			community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
+		}
+		// A recommended player's row shows the name in its Label_Name.
+		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
+		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)
+			Child(requests.RecommandPrefab, "Label_Name", true).AddComponent<UILabel>();
 		// The chat panel's input sends its text to the panel (OnSubmit).
 		if (component is UIPanel_Chatting)
 		{

@@ -2,6 +2,7 @@
 // the game's code of that scene looks up. Scenes not reached yet build nothing but their name.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -192,10 +193,11 @@ public static partial class Scenes
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
 				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
-				bool clickX = method.Name.StartsWith("OnButton_Click_");
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || clickX || press || tab) || method.GetParameters().Length > 1)
+				// OnButton_X, On_Button_X: the buttons X, Button_X.
+				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
+				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1)
 					continue;
-				string name = tab ? method.Name.Substring(2) : clickX ? method.Name.Substring("OnButton_Click_".Length) : method.Name.Substring(method.Name.IndexOf('_') + 1);
+				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
 				// A toggle field may spell its name in another case (Checkbox_Public for OnClick_CheckBox_Public).
 				if (existing == null && method.GetParameters().Length == 1)
