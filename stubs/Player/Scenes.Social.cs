@@ -48,6 +48,9 @@ public static partial class Scenes
 		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
 		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)
 			Child(requests.RecommandPrefab, "Label_Name", true).AddComponent<UILabel>();
+		// The nickname to search for is typed into the input whose label Serch_Name is.
+		if (requests != null && requests.Serch_Name.GetComponent<UIInput>() == null)
+			requests.Serch_Name.gameObject.AddComponent<UIInput>().label = requests.Serch_Name;
 		// The chat panel's input sends its text to the panel (OnSubmit).
 		if (component is UIPanel_Chatting)
 		{
