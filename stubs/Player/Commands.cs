@@ -1,7 +1,7 @@
 // The host's part: the player's input. The touch screen is a device, so the Player takes typed
 // commands on its standard input, one a line:
 //   list                 the active panels and buttons
-//   click <name|path>[#n] a tap as NGUI sends it (#n: the n-th object so named): OnPress true/false, OnClick to the object (UIButtonMessage and
+//   click <name|path>[#N] a tap as NGUI sends it (#N: the N-th of that path): OnPress true/false, OnClick to the object (UIButtonMessage and
 //                        UIEventListener on it pass it on to their targets)
 //   type <name> <text>   sets the text of the named UIInput
 //   waitfor <name>       holds the next commands until the named object is active
@@ -128,16 +128,13 @@ public static class Commands
 		}
 	}
 
-	/// <summary>The active object of that name or path; name#n: the n-th of the active objects so named, in the order list shows them (rows of a list).</summary>
+	/// <summary>The active object of that name or path; <path>#N: the N-th active object of that path (the rows of a list share their prefab's name).</summary>
 	static GameObject Find(string arg)
 	{
-		int hash = arg.LastIndexOf('#'), n;
-		if (hash < 0 || !int.TryParse(arg.Substring(hash + 1), out n))
-			return GameObject.Find(arg);
-		string name = arg.Substring(0, hash);
-		return UnityEngine.Object.FindObjectsOfType<Collider>().Concat<Component>(UnityEngine.Object.FindObjectsOfType<UIWidget>())
-			.Select(c => c.gameObject).Distinct().Where(g => g.activeInHierarchy && (g.name == name || Path(g.transform).EndsWith("/" + name)))
-			.Skip(n - 1).FirstOrDefault();
+		int nth, hash = arg.LastIndexOf('#');
+		return hash > 0 && int.TryParse(arg.Substring(hash + 1), out nth)
+			? UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && ("/" + Path(t)).EndsWith("/" + arg.Substring(0, hash))).Select(t => t.gameObject).Skip(nth - 1).FirstOrDefault()
+			: GameObject.Find(arg);
 	}
 
 	static string Path(Transform t)

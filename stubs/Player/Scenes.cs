@@ -146,6 +146,16 @@ public static partial class Scenes
 		if (!(component is MonoBehaviour) || (component.GetType().Assembly != typeof(UIPanel_Splash).Assembly && (depth == 0 || component.GetType().Assembly != typeof(UIPanel).Assembly)))
 			return;
 		GameObject owner = component.gameObject;
+		// Rows the prefabs hold: a grade icon's star sprites, one a grade (six for a hero, the grade icon's most; seven for a
+		// rune, its layouts), and the strengthen panel's four small material images (five materials less the big slot's).
+		List<GameObject> row = component is UIClassIcon ? ((UIClassIcon)component).StarList : component is UIClassIcon_Rune ? ((UIClassIcon_Rune)component).StarList
+			: component is UIPanel_Strengthen ? ((UIPanel_Strengthen)component).SlotImageList : null;
+		if (row != null && row.Count == 0)
+			for (int i = 0; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
+			{
+				row.Add(Child(owner, "Row" + i, true));
+				row[i].AddComponent<UISprite>();
+			}
 		for (Type type = component.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -208,8 +218,10 @@ public static partial class Scenes
 				{
 					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
 					GameObject toggle = existing != null ? existing.gameObject : Button(owner, name, null, null);
-					if (toggle.GetComponent<Collider>() == null) toggle.AddComponent<BoxCollider>();
+					if (toggle.GetComponents<Collider>().Length == 0) toggle.AddComponent<BoxCollider>();
 					UICheckbox box = toggle.GetComponent<UICheckbox>() ?? toggle.AddComponent<UICheckbox>();
+					// Not yet told whom to call (a wired part's receiver is a blank, its function NGUI's default).
+					if (box.eventReceiver != null && box.functionName != "OnActivate") continue;
 					box.eventReceiver = owner;
 					box.functionName = method.Name;
 					box.startsChecked = false;
@@ -224,7 +236,7 @@ public static partial class Scenes
 				}
 				else if (existing == null)
 					Button(owner, name, owner, method.Name).GetComponent<UIButtonMessage>().trigger = press ? UIButtonMessage.Trigger.OnPress : UIButtonMessage.Trigger.OnClick;
-				else if (existing.GetComponent<UIButtonMessage>() == null)
+				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
 					// A serialized field's object that is also the handler's button.
 					existing.gameObject.AddComponent<BoxCollider>();
@@ -235,6 +247,11 @@ public static partial class Scenes
 				}
 			}
 		}
+		// The shop rows' icons, one a price bracket: six of gold, five of gems.
+		List<GameObject> icons = component is UIGold_ShopItem ? ((UIGold_ShopItem)component).sprite_GoldList : component is UIGem_ShopItem ? ((UIGem_ShopItem)component).sprite_GemList : null;
+		if (icons != null && icons.Count == 0)
+			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
+				icons.Add(Child(owner, "Icon" + i, false));
 		PrefabData(component);
 	}
 
