@@ -2,6 +2,7 @@
 // the game's code of that scene looks up. Scenes not reached yet build nothing but their name.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -129,7 +130,6 @@ public static partial class Scenes
 	public static void Wire(Component component)
 	{
 		Wire(component, true);
-		PrefabData(component);
 	}
 
 	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
@@ -199,14 +199,21 @@ public static partial class Scenes
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
-				// OnBtnClick_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
+				// OnBtnClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
 				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || press || tab) || method.GetParameters().Length > 1)
+				// OnButton_X, On_Button_X: the buttons X, Button_X.
+				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
+				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1)
 					continue;
-				string name = tab ? method.Name.Substring(2) : method.Name.Substring(method.Name.IndexOf('_') + 1);
+				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
+				// A toggle field may spell its name in another case (Checkbox_Public for OnClick_CheckBox_Public).
+				if (existing == null && method.GetParameters().Length == 1)
+					foreach (Transform child in owner.transform)
+						if (string.Equals(child.name, name, StringComparison.OrdinalIgnoreCase))
+							existing = child;
 				if (toggled)
 				{
 					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
@@ -245,6 +252,7 @@ public static partial class Scenes
 		if (icons != null && icons.Count == 0)
 			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
 				icons.Add(Child(owner, "Icon" + i, false));
+		PrefabData(component);
 	}
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>
