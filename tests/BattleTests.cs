@@ -7,40 +7,28 @@ using Xunit;
 public class BattleTests
 {
 	/// <summary>
-	/// A fresh account signs in through the Patch scene (guest, nickname, Start: the heroes and the
-	/// party are read, and the first start goes on to the intro movie); then, as the lobby's
-	/// stage panel does, the stage is chosen (Player_Info.CurrentLevelInfo), UIPanel_StageInfo's
-	/// OnStartGame sends the round start and builds the party from the account's heroes, and the
-	/// scene "Level" is loaded.
+	/// A fresh account signs in and reaches the lobby; there, as the typed clicks take it, the
+	/// bottom menu's Start opens the world map, the stage's flag opens its stage panel, and that
+	/// panel's Start sends the round start and loads the scene "Level".
 	/// </summary>
 	static void StartStage(int stageIndex)
 	{
-		string root = Root();
-		EngineHost.Reset();
-		Program.Setup(root);
-		StandInServers.Start(root);
-		Directory.Delete(EngineHost.DataPath, true);
-		Program.Setup(root);
-		EngineHost.LoadFirstScene("Patch");
-		foreach (string line in new[] { "waitfor panelLogin", "click Checkbox_Terms", "click btn_GuestLogin", "waitfor Yes", "wait 0.5", "click Yes",
-			"waitfor panelNickName", "wait 1", "type input_NicName Hero01", "click Button_OK", "waitfor btn_Start", "click btn_Start" })
-			Commands.Add(line);
-		Run(() => Application.loadedLevelName != "Patch" && Player_Info.instance.CurrentPartyList.Count >= 3, 90);
-
-		Player_Info.instance.CurrentLevelInfo.StageID = stageIndex;
-		UIPanel_StageInfo stagePanel = PanelRoot.Show<UIPanel_StageInfo>();
-		EngineHost.RunFrame(Program.FrameTime);
-		StartLevel_Info.gameNo = 0;
-		stagePanel.OnStartGame(false);
-		Run(() => StartLevel_Info.gameNo != 0 && StartLevel_Info.partyList != null, 30);
-		LevelFacade.LoadLevel("Level");
+		LobbyTests.ToLobby();
+		Click("UIPanel_BottomMenu/Button_Start", () => GameObject.Find("Stage_" + stageIndex) != null);
+		Click("Stage_" + stageIndex, () => PanelRoot.Contains<UIPanel_StageInfo>());
+		Click("Panel_StageInfo(Clone)/Button_Start", () => Application.loadedLevelName == "Level");
 		Run(() => Level.instance != null && Level.instance.state == Level.eState.InLevel, 60);
 	}
 
-	/// <summary>The project's root: the folder above this file's (the tests may be built outside it).</summary>
-	static string Root([CallerFilePath] string file = "")
+	/// <summary>Clicks the object, again each second while a touch lock drops the click, until the condition holds.</summary>
+	static void Click(string name, Func<bool> until)
 	{
-		return Path.GetDirectoryName(Path.GetDirectoryName(file));
+		DateTime next = DateTime.Now;
+		Run(() =>
+		{
+			if (DateTime.Now > next && GameObject.Find(name) != null) { Commands.Execute("click " + name); next = DateTime.Now.AddSeconds(1); }
+			return until();
+		}, 30);
 	}
 
 	/// <summary>Runs frames until the condition holds, at most the given real seconds (the servers answer in real time).</summary>
@@ -79,27 +67,29 @@ public class BattleTests
 		return info.ActionList[0].EffectList[effect];
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void NormalStageEndsInClearWithReward()
 	{
 		StartStage(1);
 		Assert.IsType<Level_Annihilation>(Level.instance);
 		Assert.NotNull(AvatarManager.instance.avatarPlayer);
 		uint goldBefore = Player_Info.instance.Gold;
+		// Auto battle: the battle panel's button, as the player taps it.
+		Commands.Add("click autoBattleButton");
 		Level.eResult result = Level.eResult.Doing;
 		Run(() =>
 		{
 			if (Level.instance != null && Level.instance.result != Level.eResult.Doing)
 				result = Level.instance.result;
 			return PanelRoot.Get<UIPanel_Level_Reward>() != null || Application.loadedLevelName == "Character_select";
-		}, 240);
+		}, 120);
 		Assert.Equal(Level.eResult.Success, result);
 		// The reward reply (one gold reward) is in, after the round end and the heroes' exp.
 		Assert.NotEmpty(Reward_Info.instance.RewardItemList);
 		Assert.True(Player_Info.instance.Gold > goldBefore);
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void DamageFormulaCriticalResistImmune()
 	{
 		StartStage(1);
@@ -120,7 +110,9 @@ public class BattleTests
 		Assert.Equal((int)expected, dest.hp - hp);
 		caster.formula.formulaValue.criticalAdd -= 1000;
 
-		// Resist: half of the fire damage more is resisted.
+		// Resist: half of the fire damage more is resisted. (A frame first: an active effect still
+		// in the target's list takes no second hit of the same index.)
+		EngineHost.RunFrame(Program.FrameTime);
 		target.formula.formulaValue.AddResistRateAdd(Hero_Formula_Info.eType.Fire, 0.5f);
 		float resist = dest.GetResistRate(Hero_Formula_Info.eType.Fire);
 		Assert.True(resist > 0f);
@@ -131,12 +123,13 @@ public class BattleTests
 		// Immune: a physical immunity takes the hit to nothing.
 		Effect_Info immune = Effect(13, 1);
 		target.formula.CreateFormula_Effect(immune, 0, target);
+		EngineHost.RunFrame(Program.FrameTime);
 		hp = dest.hp;
 		target.formula.CreateFormula_Effect(attack, 0, caster);
 		Assert.Equal(hp, dest.hp);
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void StunStopsActionsForItsLifetime()
 	{
 		StartStage(1);
@@ -148,14 +141,14 @@ public class BattleTests
 		float start = Time.time;
 		while (Time.time - start < stun.LifeTime - 0.1f)
 		{
-			Assert.Equal("Stun", target.stateCurrent.ToString());
+			Assert.Equal("stun", target.stateCurrent.ToString());
 			EngineHost.RunFrame(Program.FrameTime);
 		}
-		Run(() => target.stateCurrent.ToString() != "Stun", 5);
+		Run(() => target.stateCurrent.ToString() != "stun", 5);
 		Assert.True(Time.time - start >= stun.LifeTime - 0.1f);
 	}
 
-	[Fact(Skip = "level helper: not yet seen passing (runs queued on the servers' lock); the stage reached Level_Annihilation with the party spawned, not yet InLevel")]
+	[Fact]
 	public void StageFailsWhenThePartyDies()
 	{
 		StartStage(1);

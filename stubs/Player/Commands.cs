@@ -78,11 +78,7 @@ public static class Commands
 					Console.WriteLine("[Player] button " + Path(button.transform));
 				break;
 			case "click":
-				// <path>#N: the N-th active object of that path (the rows of a list share their prefab's name).
-				int nth, hash = arg.LastIndexOf('#');
-				GameObject target = hash > 0 && int.TryParse(arg.Substring(hash + 1), out nth)
-					? UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && ("/" + Path(t)).EndsWith("/" + arg.Substring(0, hash))).Select(t => t.gameObject).Skip(nth - 1).FirstOrDefault()
-					: GameObject.Find(arg);
+				GameObject target = Find(arg);
 				if (target == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else
@@ -102,7 +98,7 @@ public static class Commands
 					input.text = parts.Length > 2 ? parts[2] : string.Empty;
 				break;
 			case "show":
-				GameObject shown = GameObject.Find(arg);
+				GameObject shown = Find(arg);
 				if (shown == null)
 					Console.WriteLine("[Player] no active object " + arg);
 				else
@@ -130,6 +126,15 @@ public static class Commands
 				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, quit");
 				break;
 		}
+	}
+
+	/// <summary>The active object of that name or path; <path>#N: the N-th active object of that path (the rows of a list share their prefab's name).</summary>
+	static GameObject Find(string arg)
+	{
+		int nth, hash = arg.LastIndexOf('#');
+		return hash > 0 && int.TryParse(arg.Substring(hash + 1), out nth)
+			? UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && ("/" + Path(t)).EndsWith("/" + arg.Substring(0, hash))).Select(t => t.gameObject).Skip(nth - 1).FirstOrDefault()
+			: GameObject.Find(arg);
 	}
 
 	static string Path(Transform t)

@@ -56,6 +56,7 @@ public static class Program
 		EngineHost.SceneBuilder = Scenes.Build;
 		EngineHost.AdditiveSceneBuilder = Scenes.BuildAdditive;
 		EngineHost.PlaceholderFiller = Scenes.Wire;
+		EngineHost.PrefabFiller = prefab => { Scenes.Prefab(prefab); return Scenes.LobbyPrefab(prefab); };
 		PlatformBridge.Install();
 	}
 
