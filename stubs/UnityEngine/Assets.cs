@@ -66,7 +66,7 @@ namespace UnityEngine
 				try
 				{
 					var prefab = new GameObject(name) { placeholder = true };
-					if (EngineHost.PrefabBuilder != null) EngineHost.PrefabBuilder(prefab);
+					if (EngineHost.PrefabFiller != null && EngineHost.PrefabFiller(prefab)) prefab.placeholder = false;
 					return prefab;
 				}
 				finally { EngineLoop.buildingAsset--; }
