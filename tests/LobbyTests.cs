@@ -49,6 +49,9 @@ public class LobbyTests
 				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
 				Commands.Execute("click btn_Start");
 			}
+			// The day's attendance reward, shown before the lobby takes clicks.
+			if (once("Panel_AttendRewardLoginEvent(Clone)/Button_OK")) Commands.Execute("click Panel_AttendRewardLoginEvent(Clone)/Button_OK");
+			if (once("Panel_AttendRewardConfirm(Clone)/Close")) Commands.Execute("click Panel_AttendRewardConfirm(Clone)/Close");
 			return Application.loadedLevelName == "Character_select" && LobbyReady();
 		}, 180);
 	}

@@ -224,4 +224,21 @@ public class ShopTests
 		Assert.False(MailManager.instance.namechangeok);
 		Assert.Equal("Renamed01", Player_Info.instance.NicName);
 	}
+
+	[Fact]
+	public void AttendanceMailsTheDaysTableRewardOnceADay()
+	{
+		Lobby();
+		// The lobby's entry asked for the day's attendance (its panel closed by the sign-in): day 1 of Table_Attend_Reward.
+		Assert.Equal(1, AttendRewardManager.instance.attendCount);
+		Run(MailManager.instance.Coroutine_MailCheck());
+		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string == "{\"type\":1,\"index\":0,\"amount\":1000}");
+
+		// Asked again the same day (a new start whose last reward reads as yesterday's): refused, the count kept, no panel.
+		AttendRewardManager.instance.Initialize();
+		AttendRewardManager.instance.attendRewardDate = DateTime.Today.AddDays(-1);
+		Run(AttendRewardManager.instance.Coroutine_AttendRewardCheck());
+		Assert.Equal(1, AttendRewardManager.instance.attendCount);
+		Assert.False(PanelRoot.Contains<UIPanel_AttendRewardLoginEvent>());
+	}
 }

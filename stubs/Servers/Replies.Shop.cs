@@ -11,6 +11,8 @@ static partial class Replies
     partial class Account
     {
         public uint max_char_slot = 20;
+        public byte attend_count;
+        public DateTime attend_reward_date = DateTime.MinValue;                                     // the day's attendance reward taken
         public readonly Dictionary<int, int> gacha_runes = new Dictionary<int, int>();          // rune index -> count
         public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
         public readonly Dictionary<int, int> buffValues = new Dictionary<int, int>();
@@ -27,6 +29,7 @@ static partial class Replies
     }
 
     static readonly Dictionary<int, QuestEntry> questEntries = new Dictionary<int, QuestEntry>();
+    static readonly Dictionary<int, string> attendRewards = new Dictionary<int, string>();           // day -> mail item
 
     /// <summary>A Table_Shop_Info item as the server prices it.</summary>
     class ShopEntry
@@ -62,7 +65,7 @@ static partial class Replies
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
-    const int NickIsMine = 221530002, NickTaken = 221530003;
+    const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003;
 
     /// <summary>Reads the prices of Table_Shop_Info and the rune indexes of Table_Rune_Info (the rune draws' pool).</summary>
     internal static void LoadShop(string root)
@@ -83,6 +86,9 @@ static partial class Replies
                 goals = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestTask").Select(e => Int(e, "Goal")).ToArray(),
                 rewards = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestReward").Select(e => new[] { e.GetAttribute("Type"), e.GetAttribute("Value") }).ToArray(),
             };
+        attendRewards.Clear();
+        foreach (XmlElement day in Records(Path.Combine(tables, "Table_Attend_Reward.xml")))
+            attendRewards[Int(day, "Index")] = "{\"type\":" + Int(day, "Type") + ",\"index\":" + Int(day, "ItemIndex") + ",\"amount\":" + Int(day, "Amount") + "}";
         runeIndexes.Clear();
         foreach (XmlElement rune in Records(Path.Combine(tables, "Table_Rune_Info.xml")))
             runeIndexes.Add(Int(rune, "Index"));
@@ -253,6 +259,23 @@ static partial class Replies
                 account.purchases.TryGetValue(key, out times);
                 account.purchases[key] = times + 1;
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_USER_LEVEL_EXTENTION_RESET":
+                // The level points back for the function item's gems (the table's price, not the client's figure); no point is spent here,
+                // so the points answered are the user's (none are granted by this stand-in).
+                entry = shopItems.FirstOrDefault(i => i.tab == 3 && i.type == "UserLvExtensionReset");
+                if (entry == null) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_MAILBOX_EVENT_ATTEND_REWARD_C":
+                // The daily attendance: once a day, the next day's Table_Attend_Reward item sent by mail.
+                if (account.attend_reward_date.Date == DateTime.Today) { fail = AttendedToday; break; }
+                account.attend_count++;
+                account.attend_reward_date = DateTime.Now;
+                string attendItem;
+                if (attendRewards.TryGetValue(account.attend_count, out attendItem)) Post(Of(account.user_no), 0, attendItem, "Attend." + account.attend_count);
+                Set(output, "o_attended_cnt", account.attend_count);
                 break;
             case "P_NICK_NAME_CHECK":
                 // A new nickname (the name-change ticket's panel): not the user's own, not another user's.
