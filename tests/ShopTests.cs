@@ -70,13 +70,43 @@ public class ShopTests
 		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
 		Assert.Single(BuyHero_Info.instance.BuyHeroList);
 
-		// Ten with fewer gems than their price: the panel asks to buy gems instead, and nothing is spent.
-		Assert.True(Player_Info.instance.Gem < ten.Price);
+		// Ten more than the hero slots hold: the panel offers more slots instead; with the slots bought, fewer gems than
+		// the price: it asks to buy gems instead. Nothing is drawn.
+		UIPanel_Store store = Store();
+		if (heroes + 1 + ten.Quantity > Player_Info.instance.HeroSlotCount)
+		{
+			UITouchBlocker.Unlock();
+			store.Gacha_Hero(ten);
+			Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
+			Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+			while (heroes + 1 + ten.Quantity > Player_Info.instance.HeroSlotCount)
+				Run(ShopManager.instance.Coroutine_BuyHeroSlot());
+		}
+		uint left = Player_Info.instance.Gem;
+		Assert.True(left < ten.Price);
 		UITouchBlocker.Unlock();
-		Store().Gacha_Hero(ten);
+		store.Gacha_Hero(ten);
 		Assert.True(PanelRoot.Contains<UIPanel_Message_YesNo>());
 		Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+		Assert.Equal(left, Player_Info.instance.Gem);
+		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
+	}
+
+	[Fact]
+	public void RuneDrawSpendsTheTableGemsAndAddsTheRune()
+	{
+		Lobby();
+		TakeGemMail();
+		uint gems = Player_Info.instance.Gem;
+		Run(ShopManager.instance.Coroutine_CreateRuneGachaInfoList());
+		ShopItemInfo one = ShopManager.instance.RuneGachaInfoList.First(i => i.Quantity == 1);
+
+		Run(ShopManager.instance.Coroutine_BuyRune(one.Index));
+		Assert.True(ShopManager.instance.BuyRuneOK);
 		Assert.Equal(gems - (uint)one.Price, Player_Info.instance.Gem);
+		RuneInfo rune = Player_Info.instance.FindRune(ShopManager.instance.LastBuyRuneIndex);
+		Assert.NotNull(rune);
+		Assert.True(rune.newRune);
 	}
 
 	[Fact]

@@ -2,6 +2,7 @@
 // the game's code of that scene looks up. Scenes not reached yet build nothing but their name.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -129,7 +130,6 @@ public static partial class Scenes
 	public static void Wire(Component component)
 	{
 		Wire(component, true);
-		PrefabData(component);
 	}
 
 	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
@@ -146,6 +146,21 @@ public static partial class Scenes
 		if (!(component is MonoBehaviour) || (component.GetType().Assembly != typeof(UIPanel_Splash).Assembly && (depth == 0 || component.GetType().Assembly != typeof(UIPanel).Assembly)))
 			return;
 		GameObject owner = component.gameObject;
+		// Rows the prefabs hold: a grade icon's star sprites, one a grade (six for a hero, the grade icon's most; seven for a
+		// rune, its layouts), the strengthen panel's four small material images (five materials less the big slot's) and the
+		// hero popup's four effects an element (grades up to 3, 4, 5, 6).
+		var rows = new List<List<GameObject>>();
+		if (component is UIClassIcon) rows.Add(((UIClassIcon)component).StarList);
+		if (component is UIClassIcon_Rune) rows.Add(((UIClassIcon_Rune)component).StarList);
+		if (component is UIPanel_Strengthen) rows.Add(((UIPanel_Strengthen)component).SlotImageList);
+		UIPanel_HeroInfo_Popup popup = component as UIPanel_HeroInfo_Popup;
+		if (popup != null) rows.AddRange(new[] { popup.IceFXPreabs, popup.FireFXPreabs, popup.ElectricFXPreabs, popup.EarthFXPreabs });
+		foreach (List<GameObject> row in rows)
+			for (int i = row.Count; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
+			{
+				row.Add(Child(owner, "Row" + i, true));
+				row[i].AddComponent<UISprite>();
+			}
 		for (Type type = component.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -187,16 +202,29 @@ public static partial class Scenes
 						}
 					continue;
 				}
+				// A list item's OnClickItem: the item itself is its button, as the item prefab's collider is.
+				if (buttons && method.Name == "OnClickItem" && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
+				{
+					owner.AddComponent<BoxCollider>();
+					owner.AddComponent<UIButtonMessage>().functionName = method.Name;
+				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
-				// OnBtnClick_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
+				// OnBtnClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
 				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
-				if (!buttons || !(method.Name.StartsWith("OnClick_") || method.Name.StartsWith("OnCkick_") || method.Name.StartsWith("OnBtnClick_") || press || tab) || method.GetParameters().Length > 1)
+				// OnButton_X, On_Button_X: the buttons X, Button_X.
+				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
+				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1)
 					continue;
-				string name = tab ? method.Name.Substring(2) : method.Name.Substring(method.Name.IndexOf('_') + 1);
+				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
+				// A toggle field may spell its name in another case (Checkbox_Public for OnClick_CheckBox_Public).
+				if (existing == null && method.GetParameters().Length == 1)
+					foreach (Transform child in owner.transform)
+						if (string.Equals(child.name, name, StringComparison.OrdinalIgnoreCase))
+							existing = child;
 				if (toggled)
 				{
 					// A toggle's handler (OnClick_X(bool)): the checkbox X sends it its state; Radio_ and CheckBox_ (tab) toggles of a script are one group.
@@ -221,7 +249,7 @@ public static partial class Scenes
 					Button(owner, name, owner, method.Name).GetComponent<UIButtonMessage>().trigger = press ? UIButtonMessage.Trigger.OnPress : UIButtonMessage.Trigger.OnClick;
 				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
-					// A serialized field's object that is also the handler's button.
+					// A serialized field's object that is also the handler's button (GetComponents: a placeholder would make one).
 					existing.gameObject.AddComponent<BoxCollider>();
 					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
 					message.target = owner;
@@ -235,6 +263,7 @@ public static partial class Scenes
 		if (icons != null && icons.Count == 0)
 			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
 				icons.Add(Child(owner, "Icon" + i, false));
+		PrefabData(component);
 	}
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>

@@ -66,7 +66,7 @@ namespace UnityEngine
 				try
 				{
 					var prefab = new GameObject(name) { placeholder = true };
-					if (type == typeof(GameObject) && EngineHost.PrefabFiller != null && EngineHost.PrefabFiller(prefab)) prefab.placeholder = false;
+					if (EngineHost.PrefabFiller != null && EngineHost.PrefabFiller(prefab)) prefab.placeholder = false;
 					return prefab;
 				}
 				finally { EngineLoop.buildingAsset--; }
