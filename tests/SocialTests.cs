@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Net.WebSockets;
 using System.Text;
 using System.Threading;
@@ -11,14 +12,22 @@ using Xunit;
 /// <summary>The social jobs through their managers, as the panels call them, against the stand-in servers; each user signs in through the Patch scene.</summary>
 public class SocialTests
 {
-	/// <summary>A fresh guest (a new data folder) signed in through the Patch scene: guest login, nickname, Start, up to the community login; returns its nickname.</summary>
+	/// <summary>A fresh guest (a new data folder) signed in through the Patch scene: guest login, nickname, Start, up to the lobby; returns its nickname.</summary>
 	static string NewUser()
 	{
-		string nick = "So" + DateTime.Now.ToString("mmss");
+		string nick = "So" + DateTime.Now.ToString("mmss") + (++s_users);
 		string dir = DirOf(nick);
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 		PatchSignIn(dir, nick);
 		return nick;
+	}
+
+	static int s_users;
+
+	/// <summary>The program started again on a user's data folder: the same guest account signs in once more.</summary>
+	static void SignInAgain(string nick)
+	{
+		PatchSignIn(DirOf(nick), nick);
 	}
 
 	static void PatchSignIn(string dir, string nick)
@@ -38,13 +47,18 @@ public class SocialTests
 			seen[name] = DateTime.MinValue;
 			return true;
 		};
-		for (var end = DateTime.Now.AddSeconds(120); Application.loadedLevelName == "Splash" || Application.loadedLevelName == "Patch"; Frame())
+		// Up to the lobby, ready for clicks (the intro movie marked seen, as MoviePlayerManager reads it), so no scene change ends a manager's call.
+		for (var end = DateTime.Now.AddSeconds(120); !(Application.loadedLevelName == "Character_select" && LobbyTests.LobbyReady()); Frame())
 		{
 			Assert.True(DateTime.Now < end, "sign-in timed out in " + Application.loadedLevelName + "; shown: " + string.Join(" | ", UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text)));
 			if (ready("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
 			if (ready("Yes")) Commands.Execute("click Yes");
 			if (ready("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
-			if (ready("btn_Start")) Commands.Execute("click btn_Start");
+			if (ready("btn_Start"))
+			{
+				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
+				Commands.Execute("click btn_Start");
+			}
 		}
 		Run(CommunityManager.instance.isLogined ? Nothing() : CommunityManager.instance.Coroutine_CommunityRefresh());
 		Assert.True(CommunityManager.instance.isLogined);
@@ -74,6 +88,92 @@ public class SocialTests
 	{
 		yield return RootScript.StartRootCoroutine(coroutine);
 		done();
+	}
+
+	[Fact]
+	public void GuildNameTakenIsNotCreatedAndTheGuildIsFoundAndJoined()
+	{
+		string master = NewUser();
+		TakeGoldMail();
+		string name = "G" + master;
+		Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "hello", 0));
+		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+		Assert.Equal(name, GuildManager.instance.MyGuildInfo.guild_name);
+
+		string other = NewUser();
+		TakeGoldMail();
+		uint gold = Player_Info.instance.Gold;
+		Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "again", 0));
+		Assert.Equal((int)Result.ALREADY_EXISTS_CREW, GuildManager.instance.ErrorCode);
+		Assert.False(GuildManager.instance.guildBaseInfo.joined_Guild);
+		Assert.Equal(gold, Player_Info.instance.Gold);
+
+		Run(GuildManager.instance.Coroutine_Clan_Search(name));
+		Assert.Equal(name, GuildManager.instance.SearchGuildInfo.guild_name);
+		Run(GuildManager.instance.Coroutine_ApplyGuild(GuildManager.instance.SearchGuildInfo.guild_no));
+		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+		Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
+		Assert.Equal(new[] { master, other }.OrderBy(n => n), GuildManager.instance.GuildUserinfoList.Select(u => u.nick_name).OrderBy(n => n));
+	}
+
+	/// <summary>The new user's gold mail taken, as the mail panel's Get button does (a guild costs 10000 gold); then the lobby's chat is
+	/// connected (a guild's creation and joining enter its chat channel, WebSocketClient.Send needs the socket).</summary>
+	static void TakeGoldMail()
+	{
+		LobbyTests.RunUntil(() => (bool)typeof(WebSocketClient).GetField("connected", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(typeof(WebSocketClient).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)), 20);
+		Run(MailManager.instance.Coroutine_MailCheck());
+		long gold = MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":1,")).mail_no;
+		Run(MailManager.instance.Coroutine_GetPointReward(gold));
+	}
+
+	[Fact]
+	public void FriendRequestShowsOnTheOtherUserAndAcceptMakesFriends()
+	{
+		string a = NewUser();
+		string b = NewUser();
+		Run(CommunityManager.instance.Coroutine_UpdateFriendSerch(a));
+		long aNo = (long)typeof(CommunityManager).GetField("user_ID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CommunityManager.instance);
+		Assert.NotEqual(0L, aNo);
+		Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(aNo));
+		Assert.Contains(aNo, CommunityManager.instance.FriendSendedRequestList.Keys);
+
+		SignInAgain(a);
+		var request = CommunityManager.instance.FriendRequestList.Values.Single();
+		Assert.Equal(b, request.NickName);
+		Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(request.ID, 1));
+		Assert.Equal(b, CommunityManager.instance.FriendInfoList.Values.Single().NicName);
+	}
+
+	[Fact]
+	public void RankingsShowArenaScoresInOrder()
+	{
+		string low = NewUser();
+		long lowNo = Player_Info.instance.User_no;
+		NewUser();
+		ArenaRound(30);
+		ArenaRound(25);
+		long highNo = Player_Info.instance.User_no;
+		SignInAgain(low);
+		ArenaRound(20);
+
+		Run(RankingManager.instance.Coroutine_GetTopRank(RankingManager.eRankingType.Arena, 50, RankPeriod.WEEK));
+		var shown = RankingManager.instance.ArenaRankingInfoTotalList;
+		var high = shown.Single(r => r.user_no == highNo);
+		var mine = shown.Single(r => r.user_no == lowNo);
+		Assert.Equal(55, high.user_RankingPoint);
+		Assert.Equal(20, mine.user_RankingPoint);
+		Assert.True(high.user_Ranking < mine.user_Ranking);
+		Run(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Arena, RankPeriod.WEEK));
+		Assert.Equal(mine.user_Ranking, RankingManager.instance.MyRank);
+	}
+
+	/// <summary>An arena round won, as the arena panels and Level_Arena call it: a round (coin), the opponent, start, end with the rank points won.</summary>
+	static void ArenaRound(int rankPoint)
+	{
+		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_C(false));
+		Run(ArenaManager.instance.Coroutine_P_ARENA_BATTLE_USER_R(2));
+		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_START_U());
+		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_END_U(true, rankPoint, 0, 60));
 	}
 
 	[Fact]

@@ -122,13 +122,12 @@ static partial class Replies
             account.user_level = start;
         if (method.Contains("ROUND_END"))
         {
-            // The ranking scores: the arena's rank points won (added up) and the wave mission's rank point, with the
-            // client's opt (i_pub_data, RankingManager.GetRankingOpt: "version|hero|level|nick").
+            // The ranking scores: the arenas' rank points (the arena's own count, valid rounds only, read when ranked) and the
+            // wave mission's rank point, with the client's opt (i_pub_data, RankingManager.GetRankingOpt: "version|hero|level|nick").
             string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
             if (rank == null) return false;
             if (!scores.ContainsKey(rank)) scores[rank] = new Dictionary<long, string[]>();
-            string[] old;
-            long score = rank.EndsWith("battle_score") ? Number(input, "i_rank_point") + (scores[rank].TryGetValue(me, out old) ? long.Parse(old[0]) : 0) : Number(input, "i_now_rank_point");
+            long score = rank.EndsWith("battle_score") ? 0 : Number(input, "i_now_rank_point");
             string opt = Get(input, "i_pub_data") as string;
             scores[rank][me] = new[] { score.ToString(), string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
             return false;
@@ -617,6 +616,9 @@ static partial class Replies
     {
         Dictionary<long, string[]> table;
         if (!scores.TryGetValue((string)args[1], out table)) table = new Dictionary<long, string[]>();
+        // An arena's score is its rank point as Replies.Arena keeps it.
+        if (((string)args[1]).EndsWith("battle_score"))
+            table = table.ToDictionary(p => p.Key, p => new[] { (UserNo(p.Key) == null ? 0 : ((string)args[1] == "battle_score" ? UserNo(p.Key).arena : UserNo(p.Key).monster).rank_point).ToString(), p.Value[1] });
         var ranked = table.OrderByDescending(p => long.Parse(p.Value[0])).Select((p, i) => new { user = p.Key, rank = i + 1, score = p.Value[0], opt = p.Value[1] }).ToList();
         var shown = method == "GetTopRank" ? ranked.Take(Convert.ToInt32(args[3]))
             : method == "GetMyRank" ? ranked.Where(r => r.user == Convert.ToInt64(args[3]))
