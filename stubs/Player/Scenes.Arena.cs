@@ -1,23 +1,59 @@
-// The host's part: the arena stage's spawn points (Level_Arena), set by the level scene's Stage().
+// The host's part: the arena stages' spawn points (Level_Arena, Level_ArenaTagMode, Level_ArenaNet, Level_FriendMatch
+// for revenge, Level_MonsterArena), set by the level scene's Stage().
+using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>Level_Arena's six spawn points: the party on the near side facing forward, the opponent's party across from it facing back.</summary>
+	static readonly string[] SpawnSlots = { "Leader", "Party_1", "Party_2", "Party_3", "Party_4", "Party_5" };
+
+	/// <summary>
+	/// An arena stage's spawn points (the fields partySpawnPoint_X and enemySpawnPoint_X it has): the party in a row on
+	/// the near side facing forward, the opponent's party across from it facing back.
+	/// </summary>
 	static void ArenaSpawnPoints(Level level)
 	{
-		Level_Arena arena = level as Level_Arena;
-		if (arena == null)
-			return;
-		Transform[] party = { arena.partySpawnPoint_Leader, arena.partySpawnPoint_Party_1, arena.partySpawnPoint_Party_2 };
-		Transform[] enemy = { arena.enemySpawnPoint_Leader, arena.enemySpawnPoint_Party_1, arena.enemySpawnPoint_Party_2 };
-		for (int i = 0; i < party.Length; ++i)
+		for (int i = 0; i < SpawnSlots.Length; ++i)
 		{
-			float x = i == 0 ? 0 : (i == 1 ? -2 : 2);
-			party[i].position = new Vector3(x, 0, -4);
-			party[i].rotation = Quaternion.identity;
-			enemy[i].position = new Vector3(x, 0, 4);
-			enemy[i].rotation = Quaternion.Euler(0, 180, 0);
+			float x = (i % 2 == 1 ? -2 : 2) * ((i + 1) / 2);
+			SpawnPoint(level, "partySpawnPoint_" + SpawnSlots[i], new Vector3(x, 0, -4), Quaternion.identity);
+			SpawnPoint(level, "enemySpawnPoint_" + SpawnSlots[i], new Vector3(x, 0, 4), Quaternion.Euler(0, 180, 0));
+		}
+	}
+
+	static void SpawnPoint(Level level, string field, Vector3 position, Quaternion rotation)
+	{
+		FieldInfo info = level.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		Transform point = info == null ? null : info.GetValue(level) as Transform;
+		if (point == null)
+			return;
+		point.position = position;
+		point.rotation = rotation;
+	}
+
+	/// <summary>
+	/// The real-time arena's unit prefabs (blank art): NetPlayer (the local hero, Avatar_NetPlayer), NetUnit (the other
+	/// player's heroes, Avatar_NetUnit), NetMarionette; each with its own states and, for the states it has none of
+	/// (NetPlayer stands, moves and dies as a unit does), the unit's; one state a name.
+	/// </summary>
+	static void NetUnitPrefabs()
+	{
+		// Their HUD prefab carries the net HUD (Avatar_Net reads it as UI_NetAvatarHUD).
+		Resources.Load<GameObject>("Prefabs/UI/UI_NetAvatarHUD").GetComponent<UI_NetAvatarHUD>();
+		foreach (string unit in new[] { "NetPlayer", "NetUnit", "NetMarionette" })
+		{
+			GameObject prefab = Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit);
+			prefab.GetComponent(typeof(Avatar).Assembly.GetType("Avatar_" + unit));
+			foreach (string prefix in new[] { "AvatarState_" + unit + "_", "AvatarState_Unit_" })
+				foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith(prefix) && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.Name))
+				{
+					AvatarState state = (AvatarState)Activator.CreateInstance(stateType, true);
+					if (prefab.GetComponents<AvatarState>().Any(c => c.ToString() == state.ToString()))
+						continue;
+					StatePriority((AvatarState)prefab.AddComponent(stateType));
+				}
 		}
 	}
 }

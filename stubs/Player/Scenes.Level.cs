@@ -29,8 +29,10 @@ public static partial class Scenes
 			prefab.GetComponent<Avatar_Unit>();
 			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
 				if (!prefab.GetComponents(stateType).Any(c => c.GetType() == stateType))
-					prefab.AddComponent(stateType);   // the exact type: some states derive from the Skill state
+					StatePriority((AvatarState)prefab.AddComponent(stateType));   // the exact type: some states derive from the Skill state
 		}
+
+		NetUnitPrefabs();
 
 		GameObject root = new GameObject("SceneState_Level");
 		root.SetActive(false);
@@ -52,6 +54,17 @@ public static partial class Scenes
 		if (AudioManager.instance == null)
 			new GameObject("AudioManager").AddComponent<AudioManager>();
 		root.SetActive(true);
+	}
+
+	// The prefabs' state priorities (a state takes over only from a lower one, Avatar.isChangeState): standing, moving,
+	// attacking, casting, being hit, thrown, stunned, dying. Moving and the combo take over from themselves (a new target, the next hit).
+	static readonly string[] StateOrder = { "Idle SpecialIdle", "MoveToPosition Cheer Animation", "ComboAttack", "Skill", "NoCancel", "damage damagelow", "damagehigh", "knockback forcenetknockback", "stun", "Dead DemageDead" };
+
+	static void StatePriority(AvatarState state)
+	{
+		string name = state.ToString();
+		state.priority = Array.FindIndex(StateOrder, names => names.Split(' ').Contains(name));
+		state.overrideSameState = name == "MoveToPosition" || name == "ComboAttack";
 	}
 
 	/// <summary>A camera with the battle camera script and its views: 0, 1 play, 1 fail, 2 clear.</summary>
@@ -103,6 +116,7 @@ public static partial class Scenes
 		Stage_Info stage = StartLevel_Info.recordStageInfo;
 		if (stage != null && stage.Index == 100000) return "Level_Tutorial";
 		if (StartLevel_Info.monsterArenaMode) return "Level_MonsterArena";
+		if (StartLevel_Info.arenaNetMode) return "Level_ArenaNet";
 		if (StartLevel_Info.friendMatchMode || StartLevel_Info.revengeMode) return "Level_FriendMatch";
 		if (StartLevel_Info.arenaMode) return "Level_Arena";
 		if (StartLevel_Info.towerMode) return "Level_Tower";

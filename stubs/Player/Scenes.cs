@@ -150,6 +150,17 @@ public static partial class Scenes
 					continue;
 				object value = field.GetValue(component);
 				Type fieldType = field.FieldType;
+				// A prefab's array or list of parts holds as many as the prefab has (PrefabSlots), each a part.
+				int slots;
+				if (PrefabSlots.TryGetValue(type.Name + "." + field.Name, out slots) && (value == null || ((System.Collections.ICollection)value).Count == 0))
+				{
+					Type element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
+					Array parts = Array.CreateInstance(element, slots);
+					for (int i = 0; i < slots; ++i)
+						parts.SetValue(element == typeof(GameObject) ? (object)Blank(owner, field.Name + "_" + i) : Part(owner, field.Name + "_" + i, element, buttons, depth), i);
+					field.SetValue(component, fieldType.IsArray ? parts : Activator.CreateInstance(fieldType, parts));
+					continue;
+				}
 				// The slots of an array of parts (made with empty places) hold parts too.
 				if (value is Component[] && depth < 3)
 					for (int i = 0; i < ((Array)value).Length; ++i)
@@ -159,7 +170,8 @@ public static partial class Scenes
 					continue;
 				if (fieldType == typeof(GameObject))
 					field.SetValue(component, Blank(owner, field.Name));
-				else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
+				// (An avatar is the level's, handed to the script by the code, never a part of a prefab.)
+				else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && !typeof(Avatar).IsAssignableFrom(fieldType))
 					field.SetValue(component, Part(owner, field.Name, fieldType, buttons, depth));
 				else if (fieldType == typeof(string))
 					field.SetValue(component, string.Empty);
@@ -191,6 +203,23 @@ public static partial class Scenes
 		}
 	}
 
+	/// <summary>
+	/// The number of parts in a prefab's array or list ("Type.field"), as the code that indexes them needs: a hero's
+	/// stars (ClassMax, 6 in Table_Hero_Info), the competition modes' eight and the real-time modes' two button textures; the real-time arena's pick panel, three
+	/// heroes in each of the four party groups of each side and the three picked heroes of each side.
+	/// </summary>
+	static readonly Dictionary<string, int> PrefabSlots = new Dictionary<string, int>
+	{
+		{ "UIClassIcon.StarList", 6 },
+		{ "UIPanel_CompetitionMode_Popup.m_textureList", 8 },
+		{ "UIPanel_RealTimePVPEnter.m_textureList", 2 },
+		{ "UIPanel_BattleArenaNetReady.m_PartyAll1", 3 }, { "UIPanel_BattleArenaNetReady.m_PartyAll2", 3 },
+		{ "UIPanel_BattleArenaNetReady.m_PartyAll3", 3 }, { "UIPanel_BattleArenaNetReady.m_PartyAll4", 3 },
+		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll1", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll2", 3 },
+		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll3", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll4", 3 },
+		{ "UIPanel_BattleArenaNetReady.m_MyParty", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyParty", 3 },
+	};
+
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>
 	static GameObject Blank(GameObject parent, string name)
 	{
@@ -203,7 +232,8 @@ public static partial class Scenes
 	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
-		for (Transform above = owner.transform; above != null; above = above.parent)
+		// Every object has a Transform: a Transform field is a child of its own (a spawn point, an anchor).
+		for (Transform above = type == typeof(Transform) ? null : owner.transform; above != null; above = above.parent)
 			// GetComponents: a placeholder's GetComponent would add the part to the placeholder itself.
 			if (above.gameObject.GetComponents(type).Length > 0)
 				return above.gameObject.GetComponents(type)[0];
