@@ -241,4 +241,111 @@ public class ArenaTests
 		Assert.Equal(new Vector3(4, 0, 5), unit.MoveDestination);
 		Assert.Equal(player.transform.localRotation, unit.transform.localRotation);
 	}
+
+	/// <summary>The error popups a call would show: the refused calls' o_result.</summary>
+	class Refusals : WebServiceHelper
+	{
+		public readonly List<int> results = new List<int>();
+		public override void ShowWaiting() { }
+		public override void ShowTimeout() { }
+		public override void ShowRequestFailed(int code) { results.Add(code); }
+		public override bool IsWaitingPopup() { return false; }
+		public override void ClearPopup() { }
+		public override void HandleLogicError<TOutput>(TOutput output) { results.Add((int)output.GetType().GetProperty("o_result").GetValue(output, null)); }
+	}
+
+	/// <summary>Runs a manager's call as the panels do (a root coroutine) until it has finished.</summary>
+	static void Call(System.Collections.IEnumerator call)
+	{
+		bool done = false;
+		RootScript.StartRootCoroutine(Then(call, () => done = true));
+		Frames(() => done, call.GetType().Name);
+	}
+
+	static System.Collections.IEnumerator Then(System.Collections.IEnumerator call, Action after)
+	{
+		yield return RootScript.StartRootCoroutine(call);
+		after();
+	}
+
+	static void Frames(Func<bool> done, string what)
+	{
+		for (int frame = 0; frame < 400 && !done(); ++frame)
+		{
+			EngineHost.RunFrame(0.05f);
+			Thread.Sleep(5);
+		}
+		Assert.True(done(), "no reply to " + what);
+	}
+
+	/// <summary>Signs a guest in and makes its session the one the calls carry; its user number.</summary>
+	static long SignIn(string id)
+	{
+		var auth = new WebServiceFacade<Lemon.Model.API.Auth>();
+		var call = CryptoFacade.EncryptCallServiceEx<o_user_login_v20, i_user_login_v14, Lemon.Model.API.Auth>(
+			auth, auth.Service.P_USER_LOGIN, auth.Service.BeginSP_CALL_RAW, auth.Service.EndSP_CALL_RAW,
+			new i_user_login_v14 { i_platform_user_id = id, i_platform_type = 1, i_phone_num = string.Empty, i_os_type = SystemValue.os });
+		Frames(() => call.Value != null, "P_USER_LOGIN");
+		var login = call.Value;
+		CryptoFacade.InitializeSession(login.o_session_no);
+		Player_Info.instance.User_no = login.o_user_login_info.user_no;
+		return Player_Info.instance.User_no;
+	}
+
+	/// <summary>
+	/// The asynchronous arena's round as the arena and ready panels and Level_Arena run it through ArenaManager: the
+	/// opponent is the other account with its party; a won round end brings back the points and counts and puts the
+	/// attacker in the weekly ranking; the defender reads the lost defence as a revenge entry, once.
+	/// </summary>
+	[Fact]
+	public void ArenaRoundEndSendsTheResultAndTheRankingAndTheDefenderSeeIt()
+	{
+		EngineHost.Reset();
+		string root = Program.FindRoot();
+		Program.Setup(root);
+		StandInServers.Start(root);
+		EngineHost.LoadFirstScene("ArenaTest");
+		new GameObject("RootScript").AddComponent<RootScript>();
+		var refusals = new Refusals();
+		RootScript.RegisterWebServiceHelper(refusals);
+		CryptoFacade.InitializeCrypto(new WebServiceFacade<Lemon.Model.API.Auth>().Service.PUB_KEY());
+		string tag = DateTime.Now.Ticks.ToString();
+		long defender = SignIn("arena-defender-" + tag);
+		long attacker = SignIn("arena-attacker-" + tag);
+		ArenaManager arena = new ArenaManager();
+
+		Call(arena.Coroutine_P_ARENA_ROUND_C(false));
+		Assert.NotEqual(0, arena.Arena_no);
+		Assert.Equal(9, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Arena).Current);
+		// Each search answers the next account with a party (others of this test process come first).
+		for (int search = 0; search < 50 && (arena.EnemyUserInfo == null || arena.EnemyUserInfo.o_target_user_no != defender); ++search)
+			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(2));
+		Assert.Equal(defender, arena.EnemyUserInfo.o_target_user_no);
+		Assert.Equal(3, arena.EnemyUserInfo.character_info_list.Length);
+		Call(arena.Coroutine_P_ARENA_ROUND_START_U());
+		Call(arena.Coroutine_P_ARENA_ROUND_END_U(true, 24, 10, 60));
+		Assert.Equal(24, (int)Player_Info.instance.Arena_rank_point);
+		Assert.Equal(1, (int)Player_Info.instance.Arena_win_count);
+		Assert.Equal(1, (int)Player_Info.instance.Arena_win_cnt_acc);
+		Call(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Arena, RankPeriod.WEEK));
+		Assert.True(RankingManager.instance.MyRank >= 1);
+		Assert.Empty(refusals.results);
+		// The same round cannot be ended twice.
+		Call(arena.Coroutine_P_ARENA_ROUND_END_U(true, 24, 10, 60));
+		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
+		Assert.Equal(24, (int)Player_Info.instance.Arena_rank_point);
+
+		SignIn("arena-defender-" + tag);
+		arena.Initialize();
+		Call(arena.Coroutine_P_ARENA_BATTLE_RECORD_R());
+		Assert.Equal(attacker, arena.RevengeList.Single().battle_record.attack_user_no);
+		Assert.Equal(1, arena.RevengeList.Single().battle_record.defeat_flag);
+		Call(arena.Coroutine_P_ARENA_REVENGE_START_U(arena.RevengeList[0].battle_record.seq_no, attacker, 1));
+		Assert.Equal(3, arena.RevengeUserInfo.char_infos.Length);
+		arena.Initialize();
+		Call(arena.Coroutine_P_ARENA_BATTLE_RECORD_R());
+		Assert.Empty(arena.RevengeList);
+		RootScript.RegisterWebServiceHelper(new DefaultWebServiceHelper());
+	}
 }
+

@@ -170,8 +170,8 @@ public static partial class Scenes
 					continue;
 				if (fieldType == typeof(GameObject))
 					field.SetValue(component, Blank(owner, field.Name));
-				// (An avatar is the level's, handed to the script by the code, never a part of a prefab.)
-				else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && !typeof(Avatar).IsAssignableFrom(fieldType))
+				// (An avatar and its HUD are the level's, made and handed over by the code, never parts of a prefab.)
+				else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && !typeof(Avatar).IsAssignableFrom(fieldType) && !typeof(UI_AvatarHUD).IsAssignableFrom(fieldType))
 					field.SetValue(component, Part(owner, field.Name, fieldType, buttons, depth));
 				else if (fieldType == typeof(string))
 					field.SetValue(component, string.Empty);

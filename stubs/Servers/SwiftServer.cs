@@ -27,7 +27,7 @@ public static class SwiftServer
         // match server
         public uint Kind; public long Friend; public Pair Pair; public bool Acked;
         // play server
-        public Room Room; public byte[] EnterRoom; public bool Infos, Loaded, Motion; public long Damage = -1;
+        public Room Room; public byte[] EnterRoom; public bool Infos, Loaded, Motion; public long Damage = -1; public int Relayed;
     }
 
     class Pair { public Session A, B; public long Since; }
@@ -396,6 +396,7 @@ public static class SwiftServer
         {
             case Code.Play.NN_BroadcastExceptMe:
             case Code.Play.NN_BanPick:
+                if (reader.Code == Code.Play.NN_BroadcastExceptMe) session.Relayed++;
                 ToRoom(session, Relay(reader.Code, payload), true);
                 break;
             case Code.Play.NN_Broadcast:
@@ -460,6 +461,8 @@ public static class SwiftServer
     {
         if (room.Ended) return;
         room.Ended = true;
+        Console.WriteLine("[Swift] room ended: " + (winner == null ? "draw" : "user " + winner.User + " wins") + "; battle packets relayed: "
+            + string.Join(", ", room.Entered.Select(s => "user " + s.User + " " + s.Relayed)));
         if (winner == null && loser == null)
         {
             foreach (var s in room.Entered) Send(s, Code.Play.SN_Draw);
