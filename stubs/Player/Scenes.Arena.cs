@@ -34,26 +34,29 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The real-time arena's unit prefabs (blank art): NetPlayer (the local hero, Avatar_NetPlayer), NetUnit (the other
-	/// player's heroes, Avatar_NetUnit), NetMarionette; each with its own states and, for the states it has none of
-	/// (NetPlayer stands, moves and dies as a unit does), the unit's; one state a name.
+	/// The real-time arena's unit prefabs (blank art) as they are made: NetPlayer (the local hero, Avatar_NetPlayer), NetUnit
+	/// (the other player's heroes, Avatar_NetUnit), NetMarionette; each with its own states and, for the states it has none of
+	/// (NetPlayer stands, moves and dies as a unit does), the unit's; one state a name, with the unit states' priorities. Their
+	/// HUD prefab carries the net HUD (Avatar_Net reads it as UI_NetAvatarHUD).
 	/// </summary>
-	static void NetUnitPrefabs()
+	static void ArenaPrefab(GameObject prefab)
 	{
-		// Their HUD prefab carries the net HUD (Avatar_Net reads it as UI_NetAvatarHUD).
-		Resources.Load<GameObject>("Prefabs/UI/UI_NetAvatarHUD").GetComponent<UI_NetAvatarHUD>();
-		foreach (string unit in new[] { "NetPlayer", "NetUnit", "NetMarionette" })
-		{
-			GameObject prefab = Resources.Load<GameObject>("Prefabs/Avatar/Units/" + unit);
-			prefab.GetComponent(typeof(Avatar).Assembly.GetType("Avatar_" + unit));
-			foreach (string prefix in new[] { "AvatarState_" + unit + "_", "AvatarState_Unit_" })
-				foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith(prefix) && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.Name))
-				{
-					AvatarState state = (AvatarState)Activator.CreateInstance(stateType, true);
-					if (prefab.GetComponents<AvatarState>().Any(c => c.ToString() == state.ToString()))
-						continue;
-					StatePriority((AvatarState)prefab.AddComponent(stateType));
-				}
-		}
+		if (prefab.name == "UI_NetAvatarHUD")
+			prefab.GetComponent<UI_NetAvatarHUD>();
+		if (prefab.name != "NetPlayer" && prefab.name != "NetUnit" && prefab.name != "NetMarionette")
+			return;
+		prefab.GetComponent(typeof(Avatar).Assembly.GetType("Avatar_" + prefab.name));
+		foreach (string prefix in new[] { "AvatarState_" + prefab.name + "_", "AvatarState_Unit_" })
+			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith(prefix) && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract).OrderBy(t => t.Name))
+			{
+				string name = ((AvatarState)Activator.CreateInstance(stateType, true)).ToString();
+				if (prefab.GetComponents<AvatarState>().Any(c => c.ToString() == name))
+					continue;
+				AvatarState state = (AvatarState)prefab.AddComponent(stateType);
+				int priority;
+				StatePriorities.TryGetValue(name.ToLowerInvariant(), out priority);
+				state.priority = priority;
+				state.overrideSameState = StateOverrides.Contains(name.ToLowerInvariant());
+			}
 	}
 }

@@ -28,7 +28,7 @@ static partial class Replies
     partial class Account
     {
         public readonly ArenaState arena = new ArenaState(), monster = new ArenaState();
-        public int honor_point;
+        public int honor_point;   // also spent by the hero jobs (Replies.Heroes.cs)
         public string victory_message = string.Empty;
         public long revenge_seq;
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
