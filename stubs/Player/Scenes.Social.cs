@@ -13,6 +13,50 @@ public static partial class Scenes
 			mark.IsBackIcon = true;
 
 		ToggleArrays(component);
+		// A hero's grade row holds its six stars (UIClassIcon: "with 6 stars 30 wide").
+		UIClassIcon stars = component as UIClassIcon;
+		if (stars != null && stars.StarList.Count == 0)
+			for (int i = 0; i < 6; ++i)
+				stars.StarList.Add(Child(stars.gameObject, "Star" + i, true));
+		if (stars != null)
+			foreach (GameObject star in stars.StarList)
+				if (star.GetComponent<UISprite>() == null) star.AddComponent<UISprite>();
+		// A chat row's name labels are touched (their collider is fitted to the name).
+		UIChattingNewRow row = component as UIChattingNewRow;
+		if (row != null)
+			foreach (UILabel name in new[] { row.Label_ItemUserName, (UILabel)typeof(UIChattingNewRow).GetField("Label_PlainUserName", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(row) })
+				if (name != null && name.GetComponent<BoxCollider>() == null)
+					name.gameObject.AddComponent<BoxCollider>();
+		// The visit menu's three button places (hero, friend request, guild).
+		UIPanel_BottomMenu_Visit visit = component as UIPanel_BottomMenu_Visit;
+		if (visit != null && visit.button_positions.Length == 0)
+			visit.button_positions = Enumerable.Range(0, 3).Select(i => Child(visit.gameObject, "button_position" + i, true).transform).ToArray();
+		// The community panel's tabs are one group; its friend list and request tabs carry their grids.
+		UIPanel_Community community = component as UIPanel_Community;
+		if (community != null)
+		{
+			Transform tabs = Child(community.gameObject, "Tabs", true).transform;
+			foreach (UICheckbox tab in new[] { community.Button_kakaoFriends, community.Button_kakaoFriendsInvite, community.Button_GameFriends, community.Button_GameFriendsRequest, community.Button_kakaoFriendsLinkInvite })
+			{
+				tab.transform.parent = tabs;
+				tab.radioButtonRoot = tabs;
+			}
+			community.GameFriends.GetComponent<UIGrid_FriendList>();
+			community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
+		}
+		// A recommended player's row shows the name in its Label_Name.
+		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
+		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)
+			Child(requests.RecommandPrefab, "Label_Name", true).AddComponent<UILabel>();
+		// The nickname to search for is typed into the input whose label Serch_Name is.
+		if (requests != null && requests.Serch_Name.GetComponent<UIInput>() == null)
+			requests.Serch_Name.gameObject.AddComponent<UIInput>().label = requests.Serch_Name;
+		// The chat panel's input sends its text to the panel (OnSubmit).
+		if (component is UIPanel_Chatting)
+		{
+			UIInput input = (UIInput)typeof(UIPanel_Chatting).GetField("input_Message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+			input.eventReceiver = component.gameObject;
+		}
 		// The guild screen's tabs (eTAB_INDEX order) each show one part.
 		if (component is UIPanel_Guild_Info)
 		{
@@ -22,6 +66,10 @@ public static partial class Scenes
 			{
 				funcs[i] = (UIPanel_Guild_Info.GuildTabFunction)Part(component.gameObject, parts[i].Name, parts[i], true, 0);
 				ToggleArrays(funcs[i]);
+				// The member tabs are TotalScore, Attend, JoinWaiting (eTAB_TYPE); OnTab_Weekly_Score is no tab of them.
+				if (funcs[i] is UIGuild_Member_Renewal)
+					typeof(UIGuild_Member_Renewal).GetField("m_Tabs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(funcs[i],
+						new[] { "Tab_Total_Score", "Tab_Attendence_Score", "Tab_Join_Waiting" }.Select(n => funcs[i].transform.Find("Tab/" + n).GetComponent<UICheckbox>()).ToArray());
 				funcs[i].gameObject.SetActive(false);
 			}
 			typeof(UIPanel_Guild_Info).GetField("m_tab_funcs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, funcs);
