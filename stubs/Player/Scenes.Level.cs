@@ -59,7 +59,8 @@ public static partial class Scenes
 			unit.avatarHUD = null;
 			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
 			{
-				AvatarState state = (AvatarState)prefab.GetComponent(stateType);
+				// The exact type (GetComponent would take a state derived from it: the damage states derive from the skill state).
+				AvatarState state = (AvatarState)(prefab.GetComponents(stateType).FirstOrDefault(c => c.GetType() == stateType) ?? prefab.AddComponent(stateType));
 				int priority;
 				StatePriorities.TryGetValue(state.ToString().ToLowerInvariant(), out priority);
 				state.priority = priority;
