@@ -64,7 +64,8 @@ public static partial class Scenes
 			unit.avatarHUD = null;
 			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
 			{
-				AvatarState state = (AvatarState)prefab.GetComponent(stateType);
+				// The exact type (GetComponent would take a state derived from it: the damage states derive from the skill state).
+				AvatarState state = (AvatarState)(prefab.GetComponents(stateType).FirstOrDefault(c => c.GetType() == stateType) ?? prefab.AddComponent(stateType));
 				int priority;
 				StatePriorities.TryGetValue(state.ToString().ToLowerInvariant(), out priority);
 				state.priority = priority;
@@ -130,6 +131,7 @@ public static partial class Scenes
 			prefab.GetComponent<UIPanel_Level_Clear>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
 		if (prefab.name == "LevelFailPanel")
 			prefab.GetComponent<UIPanel_Level_Fail>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
+		ArenaPrefab(prefab);
 		if (string.Equals(prefab.name, "UI_HUD_Gold", StringComparison.OrdinalIgnoreCase))
 			// The coin's sprite, which its animator plays.
 			prefab.GetComponent<UI_HUD_Gold>().goldSpriteAnimator.gameObject.AddComponent<tk2dSprite>();
@@ -164,7 +166,7 @@ public static partial class Scenes
 	static readonly Dictionary<string, int> StatePriorities = new Dictionary<string, int>
 	{
 		{ "idle", 0 }, { "specialidle", 10 }, { "cheer", 10 }, { "animation", 10 }, { "movetoposition", 50 }, { "comboattack", 200 },
-		{ "skill", 300 }, { "damagelow", 350 }, { "damage", 350 }, { "damagehigh", 400 }, { "knockback", 450 }, { "stun", 500 },
+		{ "skill", 300 }, { "damagelow", 350 }, { "damage", 350 }, { "damagehigh", 400 }, { "knockback", 450 }, { "forcenetknockback", 450 }, { "stun", 500 },
 		{ "nocancel", 600 }, { "demagedead", 900 }, { "dead", 1000 },
 	};
 
@@ -220,6 +222,7 @@ public static partial class Scenes
 		Stage_Info stage = StartLevel_Info.recordStageInfo;
 		if (stage != null && stage.Index == 100000) return "Level_Tutorial";
 		if (StartLevel_Info.monsterArenaMode) return "Level_MonsterArena";
+		if (StartLevel_Info.arenaNetMode) return "Level_ArenaNet";
 		if (StartLevel_Info.friendMatchMode || StartLevel_Info.revengeMode) return "Level_FriendMatch";
 		if (StartLevel_Info.arenaMode) return "Level_Arena";
 		if (StartLevel_Info.towerMode) return "Level_Tower";
