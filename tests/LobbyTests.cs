@@ -21,10 +21,10 @@ public class LobbyTests
 	}
 
 	/// <summary>A fresh guest signs in through the Patch scene into the lobby; the intro movie is marked seen, as MoviePlayerManager reads it.</summary>
-	internal static void ToLobby()
+	internal static void ToLobby(string dir = null, string nick = "Lobby01")
 	{
 		string root = Program.FindRoot();
-		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
+		dir = dir ?? Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
 		Restart.Program(root, dir);
 		StandInServers.Start(root);
 		EngineHost.LoadFirstScene("Splash");
@@ -43,7 +43,7 @@ public class LobbyTests
 		{
 			if (once("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
 			if (once("Yes")) Commands.Execute("click Yes");
-			if (once("input_NicName")) { Commands.Execute("type input_NicName Lobby01"); Commands.Execute("click Button_OK"); }
+			if (once("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
 			if (once("btn_Start"))
 			{
 				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);

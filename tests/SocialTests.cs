@@ -32,34 +32,8 @@ public class SocialTests
 
 	static void PatchSignIn(string dir, string nick)
 	{
-		string root = Program.FindRoot();
-		Restart.Program(root, dir);
-		StandInServers.Start(root);
-		EngineHost.LoadFirstScene("Splash");
-		// Each step as the Player's typed commands take it: once its object has been shown for a second.
-		var seen = new System.Collections.Generic.Dictionary<string, DateTime>();
-		Func<string, bool> ready = name =>
-		{
-			DateTime since;
-			if (GameObject.Find(name) == null) { seen.Remove(name); return false; }
-			if (!seen.TryGetValue(name, out since)) seen[name] = since = DateTime.Now;
-			if (since == DateTime.MinValue || DateTime.Now < since.AddSeconds(1)) return false;
-			seen[name] = DateTime.MinValue;
-			return true;
-		};
-		// Up to the lobby, ready for clicks (the intro movie marked seen, as MoviePlayerManager reads it), so no scene change ends a manager's call.
-		for (var end = DateTime.Now.AddSeconds(120); !(Application.loadedLevelName == "Character_select" && LobbyTests.LobbyReady()); Frame())
-		{
-			Assert.True(DateTime.Now < end, "sign-in timed out in " + Application.loadedLevelName + "; shown: " + string.Join(" | ", UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.gameObject.activeInHierarchy).Select(l => l.text)));
-			if (ready("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
-			if (ready("Yes")) Commands.Execute("click Yes");
-			if (ready("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
-			if (ready("btn_Start"))
-			{
-				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
-				Commands.Execute("click btn_Start");
-			}
-		}
+		// Up to the lobby, ready for clicks, so no scene change ends a manager's call.
+		LobbyTests.ToLobby(dir, nick);
 		Run(CommunityManager.instance.isLogined ? Nothing() : CommunityManager.instance.Coroutine_CommunityRefresh());
 		Assert.True(CommunityManager.instance.isLogined);
 		Assert.Equal(nick, Player_Info.instance.NicName);

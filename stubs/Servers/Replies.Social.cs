@@ -332,9 +332,14 @@ static partial class Replies
                         Set(hero, "char_index", attached.index);
                         Set(hero, "char_level", 1);
                     }
-                if (attached.type == (int)AttachedItemJson.E_Type.RuneIndex) Set(output, "made_runes", new[] { attached.index });
+                if (attached.type == (int)AttachedItemJson.E_Type.RuneIndex)
+                {
+                    AddRunes(account, attached.index, attached.amount);
+                    Set(output, "made_runes", new[] { attached.index });
+                }
                 Set(output, "o_cur_money", account.money);
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                Set(output, "o_cur_honor_point", account.honor_point);
                 Set(output, "o_cur_friendship_point", my.friendship);
                 Set(output, "o_cur_playcoin", my.play_coin);
                 Set(output, "o_passed_sec", 86400);
