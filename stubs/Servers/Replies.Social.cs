@@ -116,10 +116,6 @@ static partial class Replies
         if (account == null) return false;
         long me = account.user_no;
         var my = Of(me);
-        // A fixture of the stand-in's accounts: STANDIN_START_LEVEL, when set, is a new account's user level (for the guild's level rule).
-        uint start;
-        if (method == "P_MEMBER_LOGIN" && account.user_level == 1 && account.user_exp == 0 && uint.TryParse(Environment.GetEnvironmentVariable("STANDIN_START_LEVEL"), out start))
-            account.user_level = start;
         if (method.Contains("ROUND_END"))
         {
             // The ranking scores: the arenas' rank points (the arena's own count, valid rounds only, read when ranked) and the
