@@ -70,13 +70,43 @@ public class ShopTests
 		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
 		Assert.Single(BuyHero_Info.instance.BuyHeroList);
 
-		// Ten with fewer gems than their price: the panel asks to buy gems instead, and nothing is spent.
-		Assert.True(Player_Info.instance.Gem < ten.Price);
+		// Ten more than the hero slots hold: the panel offers more slots instead; with the slots bought, fewer gems than
+		// the price: it asks to buy gems instead. Nothing is drawn.
+		UIPanel_Store store = Store();
+		if (heroes + 1 + ten.Quantity > Player_Info.instance.HeroSlotCount)
+		{
+			UITouchBlocker.Unlock();
+			store.Gacha_Hero(ten);
+			Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
+			Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+			while (heroes + 1 + ten.Quantity > Player_Info.instance.HeroSlotCount)
+				Run(ShopManager.instance.Coroutine_BuyHeroSlot());
+		}
+		uint left = Player_Info.instance.Gem;
+		Assert.True(left < ten.Price);
 		UITouchBlocker.Unlock();
-		Store().Gacha_Hero(ten);
+		store.Gacha_Hero(ten);
 		Assert.True(PanelRoot.Contains<UIPanel_Message_YesNo>());
 		Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+		Assert.Equal(left, Player_Info.instance.Gem);
+		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
+	}
+
+	[Fact]
+	public void RuneDrawSpendsTheTableGemsAndAddsTheRune()
+	{
+		Lobby();
+		TakeGemMail();
+		uint gems = Player_Info.instance.Gem;
+		Run(ShopManager.instance.Coroutine_CreateRuneGachaInfoList());
+		ShopItemInfo one = ShopManager.instance.RuneGachaInfoList.First(i => i.Quantity == 1);
+
+		Run(ShopManager.instance.Coroutine_BuyRune(one.Index));
+		Assert.True(ShopManager.instance.BuyRuneOK);
 		Assert.Equal(gems - (uint)one.Price, Player_Info.instance.Gem);
+		RuneInfo rune = Player_Info.instance.FindRune(ShopManager.instance.LastBuyRuneIndex);
+		Assert.NotNull(rune);
+		Assert.True(rune.newRune);
 	}
 
 	[Fact]
@@ -223,5 +253,22 @@ public class ShopTests
 		Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed02"));
 		Assert.False(MailManager.instance.namechangeok);
 		Assert.Equal("Renamed01", Player_Info.instance.NicName);
+	}
+
+	[Fact]
+	public void AttendanceMailsTheDaysTableRewardOnceADay()
+	{
+		Lobby();
+		// The lobby's entry asked for the day's attendance (its panel closed by the sign-in): day 1 of Table_Attend_Reward.
+		Assert.Equal(1, AttendRewardManager.instance.attendCount);
+		Run(MailManager.instance.Coroutine_MailCheck());
+		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string == "{\"type\":1,\"index\":0,\"amount\":1000}");
+
+		// Asked again the same day (a new start whose last reward reads as yesterday's): refused, the count kept, no panel.
+		AttendRewardManager.instance.Initialize();
+		AttendRewardManager.instance.attendRewardDate = DateTime.Today.AddDays(-1);
+		Run(AttendRewardManager.instance.Coroutine_AttendRewardCheck());
+		Assert.Equal(1, AttendRewardManager.instance.attendCount);
+		Assert.False(PanelRoot.Contains<UIPanel_AttendRewardLoginEvent>());
 	}
 }
