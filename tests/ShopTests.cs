@@ -93,17 +93,16 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void RuneDrawSpendsTheTableGemsAndAddsTheRune()
+	public void RuneDrawSpendsTheTableHonorAndAddsTheRune()
 	{
 		Lobby();
-		TakeGemMail();
-		uint gems = Player_Info.instance.Gem;
+		int honor = Player_Info.instance.Honor_point;
 		Run(ShopManager.instance.Coroutine_CreateRuneGachaInfoList());
-		ShopItemInfo one = ShopManager.instance.RuneGachaInfoList.First(i => i.Quantity == 1);
+		ShopItemInfo one = ShopManager.instance.RuneGachaInfoList.First(i => i.Type == ShopItem.eType.RGBRune && i.Quantity == 1);
 
 		Run(ShopManager.instance.Coroutine_BuyRune(one.Index));
 		Assert.True(ShopManager.instance.BuyRuneOK);
-		Assert.Equal(gems - (uint)one.Price, Player_Info.instance.Gem);
+		Assert.Equal(honor - one.Price, Player_Info.instance.Honor_point);
 		RuneInfo rune = Player_Info.instance.FindRune(ShopManager.instance.LastBuyRuneIndex);
 		Assert.NotNull(rune);
 		Assert.True(rune.newRune);

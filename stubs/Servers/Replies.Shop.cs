@@ -1,4 +1,4 @@
-// Stand-in for the game servers' shop and quests: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold or friendship),
+// Stand-in for the game servers' shop and quests: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold, honor or friendship),
 // the server's own gold and cash lists, gem-paid packages (their items sent by mail: gold, a name-change ticket), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
 using System;
 using System.Collections.Generic;
@@ -63,7 +63,7 @@ static partial class Replies
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
-    const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003;
+    const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003, HonorShortage = 220440002;
 
     /// <summary>Reads the prices of Table_Shop_Info, the quests of Table_Quest_Info and the days of Table_Attend_Reward.</summary>
     internal static void LoadShop(string root)
@@ -109,6 +109,10 @@ static partial class Replies
             case "Gold":
                 if (account.money < price) return false;
                 account.money -= (uint)price;
+                return true;
+            case "HonorPt":
+                if (account.honor_point < price) return false;
+                account.honor_point -= price;
                 return true;
             case "FriendsPt":
                 if (my.friendship < price) return false;
@@ -180,7 +184,7 @@ static partial class Replies
                 // the client's "no such group".
                 entry = ShopItem(2, Number(input, "gacha_group"));
                 if (entry == null || AnyRune(r => r.cls == 1) == null) { fail = -1; break; }
-                if (!Pay(account, entry.cash, entry.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                if (!Pay(account, entry.cash, entry.price)) { fail = entry.cash == "HonorPt" ? HonorShortage : (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
                 var made = new List<int>();
                 for (int i = 0; i < entry.quantity; i++)
                 {
