@@ -284,6 +284,9 @@ public static partial class Scenes
 				return above.gameObject.GetComponents(type)[0];
 		GameObject child = Child(owner, name, false);
 		Component part = child.AddComponent(type);
+		// An NGUI button's object is a collider in its prefab (the code switches it off and on).
+		if (part is UIButton && child.GetComponents<Collider>().Length == 0)
+			child.AddComponent<BoxCollider>();
 		if (depth < 3)
 			Wire(part, buttons, depth + 1);
 		child.SetActive(true);
