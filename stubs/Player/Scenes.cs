@@ -263,6 +263,11 @@ public static partial class Scenes
 		if (icons != null && icons.Count == 0)
 			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
 				icons.Add(Child(owner, "Icon" + i, false));
+		// The draw results' cards, one a hero or rune of an eleven-draw.
+		UIPanel_Rooting_Heroes_Popup cards = component as UIPanel_Rooting_Heroes_Popup;
+		if (cards != null && cards.m_GachaCardList.Count == 0)
+			for (int i = 0; i < 11; ++i)
+				cards.m_GachaCardList.Add((UIItem_GachaCard)Part(owner, "Card" + i, typeof(UIItem_GachaCard), buttons, depth));
 		PrefabData(component);
 	}
 
