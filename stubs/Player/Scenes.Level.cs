@@ -38,6 +38,11 @@ public static partial class Scenes
 		// The party panel's buttons: two party heroes, the friend and a supporter.
 		state.mainPanel.playerPanel.heroButtons = new UIButton_Level_Hero[4];
 		Wire(state.mainPanel.playerPanel);
+		// The mana bar's foreground sprite (its fill places the mana recovery effect).
+		UIProgressDefault mpBar = state.mainPanel.playerPanel.playHeroStatus.mpProgressBar;
+		GameObject mpForeground = Child(mpBar.gameObject, "Foreground", true);
+		mpForeground.AddComponent<UISprite>();
+		mpBar.foreground = mpForeground.transform;
 		main.SetActive(true);
 		if (AudioManager.instance == null)
 			new GameObject("AudioManager").AddComponent<AudioManager>();
@@ -47,7 +52,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The battle's prefabs (blank art) with the scripts they carry: the unit prefabs (the party's,
 	/// the arena's and the base of each hero in Table_Hero_Info) the unit script and its states (the HUD is made by the code);
-	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear panel its giant boss panel; the avatar HUD its bar, and no avatar of its own (the
+	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear and fail panels their giant boss panel; the clear result its fades and reward cards; the avatar HUD its bar, and no avatar of its own (the
 	/// code gives it one).
 	/// </summary>
 	public static void Prefab(GameObject prefab)
@@ -59,7 +64,8 @@ public static partial class Scenes
 			unit.avatarHUD = null;
 			foreach (Type stateType in typeof(Avatar).Assembly.GetTypes().Where(t => t.Name.StartsWith("AvatarState_Unit_") && typeof(AvatarState).IsAssignableFrom(t) && !t.IsAbstract))
 			{
-				AvatarState state = (AvatarState)prefab.GetComponent(stateType);
+				// The exact type (GetComponent would take a state derived from it: the damage states derive from the skill state).
+				AvatarState state = (AvatarState)(prefab.GetComponents(stateType).FirstOrDefault(c => c.GetType() == stateType) ?? prefab.AddComponent(stateType));
 				int priority;
 				StatePriorities.TryGetValue(state.ToString().ToLowerInvariant(), out priority);
 				state.priority = priority;
@@ -102,15 +108,33 @@ public static partial class Scenes
 				flagObject.SetActive(true);
 			}
 		}
-		if (prefab.name == "LevelClearPanel")
+		if (prefab.name == "LevelClearResultPanel")
 		{
-			// The giant boss result is a panel of its own inside the clear panel.
-			UIPanel_Level_Clear clear = prefab.GetComponent<UIPanel_Level_Clear>();
-			clear.Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
+			// The clear result's three reward cards, each a panel that fades in.
+			UIPanel_Level_ClearResult result = prefab.GetComponent<UIPanel_Level_ClearResult>();
+			// Its labels and sprites fade in one after another, each by its own tween.
+			foreach (FieldInfo field in typeof(UIPanel_Level_ClearResult).GetFields().Where(f => typeof(UIWidget).IsAssignableFrom(f.FieldType)))
+				if (field.GetValue(result) != null && ((Component)field.GetValue(result)).GetComponents<TweenAlpha>().Length == 0)
+					((Component)field.GetValue(result)).gameObject.AddComponent<TweenAlpha>();
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject card = Child(prefab, "RewardCard_" + i, true);
+				card.AddComponent<UIPanel>();
+				card.AddComponent<TweenAlpha>();
+				UIRewardCardItem_Result item = card.AddComponent<UIRewardCardItem_Result>();
+				Wire(item);
+				result.m_RewardCardResultList.Add(item);
+			}
 		}
-		if (prefab.name == "UI_HUD_Gold")
+		if (prefab.name == "LevelClearPanel")
+			// The giant boss result is a panel of its own inside the clear panel (and the fail panel).
+			prefab.GetComponent<UIPanel_Level_Clear>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
+		if (prefab.name == "LevelFailPanel")
+			prefab.GetComponent<UIPanel_Level_Fail>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
+		ArenaPrefab(prefab);
+		if (string.Equals(prefab.name, "UI_HUD_Gold", StringComparison.OrdinalIgnoreCase))
 			// The coin's sprite, which its animator plays.
-			prefab.GetComponent<tk2dSprite>();
+			prefab.GetComponent<UI_HUD_Gold>().goldSpriteAnimator.gameObject.AddComponent<tk2dSprite>();
 		if (prefab.name == "UI_AvatarHUD")
 		{
 			UI_AvatarHUD hud = prefab.GetComponent<UI_AvatarHUD>();
@@ -142,7 +166,7 @@ public static partial class Scenes
 	static readonly Dictionary<string, int> StatePriorities = new Dictionary<string, int>
 	{
 		{ "idle", 0 }, { "specialidle", 10 }, { "cheer", 10 }, { "animation", 10 }, { "movetoposition", 50 }, { "comboattack", 200 },
-		{ "skill", 300 }, { "damagelow", 350 }, { "damage", 350 }, { "damagehigh", 400 }, { "knockback", 450 }, { "stun", 500 },
+		{ "skill", 300 }, { "damagelow", 350 }, { "damage", 350 }, { "damagehigh", 400 }, { "knockback", 450 }, { "forcenetknockback", 450 }, { "stun", 500 },
 		{ "nocancel", 600 }, { "demagedead", 900 }, { "dead", 1000 },
 	};
 
@@ -198,6 +222,7 @@ public static partial class Scenes
 		Stage_Info stage = StartLevel_Info.recordStageInfo;
 		if (stage != null && stage.Index == 100000) return "Level_Tutorial";
 		if (StartLevel_Info.monsterArenaMode) return "Level_MonsterArena";
+		if (StartLevel_Info.arenaNetMode) return "Level_ArenaNet";
 		if (StartLevel_Info.friendMatchMode || StartLevel_Info.revengeMode) return "Level_FriendMatch";
 		if (StartLevel_Info.arenaMode) return "Level_Arena";
 		if (StartLevel_Info.towerMode) return "Level_Tower";
