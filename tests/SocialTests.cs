@@ -59,6 +59,9 @@ public class SocialTests
 				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
 				Commands.Execute("click btn_Start");
 			}
+			// The day's attendance reward, shown before the lobby takes clicks.
+			if (ready("Panel_AttendRewardLoginEvent(Clone)/Button_OK")) Commands.Execute("click Panel_AttendRewardLoginEvent(Clone)/Button_OK");
+			if (ready("Panel_AttendRewardConfirm(Clone)/Close")) Commands.Execute("click Panel_AttendRewardConfirm(Clone)/Close");
 		}
 		Run(CommunityManager.instance.isLogined ? Nothing() : CommunityManager.instance.Coroutine_CommunityRefresh());
 		Assert.True(CommunityManager.instance.isLogined);
