@@ -211,12 +211,12 @@ public static partial class Scenes
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
-				// OnBtnClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
+				// OnBtnClick_X, OnButtonClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
 				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
 				// OnButton_X, On_Button_X: the buttons X, Button_X.
-				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
+				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButtonClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
 				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1)
 					continue;
 				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
