@@ -295,8 +295,9 @@ public static partial class Scenes
 	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
-		// Every object has a Transform: a Transform field is a child of its own (a spawn point, an anchor).
-		for (Transform above = type == typeof(Transform) ? null : owner.transform; above != null; above = above.parent)
+		// Every object has a Transform: a Transform field is a child of its own (a spawn point, an anchor). A UIPanel field is a
+		// panel within the script's (Panel_Buttons of a result panel) or one above it, not the script's own.
+		for (Transform above = type == typeof(Transform) ? null : typeof(UIPanel).IsAssignableFrom(type) ? owner.transform.parent : owner.transform; above != null; above = above.parent)
 			// GetComponents: a placeholder's GetComponent would add the part to the placeholder itself.
 			if (above.gameObject.GetComponents(type).Length > 0)
 				return above.gameObject.GetComponents(type)[0];
