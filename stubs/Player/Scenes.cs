@@ -222,12 +222,12 @@ public static partial class Scenes
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).
-				// OnBtnClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
+				// OnBtnClick_X, OnButtonClick_X, OnButton_Click_X: a button X as OnClick_X. OnCheck_X, OnTab_X, OnRadio_X (bool): the toggles Check_X, Tab_X, Radio_X, one group a prefix.
 				bool press = method.Name.StartsWith("OnPress_") && method.GetParameters().Length == 0;
 				bool toggled = method.GetParameters().Length == 1 && method.GetParameters()[0].ParameterType == typeof(bool);
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
 				// OnButton_X, On_Button_X: the buttons X, Button_X.
-				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
+				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButtonClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
 				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1)
 					continue;
 				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
@@ -311,8 +311,9 @@ public static partial class Scenes
 	/// <summary>A part of a script: the script above it of that type, else a child with the part's script, filled as its prefab would have been, a few levels down, before its Awake.</summary>
 	static Component Part(GameObject owner, string name, Type type, bool buttons, int depth)
 	{
-		// Every object has a Transform: a Transform field is a child of its own (a spawn point, an anchor).
-		for (Transform above = type == typeof(Transform) ? null : owner.transform; above != null; above = above.parent)
+		// Every object has a Transform: a Transform field is a child of its own (a spawn point, an anchor). A UIPanel field is a
+		// panel within the script's (Panel_Buttons of a result panel) or one above it, not the script's own.
+		for (Transform above = type == typeof(Transform) ? null : typeof(UIPanel).IsAssignableFrom(type) ? owner.transform.parent : owner.transform; above != null; above = above.parent)
 			// GetComponents: a placeholder's GetComponent would add the part to the placeholder itself.
 			if (above.gameObject.GetComponents(type).Length > 0)
 				return above.gameObject.GetComponents(type)[0];
