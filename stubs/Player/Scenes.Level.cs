@@ -52,7 +52,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The battle's prefabs (blank art) with the scripts they carry: the unit prefabs (the party's,
 	/// the arena's and the base of each hero in Table_Hero_Info) the unit script and its states (the HUD is made by the code);
-	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear and fail panels their giant boss panel; the clear result its fades and reward cards; the avatar HUD its bar, and no avatar of its own (the
+	/// a hero's figure its animation clips; the event blocker a hide that keeps it; a world map part its stage flags; the clear and fail panels their giant boss panel; the clear result its tweens and reward cards; the avatar HUD its bar, and no avatar of its own (the
 	/// code gives it one).
 	/// </summary>
 	public static void Prefab(GameObject prefab)
@@ -109,17 +109,19 @@ public static partial class Scenes
 		}
 		if (prefab.name == "LevelClearResultPanel")
 		{
-			// The clear result's three reward cards, each a panel that fades in.
+			// The clear result's three reward cards, each a panel that fades and slides in.
 			UIPanel_Level_ClearResult result = prefab.GetComponent<UIPanel_Level_ClearResult>();
-			// Its labels and sprites fade in one after another, each by its own tween.
+			// Its labels and sprites fade and slide in one after another, each by its own tweens.
 			foreach (FieldInfo field in typeof(UIPanel_Level_ClearResult).GetFields().Where(f => typeof(UIWidget).IsAssignableFrom(f.FieldType)))
-				if (field.GetValue(result) != null && ((Component)field.GetValue(result)).GetComponents<TweenAlpha>().Length == 0)
-					((Component)field.GetValue(result)).gameObject.AddComponent<TweenAlpha>();
+				foreach (Type tween in new[] { typeof(TweenAlpha), typeof(TweenPosition) })
+					if (field.GetValue(result) != null && ((Component)field.GetValue(result)).GetComponents(tween).Length == 0)
+						((Component)field.GetValue(result)).gameObject.AddComponent(tween);
 			for (int i = 0; i < 3; ++i)
 			{
 				GameObject card = Child(prefab, "RewardCard_" + i, true);
 				card.AddComponent<UIPanel>();
 				card.AddComponent<TweenAlpha>();
+				card.AddComponent<TweenPosition>();
 				UIRewardCardItem_Result item = card.AddComponent<UIRewardCardItem_Result>();
 				Wire(item);
 				result.m_RewardCardResultList.Add(item);
