@@ -76,15 +76,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	/// <summary>The account as the server holds it: heroes, parties and runes read again.</summary>
 	static void ReadAgain()
 	{
-		bool done = false;
-		RootScript.StartRootCoroutine(Then(Me.Coroutine_ReadHeroInfo(), () => done = true));
-		LobbyTests.RunUntil(() => done);
-	}
-
-	static System.Collections.IEnumerator Then(System.Collections.IEnumerator first, Action then)
-	{
-		yield return RootScript.StartRootCoroutine(first);
-		then();
+		LobbyTests.Run(Me.Coroutine_ReadHeroInfo());
 	}
 
 	[Fact]
@@ -209,9 +201,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	public void HeroBookMarksTheOwnedHeroes()
 	{
 		// The book's string: bit i is Table_Hero_Illust's record i (heroes 1 to 4).
-		bool done = false;
-		RootScript.StartRootCoroutine(Then(Me.Coroutine_UpdateIllust(new[] { 1, 2, 3 }), () => done = true));
-		LobbyTests.RunUntil(() => done);
+		LobbyTests.Run(Me.Coroutine_UpdateIllust(new[] { 1, 2, 3 }));
 		Assert.True(Me.OwnHeroIllustCheck(1) && Me.OwnHeroIllustCheck(2) && Me.OwnHeroIllustCheck(3));
 		Assert.Equal(Convert.ToBase64String(new byte[] { 7 }), Me.IllustString);
 		Open("OnOpenHeroBook");
@@ -224,21 +214,15 @@ public class HeroTests : IClassFixture<HeroLobby>
 		HeroInfo leader = Leader, second = Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_1);
 		// The starting party is Table_TeamDeckEffect_Info's deck 1 (heroes 1, 2, 3).
 		Assert.Equal(1, Me.FindTeamDeckEffectIndex(Record_TeamDeckEffect_Info.eDeckType.hero, leader.index, second.index, Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2).index));
-		bool done = false;
-		RootScript.StartRootCoroutine(Then(Me.Coroutine_SwapPartyList(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eLeader, Player_Info.ePartySlot.eParty_1), () => done = true));
-		LobbyTests.RunUntil(() => done);
+		LobbyTests.Run(Me.Coroutine_SwapPartyList(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eLeader, Player_Info.ePartySlot.eParty_1));
 		ReadAgain();
 		Assert.Equal(second.char_no, Leader.char_no);
 
 		// Slot 2 emptied, then the auto-deck of deck 1 fills it again with the strongest hero 3.
-		done = false;
-		RootScript.StartRootCoroutine(Then(Me.Coroutine_RemovePartyList(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2), () => done = true));
-		LobbyTests.RunUntil(() => done);
+		LobbyTests.Run(Me.Coroutine_RemovePartyList(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2));
 		ReadAgain();
 		Assert.Null(Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2));
-		done = false;
-		RootScript.StartRootCoroutine(Then(Me.Coroutine_AutoEquip_TeamDeckEffect(Player_Info.ePartyGroup.eGroup_1, 1), () => done = true));
-		LobbyTests.RunUntil(() => done);
+		LobbyTests.Run(Me.Coroutine_AutoEquip_TeamDeckEffect(Player_Info.ePartyGroup.eGroup_1, 1));
 		ReadAgain();
 		Assert.Equal(3, (int)Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2).index);
 	}

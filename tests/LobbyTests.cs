@@ -20,6 +20,20 @@ public class LobbyTests
 			Assert.True(DateTime.Now < end, "timed out in " + Application.loadedLevelName);
 	}
 
+	/// <summary>Runs a manager's coroutine on the scene root (as the panels start them) to its end.</summary>
+	internal static void Run(System.Collections.IEnumerator coroutine, int seconds = 30)
+	{
+		bool done = false;
+		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
+		RunUntil(() => done, seconds);
+	}
+
+	static System.Collections.IEnumerator Then(System.Collections.IEnumerator coroutine, Action done)
+	{
+		yield return RootScript.StartRootCoroutine(coroutine);
+		done();
+	}
+
 	/// <summary>A fresh guest signs in through the Patch scene into the lobby; the intro movie is marked seen, as MoviePlayerManager reads it.</summary>
 	internal static void ToLobby(string dir = null, string nick = "Lobby01")
 	{

@@ -7,26 +7,12 @@ using Xunit;
 /// <summary>The lobby's shop jobs through ShopManager and the shop panels as their clicks call them, against the stand-in servers.</summary>
 public class ShopTests
 {
-	/// <summary>Runs a manager's coroutine on the scene root to its end.</summary>
-	static void Run(IEnumerator coroutine)
-	{
-		bool done = false;
-		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
-		LobbyTests.RunUntil(() => done, 30);
-	}
-
-	static IEnumerator Then(IEnumerator coroutine, Action done)
-	{
-		yield return RootScript.StartRootCoroutine(coroutine);
-		done();
-	}
-
 	/// <summary>The new user's gem mail (50 gems) taken, as the mailbox's Get button takes it.</summary>
 	static void TakeGemMail()
 	{
-		Run(MailManager.instance.Coroutine_MailCheck());
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		foreach (var mail in MailManager.instance.MailList.Values.Where(m => m.attach_item_string.Contains("\"type\":2,")).ToList())
-			Run(MailManager.instance.Coroutine_GetPointReward(mail.mail_no));
+			LobbyTests.Run(MailManager.instance.Coroutine_GetPointReward(mail.mail_no));
 	}
 
 	/// <summary>The Yes of the gem-price question the panel asked (UIPanel_Message_YesNo_UseGem's Accept).</summary>
@@ -59,12 +45,12 @@ public class ShopTests
 		TakeGemMail();
 		uint gems = Player_Info.instance.Gem;
 		int heroes = Player_Info.instance.HeroList.Count;
-		Run(ShopManager.instance.Coroutine_CreateHeroGachaInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreateHeroGachaInfoList());
 		ShopItemInfo one = ShopManager.instance.HeroGachaInfoList.First(i => i.Type == ShopItem.eType.HighHero && i.Quantity == 1);
 		ShopItemInfo ten = ShopManager.instance.HeroGachaInfoList.First(i => i.Type == ShopItem.eType.HighHero && i.Quantity == 10);
 
 		// The one-hero draw as the panel's OK runs it: the table's price spent, one new hero.
-		Run(ShopManager.instance.Coroutine_BuyHero_1(one.Index, true));
+		LobbyTests.Run(ShopManager.instance.Coroutine_BuyHero_1(one.Index, true));
 		Assert.True(ShopManager.instance.BuyHeroOK);
 		Assert.Equal(gems - (uint)one.Price, Player_Info.instance.Gem);
 		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
@@ -80,7 +66,7 @@ public class ShopTests
 			Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
 			Assert.False(PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
 			while (heroes + 1 + ten.Quantity > Player_Info.instance.HeroSlotCount)
-				Run(ShopManager.instance.Coroutine_BuyHeroSlot());
+				LobbyTests.Run(ShopManager.instance.Coroutine_BuyHeroSlot());
 		}
 		uint left = Player_Info.instance.Gem;
 		Assert.True(left < ten.Price);
@@ -97,10 +83,10 @@ public class ShopTests
 	{
 		Lobby();
 		int honor = Player_Info.instance.Honor_point;
-		Run(ShopManager.instance.Coroutine_CreateRuneGachaInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreateRuneGachaInfoList());
 		ShopItemInfo one = ShopManager.instance.RuneGachaInfoList.First(i => i.Type == ShopItem.eType.RGBRune && i.Quantity == 1);
 
-		Run(ShopManager.instance.Coroutine_BuyRune(one.Index));
+		LobbyTests.Run(ShopManager.instance.Coroutine_BuyRune(one.Index));
 		Assert.True(ShopManager.instance.BuyRuneOK);
 		Assert.Equal(honor - one.Price, Player_Info.instance.Honor_point);
 		RuneInfo rune = Player_Info.instance.FindRune(ShopManager.instance.LastBuyRuneIndex);
@@ -114,7 +100,7 @@ public class ShopTests
 		Lobby();
 		TakeGemMail();
 		uint gems = Player_Info.instance.Gem, gold = Player_Info.instance.Gold;
-		Run(ShopManager.instance.Coroutine_CreateGoldInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreateGoldInfoList());
 		ShopItemInfo package = ShopManager.instance.GoldInfoList.First(g => g.Price <= gems);
 
 		UIPanel_Store store = Store();
@@ -132,11 +118,11 @@ public class ShopTests
 		Lobby();
 		TakeGemMail();
 		uint gems = Player_Info.instance.Gem;
-		Run(ShopManager.instance.Coroutine_CreatePremiumInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreatePremiumInfoList());
 		PackageItemInfo package = ShopManager.instance.PremiumInfoList.First(p => p.cash_type == "G");
 		int mails = MailManager.instance.MailList.Count;
 
-		Run(ShopManager.instance.Coroutine_ITEM_BILLING_PURCHASE_BY_GEM(package.product_id, package.shop_type));
+		LobbyTests.Run(ShopManager.instance.Coroutine_ITEM_BILLING_PURCHASE_BY_GEM(package.product_id, package.shop_type));
 		Assert.Equal(gems - (uint)package.price, Player_Info.instance.Gem);
 		Assert.Equal(mails + 1, MailManager.instance.MailList.Count);
 		Assert.Equal(1, package.purchase_cnt);
@@ -147,7 +133,7 @@ public class ShopTests
 	public void CashPurchaseEndsUnpaidAndGivesNothing()
 	{
 		Lobby();
-		Run(ShopManager.instance.Coroutine_CreateGemInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreateGemInfoList());
 		ShopItemInfo gem = ShopManager.instance.GemInfoList.First();
 		uint gems = Player_Info.instance.Gem;
 		bool? paid = null;
@@ -168,23 +154,23 @@ public class ShopTests
 	{
 		Lobby();
 		TakeGemMail();
-		Run(ShopManager.instance.Coroutine_CreateFunctionItemInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreateFunctionItemInfoList());
 		var items = ShopManager.instance.FunctionItemInfoList;
 		ShopItemInfo stamina = items.First(i => i.Type == ShopItem.eType.Stamina);
 		ShopItemInfo slots = items.First(i => i.Type == ShopItem.eType.ExtendInven);
 		ShopItemInfo potion = items.First(i => i.Type == ShopItem.eType.ExpPotion);
 		uint gems = Player_Info.instance.Gem, slotCount = Player_Info.instance.HeroSlotCount;
 
-		Run(ShopManager.instance.Coroutine_BuyStamina(stamina.Index));
+		LobbyTests.Run(ShopManager.instance.Coroutine_BuyStamina(stamina.Index));
 		Assert.Equal(gems -= (uint)stamina.Price, Player_Info.instance.Gem);
 		Assert.True(Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).isFull);
 
-		Run(ShopManager.instance.Coroutine_BuyHeroSlot());
+		LobbyTests.Run(ShopManager.instance.Coroutine_BuyHeroSlot());
 		Assert.Equal(gems -= (uint)slots.Price, Player_Info.instance.Gem);
 		Assert.Equal(slotCount + (uint)slots.Quantity, Player_Info.instance.HeroSlotCount);
 
 		// The potion's buff comes back from the buff list with its period (hours) left.
-		Run(ShopManager.instance.Coroutine_BuyFuntion_Period(potion.Index));
+		LobbyTests.Run(ShopManager.instance.Coroutine_BuyFuntion_Period(potion.Index));
 		Assert.True(ShopManager.instance.BuyFuntionOK);
 		Assert.Equal(gems - (uint)potion.Price, Player_Info.instance.Gem);
 		BuffInfo buff = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfo(BuffInfo.FunctionType.ExpPotion);
@@ -203,7 +189,7 @@ public class ShopTests
 		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string.Contains("\"amount\":100"));
 
 		uint gems = Player_Info.instance.Gem;
-		Run(MailManager.instance.Coroutine_FttCouponReward("COUPON1"));
+		LobbyTests.Run(MailManager.instance.Coroutine_FttCouponReward("COUPON1"));
 		Assert.False(MailManager.instance.RewardCheker);
 		TakeGemMail();
 		Assert.Equal(gems + 150, Player_Info.instance.Gem);
@@ -219,14 +205,14 @@ public class ShopTests
 
 		// Stage 1 cleared, as the level's end counts it, then the progress sent.
 		StageManager.instance.FinedStageAllGroup(1).isClear = true;
-		Run(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.level_clear, 1, 0));
-		Run(QuestManager.instance.Coroutine_FlushQuestCreateAndUpdate());
+		LobbyTests.Run(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.level_clear, 1, 0));
+		LobbyTests.Run(QuestManager.instance.Coroutine_FlushQuestCreateAndUpdate());
 		Assert.True(quest.IsEnableReward);
 
 		// The reward button's request: the quest's gold (Table_Quest_Info: 500), the quest done.
-		Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
+		LobbyTests.Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
 		Assert.Equal(gold + 500, Player_Info.instance.Gold);
-		Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
+		LobbyTests.Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
 		Assert.Equal(gold + 500, Player_Info.instance.Gold);
 	}
 
@@ -235,21 +221,21 @@ public class ShopTests
 	{
 		Lobby();
 		TakeGemMail();
-		Run(ShopManager.instance.Coroutine_CreatePremiumInfoList());
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreatePremiumInfoList());
 		PackageItemInfo ticket = ShopManager.instance.PremiumInfoList.First(p => p.item_type == "Nickname");
-		Run(ShopManager.instance.Coroutine_ITEM_BILLING_PURCHASE_BY_GEM(ticket.product_id, ticket.shop_type));
+		LobbyTests.Run(ShopManager.instance.Coroutine_ITEM_BILLING_PURCHASE_BY_GEM(ticket.product_id, ticket.shop_type));
 		mailinfo mail = MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":18,"));
 
 		// The ticket's Get opens the name panel over the mailbox; its Yes sends the name with the ticket, then to the community.
 		PanelRoot.Show<UIPanel_Mail>();
-		Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed01"));
+		LobbyTests.Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed01"));
 		Assert.True(MailManager.instance.namechangeok);
 		Assert.Equal("Renamed01", Player_Info.instance.NicName);
 		Assert.DoesNotContain(mail.mail_no, MailManager.instance.MailList.Keys);
-		Run(CommunityManager.instance.Coroutine_P_USER_UPDATE_NICKNAME());
+		LobbyTests.Run(CommunityManager.instance.Coroutine_P_USER_UPDATE_NICKNAME());
 
 		// The ticket is spent: the same mail cannot rename again.
-		Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed02"));
+		LobbyTests.Run(MailManager.instance.Coroutine_P_MAILBOX_UPDATE_NICKNAME_D(mail.mail_no, "Renamed02"));
 		Assert.False(MailManager.instance.namechangeok);
 		Assert.Equal("Renamed01", Player_Info.instance.NicName);
 	}
@@ -260,13 +246,13 @@ public class ShopTests
 		Lobby();
 		// The lobby's entry asked for the day's attendance (its panel closed by the sign-in): day 1 of Table_Attend_Reward.
 		Assert.Equal(1, AttendRewardManager.instance.attendCount);
-		Run(MailManager.instance.Coroutine_MailCheck());
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string == "{\"type\":1,\"index\":0,\"amount\":1000}");
 
 		// Asked again the same day (a new start whose last reward reads as yesterday's): refused, the count kept, no panel.
 		AttendRewardManager.instance.Initialize();
 		AttendRewardManager.instance.attendRewardDate = DateTime.Today.AddDays(-1);
-		Run(AttendRewardManager.instance.Coroutine_AttendRewardCheck());
+		LobbyTests.Run(AttendRewardManager.instance.Coroutine_AttendRewardCheck());
 		Assert.Equal(1, AttendRewardManager.instance.attendCount);
 		Assert.False(PanelRoot.Contains<UIPanel_AttendRewardLoginEvent>());
 	}

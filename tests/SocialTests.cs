@@ -34,7 +34,7 @@ public class SocialTests
 	{
 		// Up to the lobby, ready for clicks, so no scene change ends a manager's call.
 		LobbyTests.ToLobby(dir, nick);
-		Run(CommunityManager.instance.isLogined ? Nothing() : CommunityManager.instance.Coroutine_CommunityRefresh());
+		LobbyTests.Run(CommunityManager.instance.isLogined ? Nothing() : CommunityManager.instance.Coroutine_CommunityRefresh());
 		Assert.True(CommunityManager.instance.isLogined);
 		Assert.Equal(nick, Player_Info.instance.NicName);
 	}
@@ -43,50 +43,29 @@ public class SocialTests
 
 	static IEnumerator Nothing() { yield break; }
 
-	static void Frame()
-	{
-		EngineHost.RunFrame(0.05f);
-		Thread.Sleep(1);
-	}
-
-	/// <summary>Runs a manager's coroutine on the scene root to its end.</summary>
-	static void Run(IEnumerator coroutine)
-	{
-		bool done = false;
-		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
-		for (var end = DateTime.Now.AddSeconds(30); !done; Frame())
-			Assert.True(DateTime.Now < end, "coroutine timed out");
-	}
-
-	static IEnumerator Then(IEnumerator coroutine, Action done)
-	{
-		yield return RootScript.StartRootCoroutine(coroutine);
-		done();
-	}
-
 	[Fact]
 	public void GuildNameTakenIsNotCreatedAndTheGuildIsFoundAndJoined()
 	{
 		string master = NewUser();
 		TakeGoldMail();
 		string name = "G" + master;
-		Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "hello", 0));
+		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "hello", 0));
 		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
 		Assert.Equal(name, GuildManager.instance.MyGuildInfo.guild_name);
 
 		string other = NewUser();
 		TakeGoldMail();
 		uint gold = Player_Info.instance.Gold;
-		Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "again", 0));
+		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "again", 0));
 		Assert.Equal((int)Result.ALREADY_EXISTS_CREW, GuildManager.instance.ErrorCode);
 		Assert.False(GuildManager.instance.guildBaseInfo.joined_Guild);
 		Assert.Equal(gold, Player_Info.instance.Gold);
 
-		Run(GuildManager.instance.Coroutine_Clan_Search(name));
+		LobbyTests.Run(GuildManager.instance.Coroutine_Clan_Search(name));
 		Assert.Equal(name, GuildManager.instance.SearchGuildInfo.guild_name);
-		Run(GuildManager.instance.Coroutine_ApplyGuild(GuildManager.instance.SearchGuildInfo.guild_no));
+		LobbyTests.Run(GuildManager.instance.Coroutine_ApplyGuild(GuildManager.instance.SearchGuildInfo.guild_no));
 		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
-		Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
+		LobbyTests.Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
 		Assert.Equal(new[] { master, other }.OrderBy(n => n), GuildManager.instance.GuildUserinfoList.Select(u => u.nick_name).OrderBy(n => n));
 	}
 
@@ -95,9 +74,9 @@ public class SocialTests
 	static void TakeGoldMail()
 	{
 		LobbyTests.RunUntil(() => (bool)typeof(WebSocketClient).GetField("connected", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(typeof(WebSocketClient).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)), 20);
-		Run(MailManager.instance.Coroutine_MailCheck());
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		long gold = MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":1,")).mail_no;
-		Run(MailManager.instance.Coroutine_GetPointReward(gold));
+		LobbyTests.Run(MailManager.instance.Coroutine_GetPointReward(gold));
 	}
 
 	[Fact]
@@ -105,16 +84,16 @@ public class SocialTests
 	{
 		string a = NewUser();
 		string b = NewUser();
-		Run(CommunityManager.instance.Coroutine_UpdateFriendSerch(a));
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateFriendSerch(a));
 		long aNo = (long)typeof(CommunityManager).GetField("user_ID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CommunityManager.instance);
 		Assert.NotEqual(0L, aNo);
-		Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(aNo));
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(aNo));
 		Assert.Contains(aNo, CommunityManager.instance.FriendSendedRequestList.Keys);
 
 		SignInAgain(a);
 		var request = CommunityManager.instance.FriendRequestList.Values.Single();
 		Assert.Equal(b, request.NickName);
-		Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(request.ID, 1));
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(request.ID, 1));
 		Assert.Equal(b, CommunityManager.instance.FriendInfoList.Values.Single().NicName);
 	}
 
@@ -130,41 +109,41 @@ public class SocialTests
 		SignInAgain(low);
 		ArenaRound(20);
 
-		Run(RankingManager.instance.Coroutine_GetTopRank(RankingManager.eRankingType.Arena, 50, RankPeriod.WEEK));
+		LobbyTests.Run(RankingManager.instance.Coroutine_GetTopRank(RankingManager.eRankingType.Arena, 50, RankPeriod.WEEK));
 		var shown = RankingManager.instance.ArenaRankingInfoTotalList;
 		var high = shown.Single(r => r.user_no == highNo);
 		var mine = shown.Single(r => r.user_no == lowNo);
 		Assert.Equal(55, high.user_RankingPoint);
 		Assert.Equal(20, mine.user_RankingPoint);
 		Assert.True(high.user_Ranking < mine.user_Ranking);
-		Run(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Arena, RankPeriod.WEEK));
+		LobbyTests.Run(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Arena, RankPeriod.WEEK));
 		Assert.Equal(mine.user_Ranking, RankingManager.instance.MyRank);
 	}
 
 	/// <summary>An arena round won, as the arena panels and Level_Arena call it: a round (coin), the opponent, start, end with the rank points won.</summary>
 	static void ArenaRound(int rankPoint)
 	{
-		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_C(false));
-		Run(ArenaManager.instance.Coroutine_P_ARENA_BATTLE_USER_R(2));
-		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_START_U());
-		Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_END_U(true, rankPoint, 0, 60));
+		LobbyTests.Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_C(false));
+		LobbyTests.Run(ArenaManager.instance.Coroutine_P_ARENA_BATTLE_USER_R(2));
+		LobbyTests.Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_START_U());
+		LobbyTests.Run(ArenaManager.instance.Coroutine_P_ARENA_ROUND_END_U(true, rankPoint, 0, 60));
 	}
 
 	[Fact]
 	public void MailRewardTakenAddsItsAmountAndLeavesTheMailbox()
 	{
 		NewUser();
-		Run(MailManager.instance.Coroutine_MailCheck());
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		var gem = MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":2,"));
 		int amount = LitJson.JsonMapper.ToObject<AttachedItemJson>(gem.attach_item_string).amount;
 		uint before = Player_Info.instance.Gem;
-		Run(MailManager.instance.Coroutine_GetPointReward(gem.mail_no));
+		LobbyTests.Run(MailManager.instance.Coroutine_GetPointReward(gem.mail_no));
 		Assert.Equal(before + (uint)amount, Player_Info.instance.Gem);
 		Assert.DoesNotContain(gem.mail_no, MailManager.instance.MailList.Keys);
 
 		MailManager.instance.MailList.Clear();
 		MailManager.instance.MaxMailNo = 0;
-		Run(MailManager.instance.Coroutine_MailCheck());
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		Assert.DoesNotContain(gem.mail_no, MailManager.instance.MailList.Keys);
 	}
 
