@@ -83,6 +83,8 @@ static partial class Replies
             if (!done) Shop(method, ref output, input, account, ref done);
             if (!done) Battle(method, output, input, account, ref done);
             if (!done) Arena(method, output, input, account, ref done);
+            if (!done) Dungeons(method, output, input, account, ref done);
+            if (!done) Raids(method, output, input, account, ref done);
             if (!done) Fill(method, output, input, account);
         }
         return output;
@@ -93,6 +95,8 @@ static partial class Replies
     static partial void Shop(string method, ref object output, object input, Account account, ref bool done);   // ref: the shop lists are arrays
     static partial void Battle(string method, object output, object input, Account account, ref bool done);
     static partial void Arena(string method, object output, object input, Account account, ref bool done);
+    static partial void Dungeons(string method, object output, object input, Account account, ref bool done);
+    static partial void Raids(string method, object output, object input, Account account, ref bool done);
 
     static void Fill(string method, object output, object input, Account account)
     {
