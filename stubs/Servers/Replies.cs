@@ -40,6 +40,7 @@ static partial class Replies
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_User_Exp_Info.xml")))
             userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
         LoadHeroTables(tables);
+        LoadDungeonTables(tables);
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
