@@ -134,6 +134,7 @@ public static partial class Scenes
 		if (prefab.name == "LevelFailPanel")
 			prefab.GetComponent<UIPanel_Level_Fail>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
 		ArenaPrefab(prefab);
+		DungeonPrefab(prefab);
 		if (string.Equals(prefab.name, "UI_HUD_Gold", StringComparison.OrdinalIgnoreCase))
 			// The coin's sprite, which its animator plays.
 			prefab.GetComponent<UI_HUD_Gold>().goldSpriteAnimator.gameObject.AddComponent<tk2dSprite>();

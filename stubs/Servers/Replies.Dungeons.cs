@@ -50,16 +50,18 @@ static partial class Replies
 
     static partial void Dungeons(string method, object output, object input, Account account, ref bool done)
     {
+        if (method == "ReadEventDungeonInfo")
+        {
+            // A plain call (no session): one event, always on (int.MaxValue: no end).
+            Set(output, "is_active", true);
+            Set(output, "event_key", 1);
+            Set(output, "remain_sec", int.MaxValue);
+            done = true;
+            return;
+        }
         if (account == null) return;
         switch (method)
         {
-            case "ReadEventDungeonInfo":
-                // One event, always on (int.MaxValue: no end).
-                Set(output, "is_active", true);
-                Set(output, "event_key", 1);
-                Set(output, "remain_sec", int.MaxValue);
-                done = true;
-                return;
             case "P_GET_GAME_ATTRIBUTE_DATA":
                 // 1 Sunday .. 7 Saturday.
                 Set(output, "o_day_of_week", (int)DateTime.Now.DayOfWeek + 1);
