@@ -153,7 +153,7 @@ public class Record_DropBag : Record
 
 public class StageAppearInfo : Record
 {
-    public enum eRecommendType { None, Fire, Ice, Electric, Earth }
+    public enum eRecommendType { Fire, Ice, Electric, Earth, None }
 
     public readonly SecureInt Index = 0;
     public readonly eRecommendType RecommendType = eRecommendType.None;
