@@ -10,7 +10,7 @@ static partial class Replies
 {
     partial class Account
     {
-        public uint max_char_slot = 20;
+        public uint max_char_slot = 20, soul_stone;
         public byte attend_count;
         public DateTime attend_reward_date = DateTime.MinValue;                                     // the day's attendance reward taken
         public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
@@ -45,6 +45,18 @@ static partial class Replies
         public int price, quantity, bonus;
     }
 
+    /// <summary>A Table_SoulStone_Hero_List step: its price in soul stones, how many heroes the user picks, the heroes (index -> draw weight).</summary>
+    class SoulStoneStep
+    {
+        public int selectCount, soulStone;
+        public Dictionary<int, int> heroes;
+    }
+
+    static readonly Dictionary<int, SoulStoneStep> soulStoneSteps = new Dictionary<int, SoulStoneStep>();
+
+    /// <summary>Soul stones a hero gives when extracted, per grade (no table gives it: the stand-in's own rate).</summary>
+    const int SoulStonesPerGrade = 10;
+
     static readonly List<ShopEntry> shopItems = new List<ShopEntry>();
     static readonly Random shopRandom = new Random();
 
@@ -63,6 +75,7 @@ static partial class Replies
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
+    const int SoulStoneShortage = 221460002, SoulStoneBadPick = 221460003, ExtractPartyHero = 221450003;
     const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003, HonorShortage = 220440002;
 
     /// <summary>Reads the prices of Table_Shop_Info, the quests of Table_Quest_Info and the days of Table_Attend_Reward.</summary>
@@ -83,6 +96,13 @@ static partial class Replies
             {
                 goals = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestTask").Select(e => Int(e, "Goal")).ToArray(),
                 rewards = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestReward").Select(e => new[] { e.GetAttribute("Type"), e.GetAttribute("Value") }).ToArray(),
+            };
+        soulStoneSteps.Clear();
+        foreach (XmlElement step in Records(Path.Combine(tables, "Table_SoulStone_Hero_List.xml")))
+            soulStoneSteps[Int(step, "Step")] = new SoulStoneStep
+            {
+                selectCount = Int(step, "SelectCount"), soulStone = Int(step, "SoulStone"),
+                heroes = step.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "HeroInfo").ToDictionary(e => Int(e, "Index"), e => Int(e, "Prob")),
             };
         attendRewards.Clear();
         foreach (XmlElement day in Records(Path.Combine(tables, "Table_Attend_Reward.xml")))
@@ -258,6 +278,36 @@ static partial class Replies
                 account.purchases.TryGetValue(key, out times);
                 account.purchases[key] = times + 1;
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_CHARACTER_SOUL_STONE_E":
+                // Heroes extracted into soul stones (the grade's rate each); none in a party, all the user's.
+                var extracted = ((Array)Get(input, "extractionList") ?? new object[0]).Cast<object>().Select(e => Hero(account, Number(e, "char_no"))).ToArray();
+                if (extracted.Length == 0 || extracted.Any(h => h == null)) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (extracted.Any(h => InParty(account, h[0]))) { fail = ExtractPartyHero; break; }
+                foreach (long[] hero in extracted)
+                {
+                    account.soul_stone += (uint)(SoulStonesPerGrade * heroRecords[(int)hero[1]].cls);
+                    RemoveHero(account, hero[0]);
+                }
+                Set(output, "o_current_soul_stone", (int)account.soul_stone);
+                Set(output, "o_success_grade", 0);
+                break;
+            case "P_CHARACTER_SOUL_STONE_G":
+                // The soul-stone draw: the step's count of its heroes picked, its price spent, one of the picks (by their weights) made a new hero.
+                SoulStoneStep step;
+                int[] picks = ((Array)Get(input, "selectHeroList") ?? new object[0]).Cast<object>().Select(e => (int)Number(e, "char_index")).Distinct().ToArray();
+                if (!soulStoneSteps.TryGetValue((int)Number(input, "i_step"), out step) || picks.Length != step.selectCount || picks.Any(p => !step.heroes.ContainsKey(p)))
+                { fail = SoulStoneBadPick; break; }
+                if (account.heroes.Count + 1 > account.max_char_slot) { fail = (int)WebErrorCode.INVALID_CHARACTER_REWARD; break; }
+                if (account.soul_stone < step.soulStone) { fail = SoulStoneShortage; break; }
+                account.soul_stone -= (uint)step.soulStone;
+                int roll = shopRandom.Next(picks.Sum(p => Math.Max(1, step.heroes[p]))), drawn = picks[0];
+                foreach (int pick in picks)
+                    if ((roll -= Math.Max(1, step.heroes[pick])) < 0) { drawn = pick; break; }
+                account.heroes.Add(new long[] { ++lastCharNo, drawn, 1, 0 });
+                Set(output, "o_current_soul_stone", account.soul_stone);
+                Set(output, "o_char_no", lastCharNo);
+                Set(output, "o_char_index", drawn);
                 break;
             case "P_USER_LEVEL_EXTENTION_RESET":
                 // The level points back for the function item's gems (the table's price, not the client's figure); no point is spent here,

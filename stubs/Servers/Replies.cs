@@ -137,7 +137,7 @@ static partial class Replies
         {
             case "P_MEMBER_LOGIN":
                 object user = Element(output, "o_user_info");
-                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust", "attend_count", "attend_reward_date" })
+                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust", "attend_count", "attend_reward_date", "soul_stone" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", account.max_char_slot);
                 Set(user, "current_group_no", 0);
