@@ -8,6 +8,7 @@
 //   show <name|path>     the texts of the active labels under the named object
 //   submit <name>        the Enter key in the named UIInput (sends its text to its receiver)
 //   wait <seconds>       holds the next commands for that long
+//   back                 the device's Back key (Escape: pressed and released in the coming frame)
 //   quit                 Application.Quit
 using System;
 using System.Collections.Generic;
@@ -119,11 +120,15 @@ public static class Commands
 			case "wait":
 				s_holdUntil = Time.realtimeSinceStartup + float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture);
 				break;
+			case "back":
+				Input.FeedKey(KeyCode.Escape, true);
+				Input.FeedKey(KeyCode.Escape, false);
+				break;
 			case "quit":
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, quit");
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, back, quit");
 				break;
 		}
 	}

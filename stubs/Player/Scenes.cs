@@ -134,6 +134,7 @@ public static partial class Scenes
 
 	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
 	static partial void PrefabData(Component component);
+	static partial void StorePrefabData(Component component);
 
 	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
 	public static void Wire(Component component, bool buttons)
@@ -281,6 +282,7 @@ public static partial class Scenes
 			for (int i = 0; i < 11; ++i)
 				cards.m_GachaCardList.Add((UIItem_GachaCard)Part(owner, "Card" + i, typeof(UIItem_GachaCard), buttons, depth));
 		PrefabData(component);
+		StorePrefabData(component);
 	}
 
 	/// <summary>

@@ -42,7 +42,7 @@ static partial class Replies
     {
         public long shop_no;
         public string shop_type, product_id, cash_type, item_type, item = string.Empty;
-        public int price, quantity, bonus;
+        public int price, quantity, bonus, regen_hour, regen_prob;
     }
 
     /// <summary>A Table_SoulStone_Hero_List step: its price in soul stones, how many heroes the user picks, the heroes (index -> draw weight).</summary>
@@ -70,8 +70,11 @@ static partial class Replies
         new CashEntry { shop_no = 1, shop_type = "Premium", product_id = "2001", cash_type = "G", item_type = "Gold", price = 20, quantity = 30000, item = "{\"type\":1,\"index\":0,\"amount\":30000}" },
         new CashEntry { shop_no = 2, shop_type = "Premium", product_id = "2002", cash_type = "C", item_type = "Gem", price = 1999, quantity = 220, item = "{\"type\":2,\"index\":0,\"amount\":220}" },
         new CashEntry { shop_no = 3, shop_type = "Premium", product_id = "2003", cash_type = "G", item_type = "Nickname", price = 10, quantity = 1, item = "{\"type\":18,\"index\":0,\"amount\":1}" },
-        new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}" },
+        new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}", regen_hour = 24, regen_prob = 100 },
     };
+
+    /// <summary>The server's period events (GAME_EVENT_R): one event hero, hero 4 (grade 2), with no event skill, for the week from yesterday.</summary>
+    static readonly object[][] periodEvents = { new object[] { 10, 4, 0, 0, (byte)0, "Event hero", "Paladin is this week's event hero." } };
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
@@ -158,8 +161,25 @@ static partial class Replies
                 output = cashShop.Where(c => c.shop_type == input as string).Select(c => new CashShopInfo
                 {
                     shop_no = c.shop_no, shop_type = c.shop_type, product_id = c.product_id, price = c.price, cash_type = c.cash_type, item_type = c.item_type,
-                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty,
+                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty, regen_hour = c.regen_hour, regen_prob = c.regen_prob,
                 }).ToArray();
+                return;
+            case "GAME_EVENT_R":
+                foreach (object[] e in periodEvents)
+                {
+                    // period_event: event_type (BuffInfo.FunctionType: EventHero 10), values 1-3 (hero index, event skill, free draws), ex_option (tab).
+                    object info = Element(output, "events");
+                    Set(info, "event_type", e[0]);
+                    Set(info, "event_value_1", e[1]);
+                    Set(info, "event_value_2", e[2]);
+                    Set(info, "event_value_3", e[3]);
+                    Set(info, "ex_option", e[4]);
+                    Set(info, "title", e[5]);
+                    Set(info, "body", e[6]);
+                    Set(info, "use_period", (sbyte)1);
+                    Set(info, "start_time", DateTime.Today.AddDays(-1));
+                    Set(info, "end_time", DateTime.Today.AddDays(7));
+                }
                 return;
             case "P_ITEM_BILLING_PURCHASE_SUMMARY_R":
                 Account buyer = UserNo(Number(input, "i_user_no"));

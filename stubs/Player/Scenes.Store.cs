@@ -1,0 +1,26 @@
+// The host's part: the store and notice screens' prefab parts that no field name tells.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void StorePrefabData(Component component)
+	{
+		// The web page panels' (FAQ, event notice) close button, whose handler is OnClickClose.
+		if ((component is UIPanel_FAQ || component is UIPanel_EventAndNotice) && component.transform.Find("Close") == null)
+			Button(component.gameObject, "Close", component.gameObject, "OnClickClose");
+		// The help panel's grid: one item a guide (UIPanel_Help.eHelpType), each its own button (UIPanel_HelpItem.OnClick).
+		UIPanel_Help help = component as UIPanel_Help;
+		GameObject grid = help == null ? null : (GameObject)typeof(UIPanel_Help).GetField("m_Grid", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(help);
+		if (grid != null && grid.transform.childCount == 0)
+			foreach (UIPanel_Help.eHelpType type in Enum.GetValues(typeof(UIPanel_Help.eHelpType)))
+			{
+				GameObject item = Child(grid, "Help_" + type, true);
+				item.AddComponent<BoxCollider>();
+				UIPanel_HelpItem helpItem = item.AddComponent<UIPanel_HelpItem>();
+				helpItem.m_Parent = help;
+				helpItem.m_HelpType = type;
+				helpItem.m_Background = Child(item, "Background", true).AddComponent<UISprite>();
+			}
+	}
+}
