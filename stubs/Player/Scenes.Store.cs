@@ -22,5 +22,30 @@ public static partial class Scenes
 				helpItem.m_HelpType = type;
 				helpItem.m_Background = Child(item, "Background", true).AddComponent<UISprite>();
 			}
+		// The user-level panel's stat rows (as many as the colour with the most Table_UserLv_Extension_Info rows: the panel hides
+		// the rest) and its Decision button, whose handler is Button_Decision.
+		UIPanel_UserLvExtension extension = component as UIPanel_UserLvExtension;
+		if (extension != null && extension.statusList.Count == 0)
+		{
+			GameKernel.TableBase table = GameKernel.GameDatabase.FindTable("Table_UserLv_Extension_Info");
+			int rows = 0;
+			foreach (Record_UserLv_Extension_Info.eType type in Enum.GetValues(typeof(Record_UserLv_Extension_Info.eType)))
+			{
+				int count = 0;
+				if (table != null)
+					foreach (GameKernel.IRecord record in table.Values)
+						if (((Record_UserLv_Extension_Info)record).Type == type) ++count;
+				rows = Math.Max(rows, count);
+			}
+			for (int i = 0; i < rows; ++i)
+				extension.statusList.Add((UIItem_UserLvExtension)Part(extension.gameObject, "Status" + i, typeof(UIItem_UserLvExtension), true, 1));
+			if (extension.button_Decision.GetComponents<UIButtonMessage>().Length == 0)
+			{
+				extension.button_Decision.AddComponent<BoxCollider>();
+				UIButtonMessage message = extension.button_Decision.AddComponent<UIButtonMessage>();
+				message.target = extension.gameObject;
+				message.functionName = "Button_Decision";
+			}
+		}
 	}
 }

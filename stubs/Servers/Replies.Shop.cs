@@ -15,6 +15,7 @@ static partial class Replies
         public DateTime attend_reward_date = DateTime.MinValue;                                     // the day's attendance reward taken
         public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
         public readonly Dictionary<int, int> buffValues = new Dictionary<int, int>();
+        public readonly Dictionary<int, int> extensions = new Dictionary<int, int>();           // Table_UserLv_Extension_Info index -> steps taken
         public readonly Dictionary<string, int> purchases = new Dictionary<string, int>();       // "shop_type_shop_no" -> count
         public readonly Dictionary<int, string> quests = new Dictionary<int, string>();          // quest index -> progress (base64 ints)
         public readonly Dictionary<int, DateTime> questStarts = new Dictionary<int, DateTime>(), questsDone = new Dictionary<int, DateTime>();
@@ -57,6 +58,10 @@ static partial class Replies
     /// <summary>Soul stones a hero gives when extracted, per grade (no table gives it: the stand-in's own rate).</summary>
     const int SoulStonesPerGrade = 10;
 
+    /// <summary>Table_UserLv_Extension_Info: index -> { colour (Red 0, Blue 1, Green 2), cost a step }, and its stat names.</summary>
+    static readonly Dictionary<int, int[]> extensionCosts = new Dictionary<int, int[]>();
+    static readonly Dictionary<int, string> extensionNames = new Dictionary<int, string>();
+
     static readonly List<ShopEntry> shopItems = new List<ShopEntry>();
     static readonly Random shopRandom = new Random();
 
@@ -78,6 +83,7 @@ static partial class Replies
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
+    const int ExtensionPointShortage = 221440002;
     const int SoulStoneShortage = 221460002, SoulStoneBadPick = 221460003, ExtractPartyHero = 221450003;
     const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003, HonorShortage = 220440002;
 
@@ -107,9 +113,41 @@ static partial class Replies
                 selectCount = Int(step, "SelectCount"), soulStone = Int(step, "SoulStone"),
                 heroes = step.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "HeroInfo").ToDictionary(e => Int(e, "Index"), e => Int(e, "Prob")),
             };
+        extensionCosts.Clear();
+        foreach (XmlElement status in Records(Path.Combine(tables, "Table_UserLv_Extension_Info.xml")))
+        {
+            extensionCosts[Int(status, "Index")] = new[] { Array.IndexOf(new[] { "Red", "Blue", "Green" }, status.GetAttribute("Type")), Int(status, "Cost") };
+            extensionNames[Int(status, "Index")] = status.GetAttribute("CulName");
+        }
         attendRewards.Clear();
         foreach (XmlElement day in Records(Path.Combine(tables, "Table_Attend_Reward.xml")))
             attendRewards[Int(day, "Index")] = "{\"type\":" + Int(day, "Type") + ",\"index\":" + Int(day, "ItemIndex") + ",\"amount\":" + Int(day, "Amount") + "}";
+    }
+
+    /// <summary>
+    /// The user-level points of each colour: one of each a level above level 1 (a level-up after a stage adds one of each), less the steps
+    /// taken, set as prefix + "red_point", "blue_point", "green_point".
+    /// </summary>
+    static void ExtensionPoints(Account account, object target, string prefix)
+    {
+        var points = new[] { (int)account.user_level - 1, (int)account.user_level - 1, (int)account.user_level - 1 };
+        foreach (var step in account.extensions)
+            points[extensionCosts[step.Key][0]] -= step.Value * extensionCosts[step.Key][1];
+        Set(target, prefix + "red_point", points[0]);
+        Set(target, prefix + "blue_point", points[1]);
+        Set(target, prefix + "green_point", points[2]);
+    }
+
+    /// <summary>The sign-in's user-level points and the steps taken (o_rewarded: the stat's name, its steps).</summary>
+    static void LoginExtension(Account account, object output, object user)
+    {
+        ExtensionPoints(account, user, string.Empty);
+        foreach (var step in account.extensions)
+        {
+            object rewarded = Element(output, "o_rewarded");
+            Set(rewarded, "reward_type", extensionNames[step.Key]);
+            Set(rewarded, "reward_value", step.Value);
+        }
     }
 
     static int Int(XmlElement element, string name)
@@ -330,12 +368,32 @@ static partial class Replies
                 Set(output, "o_char_index", drawn);
                 break;
             case "P_USER_LEVEL_EXTENTION_RESET":
-                // The level points back for the function item's gems (the table's price, not the client's figure); no point is spent here,
-                // so the points answered are the user's (none are granted by this stand-in).
+                // The level points back for the function item's gems (the table's price, not the client's figure): every step undone.
                 entry = shopItems.FirstOrDefault(i => i.tab == 3 && i.type == "UserLvExtensionReset");
                 if (entry == null) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
                 if (!Pay(account, entry.cash, entry.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                account.extensions.Clear();
+                ExtensionPoints(account, output, "o_cur_");
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_USER_LEVEL_EXTENTION_USE":
+                // Steps taken for the points of their colour (the table's cost a step); none taken when a colour has too few.
+                var steps = ((Array)Get(input, "infos") ?? new object[0]).Cast<object>().Select(e => new[] { (int)Number(e, "extention_index"), (int)Number(e, "count") }).ToArray();
+                if (steps.Length == 0 || steps.Any(e => !extensionCosts.ContainsKey(e[0]) || e[1] <= 0)) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                for (int colour = 0; colour < 3; colour++)
+                {
+                    int spent = account.extensions.Concat(steps.Select(e => new KeyValuePair<int, int>(e[0], e[1])))
+                        .Where(e => extensionCosts[e.Key][0] == colour).Sum(e => e.Value * extensionCosts[e.Key][1]);
+                    if (spent > account.user_level - 1) fail = ExtensionPointShortage;
+                }
+                if (fail != null) break;
+                foreach (int[] e in steps)
+                {
+                    int taken;
+                    account.extensions.TryGetValue(e[0], out taken);
+                    account.extensions[e[0]] = taken + e[1];
+                }
+                ExtensionPoints(account, output, "o_cur_");
                 break;
             case "P_MAILBOX_EVENT_ATTEND_REWARD_C":
                 // The daily attendance: once a day, the next day's Table_Attend_Reward item sent by mail.

@@ -140,6 +140,7 @@ static partial class Replies
                 foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust", "attend_count", "attend_reward_date", "soul_stone" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", account.max_char_slot);
+                LoginExtension(account, output, user);
                 Set(user, "current_group_no", 0);
                 break;
             case "P_CHARACTER_LEVELEXP_U":
@@ -198,6 +199,7 @@ static partial class Replies
             }
             Set(output, "o_money", account.money);
             Set(output, "o_user_exp", account.user_exp);
+            ExtensionPoints(account, output, "o_cur_");
             Set(output, "o_user_level", account.user_level);
         }
         var rewards = Get(Get(output, "o_mission_reward"), "rewarded_list") as Array;
