@@ -24,7 +24,7 @@ public class ShopTests
 	}
 
 	/// <summary>Signed in to the lobby, once its entry has let go of the touch lock (the lobby takes touches).</summary>
-	static void Lobby()
+	internal static void Lobby()
 	{
 		LobbyTests.ToLobby();
 		LobbyTests.RunUntil(() => UITouchBlocker.TryLock());
