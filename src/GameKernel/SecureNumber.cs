@@ -46,6 +46,28 @@ namespace GameKernel
 			return Value.ToString();
 		}
 
+		// Two numbers compare by value (the callers compare, e.g., two heroes' enchant levels); null is no value.
+		public static bool operator ==(SecureNumberBase<T> a, SecureNumberBase<T> b)
+		{
+			return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : !ReferenceEquals(b, null) && a.Value.Equals(b.Value);
+		}
+
+		public static bool operator !=(SecureNumberBase<T> a, SecureNumberBase<T> b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			SecureNumberBase<T> number = other as SecureNumberBase<T>;
+			return !ReferenceEquals(number, null) && Value.Equals(number.Value);
+		}
+
+		public override int GetHashCode()
+		{
+			return Value.GetHashCode();
+		}
+
 		XmlSchema IXmlSerializable.GetSchema()
 		{
 			return null;

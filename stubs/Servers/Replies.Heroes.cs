@@ -14,9 +14,11 @@ static partial class Replies
         public readonly Dictionary<long, int[]> enchants = new Dictionary<long, int[]>();  // char_no -> enchant level, enchant exp, transcend step
         public readonly SortedDictionary<int, int> runes = new SortedDictionary<int, int>(); // rune index -> count
         public readonly List<long[]> equipped = new List<long[]>();                      // char_no, slot, rune index
+        public readonly Dictionary<long, string> ultimate = new Dictionary<long, string>(); // char_no -> finality strengthen steps (ultimate_data)
+        public int soul_stamp, elem_fire_point, elem_ice_point, elem_electric_point, elem_earth_point, karma;
     }
 
-    class HeroRecord { public int index, cls, lvMax, expInfo, enchantExp, materialExp, price; public bool npc; }
+    class HeroRecord { public int index, cls, lvMax, expInfo, enchantExp, materialExp, price; public bool npc; public string type; }
     class RuneRecord { public int index, cls, evolution; public string type; public bool king; }
 
     static readonly Dictionary<int, HeroRecord> heroRecords = new Dictionary<int, HeroRecord>();
@@ -31,6 +33,12 @@ static partial class Replies
     const int StartMoney = 50000, StartGems = 10, StartHonor = 1000, StartSpares = 3, StartRunes = 5;
     // A random level-up adds 1 to this many levels.
     const int RandomLevelsMax = 5;
+    // The jobs' heroes: an evolution target at its LvMax with full enchant (Table_Hero_Enchant_Exp_Info's level whose
+    // LevelUpExp is 0) and its material of the same grade and enchant; two grade-6 heroes of one record at LvMax with full
+    // enchant (transcend, finality strengthen); a crush stamp.
+    const int FullEnchant = 5, StartCrushStamps = 1;
+    // A crushed hero gives this much of its element's essence and karma a grade.
+    const int EssencePerGrade = 10, KarmaPerGrade = 5;
 
     // Failure codes: the procedure's band (WebServiceErrorCode.Mysql) plus 1 not found, 2 too little currency, 3 refused.
     static readonly Dictionary<string, int> failBands = new Dictionary<string, int>
@@ -40,6 +48,7 @@ static partial class Replies
         { "P_CHARACTER_ENCHANT_UD", 220190000 }, { "P_CHARACTER_EVOLUTION_CD", 220200000 }, { "P_CHARACTER_ILLUST_CHECK_U", 220230000 },
         { "P_CHARACTER_TRANSCENDENCE_UD", 221000000 }, { "P_CHARACTER_RANDOM_LEVELEXP_U", 221010000 },
         { "P_CHARACTER_RUNE_C", 220460000 }, { "P_CHARACTER_RUNE_U", 220470000 }, { "P_CHARACTER_RUNE_D", 220480000 },
+        { "P_CHARACTER_ULTIMATE_C", 221470000 }, { "P_CHARACTER_ULTIMATE_U", 221480000 },
         { "P_MEMBER_RUNE_COMPOSE", 220520000 }, { "P_MEMBER_RUNE_EVOLUTION", 220530000 }, { "P_MEMBER_RUNE_CONVERT", 220540000 }, { "P_MEMBER_RUNE_D", 220550000 },
     };
     const int NotFound = 1, TooLittle = 2, Refused = 3;
@@ -59,7 +68,7 @@ static partial class Replies
             {
                 index = int.Parse(hero.GetAttribute("Index")), cls = number("Class"), lvMax = int.Parse(hero.GetAttribute("LvMax")),
                 expInfo = number("ExpInfoIndex"), enchantExp = number("EnchantExpInfoIndex"), materialExp = number("EnchantMaterialExpInfoIndex"), price = number("SellPriceIndex"),
-                npc = hero.GetAttribute("IsNpc") == "true",
+                npc = hero.GetAttribute("IsNpc") == "true", type = hero["FormulaInfo"] == null ? "" : hero["FormulaInfo"].GetAttribute("Type"),
             };
         }
         foreach (XmlElement rune in Records(Path.Combine(tables, "Table_Rune_Info.xml")))
@@ -69,7 +78,8 @@ static partial class Replies
                 evolution = rune.GetAttribute("EvolutionIndex") == "" ? 0 : int.Parse(rune.GetAttribute("EvolutionIndex")), king = rune.GetAttribute("IsKing") == "true",
             };
         foreach (string table in new[] { "Table_Hero_Enchant_Exp_Info", "Table_Hero_Enchant_Material_Exp_Info", "Table_Hero_Price_Info", "TranscendenceConfiguration",
-            "Table_Hero_Random_LvUp_Price_Info", "Table_Hero_Illust", "Table_Rune_Cost_Info", "Table_Rune_ConvertCost_Info" })
+            "Table_Hero_Random_LvUp_Price_Info", "Table_Hero_Illust", "Table_Rune_Cost_Info", "Table_Rune_ConvertCost_Info",
+            "Table_Hero_EssenceStamp_Info", "Table_Hero_EssenceStamp_Price_Info" })
             heroTables[table] = Records(Path.Combine(tables, table + ".xml")).ToArray();
     }
 
@@ -103,6 +113,7 @@ static partial class Replies
         account.party.RemoveAll(p => p[0] == position);
         foreach (int[] place in account.party.Where(p => p[0] > position)) place[0]--;
         account.enchants.Remove(char_no);
+        account.ultimate.Remove(char_no);
         account.equipped.RemoveAll(e => e[0] == char_no);
     }
 
@@ -169,6 +180,39 @@ static partial class Replies
             }
         foreach (RuneRecord rune in runeRecords.Values.Where(r => r.cls == 1 && !r.king))
             AddRunes(account, rune.index, StartRunes);
+        HeroRecord first = heroRecords[(int)account.heroes[0][1]], top = heroRecords.Values.FirstOrDefault(r => r.cls == 6 && !r.npc);
+        var jobs = new List<long[]> { new long[] { ++lastCharNo, first.index, first.lvMax, 0 }, new long[] { ++lastCharNo, first.index, 1, 0 } };
+        if (top != null)
+            for (int i = 0; i < 2; i++) jobs.Add(new long[] { ++lastCharNo, top.index, top.lvMax, 0 });
+        foreach (long[] hero in jobs)
+        {
+            account.heroes.Add(hero);
+            account.max_char_slot++;
+            Enchant(account, hero[0])[0] = FullEnchant;
+        }
+        account.soul_stamp += StartCrushStamps;
+    }
+
+    static partial void HeroLogin(object user, Account account);
+
+    /// <summary>The login's crush stamps, essences and karma.</summary>
+    static partial void HeroLogin(object user, Account account)
+    {
+        foreach (string name in new[] { "soul_stamp", "elem_fire_point", "elem_ice_point", "elem_electric_point", "elem_earth_point", "karma" })
+            Set(user, name, typeof(Account).GetField(name).GetValue(account));
+    }
+
+    /// <summary>The essence field of an element (Hero_Formula_Info.eType's name).</summary>
+    static System.Reflection.FieldInfo Essence(string type)
+    {
+        return typeof(Account).GetField("elem_" + type.ToLowerInvariant() + "_point");
+    }
+
+    static void SetEssences(object output, Account account)
+    {
+        foreach (string type in new[] { "fire", "ice", "electric", "earth" })
+            Set(output, "o_current_elem_" + type + "_point", Essence(type).GetValue(account));
+        Set(output, "o_current_karma", account.karma);
     }
 
     static partial void Heroes(string method, object output, object input, Account account, ref bool done)
@@ -197,6 +241,8 @@ static partial class Replies
                     Set(info, "enchant_level", enchant[0]);
                     Set(info, "enchant_exp", enchant[1]);
                     Set(info, "enchant_level2", enchant[2]);
+                    string ultimate;
+                    if (account.ultimate.TryGetValue(hero[0], out ultimate)) Set(info, "ultimate_data", ultimate);
                 }
                 return 0;
 
@@ -308,6 +354,67 @@ static partial class Replies
                     RemoveHero(account, hero[0]);
                 }
                 Set(output, "o_current_money", account.money);
+                return 0;
+            }
+
+            case "P_CHARACTER_ULTIMATE_C":
+            {
+                // Crushed heroes (none in a party) give their element's essence and karma by grade, for one crush stamp.
+                var crushed = ((Array)Get(input, "crushList") ?? new object[0]).Cast<object>().Select(s => Hero(account, Number(s, "char_no"))).ToArray();
+                if (crushed.Length == 0 || crushed.Any(h => h == null)) return NotFound;
+                if (crushed.Any(h => InParty(account, h[0]))) return Refused;
+                if (account.soul_stamp < 1) return TooLittle;
+                account.soul_stamp--;
+                foreach (long[] hero in crushed)
+                {
+                    HeroRecord record = heroRecords[(int)hero[1]];
+                    var essence = Essence(record.type);
+                    if (essence != null) essence.SetValue(account, (int)essence.GetValue(account) + EssencePerGrade * record.cls);
+                    account.karma += KarmaPerGrade * record.cls;
+                    RemoveHero(account, hero[0]);
+                }
+                SetEssences(output, account);
+                Set(output, "o_current_soul_stamp", account.soul_stamp);
+                return 0;
+            }
+
+            case "P_CHARACTER_ULTIMATE_U":
+            {
+                // A finality strengthen step (the next one, or one already learned, relearned) takes an option of
+                // Table_Hero_EssenceStamp_Info at a ratio drawn from 1 to ValueRate_Max / ValueRate_Min, for the step's price in
+                // Table_Hero_EssenceStamp_Price_Info: the hero's element's essence and karma. ultimate_data: a count byte, then
+                // the option and ratio bytes of each step.
+                long[] hero = Hero(account, Number(input, "i_char_no"));
+                if (hero == null) return NotFound;
+                HeroRecord record = heroRecords[(int)hero[1]];
+                int step = (int)Number(input, "i_enchant_level"), option = (int)Number(input, "i_enchant_type");
+                string data;
+                account.ultimate.TryGetValue(hero[0], out data);
+                var steps = new List<byte>(string.IsNullOrEmpty(data) ? new byte[1] : Convert.FromBase64String(data));
+                XmlElement stamp = heroTables["Table_Hero_EssenceStamp_Info"].FirstOrDefault(r => r.GetAttribute("Index") == option.ToString());
+                if (record.cls < 6 || stamp == null || step < 1 || step > steps[0] + 1) return Refused;
+                var essence = Essence(record.type);
+                int essenceCost = Table("Table_Hero_EssenceStamp_Price_Info", step, "Essence"), karmaCost = Table("Table_Hero_EssenceStamp_Price_Info", step, "Karma");
+                if (essence == null || essenceCost + karmaCost == 0) return Refused;
+                if ((int)essence.GetValue(account) < essenceCost || account.karma < karmaCost) return TooLittle;
+                essence.SetValue(account, (int)essence.GetValue(account) - essenceCost);
+                account.karma -= karmaCost;
+                int ratioMax = (int)(double.Parse(stamp.GetAttribute("ValueRate_Max"), System.Globalization.CultureInfo.InvariantCulture) / double.Parse(stamp.GetAttribute("ValueRate_Min"), System.Globalization.CultureInfo.InvariantCulture));
+                byte ratio = (byte)dice.Next(1, Math.Max(1, ratioMax) + 1);
+                if (step > steps[0])
+                {
+                    steps[0]++;
+                    steps.Add((byte)option);
+                    steps.Add(ratio);
+                }
+                else
+                {
+                    steps[2 * step - 1] = (byte)option;
+                    steps[2 * step] = ratio;
+                }
+                account.ultimate[hero[0]] = Convert.ToBase64String(steps.ToArray());
+                SetEssences(output, account);
+                Set(output, "o_ultimate_data", account.ultimate[hero[0]]);
                 return 0;
             }
 

@@ -141,6 +141,7 @@ static partial class Replies
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", account.max_char_slot);
                 Set(user, "current_group_no", 0);
+                HeroLogin(user, account);
                 break;
             case "P_CHARACTER_LEVELEXP_U":
                 // The heroes' levels and exp after the round, as the client worked them out.
