@@ -134,6 +134,8 @@ public static partial class Scenes
 
 	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
 	static partial void PrefabData(Component component);
+	/// <summary>The hero screens' prefab parts that no field name tells (in Scenes.Heroes.cs).</summary>
+	static partial void HeroPrefabData(Component component, bool buttons, int depth);
 
 	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
 	public static void Wire(Component component, bool buttons)
@@ -281,6 +283,7 @@ public static partial class Scenes
 			for (int i = 0; i < 11; ++i)
 				cards.m_GachaCardList.Add((UIItem_GachaCard)Part(owner, "Card" + i, typeof(UIItem_GachaCard), buttons, depth));
 		PrefabData(component);
+		HeroPrefabData(component, buttons, depth);
 	}
 
 	/// <summary>
