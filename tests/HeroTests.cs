@@ -15,7 +15,9 @@ public class HeroLobby
 
 /// <summary>
 /// The lobby's hero and rune jobs through their panels, as the typed clicks run them, against the stand-in server; a new
-/// account starts with 50000 gold, 10 gems, 1000 honor, three spares of each starting hero and five of each grade-1 rune.
+/// account starts with 50000 gold, 10 gems, 1000 honor, three spares of each starting hero, five of each grade-1 rune, a
+/// grade-1 hero at its top level and enchant with a material of that enchant, two grade-6 heroes of one record at their top
+/// level and enchant, and a crush stamp.
 /// </summary>
 public class HeroTests : IClassFixture<HeroLobby>
 {
@@ -83,11 +85,11 @@ public class HeroTests : IClassFixture<HeroLobby>
 	public void InventoryListsThePartyAndTheSpares()
 	{
 		// A new account: the three starting heroes in the party, spares of each outside it; the panel counts them against
-		// the account's slots (20, and one a spare).
+		// the account's slots (20, and one for each spare and each of the four heroes of the evolution and transcend jobs).
 		Assert.Equal(3, Me.HeroList.Values.Count(h => h.used));
 		Assert.True(Me.HeroList.Values.Count(h => !h.used) > 0);
 		Open("OnOpenTeamSetting");
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>() && PanelRoot.Get<UIPanel_Inventory>().Own_Value.text == Me.HeroList.Count + "/29");
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>() && PanelRoot.Get<UIPanel_Inventory>().Own_Value.text == Me.HeroList.Count + "/33");
 	}
 
 	[Fact]
@@ -132,6 +134,46 @@ public class HeroTests : IClassFixture<HeroLobby>
 		ReadAgain();
 		Assert.Equal(4, (int)Me.HeroList[targetNo].index);
 		Assert.False(Me.HeroList.ContainsKey(material.char_no));
+	}
+
+	[Fact]
+	public void EvolutionOffersAsMaterialOnlyHeroesOfTheTargetsGradeAndEnchant()
+	{
+		// The grade-1 hero at its top level and full enchant: of the spares, only the one of that enchant is material.
+		HeroInfo target = Me.HeroList.Values.First(h => h.Class == 1 && h.enchant_lv == 5 && h.lv == h.LvMax);
+		Open("OnOpenEvolution", target);
+		Until(() => PanelRoot.Contains<UIPanel_MaterialInventory>() && PanelRoot.Get<UIPanel_MaterialInventory>().Own_Value.text == "1");
+		Open("OnCloseEvolution");
+	}
+
+	[Fact]
+	public void CrushGivesTheEssenceThatFinalityStrengthenSpends()
+	{
+		// A grade-1 fire hero crushed for the stamp: 10 fire essence and 5 karma a grade.
+		HeroInfo crushed = Spare(1);
+		int fire = Me.FireEssence, karma = Me.Karma;
+		var list = new List<ultimate_crush_elem> { new ultimate_crush_elem { char_no = crushed.char_no, char_index = crushed.index } };
+		LobbyTests.Run(Me.Coroutine_P_CHARACTER_ULTIMATE_C(list));
+		Assert.Equal(fire + 10, Me.FireEssence);
+		Assert.Equal(karma + 5, Me.Karma);
+		Assert.Equal(0, Me.CrushStamp);
+		// With no stamp left the server refuses the next one (the procedure's band plus 2), and the hero stays.
+		HeroInfo kept = Spare(1, crushed);
+		list[0] = new ultimate_crush_elem { char_no = kept.char_no, char_index = kept.index };
+		RootScript.StartRootCoroutine(Me.Coroutine_P_CHARACTER_ULTIMATE_C(list));
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Message_Confirm>() && PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text.Contains("221470002"));
+		Click(PanelRoot.Get<UIPanel_Message_Confirm>(), "OnClick_Confirm");
+
+		// Step 1 of the grade-6 fire hero, as the setting view's Accept sends it: Table_Hero_EssenceStamp_Price_Info's step 1.
+		HeroInfo top = Me.HeroList.Values.First(h => h.Class == 6);
+		LobbyTests.Run(Me.Coroutine_P_CHARACTER_ULTIMATE_U(top, 1, 1, (byte)Record_HeroEssenceStempInfo.eOption.AttackPower));
+		Assert.Equal(fire, Me.FireEssence);
+		Assert.Equal(karma, Me.Karma);
+		Assert.Equal(Record_HeroEssenceStempInfo.eOption.AttackPower, top.EssenceStempList[1].OptionType);
+		ReadAgain();
+		Assert.False(Me.HeroList.ContainsKey(crushed.char_no));
+		Assert.True(Me.HeroList.ContainsKey(kept.char_no));
+		Assert.Equal(1, (int)Me.HeroList[top.char_no].EssenceStemp_Step);
 	}
 
 	[Fact]
