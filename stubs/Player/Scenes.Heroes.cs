@@ -3,8 +3,36 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	// The colours of a hero's twelve rune slots (Formula_Status's slots 0 to 11).
+	static readonly Record_Rune_Info.eType[] RuneSlotTypes =
+	{
+		Record_Rune_Info.eType.red, Record_Rune_Info.eType.green, Record_Rune_Info.eType.blue, Record_Rune_Info.eType.red,
+		Record_Rune_Info.eType.gold, Record_Rune_Info.eType.green, Record_Rune_Info.eType.blue, Record_Rune_Info.eType.red,
+		Record_Rune_Info.eType.gold, Record_Rune_Info.eType.green, Record_Rune_Info.eType.blue, Record_Rune_Info.eType.gold,
+	};
+
 	static partial void HeroPrefabData(Component component, bool buttons, int depth)
 	{
+		// The rune setting panel's twelve slots, each of its colour; a slot's rune and empty place are its buttons.
+		UIPanel_RuneSetting runeSetting = component as UIPanel_RuneSetting;
+		if (runeSetting != null && runeSetting.m_RuneSlotInfoList.Count == 0)
+			for (int i = 0; i < RuneSlotTypes.Length; ++i)
+			{
+				UIItem_RuneSlot slot = (UIItem_RuneSlot)Part(runeSetting.gameObject, "RuneSlot_" + i, typeof(UIItem_RuneSlot), buttons, depth);
+				slot.index = i;
+				slot.eType = RuneSlotTypes[i];
+				HandlerOn(slot.gameObject, "RuneSlot", slot.Button_Rune);
+				HandlerOn(slot.gameObject, "RuneSlotEmpty", slot.Button_RuneEmpty);
+				slot.UpdateInfo();
+				runeSetting.m_RuneSlotInfoList.Add(slot);
+			}
+		// The rune drag image fades and grows in.
+		UIPanel_DragSlot_Rune drag = component as UIPanel_DragSlot_Rune;
+		if (drag != null && drag.GetComponent<TweenAlpha>() == null)
+		{
+			drag.gameObject.AddComponent<TweenAlpha>();
+			drag.gameObject.AddComponent<TweenScale>();
+		}
 		// The crush result's material places: one for each kind it can give (four essences and karma).
 		UIPanel_HeroCrush_Result_Popup crush = component as UIPanel_HeroCrush_Result_Popup;
 		if (crush != null && crush.materialList.Count == 0)
@@ -16,5 +44,18 @@ public static partial class Scenes
 			for (int i = 0; i < material.sprite_Essence.Length; ++i)
 				if (material.sprite_Essence[i] == null)
 					material.sprite_Essence[i] = Blank(material.gameObject, "sprite_Essence" + i);
+	}
+
+	/// <summary>The OnClick_X handler's button is the prefab's own object (shown and hidden by the code) in place of the made X.</summary>
+	static void HandlerOn(GameObject owner, string name, GameObject button)
+	{
+		Transform made = owner.transform.Find(name);
+		if (made == null || button == null) return;
+		UIButtonMessage message = made.GetComponent<UIButtonMessage>();
+		UIButtonMessage moved = button.AddComponent<UIButtonMessage>();
+		moved.target = message.target;
+		moved.functionName = message.functionName;
+		if (button.GetComponents<Collider>().Length == 0) button.AddComponent<BoxCollider>();
+		Object.DestroyImmediate(made.gameObject);
 	}
 }

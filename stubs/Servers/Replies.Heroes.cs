@@ -36,6 +36,8 @@ static partial class Replies
     // The jobs' heroes: an evolution target at its LvMax with full enchant (Table_Hero_Enchant_Exp_Info's level whose
     // LevelUpExp is 0) and its material of the same grade and enchant; two grade-6 heroes of one record at LvMax with full
     // enchant (transcend, finality strengthen); a crush stamp.
+    // A hero's rune slots (Formula_Status's twelve).
+    const int RuneSlots = 12;
     const int FullEnchant = 5, StartCrushStamps = 1;
     // A crushed hero gives this much of its element's essence and karma a grade.
     const int EssencePerGrade = 10, KarmaPerGrade = 5;
@@ -499,7 +501,7 @@ static partial class Replies
                 int index = (int)Number(input, "i_rune_index");
                 if (Hero(account, char_no) == null || RuneCount(account, index) == 0) return NotFound;
                 long[] old = account.equipped.FirstOrDefault(e => e[0] == char_no && e[1] == slot);
-                if ((old != null) != (method == "P_CHARACTER_RUNE_U") || slot < 0 || slot >= 3) return Refused;
+                if ((old != null) != (method == "P_CHARACTER_RUNE_U") || slot < 0 || slot >= RuneSlots) return Refused;
                 if (runeRecords[index].king && account.equipped.Any(e => e[0] == char_no && e != old && runeRecords[(int)e[2]].king)) return Refused;
                 if (old != null) account.equipped.Remove(old);
                 account.equipped.Add(new[] { char_no, slot, index });
