@@ -8,6 +8,7 @@
 //   show <name|path>     the texts of the active labels under the named object
 //   submit <name>        the Enter key in the named UIInput (sends its text to its receiver)
 //   wait <seconds>       holds the next commands for that long
+//   key <KeyCode>        a key pressed for one frame and released the next (Escape: the device's back key)
 //   quit                 Application.Quit
 using System;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ public static class Commands
 	static readonly Queue<string> s_lines = new Queue<string>();
 	static float s_holdUntil;
 	static string s_waitFor;
+	static KeyCode? s_release;
 
 	/// <summary>Reads standard input on a background thread; lines are run on the main thread by Run.</summary>
 	public static void Listen()
@@ -42,6 +44,11 @@ public static class Commands
 	/// <summary>Runs the commands that are due; called once a frame.</summary>
 	public static void Run()
 	{
+		if (s_release != null)
+		{
+			Input.FeedKey(s_release.Value, false);
+			s_release = null;
+		}
 		while (true)
 		{
 			if (Time.realtimeSinceStartup < s_holdUntil)
@@ -119,11 +126,16 @@ public static class Commands
 			case "wait":
 				s_holdUntil = Time.realtimeSinceStartup + float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture);
 				break;
+			case "key":
+				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
+				Input.FeedKey(key, true);
+				s_release = key;
+				break;
 			case "quit":
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, quit");
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, key <KeyCode>, quit");
 				break;
 		}
 	}

@@ -10,7 +10,7 @@ public static class Program
 	public const float FrameTime = 1.0f / 30.0f;
 
 	/// <summary>
-	/// Usage: Player.exe [--frames N] [--no-servers] [--data DIR] [--account-level L (new accounts' user level)] [--scene NAME (the first scene; Splash if absent)]
+	/// Usage: Player.exe [--frames N] [--no-servers] [--data DIR] [--account-level L (new accounts' user level)] [--tutorial (new accounts start with the battle tutorial)] [--scene NAME (the first scene; Splash if absent)]
 	/// N = 0 or absent: run until Application.Quit. The stand-in servers start in this process
 	/// unless --no-servers is given (a second Player uses the first one's).
 	/// </summary>
@@ -28,6 +28,8 @@ public static class Program
 				StandInServers.NewAccountLevel = uint.Parse(args[i + 1]);
 		}
 
+		if (Array.IndexOf(args, "--tutorial") >= 0)
+			StandInServers.NewAccountTutorial = true;
 		string root = FindRoot();
 		if (Array.IndexOf(args, "--no-servers") < 0)
 			StandInServers.Start(root);

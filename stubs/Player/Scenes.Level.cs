@@ -46,6 +46,7 @@ public static partial class Scenes
 		main.SetActive(true);
 		if (AudioManager.instance == null)
 			new GameObject("AudioManager").AddComponent<AudioManager>();
+		ModesLevel(state);
 		root.SetActive(true);
 	}
 
@@ -134,6 +135,7 @@ public static partial class Scenes
 		if (prefab.name == "LevelFailPanel")
 			prefab.GetComponent<UIPanel_Level_Fail>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();
 		ArenaPrefab(prefab);
+		ModesPrefab(prefab);
 		if (string.Equals(prefab.name, "UI_HUD_Gold", StringComparison.OrdinalIgnoreCase))
 			// The coin's sprite, which its animator plays.
 			prefab.GetComponent<UI_HUD_Gold>().goldSpriteAnimator.gameObject.AddComponent<tk2dSprite>();
@@ -209,6 +211,7 @@ public static partial class Scenes
 			GameObject manager = Child(root, "LevelDesignManager", true);
 			manager.AddComponent<LevelDesignManager>();
 			LevelDesign(manager, stage.LevelDesignName);
+			ModesStage(level, manager);
 		}
 		root.SetActive(true);
 	}

@@ -109,7 +109,7 @@ static partial class Replies
                 string id = Get(input, "i_platform_user_id") as string ?? string.Empty;
                 if (!byPlatformId.TryGetValue(id, out account))
                 {
-                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory, user_level = StandInServers.NewAccountLevel };
+                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = StandInServers.NewAccountTutorial ? string.Empty : starterHistory, user_level = StandInServers.NewAccountLevel };
                     foreach (int hero in starterHeroes)
                     {
                         if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
