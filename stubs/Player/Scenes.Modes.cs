@@ -66,7 +66,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The modes' panels as their prefabs are: the exit panel's message label carries its locale string script; the
-	/// tutorial guide's sprite is in the tutorial atlas (the guides' pictures) and the dialog takes a tap.
+	/// tutorial guide's sprite is in the tutorial atlas (the guides' pictures) and the dialog takes a tap; the tower reward's card
+	/// turns and fades.
 	/// </summary>
 	static void ModesPrefab(GameObject prefab)
 	{
@@ -74,6 +75,16 @@ public static partial class Scenes
 		{
 			UILabel message = (UILabel)typeof(UIPanel_Level_Exit).GetField("message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prefab.GetComponent<UIPanel_Level_Exit>());
 			message.gameObject.AddComponent<LocaleStringToUILabel>();
+		}
+		if (prefab.name == "Panel_TowerReward")
+		{
+			// The tower's reward card turns over (its rotation tween) and fades with the panel (a panel of its own).
+			Component panel = prefab.GetComponent(typeof(UIRewardCardItem).Assembly.GetType("UIPanel_TowerReward"));
+			UIRewardCardItem card = (UIRewardCardItem)panel.GetType().GetField("rewardCardItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+			if (card.GetComponents<TweenRotation>().Length == 0)
+				card.gameObject.AddComponent<TweenRotation>();
+			if (card.GetComponents<UIPanel>().Length == 0)
+				card.gameObject.AddComponent<UIPanel>();
 		}
 		if (prefab.name == "LevelTutorialGuideDialogPanel")
 		{
@@ -86,5 +97,20 @@ public static partial class Scenes
 			if (dialog.GetComponents<Collider>().Length == 0)
 				dialog.gameObject.AddComponent<BoxCollider>();
 		}
+	}
+
+	/// <summary>A tower floor's and the tower info's reward icon is in the atlas of the tower's reward icons (Table_TowerReward's RewardIcon).</summary>
+	static void ModesPrefabData(Component component)
+	{
+		if (component.GetType().Name != "UINode_TowerFloor" && component.GetType().Name != "UIPanel_TowerInfo")
+			return;
+		UISprite icon = (UISprite)component.GetType().GetField("spriteRewardIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+		if (icon == null)
+			return;
+		if (icon.atlas == null)
+			icon.atlas = Child(component.gameObject, "RewardIconAtlas", true).AddComponent<UIAtlas>();
+		foreach (GameKernel.IRecord record in GameKernel.GameDatabase.FindTable("Table_TowerReward").Values)
+			if (icon.atlas.GetSprite(((Record_TowerReward_Info)record).RewardIcon) == null)
+				icon.atlas.spriteList.Add(new UIAtlas.Sprite { name = ((Record_TowerReward_Info)record).RewardIcon, outer = new Rect(0, 0, 64, 64) });
 	}
 }

@@ -280,6 +280,7 @@ public static partial class Scenes
 		if (cards != null && cards.m_GachaCardList.Count == 0)
 			for (int i = 0; i < 11; ++i)
 				cards.m_GachaCardList.Add((UIItem_GachaCard)Part(owner, "Card" + i, typeof(UIItem_GachaCard), buttons, depth));
+		ModesPrefabData(component);
 		PrefabData(component);
 	}
 
