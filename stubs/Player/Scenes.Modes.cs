@@ -67,7 +67,7 @@ public static partial class Scenes
 	/// <summary>
 	/// The modes' panels as their prefabs are: the exit panel's message label carries its locale string script; the
 	/// tutorial guide's sprite is in the tutorial atlas (the guides' pictures) and the dialog takes a tap; the tower reward's card
-	/// turns and fades.
+	/// turns and fades; the wave status's labels have their tweens.
 	/// </summary>
 	static void ModesPrefab(GameObject prefab)
 	{
@@ -85,6 +85,15 @@ public static partial class Scenes
 				card.gameObject.AddComponent<TweenRotation>();
 			if (card.GetComponents<UIPanel>().Length == 0)
 				card.gameObject.AddComponent<UIPanel>();
+		}
+		if (prefab.name == "LevelInfiniteWaveStatus")
+		{
+			// The wave's countdown label slides and grows in, its clear label grows and fades, each by its tweens.
+			UIPanel_Level_InfiniteWaveStatus status = prefab.GetComponent<UIPanel_Level_InfiniteWaveStatus>();
+			foreach (var tweens in new[] { new { label = status.countdownLabel, types = new[] { typeof(TweenScale), typeof(TweenPosition) } }, new { label = status.clearLabel, types = new[] { typeof(TweenScale), typeof(TweenAlpha) } } })
+				foreach (System.Type type in tweens.types)
+					if (tweens.label.GetComponents(type).Length == 0)
+						tweens.label.gameObject.AddComponent(type);
 		}
 		if (prefab.name == "LevelTutorialGuideDialogPanel")
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the game server's single-player modes beyond a normal stage: the infinite wave (the user's level on
-// start, honor and the wave rank point on end, the rank record), the battle tutorial's round logs; each round's end
+// start, honor and the wave rank point on end, the rank record), the HP potion for gems, the battle tutorial's round logs; each round's end
 // is logged as the server records it (cleared, auto battle and auto skill counts). The rounds' common parts (game
 // number, money, exp, reward) are Replies.cs's.
 using System;
@@ -10,6 +10,8 @@ static partial class Replies
     {
         public int wave_rank_point, wave_best_stage;
     }
+
+    const uint PotionGems = 5;
 
     static partial void Battle(string method, object output, object input, Account account, ref bool done)
     {
@@ -36,6 +38,14 @@ static partial class Replies
             case "P_GET_AND_UPDATE_WAVE_RANK":
                 account.wave_best_stage = Math.Max(account.wave_best_stage, (int)Number(input, "i_cleared_stage"));
                 Console.WriteLine("[Battle] wave rank of " + account.nick_name + ": best stage " + account.wave_best_stage + ", rank point " + account.wave_rank_point);
+                done = true;
+                break;
+            case "P_MEMBER_USE_GEMSTONE_FOR_POTION":
+                // A full heal in battle for 5 gems (UIPanel_Level_HpPotion).
+                if (account.gem_stone < PotionGems) { Set(output, "o_result", 1); done = true; break; }
+                account.gem_stone -= PotionGems;
+                Set(output, "o_remain_gemstone", account.gem_stone);
+                Console.WriteLine("[Battle] hp potion: game " + Number(input, "i_game_no") + ", gems left " + account.gem_stone);
                 done = true;
                 break;
             case "P_TUTORIAL_ROUND_START_LOG":
