@@ -40,6 +40,7 @@ static partial class Replies
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_User_Exp_Info.xml")))
             userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
         LoadHeroTables(tables);
+        LoadRaids(tables);
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
@@ -97,6 +98,7 @@ static partial class Replies
     static partial void Arena(string method, object output, object input, Account account, ref bool done);
     static partial void Dungeons(string method, object output, object input, Account account, ref bool done);
     static partial void Raids(string method, object output, object input, Account account, ref bool done);
+    static partial void LoadRaids(string tables);
 
     static void Fill(string method, object output, object input, Account account)
     {

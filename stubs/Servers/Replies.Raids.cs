@@ -1,0 +1,251 @@
+// Stand-in for the servers' side of the guild battles and the friend match: the guild dungeon (tower) rounds and the floors
+// each guild cleared, the guild's giant boss (its damage, the members' tries) and the friendly match against a friend's party.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml;
+
+static partial class Replies
+{
+    /// <summary>A floor of the guild dungeon that a guild cleared: the best time and who made it (client's public data).</summary>
+    class FloorClear
+    {
+        public int mission, play_sec;
+        public string pub;
+        public DateTime time = DateTime.Now;
+    }
+
+    /// <summary>A guild's giant boss: its number, the damage it took, and each member's tries and damage.</summary>
+    class GiantBoss
+    {
+        public int no = 1, damage;
+        public long last_hitter;
+        public readonly Dictionary<long, int[]> players = new Dictionary<long, int[]>();   // user -> tries, damage
+    }
+
+    partial class Account
+    {
+        public int dungeon_coins = RaidCoinMax, boss_coins = RaidCoinMax;
+        public uint loyalty;
+        public ulong clan_score;
+        public long friend_match, friend_match_target;
+        public int dungeon_mission;
+    }
+
+    // Player_Info.2.cs: two guild dungeon and two giant boss plays a day.
+    const int RaidCoinMax = 2, DungeonClanScore = 50, DungeonScore = 10, DungeonLoyalty = 10, BossLoyalty = 10, FriendMatchFriendship = 10;
+
+    static readonly Dictionary<int, List<FloorClear>> floorClears = new Dictionary<int, List<FloorClear>>();   // guild -> floors
+    static readonly Dictionary<int, GiantBoss> giantBosses = new Dictionary<int, GiantBoss>();                 // guild -> boss
+    static int bossMission, bossMaxHp;
+
+    /// <summary>The giant boss stage: the first stage of Table_Level_Info's level 104 (GuildManager.GUILD_GIANTBOSS_GROUP_NO), its MaxHp the boss's.</summary>
+    static partial void LoadRaids(string tables)
+    {
+        bossMission = bossMaxHp = 0;
+        foreach (XmlElement level in Records(Path.Combine(tables, "Table_Level_Info.xml")).Where(l => l.GetAttribute("Index") == GuildManager.GUILD_GIANTBOSS_GROUP_NO.ToString()))
+            foreach (XmlElement stage in level.ChildNodes.OfType<XmlElement>().Take(1))
+            {
+                bossMission = int.Parse(stage.GetAttribute("Index"));
+                bossMaxHp = int.Parse(stage.GetAttribute("MaxHp"));
+            }
+    }
+
+    static partial void Raids(string method, object output, object input, Account account, ref bool done)
+    {
+        if (account == null) return;
+        long me = account.user_no;
+        Guild clan = ClanOf(me);
+        int fail = -1;
+        done = true;
+        switch (method)
+        {
+            // ---- Guild dungeon (tower)
+            case "P_CLAN_MISSION_CLEAR_INFO_R":
+                List<FloorClear> floors;
+                if (clan != null && floorClears.TryGetValue(clan.no, out floors))
+                    foreach (FloorClear floor in floors)
+                    {
+                        object item = Element(output, "clan_mission_clear_infos");
+                        Set(item, "mission_index", floor.mission);
+                        Set(item, "udt_date", floor.time);
+                        Set(item, "play_sec", floor.play_sec);
+                        Set(item, "public_data", floor.pub);
+                    }
+                break;
+            case "P_CLAN_TOWER_START":
+                // A floor is played on one of the day's plays; the one above the highest cleared floor (or a cleared one again).
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
+                if (account.dungeon_coins <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
+                int mission = (int)Number(input, "i_mission_index");
+                int top = floorClears.ContainsKey(clan.no) && floorClears[clan.no].Count > 0 ? floorClears[clan.no].Max(f => f.mission) : Record_GuildDungeonReward_Info.MissionIndexBegin;
+                if (mission > top + 1) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
+                account.dungeon_coins--;
+                account.dungeon_mission = mission;
+                Round(output, account);
+                Set(output, "o_remain_play_coin", account.dungeon_coins);
+                Set(output, "o_passed_sec", 1);
+                break;
+            case "P_CLAN_TOWER_END":
+                // A clear adds to the guild's score and the member's score and loyalty, and keeps the floor's best time.
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
+                if (Number(input, "i_game_no") != account.last_game_no || account.last_game_no == 0) { fail = (int)LogicError.CLIENT_NOT_EQUAL_GAME_NO; break; }
+                Set(output, "o_before_clan_score", clan.score);
+                if (Number(input, "i_stage_clear") != 0)
+                {
+                    clan.score += DungeonClanScore;
+                    account.clan_score += DungeonScore;
+                    account.loyalty += DungeonLoyalty;
+                    Set(output, "o_add_score", DungeonScore);
+                    if (!floorClears.ContainsKey(clan.no)) floorClears[clan.no] = new List<FloorClear>();
+                    int cleared = account.dungeon_mission;
+                    int seconds = (int)Number(input, "i_play_sec");
+                    FloorClear best = floorClears[clan.no].FirstOrDefault(f => f.mission == cleared);
+                    if (best == null) floorClears[clan.no].Add(best = new FloorClear { mission = cleared, play_sec = int.MaxValue });
+                    if (seconds < best.play_sec)
+                    {
+                        best.play_sec = seconds;
+                        best.pub = Get(input, "i_public_data") as string ?? string.Empty;
+                        best.time = DateTime.Now;
+                    }
+                }
+                else account.last_game_no = 0;
+                Set(output, "o_after_clan_score", clan.score);
+                Set(output, "o_cur_score", account.clan_score);
+                Set(output, "o_cur_loyalty", account.loyalty);
+                Set(output, "o_remain_play_coin", account.dungeon_coins);
+                Set(output, "o_passed_sec", 1);
+                break;
+            case "P_CLAN_TOWER_REWARD":
+                // The round's reward is the one Fill pays for the round just played (rewarded_list, gold).
+                done = false;
+                return;
+
+            // ---- Giant boss
+            case "P_CLANNER_BOSS_INFO_R":
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_BOSS; break; }
+                GiantBoss boss = Boss(clan);
+                Set(output, "o_boss_no", boss.no);
+                Set(output, "o_mission_index", bossMission);
+                Set(output, "o_boss_damage", boss.damage);
+                Set(output, "o_is_clear", (byte)(boss.damage >= bossMaxHp ? 1 : 0));
+                Set(output, "o_can_reward", (byte)(boss.damage >= bossMaxHp && boss.players.ContainsKey(me) ? 1 : 0));
+                Set(output, "o_regen_remain_sec", 86400);
+                break;
+            case "P_CLANNER_BOSS_PLAYERS_R":
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_MISSION_LOG; break; }
+                ushort rank = 0;
+                foreach (var player in Boss(clan).players.OrderByDescending(p => p.Value[1]))
+                {
+                    object item = Element(output, "clanner_boss_players");
+                    Set(item, "user_no", player.Key);
+                    Set(item, "try_cnt", player.Value[0]);
+                    Set(item, "damage_amount", player.Value[1]);
+                    Set(item, "last_damage", Boss(clan).last_hitter == player.Key ? 1 : 0);
+                    Set(item, "ranking", ++rank);
+                }
+                break;
+            case "P_CLAN_BOSS_START":
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_BOSS; break; }
+                boss = Boss(clan);
+                if (Number(input, "i_boss_no") != boss.no || Number(input, "i_mission_index") != bossMission) { fail = (int)Result.INVALID_BOSS; break; }
+                if (boss.damage >= bossMaxHp) { fail = (int)Result.ALREADY_CLEAR_MISSION; break; }
+                if (account.boss_coins <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
+                foreach (long helper in new[] { Number(input, "i_helper_user_no_1"), Number(input, "i_helper_user_no_2") }.Take((int)Number(input, "i_helper_cnt")))
+                    if (!clan.members.Contains(helper) || helper == me) fail = (int)Result.NOT_MATCHED_HELPER;
+                if (fail >= 0) break;
+                account.boss_coins--;
+                Round(output, account);
+                Set(output, "o_boss_damage", boss.damage);
+                Set(output, "o_remain_play_coin", account.boss_coins);
+                Set(output, "o_passed_sec", 1);
+                break;
+            case "P_CLAN_BOSS_END":
+                // The round's damage (up to the boss's HP left) goes on the boss and the member; the hit that ends it is the last.
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_BOSS; break; }
+                boss = Boss(clan);
+                if (Number(input, "i_boss_no") != boss.no) { fail = (int)Result.INVALID_BOSS; break; }
+                if (Number(input, "i_game_no") != account.last_game_no || account.last_game_no == 0) { fail = (int)LogicError.CLIENT_NOT_EQUAL_GAME_NO; break; }
+                account.last_game_no = 0;
+                int damage = Math.Max(0, Math.Min((int)Number(input, "i_add_damage"), bossMaxHp - boss.damage));
+                int[] tries;
+                if (!boss.players.TryGetValue(me, out tries)) boss.players[me] = tries = new int[2];
+                tries[0]++;
+                tries[1] += damage;
+                bool wasAlive = boss.damage < bossMaxHp;
+                boss.damage += damage;
+                bool last = wasAlive && boss.damage >= bossMaxHp;
+                if (last) boss.last_hitter = me;
+                Set(output, "o_before_clan_score", clan.score);
+                clan.score += (ulong)damage;
+                account.clan_score += (ulong)damage;
+                account.loyalty += BossLoyalty;
+                Set(output, "o_after_clan_score", clan.score);
+                Set(output, "o_cur_score", account.clan_score);
+                Set(output, "o_cur_loyalty", account.loyalty);
+                Set(output, "o_boss_damage", boss.damage);
+                Set(output, "o_is_last_damage", last ? 1 : 0);
+                if (last) Action(clan, (int)ChattingManager.chat_msg.clan_action_body.E_Type.BossKill, account.nick_name, bossMission.ToString());
+                break;
+
+            // ---- Friend match
+            case "P_FRIEND_BATTLE_START":
+                // Against a friend's current party, once a day a friend (the friend_battle tag).
+                long friend = Number(input, "i_friend_user_no");
+                Person my = Of(me);
+                Account target = UserNo(friend);
+                DateTime lastMatch;
+                if (target == null || !my.friends.Contains(friend)) { fail = (int)eGameServerResultCode.CommunityError_NOT_IN_FRIEND_LIST; break; }
+                if (my.tags.TryGetValue(friend * 3 + (int)CommunityManager.E_TagType.friend_battle, out lastMatch) && lastMatch.AddDays(1) > DateTime.Now)
+                {
+                    fail = (int)eGameServerResultCode.CommunityError_TAG_SEND_WAIT_TIME;
+                    break;
+                }
+                my.tags[friend * 3 + (int)CommunityManager.E_TagType.friend_battle] = DateTime.Now;
+                account.friend_match = NextNo(ref lastGameNo);
+                account.friend_match_target = friend;
+                Set(output, "o_game_no", account.friend_match);
+                Set(output, "o_remain_sec", 86400);
+                Set(output, "o_target_victory_msg", target.victory_message);
+                foreach (int[] slot in target.party)
+                {
+                    long[] hero = target.heroes[slot[0]];
+                    object item = Element(output, "char_infos");
+                    Set(item, "char_no", hero[0]);
+                    Set(item, "char_index", hero[1]);
+                    Set(item, "char_level", hero[2]);
+                    Set(item, "slot_no", slot[2]);
+                }
+                break;
+            case "P_FRIEND_BATTLE_END":
+                // A win gives friendship points; the match counts once.
+                if (Number(input, "i_game_no") != account.friend_match || account.friend_match == 0) { fail = (int)eGameServerResultCode.CommunityError_NOT_IN_FRIEND_LIST; break; }
+                account.friend_match = 0;
+                if (Number(input, "i_win_flag") != 0) Of(me).friendship += FriendMatchFriendship;
+                Set(output, "o_cur_friendship", Of(me).friendship);
+                break;
+            default:
+                done = false;
+                return;
+        }
+        if (fail >= 0) Set(output, "o_result", fail);
+    }
+
+    /// <summary>A round begun: its game number (the one its end and reward name), the user's gold and gems.</summary>
+    static void Round(object output, Account account)
+    {
+        account.last_game_no = NextNo(ref lastGameNo);
+        Set(output, "o_game_no", account.last_game_no);
+        Set(output, "o_game_start_time", DateTime.Now);
+        Set(output, "o_cur_money", account.money);
+        Set(output, "o_cur_gemstone", account.gem_stone);
+    }
+
+    static GiantBoss Boss(Guild clan)
+    {
+        GiantBoss boss;
+        if (!giantBosses.TryGetValue(clan.no, out boss)) giantBosses[clan.no] = boss = new GiantBoss();
+        return boss;
+    }
+}
