@@ -210,6 +210,7 @@ public static partial class Scenes
 			manager.AddComponent<LevelDesignManager>();
 			LevelDesign(manager, stage.LevelDesignName);
 		}
+		GiantBossSpawn(level, stage);
 		root.SetActive(true);
 	}
 

@@ -115,15 +115,16 @@ public class iTween : MonoBehaviour
 		{
 			case Kind.Move:
 				from = isLocal ? tr.localPosition : tr.position;
-				to = (Vector3)args["position"];
+				// As iTween: a tween given no target stays where it is.
+				to = args.Contains("position") ? (Vector3)args["position"] : from;
 				break;
 			case Kind.Scale:
 				from = tr.localScale;
-				to = (Vector3)args["scale"];
+				to = args.Contains("scale") ? (Vector3)args["scale"] : from;
 				break;
 			case Kind.Rotate:
 				from = isLocal ? tr.localEulerAngles : tr.eulerAngles;
-				to = (Vector3)args["rotation"];
+				to = args.Contains("rotation") ? (Vector3)args["rotation"] : from;
 				for (int i = 0; i < 3; i++) to[i] = from[i] + Mathf.DeltaAngle(from[i], to[i]);
 				break;
 			case Kind.Value:
