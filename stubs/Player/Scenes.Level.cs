@@ -214,6 +214,7 @@ public static partial class Scenes
 			LevelDesign(manager, stage.LevelDesignName);
 			ModesStage(level, manager);
 		}
+		GiantBossSpawn(level, stage);
 		root.SetActive(true);
 	}
 

@@ -41,6 +41,7 @@ static partial class Replies
             userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
         LoadHeroTables(tables);
         LoadDungeonTables(tables);
+        LoadRaids(tables);
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
@@ -98,6 +99,7 @@ static partial class Replies
     static partial void Arena(string method, object output, object input, Account account, ref bool done);
     static partial void Dungeons(string method, object output, object input, Account account, ref bool done);
     static partial void Raids(string method, object output, object input, Account account, ref bool done);
+    static partial void LoadRaids(string tables);
 
     static void Fill(string method, object output, object input, Account account)
     {
