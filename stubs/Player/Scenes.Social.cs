@@ -44,6 +44,21 @@ public static partial class Scenes
 			community.GameFriends.GetComponent<UIGrid_FriendList>();
 			community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
 		}
+		// The friend list's scroll panel, grid and row prefab are the prefab's own objects, the row carrying its script (a blank
+		// takes on any script looked up on it: a row's FindInParents<UIGrid_FriendList> found a new list on a blank between the
+		// row and the list and refreshed that one, so a deleted friend's row stayed shown).
+		UIGrid_FriendList friends = component as UIGrid_FriendList;
+		if (friends != null && friends.Grid.GetComponents<UIGrid>().Length == 0)
+		{
+			Object.Destroy(friends.Grid);
+			GameObject scroll = Child(friends.gameObject, "Scroll", true);
+			scroll.AddComponent<UIPanel>();
+			UIDraggablePanel2 list = scroll.AddComponent<UIDraggablePanel2>();
+			list.Grid = Child(scroll, "Grid", true).AddComponent<UIGrid>();
+			list.TemplatePrefab = Child(scroll, "TemplatePrefab", false);
+			Wire(list.TemplatePrefab.AddComponent<UIButtonGameFriendEvent>());
+			friends.Grid = list.Grid.gameObject;
+		}
 		// A recommended player's row shows the name in its Label_Name.
 		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
 		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)
@@ -56,6 +71,15 @@ public static partial class Scenes
 		{
 			UIInput input = (UIInput)typeof(UIPanel_Chatting).GetField("input_Message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
 			input.eventReceiver = component.gameObject;
+			// Its panel is the draggable scroll panel that holds the rows' grid.
+			UIPanel_Chatting chat = (UIPanel_Chatting)component;
+			if (chat.panel.GetComponents<UIDraggablePanel>().Length == 0)
+			{
+				GameObject scroll = Child(chat.gameObject, "Scroll", true);
+				chat.panel = scroll.AddComponent<UIPanel>();
+				scroll.AddComponent<UIDraggablePanel>();
+				chat.Grid.transform.parent = scroll.transform;
+			}
 		}
 		// The guild screen's tabs (eTAB_INDEX order) each show one part.
 		if (component is UIPanel_Guild_Info)
