@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml;
 
 static partial class Replies
 {
@@ -14,6 +15,7 @@ static partial class Replies
     class Person
     {
         public int clan, grade, friendship, help_count, play_coin;
+        public uint loyalty;   // the guild shop's currency (its members' merit)
         public string pub = string.Empty, clan_pub = string.Empty, message = string.Empty;   // pub: the community's public data; clan_pub: the guild's (clanner_pub_data)
         public DateTime joined, attend = DateTime.MinValue;
         public readonly List<long> friends = new List<long>();
@@ -32,12 +34,14 @@ static partial class Replies
         public readonly List<long> members = new List<long>(), applicants = new List<long>();
         public readonly List<int[]> buffs = new List<int[]>();   // buff type, value
         public readonly List<string> log = new List<string>();
+        public readonly Dictionary<string, long[]> shop = new Dictionary<string, long[]>();   // "type|index" -> buys left, stocked until (ticks)
         public int Limit { get { return 15 + 5 * grade; } }
     }
 
     static readonly Dictionary<long, Person> socials = new Dictionary<long, Person>();
     static readonly List<Guild> clans = new List<Guild>();
     static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score, opt
+    static readonly List<XmlElement> guildShop = new List<XmlElement>();   // the Item records of Table_Guild_Shop_Info
     static int lastClanNo;
     static long lastMailNo;
 
@@ -458,6 +462,7 @@ static partial class Replies
                     Set(item, "attend_date", social.attend);
                     Set(item, "clanner_message", social.message);
                     Set(item, "public_data", social.clan_pub);
+                    Set(item, "loyalty", social.loyalty);
                 }
                 break;
             case "P_CLANNER_KICK":
@@ -569,9 +574,41 @@ static partial class Replies
                 Leave(mine, me);
                 clans.Remove(mine);
                 break;
-            case "P_CLAN_SHOP_BUY_BUFF_C":
+            case "P_CLAN_SHOP_ARRANGE_R":
+                if (mine == null) { fail = (int)Result.CREW_NOT_FOUND_CLAN_SHOP; break; }
+                foreach (var pair in mine.shop) Arranged(Element(output, "infos"), pair.Key, pair.Value);
+                break;
+            case "P_CLAN_SHOP_ARRANGE_C":
+                // A manager stocks an item of Table_Guild_Shop_Info for its ArrangeGuildPoint from the guild's score: ArrangeCount
+                // buys ("C") or ArrangePeriod seconds ("T").
+                if (!manager) { fail = (int)Result.NOT_EXISTS_CREW_MASTER; break; }
+                var stock = GuildShopItem(input);
+                if (stock == null) { fail = (int)Result.NOT_FOUND_CLAN_SHOP_INFO; break; }
+                if (mine.score < (ulong)Int(stock, "ArrangeGuildPoint")) { fail = (int)Result.NOT_ENOUGH_CREW_SCORE; break; }
+                mine.score -= (ulong)Int(stock, "ArrangeGuildPoint");
+                string key = stock.GetAttribute("ShopType") + "|" + stock.GetAttribute("Index");
+                mine.shop[key] = new[] { (long)Int(stock, "ArrangeCount"), DateTime.Now.AddSeconds(Int(stock, "ArrangePeriod")).Ticks };
+                Arranged(Element(output, "infos"), key, mine.shop[key]);
+                Set(output, "o_cur_clan_score", mine.score);
+                Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShopC, account.nick_name, stock.GetAttribute("ShopType"), stock.GetAttribute("Index"));
+                break;
             case "P_CLAN_SHOP_BUY_COUNT_U":
             case "P_CLAN_SHOP_BUY_DETAIL_U":
+                // A member buys one of a stocked "C" item's buys for its Price in loyalty; its MailboxItems come by mail.
+                if (mine == null) { fail = (int)Result.CREW_NOT_FOUND_CLAN_SHOP; break; }
+                var bought = GuildShopItem(input);
+                long[] left;
+                if (bought == null || !mine.shop.TryGetValue(bought.GetAttribute("ShopType") + "|" + bought.GetAttribute("Index"), out left) || left[0] <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
+                if (my.loyalty < Int(bought, "Price")) { fail = (int)Result.NOT_ENOUGH_CLAN_LOYALTY; break; }
+                my.loyalty -= (uint)Int(bought, "Price");
+                left[0]--;
+                foreach (XmlElement mail in bought.GetElementsByTagName("MailboxItem"))
+                    Post(my, 0, "{\"type\":" + Int(mail, "Type") + ",\"index\":" + Int(mail, "ItemIndex") + ",\"amount\":" + Int(mail, "Amount") + "}", "Guild shop");
+                Set(output, "o_cur_loyalty", my.loyalty);
+                Set(output, "o_arrange_remain_cnt", left[0]);
+                Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShop, account.nick_name, bought.GetAttribute("ShopType"), bought.GetAttribute("Index"));
+                break;
+            case "P_CLAN_SHOP_BUY_BUFF_C":
             case "P_CLAN_SHOP_BUY_PLAYCOIN_U":
                 if (mine == null) { fail = (int)Result.CREW_NOT_FOUND_CLAN_SHOP; break; }
                 Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShop, account.nick_name, Get(input, "i_shop_type") as string ?? string.Empty, Number(input, "i_shop_index").ToString());
@@ -581,6 +618,32 @@ static partial class Replies
         }
         if (fail >= 0) Set(output, "o_result", fail);
         return true;
+    }
+
+    /// <summary>Reads the guild shop's items (Table_Guild_Shop_Info: Tab records of Item records).</summary>
+    internal static void LoadSocial(string root)
+    {
+        guildShop.Clear();
+        foreach (XmlElement tab in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Guild_Shop_Info.xml")))
+            guildShop.AddRange(tab.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "Item"));
+    }
+
+    /// <summary>The shop item of the call's i_shop_type and i_shop_index.</summary>
+    static XmlElement GuildShopItem(object input)
+    {
+        return guildShop.FirstOrDefault(e => e.GetAttribute("ShopType") == (Get(input, "i_shop_type") as string) && Int(e, "Index") == Number(input, "i_shop_index"));
+    }
+
+    /// <summary>A clan_shop_arrange: the item's buys left ("C") or seconds left ("T").</summary>
+    static void Arranged(object target, string key, long[] stocked)
+    {
+        string[] parts = key.Split('|');
+        var item = guildShop.FirstOrDefault(e => e.GetAttribute("ShopType") == parts[0] && e.GetAttribute("Index") == parts[1]);
+        Set(target, "shop_type", parts[0]);
+        Set(target, "shop_index", int.Parse(parts[1]));
+        Set(target, "expire_type", item == null ? string.Empty : item.GetAttribute("ArrangeType"));
+        Set(target, "item_cnt", stocked[0]);
+        Set(target, "remain_sec", Math.Max(0L, (long)(new DateTime(stocked[1]) - DateTime.Now).TotalSeconds));
     }
 
     static void Join(Guild clan, long user_no, int grade)

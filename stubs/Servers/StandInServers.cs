@@ -34,6 +34,7 @@ public static class StandInServers
         BuildPatch(root);
         Replies.LoadStarters(root);
         Replies.LoadShop(root);
+        Replies.LoadSocial(root);
 
         Listen(new Uri(cdnUrl), ServeHttp);
         Listen(new Uri(serviceUrl), Soap.Serve);
