@@ -59,6 +59,14 @@ public static partial class Scenes
 			Wire(list.TemplatePrefab.AddComponent<UIButtonGameFriendEvent>());
 			friends.Grid = list.Grid.gameObject;
 		}
+		// A guild member row's comment is typed into the input on its Comment (label Label_Comments), which sends OnSubmit to the row.
+		UIItem_GuildInfo_User member = component as UIItem_GuildInfo_User;
+		if (member != null && member.Comment.GetComponents<UIInput>().Length == 0)
+		{
+			UIInput comment = member.Comment.AddComponent<UIInput>();
+			comment.label = member.Label_Comments;
+			comment.eventReceiver = member.gameObject;
+		}
 		// A recommended player's row shows the name in its Label_Name.
 		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
 		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)

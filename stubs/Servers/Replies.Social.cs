@@ -518,7 +518,7 @@ static partial class Replies
                 Set(output, "o_after_clan_score", mine.score);
                 Set(output, "o_cur_score", before);
                 Set(output, "o_can_reward", mine.attend_cnt >= 5 ? 1 : 0);
-                Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdAttend, account.nick_name);
+                Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdAttend, account.nick_name, my.attend.ToString("s"));
                 break;
             case "P_CLAN_GRADE_UP":
             case "P_CLAN_BUFF_C":
@@ -606,7 +606,8 @@ static partial class Replies
                     Post(my, 0, "{\"type\":" + Int(mail, "Type") + ",\"index\":" + Int(mail, "ItemIndex") + ",\"amount\":" + Int(mail, "Amount") + "}", "Guild shop");
                 Set(output, "o_cur_loyalty", my.loyalty);
                 Set(output, "o_arrange_remain_cnt", left[0]);
-                Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShop, account.nick_name, bought.GetAttribute("ShopType"), bought.GetAttribute("Index"));
+                Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShop, account.nick_name, bought.GetAttribute("ShopType"), bought.GetAttribute("Index"),
+                    bought.GetElementsByTagName("MailboxItem").OfType<XmlElement>().Select(m => m.GetAttribute("Index")).FirstOrDefault() ?? string.Empty);
                 break;
             case "P_CLAN_SHOP_BUY_BUFF_C":
             case "P_CLAN_SHOP_BUY_PLAYCOIN_U":
