@@ -134,6 +134,9 @@ public static partial class Scenes
 
 	/// <summary>A prefab's own values that no field name tells (in Scenes.<part>.cs).</summary>
 	static partial void PrefabData(Component component);
+	static partial void StorePrefabData(Component component);
+	/// <summary>The hero screens' prefab parts that no field name tells (in Scenes.Heroes.cs).</summary>
+	static partial void HeroPrefabData(Component component, bool buttons, int depth);
 
 	/// <summary>As Wire; buttons false where the scene has made the buttons itself.</summary>
 	public static void Wire(Component component, bool buttons)
@@ -280,7 +283,10 @@ public static partial class Scenes
 		if (cards != null && cards.m_GachaCardList.Count == 0)
 			for (int i = 0; i < 11; ++i)
 				cards.m_GachaCardList.Add((UIItem_GachaCard)Part(owner, "Card" + i, typeof(UIItem_GachaCard), buttons, depth));
+		ModesPrefabData(component);
 		PrefabData(component);
+		StorePrefabData(component);
+		HeroPrefabData(component, buttons, depth);
 	}
 
 	/// <summary>

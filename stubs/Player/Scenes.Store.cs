@@ -1,0 +1,51 @@
+// The host's part: the store and notice screens' prefab parts that no field name tells.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static partial void StorePrefabData(Component component)
+	{
+		// The web page panels' (FAQ, event notice) close button, whose handler is OnClickClose.
+		if ((component is UIPanel_FAQ || component is UIPanel_EventAndNotice) && component.transform.Find("Close") == null)
+			Button(component.gameObject, "Close", component.gameObject, "OnClickClose");
+		// The help panel's grid: one item a guide (UIPanel_Help.eHelpType), each its own button (UIPanel_HelpItem.OnClick).
+		UIPanel_Help help = component as UIPanel_Help;
+		GameObject grid = help == null ? null : (GameObject)typeof(UIPanel_Help).GetField("m_Grid", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(help);
+		if (grid != null && grid.transform.childCount == 0)
+			foreach (UIPanel_Help.eHelpType type in Enum.GetValues(typeof(UIPanel_Help.eHelpType)))
+			{
+				GameObject item = Child(grid, "Help_" + type, true);
+				item.AddComponent<BoxCollider>();
+				UIPanel_HelpItem helpItem = item.AddComponent<UIPanel_HelpItem>();
+				helpItem.m_Parent = help;
+				helpItem.m_HelpType = type;
+				helpItem.m_Background = Child(item, "Background", true).AddComponent<UISprite>();
+			}
+		// The user-level panel's stat rows (as many as the colour with the most Table_UserLv_Extension_Info rows: the panel hides
+		// the rest) and its Decision button, whose handler is Button_Decision.
+		UIPanel_UserLvExtension extension = component as UIPanel_UserLvExtension;
+		if (extension != null && extension.statusList.Count == 0)
+		{
+			GameKernel.TableBase table = GameKernel.GameDatabase.FindTable("Table_UserLv_Extension_Info");
+			int rows = 0;
+			foreach (Record_UserLv_Extension_Info.eType type in Enum.GetValues(typeof(Record_UserLv_Extension_Info.eType)))
+			{
+				int count = 0;
+				if (table != null)
+					foreach (GameKernel.IRecord record in table.Values)
+						if (((Record_UserLv_Extension_Info)record).Type == type) ++count;
+				rows = Math.Max(rows, count);
+			}
+			for (int i = 0; i < rows; ++i)
+				extension.statusList.Add((UIItem_UserLvExtension)Part(extension.gameObject, "Status" + i, typeof(UIItem_UserLvExtension), true, 1));
+			if (extension.button_Decision.GetComponents<UIButtonMessage>().Length == 0)
+			{
+				extension.button_Decision.AddComponent<BoxCollider>();
+				UIButtonMessage message = extension.button_Decision.AddComponent<UIButtonMessage>();
+				message.target = extension.gameObject;
+				message.functionName = "Button_Decision";
+			}
+		}
+	}
+}
