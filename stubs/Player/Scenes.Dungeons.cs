@@ -20,13 +20,24 @@ public static partial class Scenes
 		UIPanel_TeamSetting panel = prefab.GetComponent<UIPanel_TeamSetting>();
 		if (panel.m_PartySlotInfoList.Count > 0)
 			return;
-		for (int i = 0; i < 3; ++i)
+		for (int i = 0; i < 8; ++i)
 		{
-			panel.m_PartySlotInfoList.Add(new PartySlotInfo { partySlot = (UIItem_PartySlot)Part(prefab, "PartySlot_" + i, typeof(UIItem_PartySlot), true, 0), allow = Arrow(prefab, "PartyAllow_" + i) });
-			panel.m_MonsterPartySlotInfoList.Add(new PartySlotInfo { partySlot = (UIItem_PartySlot)Part(prefab, "MonsterSlot_" + i, typeof(UIItem_PartySlot), true, 0), allow = Arrow(prefab, "MonsterAllow_" + i) });
+			// Each slot item knows its ePartySlot (leader, party 1, 2, supporters 1-5).
+			if (i < 3)
+			{
+				panel.m_PartySlotInfoList.Add(new PartySlotInfo { partySlot = Slot<UIItem_PartySlot>(prefab, "PartySlot_" + i, i), allow = Arrow(prefab, "PartyAllow_" + i) });
+				panel.m_MonsterPartySlotInfoList.Add(new PartySlotInfo { partySlot = Slot<UIItem_PartySlot>(prefab, "MonsterSlot_" + i, i), allow = Arrow(prefab, "MonsterAllow_" + i) });
+			}
+			else
+				panel.m_SupportersSlotInfoList.Add(new SupporterSlotInfo { supporterSlot = Slot<UIHero_Icon_Sub>(prefab, "SupporterSlot_" + (i - 3), i), allow = Arrow(prefab, "SupporterAllow_" + (i - 3)) });
 		}
-		for (int i = 0; i < 5; ++i)
-			panel.m_SupportersSlotInfoList.Add(new SupporterSlotInfo { supporterSlot = (UIHero_Icon_Sub)Part(prefab, "SupporterSlot_" + i, typeof(UIHero_Icon_Sub), true, 0), allow = Arrow(prefab, "SupporterAllow_" + i) });
+	}
+
+	static T Slot<T>(GameObject prefab, string name, int index) where T : Component
+	{
+		T slot = (T)Part(prefab, name, typeof(T), true, 0);
+		typeof(T).GetField("slotIndex").SetValue(slot, index);
+		return slot;
 	}
 
 	static GameObject Arrow(GameObject prefab, string name)
