@@ -25,6 +25,7 @@ static partial class Replies
 
     static readonly Dictionary<int, int> roundBuffPrices = new Dictionary<int, int>();
     static readonly Dictionary<int, int> stageElements = new Dictionary<int, int>();   // stage index -> StageType (0 fire .. 3 earth)
+    static readonly Dictionary<int, int> stageHeroes = new Dictionary<int, int>();     // stage index -> the hero it gives (its first appear entry's Index that is a hero)
 
     static partial void LoadDungeonTables(string tables);
 
@@ -35,14 +36,25 @@ static partial class Replies
         foreach (XmlElement buff in Records(Path.Combine(tables, "Table_RoundBuffInfoList.xml")))
             roundBuffPrices[int.Parse(buff.GetAttribute("Index"))] = int.Parse("0" + buff.GetAttribute("Price"));
         var appearTypes = new Dictionary<string, string>();
+        var appearHeroes = new Dictionary<string, int>();
+        var heroes = new HashSet<string>(Records(Path.Combine(tables, "Table_Hero_Info.xml")).Select(h => h.GetAttribute("Index")));
         foreach (XmlElement appear in Records(Path.Combine(tables, "Table_Stage_Appear_Info.xml")))
+        {
             appearTypes[appear.GetAttribute("Index")] = appear.GetAttribute("StageType");
+            // As UIItem_PikunMountain shows it: the first appear entry whose Index is a hero.
+            XmlElement hero = appear.GetElementsByTagName("AppearInfo").OfType<XmlElement>().FirstOrDefault(a => heroes.Contains(a.GetAttribute("Index")));
+            if (hero != null) appearHeroes[appear.GetAttribute("Index")] = int.Parse(hero.GetAttribute("Index"));
+        }
         string[] elements = { "Fire", "Ice", "Electric", "Earth" };
         stageElements.Clear();
+        stageHeroes.Clear();
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_Level_Info.xml")))
             foreach (XmlElement stage in level.GetElementsByTagName("StageInfo"))
             {
                 string type;
+                int hero;
+                if (level.GetAttribute("Index") == "106" && appearHeroes.TryGetValue(stage.GetAttribute("StageAppearInfoIndex"), out hero))
+                    stageHeroes[int.Parse(stage.GetAttribute("Index"))] = hero;
                 if (appearTypes.TryGetValue(stage.GetAttribute("StageAppearInfoIndex"), out type) && Array.IndexOf(elements, type) >= 0)
                     stageElements[int.Parse(stage.GetAttribute("Index"))] = Array.IndexOf(elements, type);
             }
@@ -105,6 +117,20 @@ static partial class Replies
                 Set(output, "o_remain_coin", 0);
                 Set(output, "o_passed_sec", Math.Max(1, PigPassed(account)));
                 return;   // Replies.Fill: the user's gold and exp
+            case "P_GAME_PIG_ROUND_REWARD":
+                // A cleared Pikun round gives the mountain's monster (a hero), once, to the round just played.
+                int monster;
+                if (Number(input, "i_game_no") != account.last_game_no || account.last_game_no == 0 || !stageHeroes.TryGetValue((int)Number(input, "i_mission_index"), out monster))
+                    return;   // Replies.Fill: the round's gold, or the round was paid
+                account.last_game_no = 0;
+                account.heroes.Add(new long[] { ++lastCharNo, monster, 1, 0 });
+                object reward = Element(output, "o_mission_reward.rewarded_list");
+                Set(reward, "type", 2);   // Candidate_RewardItem.eRewardType.Hero
+                Set(reward, "value", monster);
+                Set(output, "o_db.o_char_no", lastCharNo);
+                Set(output, "o_db.o_cur_money", account.money);
+                done = true;
+                return;
             case "P_GAME_EVENT_DUNGEON_ROUND_END":
                 // Its i_money is the player's gold, not the round's take: Replies.Fill must not add it.
                 if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0 && Number(input, "i_cleared_stage") == 1)
