@@ -38,8 +38,9 @@ public class DungeonTests
 		return Assert.IsType<T>(Level.instance);
 	}
 
+	/// <summary>A clear's reward is the mountain's monster (a hero of class 3 at most, the monster party's); then the day's play is used.</summary>
 	[Fact]
-	public void PikunMountainIsPlayedOnceADay()
+	public void PikunMountainGivesItsMonsterOnceADay()
 	{
 		EngineHost.Reset();
 		Program.Setup(Program.FindRoot());
@@ -52,6 +53,12 @@ public class DungeonTests
 
 		LobbyTests.Run(level.Coroutine_RoundEndClear());
 		Assert.True(Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Pig).isEmpty);
+		int heroes = Player_Info.instance.HeroList.Count;
+		LobbyTests.Run(level.Coroutine_RequestRoundReward());
+		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
+		HeroInfo monster = System.Linq.Enumerable.FirstOrDefault(Player_Info.instance.HeroList.Values, h => h.index == 9101);
+		Assert.NotNull(monster);
+		Assert.True(UIPanel_Inventory.HeroListFilter.LessThan3ClassMax(monster));
 	}
 
 	[Fact]
