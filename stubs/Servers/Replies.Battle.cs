@@ -17,7 +17,7 @@ static partial class Replies
     {
         if (account == null) return;
         if (method.Contains("ROUND_END") && !method.EndsWith("_U") && !method.EndsWith("_LOG"))
-            Console.WriteLine("[Battle] " + method + ": game " + Number(input, "i_game_no") + ", cleared " + Number(input, "i_cleared_stage")
+            Console.WriteLine("[Battle] " + method + ": game " + Number(input, "i_game_no") + ", cleared " + (Number(input, "i_cleared_stage") + Number(input, "i_stage_clear"))
                 + ", auto battle " + Number(input, "i_auto_battle_cnt") + ", auto skill " + Number(input, "i_auto_skill_cnt")
                 + ", hp potions " + Number(input, "i_hp_potion_cnt"));
         switch (method)
