@@ -55,6 +55,8 @@ public class LobbyTests
 		};
 		RunUntil(() =>
 		{
+			// Commands a test has queued for the way (the battle tutorial's taps) run as the Player runs them.
+			Commands.Run();
 			if (once("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
 			if (once("Yes")) Commands.Execute("click Yes");
 			if (once("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
