@@ -58,8 +58,8 @@ public class ModeTests
 
 	/// <summary>
 	/// A new account that has not played the battle tutorial goes from the intro into stage 100000 (Level_Tutorial): its
-	/// guide's dialog waits for a tap, its comment for a tag; the stage cleared, the history holds "BattleTutorial" and the
-	/// lobby opens.
+	/// guide's dialog waits for a tap, its comment for a tag; the stage cleared, the history holds "BattleTutorial", the
+	/// lobby opens and its tutorial step ends the tutorial ("EndTutorial").
 	/// </summary>
 	[Fact]
 	public void NewAccountPlaysTheBattleTutorialToTheLobby()
@@ -78,6 +78,8 @@ public class ModeTests
 		Type events = typeof(Level).Assembly.GetType("EventManager");
 		object manager = typeof(GameKernel.Document).GetMethod("GetClass").MakeGenericMethod(events).Invoke(null, null);
 		Assert.True((bool)events.GetMethod("HasHistory").Invoke(manager, new object[] { "BattleTutorial" }));
+		// The lobby's tutorial step (Table_TutorialStep: after the battle tutorial, until the end) has run to the end.
+		LobbyTests.RunUntil(() => (bool)events.GetMethod("HasHistory").Invoke(manager, new object[] { "EndTutorial" }), 10);
 	}
 
 	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin, cleared; the reward card, the floor marked clear.</summary>

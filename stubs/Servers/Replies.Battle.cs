@@ -1,7 +1,7 @@
 // Stand-in for the game server's single-player modes beyond a normal stage: the infinite wave (the user's level on
-// start, honor and the wave rank point on end, the rank record), the HP potion for gems, the battle tutorial's round logs; each round's end
-// is logged as the server records it (cleared, auto battle and auto skill counts). The rounds' common parts (game
-// number, money, exp, reward) are Replies.cs's.
+// start, honor and the wave rank point on end, the rank record), the HP potion for gems, the battle tutorial's round
+// logs. Each round's end (cleared, auto battle and auto skill counts) and the history's event keys are logged as the
+// server records them. The rounds' common parts (game number, money, exp, reward) are Replies.cs's.
 using System;
 
 static partial class Replies
@@ -22,6 +22,14 @@ static partial class Replies
                 + ", hp potions " + Number(input, "i_hp_potion_cnt"));
         switch (method)
         {
+            case "P_GAME_RECORD_HISTORYFLAGS_U":
+                // The events the user has been through (the tutorials' keys), as the history's bits name them.
+                byte[] flags = Convert.FromBase64String(Get(input, "i_history_flags") as string ?? string.Empty);
+                var keys = new System.Collections.Generic.List<string>();
+                for (int bit = 0; bit < flags.Length * 8; bit++)
+                    if ((flags[bit / 8] & (1 << (bit % 8))) != 0 && eventKeys.ContainsKey(bit)) keys.Add(eventKeys[bit]);
+                Console.WriteLine("[Battle] history of " + account.nick_name + ": " + string.Join(", ", keys));
+                break;
             case "P_GAME_WAVE_ROUND_START":
                 Set(output, "o_user_level", account.user_level);
                 break;

@@ -26,10 +26,12 @@ static partial class Replies
     static readonly List<int> starterHeroes = new List<int>();
     static readonly Dictionary<int, int> userLevelUpExp = new Dictionary<int, int>();
     static string starterHistory = string.Empty;
+    static readonly Dictionary<int, string> eventKeys = new Dictionary<int, string>();   // Table_EventKey: a history bit's key
 
     /// <summary>
     /// A new account's heroes are the grade-1 player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
-    /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" when Table_EventKey names it.
+    /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" and "SkipTutorial" (the battle tutorial
+    /// played, the lobby's tutorial steps skipped) when Table_EventKey names them.
     /// </summary>
     internal static void LoadStarters(string root)
     {
@@ -43,13 +45,17 @@ static partial class Replies
         LoadDungeonTables(tables);
         LoadRaids(tables);
         starterHistory = string.Empty;
+        var bytes = new byte[0];
+        eventKeys.Clear();
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
-            if (key.GetAttribute("EventKey") == "BattleTutorial")
+            eventKeys[int.Parse(key.GetAttribute("Index"))] = key.GetAttribute("EventKey");
+        foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
+            if (key.GetAttribute("EventKey") == "BattleTutorial" || key.GetAttribute("EventKey") == "SkipTutorial")
             {
                 // EventManager.LoadFrom: bit i (bit i%8 of byte i/8) is the Table_EventKey record of index i.
                 int bit = int.Parse(key.GetAttribute("Index"));
-                var bytes = new byte[bit / 8 + 1];
-                bytes[bit / 8] = (byte)(1 << (bit % 8));
+                if (bytes.Length < bit / 8 + 1) Array.Resize(ref bytes, bit / 8 + 1);
+                bytes[bit / 8] |= (byte)(1 << (bit % 8));
                 starterHistory = Convert.ToBase64String(bytes);
             }
     }

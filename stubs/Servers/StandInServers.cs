@@ -19,8 +19,8 @@ public static class StandInServers
     public static string StatusCode = "0";
     /// <summary>The user level a new account starts at (1; the Player's --account-level sets another, e.g. 5 for the arenas' level gate).</summary>
     public static uint NewAccountLevel = 1;
-    /// <summary>Whether a new account has yet to play the battle tutorial (its history lacks "BattleTutorial", so the game
-    /// enters stage 100000 after the intro movie); false unless the Player's --tutorial is given: new accounts start in the lobby.</summary>
+    /// <summary>Whether a new account has yet to play the tutorials (an empty history: the game enters stage 100000 after the
+    /// intro movie, then the lobby's tutorial step); false unless the Player's --tutorial is given: new accounts start in the lobby.</summary>
     public static bool NewAccountTutorial;
 
     /// <summary>Starts every server on the addresses of the client's settings file under root (the folder of Game.sln).</summary>
