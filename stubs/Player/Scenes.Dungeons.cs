@@ -1,4 +1,5 @@
-// The host's part: the dungeon modes' prefabs (the attribute dungeon's party set in team setting), called by the level's Prefab().
+// The host's part: the dungeon modes' prefabs (the attribute dungeon's and the monster battle's parties set in team setting),
+// called by the level's Prefab().
 using UnityEngine;
 
 public static partial class Scenes
@@ -20,6 +21,9 @@ public static partial class Scenes
 		UIPanel_TeamSetting panel = prefab.GetComponent<UIPanel_TeamSetting>();
 		if (panel.m_PartySlotInfoList.Count > 0)
 			return;
+		// The dragged hero's image shows and hides by its own fade and scale tweens (its Awake has looked them up already).
+		Set(panel.DragSlot, "tweenalpha", panel.DragSlot.gameObject.AddComponent<TweenAlpha>());
+		Set(panel.DragSlot, "tweenscale", panel.DragSlot.gameObject.AddComponent<TweenScale>());
 		for (int i = 0; i < 8; ++i)
 		{
 			// Each slot item knows its ePartySlot (leader, party 1, 2, supporters 1-5).
