@@ -1,0 +1,144 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The guild battles and the friend match from their lobby entries, as the typed clicks take them, against the stand-in servers.</summary>
+public class RaidTests
+{
+	static string DirOf(string nick) { return Path.Combine(Path.GetTempPath(), "raid-tests", nick + DateTime.Now.Ticks); }
+
+	/// <summary>A fresh account of the guild level signs in, takes its gold mail (a guild costs 10000) and founds a guild, as the guild panel does.</summary>
+	static void GuildMaster(string nick)
+	{
+		StandInServers.NewAccountLevel = 12;
+		LobbyTests.ToLobby(DirOf(nick), nick);
+		StandInServers.NewAccountLevel = 1;
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
+		LobbyTests.Run(MailManager.instance.Coroutine_GetPointReward(MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":1,")).mail_no));
+		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild("G" + nick + DateTime.Now.Ticks % 100000, 1, 1, string.Empty, 0));
+		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+	}
+
+	/// <summary>Clicks the object, again each second while a touch lock drops the click, until the condition holds; then waits for the
+	/// message boxes to go.</summary>
+	static void Click(string name, Func<bool> until)
+	{
+		DateTime next = DateTime.Now;
+		LobbyTests.RunUntil(() =>
+		{
+			if (DateTime.Now > next && GameObject.Find(name) != null) { Commands.Execute("click " + name); next = DateTime.Now.AddSeconds(1); }
+			return until();
+		}, 60);
+		if (name.StartsWith("Panel_Message_YesNo"))
+			LobbyTests.RunUntil(() => GameObject.Find("Panel_Message_YesNo(Clone)") == null);
+	}
+
+	/// <summary>The guild battle's entry to its end: the buff panel's Start with no members (confirmed), auto battle, the level's result.</summary>
+	static Level.eResult Battle(Func<bool> ended)
+	{
+		Click("Panel_BuffShopNMultiSelect(Clone)/Button_Start", () => GameObject.Find("Panel_Message_YesNo(Clone)/Yes") != null);
+		Click("Panel_Message_YesNo(Clone)/Yes", () => Application.loadedLevelName == "Level");
+		LobbyTests.RunUntil(() => Level.instance != null && Level.instance.state == Level.eState.InLevel, 60);
+		Commands.Execute("click autoBattleButton");
+		Level.eResult result = Level.eResult.Doing;
+		LobbyTests.RunUntil(() =>
+		{
+			if (Level.instance != null && Level.instance.result != Level.eResult.Doing) result = Level.instance.result;
+			return ended();
+		}, 120);
+		return result;
+	}
+
+	/// <summary>A call the server refuses: its error message is shown (and confirmed, which ends the call).</summary>
+	static void Refused(System.Collections.IEnumerator call)
+	{
+		RootScript.StartRootCoroutine(call);
+		LobbyTests.RunUntil(() => GameObject.Find("Panel_Message_Confirm(Clone)/Confirm") != null, 30);
+		Commands.Execute("click Panel_Message_Confirm(Clone)/Confirm");
+	}
+
+	[Fact]
+	public void GuildDungeonFloorOneClearedIsTheGuildsAndCountsItsPoints()
+	{
+		GuildMaster("Dungeon");
+		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/GuildTower") != null);
+		Click("UIGuild_MyGuild_Renewal/GuildTower", () => GameObject.Find("Panel_GuildDungeonMenu(Clone)/TowerStart") != null);
+		Click("Panel_GuildDungeonMenu(Clone)/TowerStart", () => GameObject.Find("Panel_Message_YesNo(Clone)/Yes") != null);
+		Click("Panel_Message_YesNo(Clone)/Yes", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		Assert.Equal(Level.eResult.Success, Battle(() => PanelRoot.Contains<UIPanel_Level_GuildTowerClear>()));
+		Assert.Equal(Level.eType.GuildTower, Level.instance.type);
+		// The round end's guild points (the floor's guild reward, 50) and the clear kept for the floor, with its conqueror.
+		Assert.Equal(50, StartLevel_Info.getGuildPoint);
+		Assert.Equal(1, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.GuildDungeon).Current);
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLAN_MISSION_CLEAR_INFO_R());
+		GuildDunseon_Clearinfo clear = GuildManager.instance.FindGuildDunseonClearinfo(Record_GuildDungeonReward_Info.MissionIndex(1));
+		Assert.NotNull(clear);
+		Assert.Contains("|Dungeon|", clear.public_data);
+		// A floor above the next one is refused.
+		Stage_Info floor = WorldMapManager.instance.FindRecordStageInfo(Record_GuildDungeonReward_Info.MissionIndex(1));
+		typeof(Stage_Info).GetField("Index").SetValue(floor, new GameKernel.SecureInt(Record_GuildDungeonReward_Info.MissionIndex(3)));
+		Refused(GuildManager.instance.Coroutine_CLAN_TOWER_START(floor, null));
+		Assert.False(GuildManager.instance.CLAN_TOWER_START_OK);
+	}
+
+	[Fact]
+	public void GiantBossKilledRecordsTheDamageAndRefusesAnotherTry()
+	{
+		GuildMaster("Boss");
+		GuildGiantBossInfo boss = GuildManager.instance.GuildGiantBossInfo;
+		Assert.Equal(0, boss.BossDamage);
+		int maxHp = WorldMapManager.instance.FindRecordStageInfo(boss.MissionIndex).MaxHp;
+		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/BigBoss") != null);
+		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/GiantBossReady") != null);
+		Click("Panel_GuildGiantBoss(Clone)/GiantBossReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		Assert.Equal(Level.eResult.Success, Battle(() => PanelRoot.Contains<UIPanel_Level_Clear>() && GuildManager.instance.clan_boss_end != null));
+		Assert.IsType<Level_GiantBoss>(Level.instance);
+		// The boss's HP all taken: the damage is the member's, the boss is down, the last hit this member's.
+		Assert.Equal(maxHp, GuildManager.instance.GuildGiantBossInfo.BossDamage);
+		Assert.True(GuildManager.instance.GuildGiantBossInfo.IsClear);
+		Assert.Equal(1, GuildManager.instance.clan_boss_end.o_is_last_damage);
+		GuildUserinfo me = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
+		Assert.Equal(maxHp, me.guildGiantBossClannerInfo.DamageAmount);
+		Assert.Equal(1, me.guildGiantBossClannerInfo.TryCnt);
+		// A boss already down takes no other try.
+		Refused(GuildManager.instance.Coroutine_CLAN_BOSS_START(new GuildUserinfo[0]));
+		Assert.Equal((int)Result.ALREADY_CLEAR_MISSION, GuildManager.instance.ErrorCode);
+	}
+
+	[Fact]
+	public void FriendMatchAgainstAFriendsPartyEndsWithItsResult()
+	{
+		string friendDir = DirOf("Rival");
+		LobbyTests.ToLobby(friendDir, "Rival");
+		LobbyTests.ToLobby(DirOf("Host"), "Host");
+		LobbyTests.Run(CommunityManager.instance.isLogined ? Enumerable.Empty<object>().GetEnumerator() : CommunityManager.instance.Coroutine_CommunityRefresh());
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateFriendSerch("Rival"));
+		long rival = (long)typeof(CommunityManager).GetField("user_ID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CommunityManager.instance);
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(rival));
+		// No match against one who is not a friend yet.
+		Refused(CommunityManager.instance.Coroutine_P_FRIEND_BATTLE_START(rival));
+		Assert.Null(CommunityManager.instance.FriendPartyInfo);
+
+		LobbyTests.ToLobby(friendDir, "Rival");
+		LobbyTests.Run(CommunityManager.instance.isLogined ? Enumerable.Empty<object>().GetEnumerator() : CommunityManager.instance.Coroutine_CommunityRefresh());
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(CommunityManager.instance.FriendRequestList.Values.Single().ID, 1));
+		int[] party = Player_Info.instance.CurrentPartyList.Where(p => p.Key < Player_Info.ePartySlot.eSupporters_1).Select(p => (int)p.Value.index).OrderBy(i => i).ToArray();
+
+		// The friend list row's fight, confirmed (UIButton_kakao_Friend.OnFightYes); the opponent is Host's party (a new account's
+		// party is the starter heroes, as Rival's own).
+		CommunityManager.instance.OnFriendMatchStart(CommunityManager.instance.FriendInfoList.Values.Single().ID);
+		LobbyTests.RunUntil(() => Level.instance != null && Level.instance.state == Level.eState.InLevel, 60);
+		Level_FriendMatch match = Assert.IsType<Level_FriendMatch>(Level.instance);
+		Assert.Equal("Host", StartLevel_Info.enemyNickName);
+		Assert.Equal(party, StartLevel_Info.enemyList.Select(h => (int)h.recordHeroInfo.Index).OrderBy(i => i).ToArray());
+		int friendship = Player_Info.instance.Friendship_point;
+		Commands.Execute("click autoBattleButton");
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Level_Win>() || PanelRoot.Contains<UIPanel_Level_Lose>(), 240);
+		DateTime settled = DateTime.Now.AddSeconds(2);
+		LobbyTests.RunUntil(() => DateTime.Now > settled);
+		// The end reply's friendship points: a win's ten, none for a loss.
+		Assert.Equal(friendship + (match.result == Level.eResult.Success ? 10 : 0), Player_Info.instance.Friendship_point);
+	}
+}
