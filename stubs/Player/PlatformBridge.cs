@@ -1,4 +1,4 @@
-// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest sign-in, no friends, push, billing that never pays.
+// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest and Garena sign-in, Garena friends, push, billing that never pays.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,9 +7,10 @@ using UnityEngine;
 
 /// <summary>
 /// Answers the plug-in calls that TALNORELMethods makes through AndroidJavaClass the way the device
-/// does: one frame later, by SendMessage of a JSON text to the named receiver object. Only a guest
-/// signs in (its open id is made once and kept in a file under persistentDataPath); a Garena or
-/// Facebook sign-in fails, the friend lists are empty, push registration needs no answer, and a
+/// does: one frame later, by SendMessage of a JSON text to the named receiver object. A guest or a
+/// Garena account signs in (its open id is made once and kept in a file under persistentDataPath); a
+/// Facebook sign-in fails; a Garena account's friends are the platform's other Garena users, a guest
+/// has none; push registration needs no answer, and a
 /// purchase, the rebate list and a redeem all answer with a failure flag: nothing is ever paid.
 /// No token is issued.
 /// </summary>
@@ -22,6 +23,7 @@ public static class PlatformBridge
 	static readonly Queue<string[]> answers = new Queue<string[]>();
 	static GameObject courier;
 	static string signedInOpenID = string.Empty;
+	static int signedInPlatform;
 
 	public static void Install()
 	{
@@ -48,7 +50,7 @@ public static class PlatformBridge
 			case "TALNORELLoadAppFriendsGroup":
 				JSONClass groups = new JSONClass();
 				groups["flag"] = new JSONData(0);
-				groups["groups"] = new JSONArray();
+				groups["groups"] = FriendGroups();
 				Answer("TALNORELFriends", "_SetGroupFriends", groups.ToString());
 				break;
 			case "TALNORELLoadGroupFriendsInfo":
@@ -80,16 +82,20 @@ public static class PlatformBridge
 
 	static void Login(int platform)
 	{
-		if (platform != (int)TORVITRO.ePlatform.ePlatform_Guest)
+		if (platform != (int)TORVITRO.ePlatform.ePlatform_Guest && platform != (int)TORVITRO.ePlatform.ePlatform_GC)
 		{
 			Answer("TALNORELLogin", "_SetLoginResult", LoginResult(Failed, platform, string.Empty));
 			return;
 		}
 
-		string file = Path.Combine(Application.persistentDataPath, "guest_openid.txt");
+		string file = Path.Combine(Application.persistentDataPath, platform == (int)TORVITRO.ePlatform.ePlatform_GC ? "garena_openid.txt" : "guest_openid.txt");
 		if (!File.Exists(file))
 			File.WriteAllText(file, Guid.NewGuid().ToString("N"));
 		signedInOpenID = File.ReadAllText(file).Trim();
+		signedInPlatform = platform;
+		// A Garena account is one of the platform's users (its user list is kept in a file all Players of this machine share).
+		if (platform == (int)TORVITRO.ePlatform.ePlatform_GC && !PlatformUsers().Contains(signedInOpenID))
+			File.AppendAllText(UsersFile, signedInOpenID + "\n");
 		Answer("TALNORELLogin", "_SetLoginResult", LoginResult(0, platform, signedInOpenID));
 	}
 
@@ -103,19 +109,45 @@ public static class PlatformBridge
 		return login.ToString();
 	}
 
+	/// <summary>The platform's users: every Garena account signed in on this machine.</summary>
+	static readonly string UsersFile = Path.Combine(Path.GetTempPath(), "platform-stand-in-users.txt");
+
+	static List<string> PlatformUsers()
+	{
+		return File.Exists(UsersFile) ? new List<string>(File.ReadAllLines(UsersFile)) : new List<string>();
+	}
+
+	/// <summary>A Garena account's friends (and app friends): one group of the platform's other users; a guest has none.</summary>
+	static JSONArray FriendGroups()
+	{
+		JSONArray groups = new JSONArray();
+		if (signedInPlatform != (int)TORVITRO.ePlatform.ePlatform_GC || signedInOpenID.Length == 0)
+			return groups;
+		JSONClass group = new JSONClass();
+		group["platform"] = new JSONData(signedInPlatform);
+		JSONArray ids = new JSONArray();
+		foreach (string id in PlatformUsers())
+			if (id.Length > 0 && id != signedInOpenID)
+				ids.Add(new JSONData(id));
+		group["ids"] = ids;
+		groups.Add(group);
+		return groups;
+	}
+
 	/// <summary>
-	/// Of the asked ids ({"IDList":[...]}) only the signed-in guest is known: its profile is blank.
+	/// Of the asked ids ({"IDList":[...]}) the signed-in user and, for a Garena account, the platform's other users are known: their profiles are blank.
 	/// </summary>
 	static string FriendsInfo(string request)
 	{
 		JSONArray info = new JSONArray();
+		List<string> known = signedInPlatform == (int)TORVITRO.ePlatform.ePlatform_GC ? PlatformUsers() : new List<string>();
 		foreach (JSONNode id in JSON.Parse(request)["IDList"].Children)
 		{
-			if (signedInOpenID.Length == 0 || id.Value != signedInOpenID)
+			if (signedInOpenID.Length == 0 || (id.Value != signedInOpenID && !known.Contains(id.Value)))
 				continue;
 			JSONClass user = new JSONClass();
-			user["platform"] = new JSONData((int)TORVITRO.ePlatform.ePlatform_Guest);
-			user["openID"] = signedInOpenID;
+			user["platform"] = new JSONData(signedInPlatform);
+			user["openID"] = id.Value;
 			user["nickName"] = string.Empty;
 			user["iconURL"] = string.Empty;
 			user["gender"] = new JSONData(0);

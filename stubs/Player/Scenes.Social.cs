@@ -31,7 +31,7 @@ public static partial class Scenes
 		UIPanel_BottomMenu_Visit visit = component as UIPanel_BottomMenu_Visit;
 		if (visit != null && visit.button_positions.Length == 0)
 			visit.button_positions = Enumerable.Range(0, 3).Select(i => Child(visit.gameObject, "button_position" + i, true).transform).ToArray();
-		// The community panel's tabs are one group; its friend list and request tabs carry their grids.
+		// The community panel's tabs are one group; its platform friend list, friend list and request tabs carry their grids.
 		UIPanel_Community community = component as UIPanel_Community;
 		if (community != null)
 		{
@@ -42,6 +42,7 @@ public static partial class Scenes
 				tab.radioButtonRoot = tabs;
 			}
 			community.GameFriends.GetComponent<UIGrid_FriendList>();
+			community.KakaoFriends.GetComponent<UIGrid_Kakao_Friend>();
 			community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
 		}
 		// The friend list's scroll panel, grid and row prefab are the prefab's own objects, the row carrying its script (a blank

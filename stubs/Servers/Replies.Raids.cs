@@ -30,6 +30,7 @@ static partial class Replies
         public uint loyalty;
         public ulong clan_score;
         public long friend_match, friend_match_target;
+        public readonly HashSet<long> platform_friends = new HashSet<long>();   // the game's users among the platform friends the client read
         public int dungeon_mission;
     }
 
@@ -190,13 +191,28 @@ static partial class Replies
                 break;
 
             // ---- Friend match
+            case "P_FRIEND_READ_PLATFORM_v24":
+                // The game's users of the client's platform friends (their platform user ids), friends to match from then on.
+                foreach (string puid in (Get(input, "puid_list") as string[]) ?? new string[0])
+                {
+                    Account other;
+                    if (!byPlatformId.TryGetValue(puid, out other) || other == account || other.nick_name.Length == 0) continue;
+                    account.platform_friends.Add(other.user_no);
+                    object item = Element(output, "o_friends");
+                    Set(item, "user_no", other.user_no);
+                    Set(item, "platform_user_id", other.platform_id);
+                    Set(item, "user_level", other.user_level);
+                    Set(item, "nick_name", other.nick_name);
+                    Set(item, "public_data", Of(other.user_no).pub);
+                }
+                break;
             case "P_FRIEND_BATTLE_START":
-                // Against a friend's current party, once a day a friend (the friend_battle tag).
+                // Against a friend's (a game or platform friend's) current party, once a day a friend (the friend_battle tag).
                 long friend = Number(input, "i_friend_user_no");
                 Person my = Of(me);
                 Account target = UserNo(friend);
                 DateTime lastMatch;
-                if (target == null || !my.friends.Contains(friend)) { fail = (int)eGameServerResultCode.CommunityError_NOT_IN_FRIEND_LIST; break; }
+                if (target == null || !(my.friends.Contains(friend) || account.platform_friends.Contains(friend))) { fail = (int)eGameServerResultCode.CommunityError_NOT_IN_FRIEND_LIST; break; }
                 if (my.tags.TryGetValue(friend * 3 + (int)CommunityManager.E_TagType.friend_battle, out lastMatch) && lastMatch.AddDays(1) > DateTime.Now)
                 {
                     fail = (int)eGameServerResultCode.CommunityError_TAG_SEND_WAIT_TIME;
