@@ -67,6 +67,26 @@ public static partial class Scenes
 			comment.label = member.Label_Comments;
 			comment.eventReceiver = member.gameObject;
 		}
+		// The guild skill panel's trees, one a guild level (two, Table_ClanConfiguration's grades), each of five skill slots
+		// (the manager tab's five skill buttons).
+		UIPanel_Guild_Skill_Info skills = component as UIPanel_Guild_Skill_Info;
+		if (skills != null && skills.GuildSkill_TreeList.Count == 0)
+			for (int i = 0; i < 2; ++i)
+				skills.GuildSkill_TreeList.Add((UIItem_GuildSkill_Tree)Part(skills.gameObject, "Tree" + i, typeof(UIItem_GuildSkill_Tree), true, 1));
+		UIItem_GuildSkill_Tree tree = component as UIItem_GuildSkill_Tree;
+		if (tree != null && tree.GuildSkill_TreeIconList.Count == 0)
+			for (int i = 0; i < 5; ++i)
+				tree.GuildSkill_TreeIconList.Add((UIGuildSkill_TreeIcon)Part(tree.gameObject, "Slot" + i, typeof(UIGuildSkill_TreeIcon), true, 1));
+		// My guild tab's four buff slots are its buttons GuildSkill_1..4 (OnClick_GuildSkill_N), each with its icon and level.
+		UIGuild_MyGuild_Renewal myGuild = component as UIGuild_MyGuild_Renewal;
+		FieldInfo slots = typeof(UIGuild_MyGuild_Renewal).GetField("m_GuildBuffInfo", BindingFlags.Instance | BindingFlags.NonPublic);
+		if (myGuild != null && ((System.Array)slots.GetValue(myGuild)).Length == 0)
+			slots.SetValue(myGuild, Enumerable.Range(1, 4).Select(i => myGuild.transform.Find("GuildSkill_" + i).gameObject).Select(button => new UIGuild_MyGuild_Renewal.GUILD_BUFF_INFO
+			{
+				m_Btn = button,
+				m_Icon = Child(button, "m_Icon", true).AddComponent<UISprite>(),
+				m_Lv = Child(button, "m_Lv", true).AddComponent<UILabel>(),
+			}).ToArray());
 		// A recommended player's row shows the name in its Label_Name.
 		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
 		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)

@@ -32,7 +32,7 @@ static partial class Replies
         public ulong score;
         public DateTime ipt = DateTime.Now, attend_date = DateTime.MinValue;
         public readonly List<long> members = new List<long>(), applicants = new List<long>();
-        public readonly List<int[]> buffs = new List<int[]>();   // buff type, value
+        public readonly List<long[]> buffs = new List<long[]>();   // buff type, value, ends (ticks)
         public readonly List<string> log = new List<string>();
         public readonly Dictionary<string, long[]> shop = new Dictionary<string, long[]>();   // "type|index" -> buys left, stocked until (ticks)
         public int Limit { get { return 15 + 5 * grade; } }
@@ -42,6 +42,7 @@ static partial class Replies
     static readonly List<Guild> clans = new List<Guild>();
     static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score, opt
     static readonly List<XmlElement> guildShop = new List<XmlElement>();   // the Item records of Table_Guild_Shop_Info
+    static readonly List<XmlElement> clanBuffs = new List<XmlElement>();   // the Buff records of Table_ClanConfiguration's grades
     static int lastClanNo;
     static long lastMailNo;
 
@@ -127,7 +128,8 @@ static partial class Replies
             string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
             if (rank == null) return false;
             if (!scores.ContainsKey(rank)) scores[rank] = new Dictionary<long, string[]>();
-            long score = rank.EndsWith("battle_score") ? 0 : Number(input, "i_now_rank_point");
+            // (the wave's: the best run's)
+            long score = rank.EndsWith("battle_score") ? 0 : Math.Max(Number(input, "i_now_rank_point"), scores[rank].ContainsKey(me) ? long.Parse(scores[rank][me][0]) : 0);
             string opt = Get(input, "i_pub_data") as string;
             scores[rank][me] = new[] { score.ToString(), string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
             return false;
@@ -401,13 +403,7 @@ static partial class Replies
                 Set(output, "o_notice_message", read.notice);
                 Set(output, "o_attend_cnt", read.attend_cnt);
                 Set(output, "o_attend_date", read.attend_date);
-                foreach (int[] buff in read.buffs)
-                {
-                    object item = Element(output, "buffs");
-                    Set(item, "buff_type", buff[0]);
-                    Set(item, "buff_value", buff[1]);
-                    Set(item, "remain_sec", 86400);
-                }
+                Buffs(output, read);
                 break;
             case "P_CLAN_RECOMMEND_SEARCH":
                 foreach (var clan in clans.Where(c => c != mine && c.members.Count < c.Limit && c.block_all == 0).Take(10))
@@ -522,33 +518,29 @@ static partial class Replies
                 break;
             case "P_CLAN_GRADE_UP":
             case "P_CLAN_BUFF_C":
-                // Paid from the guild's score (its limit at the current grade), or, when i_use_gem is 1, with gems
-                // (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff 100).
+                // Paid from the guild's score (its limit at the current grade; a buff its ClanPointPrice), or, when i_use_gem is 1,
+                // with gems (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff its GemPrice). A buff is a Buff of the
+                // chosen grade in Table_ClanConfiguration, held for its Period; one of a type at a time.
                 if (!manager) { fail = (int)Result.NOT_EXISTS_CREW_MASTER; break; }
-                uint gems = Number(input, "i_use_gem") == 0 ? 0u : method == "P_CLAN_GRADE_UP" ? 50u * (uint)mine.grade : 100u;
-                ulong price = method == "P_CLAN_GRADE_UP" ? 1000UL * (ulong)mine.grade : 100UL;
+                var buff = method == "P_CLAN_GRADE_UP" ? null : clanBuffs.FirstOrDefault(b => Int((XmlElement)b.ParentNode, "Index") == Number(input, "i_selected_grade") && Int(b, "Index") == Number(input, "i_clan_buff_index"));
+                if (method == "P_CLAN_BUFF_C" && (buff == null || Number(input, "i_selected_grade") > mine.grade)) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
+                uint gems = Number(input, "i_use_gem") == 0 ? 0u : buff == null ? 50u * (uint)mine.grade : (uint)Int(buff, "GemPrice");
+                ulong price = buff == null ? 1000UL * (ulong)mine.grade : (ulong)Int(buff, "ClanPointPrice");
                 if (gems > 0 ? account.gem_stone < gems : mine.score < price) { fail = (int)Result.NOT_ENOUGH_CREW_SCORE; break; }
                 if (gems > 0) account.gem_stone -= gems; else mine.score -= price;
-                if (method == "P_CLAN_GRADE_UP") { mine.grade++; Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdLvUp, account.nick_name, mine.grade.ToString()); }
+                if (buff == null) { mine.grade++; Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdLvUp, account.nick_name, mine.grade.ToString()); }
                 else
                 {
-                    int index = (int)Number(input, "i_clan_buff_index");
-                    mine.buffs.RemoveAll(b => b[1] == index);
-                    mine.buffs.Add(new[] { (int)Number(input, "i_selected_grade"), index });
-                    Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdBuffC, account.nick_name, index.ToString());
+                    int type = (int)(Clan_Buff.eType)Enum.Parse(typeof(Clan_Buff.eType), buff.GetAttribute("Type"), true);
+                    mine.buffs.RemoveAll(b => b[0] == type);
+                    mine.buffs.Add(new[] { type, Int(buff, "BuffValue"), DateTime.Now.AddSeconds(Int(buff, "Period")).Ticks });
+                    Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdBuffC, account.nick_name, type.ToString(), buff.GetAttribute("BuffValue"));
                 }
                 Set(output, "o_cur_gem_if_use_gem", account.gem_stone);
                 Set(output, "o_cur_score", mine.score);
                 break;
             case "P_CLAN_BUFF_R":
-                if (mine == null) break;
-                foreach (int[] buff in mine.buffs)
-                {
-                    object item = Element(output, "buffs");
-                    Set(item, "buff_type", buff[0]);
-                    Set(item, "buff_value", buff[1]);
-                    Set(item, "remain_sec", 86400);
-                }
+                if (mine != null) Buffs(output, mine);
                 break;
             case "P_CLAN_NAME_CHANGE":
                 name = Get(input, "i_clan_name") as string ?? string.Empty;
@@ -621,12 +613,28 @@ static partial class Replies
         return true;
     }
 
+    /// <summary>The guild's buffs not yet ended (clan_buff).</summary>
+    static void Buffs(object output, Guild clan)
+    {
+        clan.buffs.RemoveAll(b => b[2] <= DateTime.Now.Ticks);
+        foreach (long[] buff in clan.buffs)
+        {
+            object item = Element(output, "buffs");
+            Set(item, "buff_type", (int)buff[0]);
+            Set(item, "buff_value", (int)buff[1]);
+            Set(item, "remain_sec", (int)((buff[2] - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond));
+        }
+    }
+
     /// <summary>Reads the guild shop's items (Table_Guild_Shop_Info: Tab records of Item records).</summary>
     internal static void LoadSocial(string root)
     {
         guildShop.Clear();
         foreach (XmlElement tab in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Guild_Shop_Info.xml")))
             guildShop.AddRange(tab.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "Item"));
+        clanBuffs.Clear();
+        foreach (XmlElement info in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_ClanConfiguration.xml")))
+            clanBuffs.AddRange(info.GetElementsByTagName("Buff").OfType<XmlElement>());
     }
 
     /// <summary>The shop item of the call's i_shop_type and i_shop_index.</summary>
