@@ -40,6 +40,8 @@ static partial class Replies
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_User_Exp_Info.xml")))
             userLevelUpExp[int.Parse(level.GetAttribute("Index"))] = int.Parse(level.GetAttribute("LevelUpExp"));
         LoadHeroTables(tables);
+        LoadDungeonTables(tables);
+        LoadRaids(tables);
         starterHistory = string.Empty;
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             if (key.GetAttribute("EventKey") == "BattleTutorial")
@@ -97,6 +99,7 @@ static partial class Replies
     static partial void Arena(string method, object output, object input, Account account, ref bool done);
     static partial void Dungeons(string method, object output, object input, Account account, ref bool done);
     static partial void Raids(string method, object output, object input, Account account, ref bool done);
+    static partial void LoadRaids(string tables);
 
     static void Fill(string method, object output, object input, Account account)
     {
@@ -109,7 +112,7 @@ static partial class Replies
                 string id = Get(input, "i_platform_user_id") as string ?? string.Empty;
                 if (!byPlatformId.TryGetValue(id, out account))
                 {
-                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = starterHistory, user_level = StandInServers.NewAccountLevel };
+                    account = byPlatformId[id] = new Account { user_no = ++lastUserNo, platform_id = id, history_flags = StandInServers.NewAccountTutorial ? string.Empty : starterHistory, user_level = StandInServers.NewAccountLevel };
                     foreach (int hero in starterHeroes)
                     {
                         if (account.heroes.Count < 3) account.party.Add(new[] { account.heroes.Count, 0, account.heroes.Count });
@@ -137,10 +140,12 @@ static partial class Replies
         {
             case "P_MEMBER_LOGIN":
                 object user = Element(output, "o_user_info");
-                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust", "attend_count", "attend_reward_date" })
+                foreach (string name in new[] { "user_level", "user_exp", "money", "gem_stone", "nick_name", "history_flags", "honor_point", "character_illust", "attend_count", "attend_reward_date", "soul_stone" })
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", account.max_char_slot);
+                LoginExtension(account, output, user);
                 Set(user, "current_group_no", 0);
+                HeroLogin(user, account);
                 break;
             case "P_CHARACTER_LEVELEXP_U":
                 // The heroes' levels and exp after the round, as the client worked them out.
@@ -198,6 +203,7 @@ static partial class Replies
             }
             Set(output, "o_money", account.money);
             Set(output, "o_user_exp", account.user_exp);
+            ExtensionPoints(account, output, "o_cur_");
             Set(output, "o_user_level", account.user_level);
         }
         var rewards = Get(Get(output, "o_mission_reward"), "rewarded_list") as Array;
