@@ -1,4 +1,4 @@
-// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest sign-in, no friends, push, billing that never pays.
+// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest sign-in, the guest's friends from a file, push, billing that never pays.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,7 +9,7 @@ using UnityEngine;
 /// Answers the plug-in calls that TALNORELMethods makes through AndroidJavaClass the way the device
 /// does: one frame later, by SendMessage of a JSON text to the named receiver object. Only a guest
 /// signs in (its open id is made once and kept in a file under persistentDataPath); a Garena or
-/// Facebook sign-in fails, the friend lists are empty, push registration needs no answer, and a
+/// Facebook sign-in fails, the friends are a file's list, push registration needs no answer, and a
 /// purchase, the rebate list and a redeem all answer with a failure flag: nothing is ever paid.
 /// No token is issued.
 /// </summary>
@@ -46,9 +46,19 @@ public static class PlatformBridge
 				break;
 			case "TALNORELLoadFriendsGroup":
 			case "TALNORELLoadAppFriendsGroup":
+				// The guest's friends (none of them known to play: no app friends) are one group.
 				JSONClass groups = new JSONClass();
 				groups["flag"] = new JSONData(0);
 				groups["groups"] = new JSONArray();
+				if (method == "TALNORELLoadFriendsGroup" && Friends().Count > 0)
+				{
+					JSONClass group = new JSONClass();
+					group["platform"] = new JSONData((int)TORVITRO.ePlatform.ePlatform_Guest);
+					group["ids"] = new JSONArray();
+					foreach (string id in Friends().Keys)
+						group["ids"].Add(id);
+					groups["groups"].Add(group);
+				}
 				Answer("TALNORELFriends", "_SetGroupFriends", groups.ToString());
 				break;
 			case "TALNORELLoadGroupFriendsInfo":
@@ -104,19 +114,35 @@ public static class PlatformBridge
 	}
 
 	/// <summary>
-	/// Of the asked ids ({"IDList":[...]}) only the signed-in guest is known: its profile is blank.
+	/// The signed-in guest's friends on the platform: the lines "openID nickname" of platform_friends.txt under
+	/// persistentDataPath (the device's friend list; none when there is no such file).
+	/// </summary>
+	static Dictionary<string, string> Friends()
+	{
+		var friends = new Dictionary<string, string>();
+		string file = Path.Combine(Application.persistentDataPath, "platform_friends.txt");
+		if (signedInOpenID.Length > 0 && File.Exists(file))
+			foreach (string line in File.ReadAllLines(file))
+				if (line.Trim().Length > 0)
+					friends[line.Trim().Split(' ')[0]] = line.Trim().Substring(line.Trim().Split(' ')[0].Length).Trim();
+		return friends;
+	}
+
+	/// <summary>
+	/// Of the asked ids ({"IDList":[...]}) the signed-in guest (its profile blank) and its friends (their nicknames) are known.
 	/// </summary>
 	static string FriendsInfo(string request)
 	{
 		JSONArray info = new JSONArray();
+		Dictionary<string, string> friends = Friends();
 		foreach (JSONNode id in JSON.Parse(request)["IDList"].Children)
 		{
-			if (signedInOpenID.Length == 0 || id.Value != signedInOpenID)
+			if (signedInOpenID.Length == 0 || (id.Value != signedInOpenID && !friends.ContainsKey(id.Value)))
 				continue;
 			JSONClass user = new JSONClass();
 			user["platform"] = new JSONData((int)TORVITRO.ePlatform.ePlatform_Guest);
-			user["openID"] = signedInOpenID;
-			user["nickName"] = string.Empty;
+			user["openID"] = id.Value;
+			user["nickName"] = id.Value == signedInOpenID ? string.Empty : friends[id.Value];
 			user["iconURL"] = string.Empty;
 			user["gender"] = new JSONData(0);
 			info.Add(user);

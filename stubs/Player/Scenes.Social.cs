@@ -43,6 +43,7 @@ public static partial class Scenes
 			}
 			community.GameFriends.GetComponent<UIGrid_FriendList>();
 			community.GameFriendsRequest.GetComponent<UIGrid_FriendRequest>();
+			community.KakaoFriendsInvite.GetComponent<UIGrid_Kakao_InviteList>();
 		}
 		// The friend list's scroll panel, grid and row prefab are the prefab's own objects, the row carrying its script (a blank
 		// takes on any script looked up on it: a row's FindInParents<UIGrid_FriendList> found a new list on a blank between the
@@ -87,6 +88,10 @@ public static partial class Scenes
 				m_Icon = Child(button, "m_Icon", true).AddComponent<UISprite>(),
 				m_Lv = Child(button, "m_Lv", true).AddComponent<UILabel>(),
 			}).ToArray());
+		// The invite list's reward buttons are its Button_Reward1..4 (OnClick_Button_RewardN), one an invite count (10, 20, 30, 40).
+		UIGrid_Kakao_InviteList invites = component as UIGrid_Kakao_InviteList;
+		if (invites != null && invites.Button_GetReward.Length == 0)
+			invites.Button_GetReward = Enumerable.Range(1, 4).Select(i => invites.transform.Find("Button_Reward" + i).gameObject).ToArray();
 		// A recommended player's row shows the name in its Label_Name.
 		UIGrid_FriendRequest requests = component as UIGrid_FriendRequest;
 		if (requests != null && requests.RecommandPrefab.transform.Find("Label_Name") == null)

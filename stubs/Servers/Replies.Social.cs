@@ -16,6 +16,8 @@ static partial class Replies
     {
         public int clan, grade, friendship, help_count, play_coin;
         public uint loyalty;   // the guild shop's currency (its members' merit)
+        public int invite_rewarded;   // the invite count whose reward was taken last (10, 20, 30, 40)
+        public readonly List<string> invited = new List<string>();   // platform user ids invited
         public string pub = string.Empty, clan_pub = string.Empty, message = string.Empty;   // pub: the community's public data; clan_pub: the guild's (clanner_pub_data)
         public DateTime joined, attend = DateTime.MinValue;
         public readonly List<long> friends = new List<long>();
@@ -43,6 +45,7 @@ static partial class Replies
     static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score, opt
     static readonly List<XmlElement> guildShop = new List<XmlElement>();   // the Item records of Table_Guild_Shop_Info
     static readonly List<XmlElement> clanBuffs = new List<XmlElement>();   // the Buff records of Table_ClanConfiguration's grades
+    static readonly List<XmlElement> inviteRewards = new List<XmlElement>();   // Table_Invite_Reward
     static int lastClanNo;
     static long lastMailNo;
 
@@ -145,6 +148,7 @@ static partial class Replies
                 Set(info, "user_level", account.user_level);
                 Set(info, "public_data", my.pub);
                 Set(info, "help_count", my.help_count);
+                Set(info, "invite_count", my.invited.Count);
                 break;
             case "o_user_metadata_u":
             case "o_user_create":
@@ -271,7 +275,27 @@ static partial class Replies
                 Set(output, "o_cur_friendship_point", my.friendship);
                 break;
             case "o_friend_invite_game_cu":
-                Set(output, "o_cur_invite_cnt", 1);
+                // A platform friend invited (each once): the user's invite count.
+                string invitee = Get(input, "i_platform_user_id") as string ?? string.Empty;
+                if (invitee.Length > 0 && !my.invited.Contains(invitee)) my.invited.Add(invitee);
+                Set(output, "o_cur_invite_cnt", my.invited.Count);
+                break;
+            case "o_friend_invite_game_r":
+                foreach (string id in my.invited)
+                {
+                    object invite = Element(output, "o_invite_list");
+                    Set(invite, "platform_user_id", id);
+                    Set(invite, "invite_count", 1);
+                    Set(invite, "platform_type", (int)Number(input, "i_platform_type"));
+                }
+                break;
+            case "o_mailbox_friend_invite_reward_c":
+                // The reward of 10, 20, 30 or 40 invites, in turn, once: Table_Invite_Reward's records of that Index, by mail.
+                int tier = (int)Number(input, "i_reward_invite_cnt");
+                if (tier != my.invite_rewarded + 10 || my.invited.Count < tier) { fail = (int)WebErrorCode.INVALID_POINT_REWARD; break; }
+                my.invite_rewarded = tier;
+                foreach (XmlElement reward in inviteRewards.Where(r => Int(r, "Index") == tier))
+                    Post(my, 0, "{\"type\":" + (int)(AttachedItemJson.E_Type)Enum.Parse(typeof(AttachedItemJson.E_Type), reward.GetAttribute("Type"), true) + ",\"index\":" + Int(reward, "ItemIndex") + ",\"amount\":" + Int(reward, "Amount") + "}", "Invite");
                 break;
             case "o_current_party_char_infos_r":
                 var visited = UserNo(Number(input, "i_target_user_no"));
@@ -293,6 +317,13 @@ static partial class Replies
                 Fill(method, output, input, account);
                 var users = Get(output, "o_user_info") as Array;
                 if (users != null && users.Length > 0) Set(users.GetValue(0), "friendship_point", my.friendship);
+                if (my.invite_rewarded > 0)
+                {
+                    // The invite reward taken last ("IV").
+                    object rewarded = Element(output, "o_rewarded");
+                    Set(rewarded, "reward_type", "IV");
+                    Set(rewarded, "reward_value", my.invite_rewarded);
+                }
                 return true;
 
             // ---- Mailbox
@@ -635,6 +666,8 @@ static partial class Replies
         clanBuffs.Clear();
         foreach (XmlElement info in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_ClanConfiguration.xml")))
             clanBuffs.AddRange(info.GetElementsByTagName("Buff").OfType<XmlElement>());
+        inviteRewards.Clear();
+        inviteRewards.AddRange(Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Invite_Reward.xml")));
     }
 
     /// <summary>The shop item of the call's i_shop_type and i_shop_index.</summary>
