@@ -80,7 +80,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void FriendRequestShowsOnTheOtherUserAndAcceptMakesFriends()
+	public void FriendRequestShowsOnTheOtherUserAcceptMakesFriendsAndDeleteUnmakesThem()
 	{
 		string a = NewUser();
 		string b = NewUser();
@@ -95,6 +95,107 @@ public class SocialTests
 		Assert.Equal(b, request.NickName);
 		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateDeleteFriendRequest(request.ID, 1));
 		Assert.Equal(b, CommunityManager.instance.FriendInfoList.Values.Single().NicName);
+
+		// Deleted as the friend row's Delete does: gone from the list, and from the other user's too.
+		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateDeleteFriend(request.ID));
+		Assert.Empty(CommunityManager.instance.FriendInfoList);
+		SignInAgain(b);
+		Assert.Empty(CommunityManager.instance.FriendInfoList);
+	}
+
+	[Fact]
+	public void GuildShopItemIsStockedForGuildPointsBoughtOnceAndTheBoardTellsIt()
+	{
+		NewUser();
+		TakeGoldMail();
+		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild("S" + Player_Info.instance.NicName, 1, 1, "shop", 0));
+		LobbyTests.Run(GuildManager.instance.Coroutine_Attend_And_Reward());
+		ulong points = GuildManager.instance.MyGuildInfo.guild_Point;
+		// Table_Guild_Shop_Info's count item: stocked by the master (UIItem_GuildShop's master view), then bought (member view).
+		GuildShopItem item = ((Record_GuildShopInfo)GameKernel.GameDatabase.FindRecord("Table_Guild_Shop_Info", 2)).GuildShopItemList[0];
+		LobbyTests.Run(GuildManager.instance.Coroutine_P_CLAN_SHOP_ARRANGE_C(item.ShopType, (int)item.Index, null));
+		Assert.Equal(points - (ulong)(int)item.ArrangeGuildPoint, GuildManager.instance.MyGuildInfo.guild_Point);
+		var stock = GuildManager.instance.FindClanShopArrange(new System.Collections.Generic.KeyValuePair<string, int>(item.ShopType, (int)item.Index));
+		Assert.Equal((long)(int)item.ArrangeCount, stock.ClanShopArrange.item_cnt);
+		for (int i = 0; i < (int)item.ArrangeCount; ++i)
+			LobbyTests.Run(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_COUNT_U(item.ShopType, (int)item.Index));
+		// One buy a stocked count: the item's mail once, not again when the stock is out.
+		RunRefused(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_COUNT_U(item.ShopType, (int)item.Index));
+		Assert.Equal(0L, stock.ClanShopArrange.item_cnt);
+		Assert.Equal((int)item.ArrangeCount, MailManager.instance.MailList.Values.Count(m => m.title == "Guild shop"));
+
+		LobbyTests.Run(GuildManager.instance.Coroutine_MESSAGE_UPDATE("hello board"));
+		LobbyTests.Run(GuildManager.instance.Coroutine_ReadGuildBoard());
+		string board = GuildManager.instance.Parse_GuildBoardItem(UIGuild_MyGuild_Renewal.eBOARD_INDEX.All);
+		Assert.Contains("hello board", board);
+		Assert.Contains(LocaleString.Find(item.TitleKey), board);
+		Assert.DoesNotContain("hello board", GuildManager.instance.Parse_GuildBoardItem(UIGuild_MyGuild_Renewal.eBOARD_INDEX.GuildActivity));
+	}
+
+	/// <summary>A manager's call that the server refuses: its error message shows, and its Confirm is clicked, as the user would.</summary>
+	static void RunRefused(IEnumerator coroutine)
+	{
+		if (PanelRoot.Contains<UIPanel_Message_Confirm>()) PanelRoot.Hide<UIPanel_Message_Confirm>();
+		LobbyTests.RunUntil(() => !PanelRoot.Contains<UIPanel_Message_Confirm>(), 10);
+		bool done = false;
+		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
+		LobbyTests.RunUntil(() => done || PanelRoot.Contains<UIPanel_Message_Confirm>(), 20);
+		Assert.False(done, "not refused");
+		UITouchBlocker.Unlock();
+		PanelRoot.Get<UIPanel_Message_Confirm>().SendMessage("OnClick_Confirm");
+		LobbyTests.RunUntil(() => done, 20);
+	}
+
+	static IEnumerator Then(IEnumerator coroutine, Action done)
+	{
+		yield return RootScript.StartRootCoroutine(coroutine);
+		done();
+	}
+
+	[Fact]
+	public void GuildSkillOfTheGuildsLevelIsPaidAndBecomesItsBuff()
+	{
+		NewUser();
+		TakeGoldMail();
+		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild("K" + Player_Info.instance.NicName, 1, 1, "skill", 0));
+		LobbyTests.Run(GuildManager.instance.Coroutine_Attend_And_Reward());
+		ulong points = GuildManager.instance.MyGuildInfo.guild_Point;
+		GuildManager.instance.UpdateSkillTreeInfo();
+		// The level-2 tree is locked for a level-1 guild; the level-1 skill is bought as UIPanel_Guild_Skill_Info's Apply does.
+		Assert.True(GuildManager.instance.GuildSkillTreeInfo.Single(t => t.SkillLv == 2).IsLock);
+		GuildSkill_Tree_BuffInfo skill = GuildManager.instance.GuildSkillTreeInfo.Single(t => t.SkillLv == 1).SkillList.Single();
+		Assert.False(skill.IsLock);
+		LobbyTests.Run(GuildManager.instance.Coroutine_GuildBuff_Create(skill, 0, true));
+		Assert.Equal(points - (ulong)(int)skill.BuffSkill.ClanPointPrice, GuildManager.instance.MyGuildInfo.guild_Point);
+		BuffInfo buff = GuildManager.instance.MyGuildInfo.guild_BuffList.Single();
+		Assert.Equal((int)skill.BuffSkill.Type, (int)buff.buff_type);
+		Assert.Equal((int)skill.BuffSkill.BuffValue, buff.buff_value_1);
+		GuildManager.instance.UpdateSkillTreeInfo();
+		Assert.True(skill.IsUsed);
+	}
+
+	[Fact]
+	public void InviteRewardWaitsForTenInvitesAndIsMailedOnce()
+	{
+		NewUser();
+		RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
+		Assert.Equal(0, CommunityManager.instance.InviteRewardCount);
+		// Ten platform friends invited as the invite rows' Invite does (one of them twice: still ten).
+		for (int i = 0; i <= 10; ++i)
+			LobbyTests.Run(CommunityManager.instance.Coroutine_Invate_CU("friend" + Math.Min(i, 9)));
+		Assert.Equal(10, CommunityManager.instance.UserCountInfo.invite_count);
+		LobbyTests.Run(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
+		Assert.Equal(10, CommunityManager.instance.InviteRewardCount);
+		Record_Invite_Reward reward = (Record_Invite_Reward)GameKernel.GameDatabase.FindRecord("Table_Invite_Reward", 10);
+		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite" && LitJson.JsonMapper.ToObject<AttachedItemJson>(m.attach_item_string).amount == (int)reward.Amount);
+		RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
+		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite");
+
+		// A guildless user's guild chat tab: the code's own line (Lobby.Chatting.NoGuild, a plain text body) in the public list.
+		PanelRoot.Show<UIPanel_Chatting>().SendMessage("OnClick_CheckBox_Guild", true);
+		var line = LitJson.JsonMapper.ToObject<ChattingManager.chat_msg.plain_text_body>(ChattingManager.instance.pushMessage.Last().body);
+		Assert.Equal(Player_Info.instance.NicName, line.u_name);
+		Assert.False(string.IsNullOrEmpty(line.text));
 	}
 
 	[Fact]
