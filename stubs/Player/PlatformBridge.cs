@@ -1,4 +1,4 @@
-// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest and Garena sign-in, Garena friends, push, billing that never pays.
+// Stand-in for the platform SDK's Android plug-in (com.calsaria.unity.plugin.TALNORELMethods): guest and Garena sign-in, the guest's friends from a file, a Garena account's the other Garena users, push, billing that never pays.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,8 +9,8 @@ using UnityEngine;
 /// Answers the plug-in calls that TALNORELMethods makes through AndroidJavaClass the way the device
 /// does: one frame later, by SendMessage of a JSON text to the named receiver object. A guest or a
 /// Garena account signs in (its open id is made once and kept in a file under persistentDataPath); a
-/// Facebook sign-in fails; a Garena account's friends are the platform's other Garena users, a guest
-/// has none; push registration needs no answer, and a
+/// Facebook sign-in fails; the friends are a file's list, and a Garena account's friends (and app friends)
+/// the platform's other Garena users; push registration needs no answer, and a
 /// purchase, the rebate list and a redeem all answer with a failure flag: nothing is ever paid.
 /// No token is issued.
 /// </summary>
@@ -48,9 +48,20 @@ public static class PlatformBridge
 				break;
 			case "TALNORELLoadFriendsGroup":
 			case "TALNORELLoadAppFriendsGroup":
+				// A Garena account's other Garena users (they play: friends and app friends) are a group; the file's friends
+				// (none of them known to play: no app friends) another.
 				JSONClass groups = new JSONClass();
 				groups["flag"] = new JSONData(0);
 				groups["groups"] = FriendGroups();
+				if (method == "TALNORELLoadFriendsGroup" && Friends().Count > 0)
+				{
+					JSONClass group = new JSONClass();
+					group["platform"] = new JSONData((int)TORVITRO.ePlatform.ePlatform_Guest);
+					group["ids"] = new JSONArray();
+					foreach (string id in Friends().Keys)
+						group["ids"].Add(id);
+					groups["groups"].Add(group);
+				}
 				Answer("TALNORELFriends", "_SetGroupFriends", groups.ToString());
 				break;
 			case "TALNORELLoadGroupFriendsInfo":
@@ -135,20 +146,37 @@ public static class PlatformBridge
 	}
 
 	/// <summary>
-	/// Of the asked ids ({"IDList":[...]}) the signed-in user and, for a Garena account, the platform's other users are known: their profiles are blank.
+	/// The signed-in guest's friends on the platform: the lines "openID nickname" of platform_friends.txt under
+	/// persistentDataPath (the device's friend list; none when there is no such file).
+	/// </summary>
+	static Dictionary<string, string> Friends()
+	{
+		var friends = new Dictionary<string, string>();
+		string file = Path.Combine(Application.persistentDataPath, "platform_friends.txt");
+		if (signedInOpenID.Length > 0 && File.Exists(file))
+			foreach (string line in File.ReadAllLines(file))
+				if (line.Trim().Length > 0)
+					friends[line.Trim().Split(' ')[0]] = line.Trim().Substring(line.Trim().Split(' ')[0].Length).Trim();
+		return friends;
+	}
+
+	/// <summary>
+	/// Of the asked ids ({"IDList":[...]}) the signed-in user (its profile blank), its friends (their nicknames) and, for a Garena
+	/// account, the platform's other users (blank) are known.
 	/// </summary>
 	static string FriendsInfo(string request)
 	{
 		JSONArray info = new JSONArray();
+		Dictionary<string, string> friends = Friends();
 		List<string> known = signedInPlatform == (int)TORVITRO.ePlatform.ePlatform_GC ? PlatformUsers() : new List<string>();
 		foreach (JSONNode id in JSON.Parse(request)["IDList"].Children)
 		{
-			if (signedInOpenID.Length == 0 || (id.Value != signedInOpenID && !known.Contains(id.Value)))
+			if (signedInOpenID.Length == 0 || (id.Value != signedInOpenID && !friends.ContainsKey(id.Value) && !known.Contains(id.Value)))
 				continue;
 			JSONClass user = new JSONClass();
 			user["platform"] = new JSONData(signedInPlatform);
 			user["openID"] = id.Value;
-			user["nickName"] = string.Empty;
+			user["nickName"] = friends.ContainsKey(id.Value) ? friends[id.Value] : string.Empty;
 			user["iconURL"] = string.Empty;
 			user["gender"] = new JSONData(0);
 			info.Add(user);

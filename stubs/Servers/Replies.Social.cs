@@ -16,6 +16,8 @@ static partial class Replies
     {
         public int clan, grade, friendship, help_count, play_coin;
         public uint loyalty;   // the guild shop's currency (its members' merit)
+        public int invite_rewarded;   // the invite count whose reward was taken last (10, 20, 30, 40)
+        public readonly List<string> invited = new List<string>();   // platform user ids invited
         public string pub = string.Empty, clan_pub = string.Empty, message = string.Empty;   // pub: the community's public data; clan_pub: the guild's (clanner_pub_data)
         public DateTime joined, attend = DateTime.MinValue;
         public readonly List<long> friends = new List<long>();
@@ -32,7 +34,7 @@ static partial class Replies
         public ulong score;
         public DateTime ipt = DateTime.Now, attend_date = DateTime.MinValue;
         public readonly List<long> members = new List<long>(), applicants = new List<long>();
-        public readonly List<int[]> buffs = new List<int[]>();   // buff type, value
+        public readonly List<long[]> buffs = new List<long[]>();   // buff type, value, ends (ticks)
         public readonly List<string> log = new List<string>();
         public readonly Dictionary<string, long[]> shop = new Dictionary<string, long[]>();   // "type|index" -> buys left, stocked until (ticks)
         public int Limit { get { return 15 + 5 * grade; } }
@@ -42,6 +44,8 @@ static partial class Replies
     static readonly List<Guild> clans = new List<Guild>();
     static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score, opt
     static readonly List<XmlElement> guildShop = new List<XmlElement>();   // the Item records of Table_Guild_Shop_Info
+    static readonly List<XmlElement> clanBuffs = new List<XmlElement>();   // the Buff records of Table_ClanConfiguration's grades
+    static readonly List<XmlElement> inviteRewards = new List<XmlElement>();   // Table_Invite_Reward
     static int lastClanNo;
     static long lastMailNo;
 
@@ -127,7 +131,8 @@ static partial class Replies
             string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
             if (rank == null) return false;
             if (!scores.ContainsKey(rank)) scores[rank] = new Dictionary<long, string[]>();
-            long score = rank.EndsWith("battle_score") ? 0 : Number(input, "i_now_rank_point");
+            // (the wave's: the best run's)
+            long score = rank.EndsWith("battle_score") ? 0 : Math.Max(Number(input, "i_now_rank_point"), scores[rank].ContainsKey(me) ? long.Parse(scores[rank][me][0]) : 0);
             string opt = Get(input, "i_pub_data") as string;
             scores[rank][me] = new[] { score.ToString(), string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
             return false;
@@ -143,6 +148,7 @@ static partial class Replies
                 Set(info, "user_level", account.user_level);
                 Set(info, "public_data", my.pub);
                 Set(info, "help_count", my.help_count);
+                Set(info, "invite_count", my.invited.Count);
                 break;
             case "o_user_metadata_u":
             case "o_user_create":
@@ -269,7 +275,27 @@ static partial class Replies
                 Set(output, "o_cur_friendship_point", my.friendship);
                 break;
             case "o_friend_invite_game_cu":
-                Set(output, "o_cur_invite_cnt", 1);
+                // A platform friend invited (each once): the user's invite count.
+                string invitee = Get(input, "i_platform_user_id") as string ?? string.Empty;
+                if (invitee.Length > 0 && !my.invited.Contains(invitee)) my.invited.Add(invitee);
+                Set(output, "o_cur_invite_cnt", my.invited.Count);
+                break;
+            case "o_friend_invite_game_r":
+                foreach (string id in my.invited)
+                {
+                    object invite = Element(output, "o_invite_list");
+                    Set(invite, "platform_user_id", id);
+                    Set(invite, "invite_count", 1);
+                    Set(invite, "platform_type", (int)Number(input, "i_platform_type"));
+                }
+                break;
+            case "o_mailbox_friend_invite_reward_c":
+                // The reward of 10, 20, 30 or 40 invites, in turn, once: Table_Invite_Reward's records of that Index, by mail.
+                int tier = (int)Number(input, "i_reward_invite_cnt");
+                if (tier != my.invite_rewarded + 10 || my.invited.Count < tier) { fail = (int)WebErrorCode.INVALID_POINT_REWARD; break; }
+                my.invite_rewarded = tier;
+                foreach (XmlElement reward in inviteRewards.Where(r => Int(r, "Index") == tier))
+                    Post(my, 0, "{\"type\":" + (int)(AttachedItemJson.E_Type)Enum.Parse(typeof(AttachedItemJson.E_Type), reward.GetAttribute("Type"), true) + ",\"index\":" + Int(reward, "ItemIndex") + ",\"amount\":" + Int(reward, "Amount") + "}", "Invite");
                 break;
             case "o_current_party_char_infos_r":
                 var visited = UserNo(Number(input, "i_target_user_no"));
@@ -291,6 +317,13 @@ static partial class Replies
                 Fill(method, output, input, account);
                 var users = Get(output, "o_user_info") as Array;
                 if (users != null && users.Length > 0) Set(users.GetValue(0), "friendship_point", my.friendship);
+                if (my.invite_rewarded > 0)
+                {
+                    // The invite reward taken last ("IV").
+                    object rewarded = Element(output, "o_rewarded");
+                    Set(rewarded, "reward_type", "IV");
+                    Set(rewarded, "reward_value", my.invite_rewarded);
+                }
                 return true;
 
             // ---- Mailbox
@@ -401,13 +434,7 @@ static partial class Replies
                 Set(output, "o_notice_message", read.notice);
                 Set(output, "o_attend_cnt", read.attend_cnt);
                 Set(output, "o_attend_date", read.attend_date);
-                foreach (int[] buff in read.buffs)
-                {
-                    object item = Element(output, "buffs");
-                    Set(item, "buff_type", buff[0]);
-                    Set(item, "buff_value", buff[1]);
-                    Set(item, "remain_sec", 86400);
-                }
+                Buffs(output, read);
                 break;
             case "P_CLAN_RECOMMEND_SEARCH":
                 foreach (var clan in clans.Where(c => c != mine && c.members.Count < c.Limit && c.block_all == 0).Take(10))
@@ -522,33 +549,29 @@ static partial class Replies
                 break;
             case "P_CLAN_GRADE_UP":
             case "P_CLAN_BUFF_C":
-                // Paid from the guild's score (its limit at the current grade), or, when i_use_gem is 1, with gems
-                // (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff 100).
+                // Paid from the guild's score (its limit at the current grade; a buff its ClanPointPrice), or, when i_use_gem is 1,
+                // with gems (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff its GemPrice). A buff is a Buff of the
+                // chosen grade in Table_ClanConfiguration, held for its Period; one of a type at a time.
                 if (!manager) { fail = (int)Result.NOT_EXISTS_CREW_MASTER; break; }
-                uint gems = Number(input, "i_use_gem") == 0 ? 0u : method == "P_CLAN_GRADE_UP" ? 50u * (uint)mine.grade : 100u;
-                ulong price = method == "P_CLAN_GRADE_UP" ? 1000UL * (ulong)mine.grade : 100UL;
+                var buff = method == "P_CLAN_GRADE_UP" ? null : clanBuffs.FirstOrDefault(b => Int((XmlElement)b.ParentNode, "Index") == Number(input, "i_selected_grade") && Int(b, "Index") == Number(input, "i_clan_buff_index"));
+                if (method == "P_CLAN_BUFF_C" && (buff == null || Number(input, "i_selected_grade") > mine.grade)) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
+                uint gems = Number(input, "i_use_gem") == 0 ? 0u : buff == null ? 50u * (uint)mine.grade : (uint)Int(buff, "GemPrice");
+                ulong price = buff == null ? 1000UL * (ulong)mine.grade : (ulong)Int(buff, "ClanPointPrice");
                 if (gems > 0 ? account.gem_stone < gems : mine.score < price) { fail = (int)Result.NOT_ENOUGH_CREW_SCORE; break; }
                 if (gems > 0) account.gem_stone -= gems; else mine.score -= price;
-                if (method == "P_CLAN_GRADE_UP") { mine.grade++; Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdLvUp, account.nick_name, mine.grade.ToString()); }
+                if (buff == null) { mine.grade++; Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdLvUp, account.nick_name, mine.grade.ToString()); }
                 else
                 {
-                    int index = (int)Number(input, "i_clan_buff_index");
-                    mine.buffs.RemoveAll(b => b[1] == index);
-                    mine.buffs.Add(new[] { (int)Number(input, "i_selected_grade"), index });
-                    Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdBuffC, account.nick_name, index.ToString());
+                    int type = (int)(Clan_Buff.eType)Enum.Parse(typeof(Clan_Buff.eType), buff.GetAttribute("Type"), true);
+                    mine.buffs.RemoveAll(b => b[0] == type);
+                    mine.buffs.Add(new[] { type, Int(buff, "BuffValue"), DateTime.Now.AddSeconds(Int(buff, "Period")).Ticks });
+                    Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdBuffC, account.nick_name, type.ToString(), buff.GetAttribute("BuffValue"));
                 }
                 Set(output, "o_cur_gem_if_use_gem", account.gem_stone);
                 Set(output, "o_cur_score", mine.score);
                 break;
             case "P_CLAN_BUFF_R":
-                if (mine == null) break;
-                foreach (int[] buff in mine.buffs)
-                {
-                    object item = Element(output, "buffs");
-                    Set(item, "buff_type", buff[0]);
-                    Set(item, "buff_value", buff[1]);
-                    Set(item, "remain_sec", 86400);
-                }
+                if (mine != null) Buffs(output, mine);
                 break;
             case "P_CLAN_NAME_CHANGE":
                 name = Get(input, "i_clan_name") as string ?? string.Empty;
@@ -621,12 +644,30 @@ static partial class Replies
         return true;
     }
 
+    /// <summary>The guild's buffs not yet ended (clan_buff).</summary>
+    static void Buffs(object output, Guild clan)
+    {
+        clan.buffs.RemoveAll(b => b[2] <= DateTime.Now.Ticks);
+        foreach (long[] buff in clan.buffs)
+        {
+            object item = Element(output, "buffs");
+            Set(item, "buff_type", (int)buff[0]);
+            Set(item, "buff_value", (int)buff[1]);
+            Set(item, "remain_sec", (int)((buff[2] - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond));
+        }
+    }
+
     /// <summary>Reads the guild shop's items (Table_Guild_Shop_Info: Tab records of Item records).</summary>
     internal static void LoadSocial(string root)
     {
         guildShop.Clear();
         foreach (XmlElement tab in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Guild_Shop_Info.xml")))
             guildShop.AddRange(tab.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "Item"));
+        clanBuffs.Clear();
+        foreach (XmlElement info in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_ClanConfiguration.xml")))
+            clanBuffs.AddRange(info.GetElementsByTagName("Buff").OfType<XmlElement>());
+        inviteRewards.Clear();
+        inviteRewards.AddRange(Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Invite_Reward.xml")));
     }
 
     /// <summary>The shop item of the call's i_shop_type and i_shop_index.</summary>
