@@ -15,7 +15,7 @@ public class HeroLobby
 
 /// <summary>
 /// The lobby's hero and rune jobs through their panels, as the typed clicks run them, against the stand-in server; a new
-/// account starts with 50000 gold, 10 gems, 1000 honor, three spares of each starting hero, five of each grade-1 rune, a
+/// account starts with 50000 gold, 10 gems, 1000 honor, three spares of each starting hero, five of each grade-1 rune and one of each grade-2, a
 /// grade-1 hero at its top level and enchant with a material of that enchant, two grade-6 heroes of one record at their top
 /// level and enchant, and a crush stamp.
 /// </summary>
@@ -319,7 +319,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Open("OnOpenRuneConvert");
 		UIRune_Compose compose = PanelRoot.Get<UIPanel_RuneConvert>().GetComponent<UIRune_Compose>();
 		compose.m_runeSlotList = Slots(compose, 2);
-		int red = Runes(101), blue = Runes(102), honor = Me.Honor_point;
+		int red = Runes(101), blue = Runes(102), red2 = Runes(201), honor = Me.Honor_point;
 		compose.FirstInsertRune(Me.RuneList[101]);
 		Assert.True(compose.AutoInsertRune(Me.RuneList[102]));
 		RootScript.StartRootCoroutine(compose.Coroutine_P_MEMBER_RUNE_COMPOSE());
@@ -329,7 +329,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Assert.Equal(honor - 100, Me.Honor_point);
 		Assert.Equal(red - 1, Runes(101));
 		Assert.Equal(blue - 1, Runes(102));
-		Assert.Equal(1, Runes(201));
+		Assert.Equal(red2 + 1, Runes(201));
 
 		// A gold rune with a red one (the panel's own check passed by) is refused by the server: nothing is taken.
 		compose.m_runeSlotList[0].runeInfo = Me.RuneList[101];
@@ -356,15 +356,17 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Until(() => Runes(103) == green - 1);
 		Assert.Equal(gold - 1000, (int)Me.Gold);
 
-		// Evolution: a blue rune and a blue material become the blue grade-2 rune (EvolutionIndex 202) for 200 honor.
+		// Evolution: a blue rune with a material of the next grade (green) becomes the blue grade-2 rune (EvolutionIndex 202)
+		// for 200 honor.
 		UIRune_Evolution evolution = convertPanel.GetComponent<UIRune_Evolution>();
 		int blue = Runes(102);
 		evolution.m_runeSlotList = Slots(evolution, 1);
 		evolution.runeTarget.runeInfo = Me.RuneList[102];
-		evolution.m_runeSlotList[0].runeInfo = Me.RuneList[102];
+		evolution.m_runeSlotList[0].runeInfo = Me.RuneList[203];
 		RootScript.StartRootCoroutine(evolution.Coroutine_P_MEMBER_RUNE_EVOLUTION());
-		Until(() => Runes(202) == 1);
-		Assert.Equal(blue - 2, Runes(102));
+		Until(() => Runes(102) == blue - 1);
+		Assert.Equal(2, Runes(202));
+		Assert.Equal(0, Runes(203));
 		Assert.Equal(honor - 200, Me.Honor_point);
 
 		// Sell: 50 gold a grade-1 rune.
@@ -378,6 +380,6 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Assert.Equal(gold + 50, (int)Me.Gold);
 		ReadAgain();
 		Assert.Equal(gems - 1, Runes(104));
-		Assert.Equal(1, Runes(202));
+		Assert.Equal(2, Runes(202));
 	}
 }

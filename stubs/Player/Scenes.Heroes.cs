@@ -26,6 +26,22 @@ public static partial class Scenes
 				slot.UpdateInfo();
 				runeSetting.m_RuneSlotInfoList.Add(slot);
 			}
+		// The rune screens' material slots: two runes composed, one evolution material besides the target, one rune sold.
+		UIRune_Compose compose = component as UIRune_Compose;
+		if (compose != null && compose.m_runeSlotList.Count == 0)
+			compose.m_runeSlotList.AddRange(RuneSlots(compose, 2, buttons, depth));
+		UIRune_Evolution evolution = component as UIRune_Evolution;
+		if (evolution != null && evolution.m_runeSlotList.Count == 0)
+		{
+			evolution.m_runeSlotList.AddRange(RuneSlots(evolution, 1, buttons, depth));
+			evolution.runeTarget.IsTagertRune = true;
+		}
+		UIRune_Sell sell = component as UIRune_Sell;
+		if (sell != null && sell.m_runeSlotList.Count == 0)
+			sell.m_runeSlotList.AddRange(RuneSlots(sell, 1, buttons, depth));
+		UIRune_Convert convert = component as UIRune_Convert;
+		if (convert != null)
+			convert.runeTarget.IsTagertRune = true;
 		// The rune drag image fades and grows in.
 		UIPanel_DragSlot_Rune drag = component as UIPanel_DragSlot_Rune;
 		if (drag != null && drag.GetComponent<TweenAlpha>() == null)
@@ -44,6 +60,16 @@ public static partial class Scenes
 			for (int i = 0; i < material.sprite_Essence.Length; ++i)
 				if (material.sprite_Essence[i] == null)
 					material.sprite_Essence[i] = Blank(material.gameObject, "sprite_Essence" + i);
+	}
+
+	static System.Collections.Generic.IEnumerable<UIItem_RuneConvertSlot> RuneSlots(Component screen, int count, bool buttons, int depth)
+	{
+		for (int i = 0; i < count; ++i)
+		{
+			UIItem_RuneConvertSlot slot = (UIItem_RuneConvertSlot)Part(screen.gameObject, screen.GetType().Name + "_Slot" + i, typeof(UIItem_RuneConvertSlot), buttons, depth);
+			slot.index = i;
+			yield return slot;
+		}
 	}
 
 	/// <summary>The OnClick_X handler's button is the prefab's own object (shown and hidden by the code) in place of the made X.</summary>

@@ -29,7 +29,7 @@ static partial class Replies
     // Gold prices paid in gems: a gem for each 1000 gold started (ShopManager.ClacGoldToGemCost).
     const int GoldPerGem = 1000;
     // A new account's stock: gold, gems and honor to spend, spares of each hero it starts with (with slots of their own,
-    // beside the 20 it buys more of) and five of each grade-1 rune.
+    // beside the 20 it buys more of), five of each grade-1 rune and one of each grade-2 rune.
     const int StartMoney = 50000, StartGems = 10, StartHonor = 1000, StartSpares = 3, StartRunes = 5;
     // A random level-up adds 1 to this many levels.
     const int RandomLevelsMax = 5;
@@ -182,6 +182,9 @@ static partial class Replies
             }
         foreach (RuneRecord rune in runeRecords.Values.Where(r => r.cls == 1 && !r.king))
             AddRunes(account, rune.index, StartRunes);
+        // A rune evolution's material (a rune of the next grade).
+        foreach (RuneRecord rune in runeRecords.Values.Where(r => r.cls == 2 && !r.king))
+            AddRunes(account, rune.index, 1);
         HeroRecord first = heroRecords[(int)account.heroes[0][1]], top = heroRecords.Values.FirstOrDefault(r => r.cls == 6 && !r.npc);
         var jobs = new List<long[]> { new long[] { ++lastCharNo, first.index, first.lvMax, 0 }, new long[] { ++lastCharNo, first.index, 1, 0 } };
         if (top != null)
@@ -534,14 +537,15 @@ static partial class Replies
             {
                 // Compose: two or more runes of one grade (gold runes only with gold runes, as UIRune_Compose takes them) become
                 // a rune of the first one's colour and the next grade.
-                // Evolution: the dest rune and its materials (same colour and grade) become the dest's EvolutionIndex rune.
-                // Honor pays Table_Rune_Cost_Info's Compose or Evolution.
+                // Evolution: the dest rune becomes its EvolutionIndex rune with materials of the next grade (gold runes only with
+                // a gold dest, as UIRune_Evolution takes them).
+                // Honor pays Table_Rune_Cost_Info's Compose or Evolution of the first (dest) rune.
                 var used = ((int[])Get(input, "i_src_rune_index") ?? new int[0]).ToList();
                 bool evolution = method == "P_MEMBER_RUNE_EVOLUTION";
                 if (evolution) used.Insert(0, (int)Number(input, "i_dest_rune_index"));
                 if (used.Count < 2 || used.Any(i => !runeRecords.ContainsKey(i)) || used.GroupBy(i => i).Any(g => RuneCount(account, g.Key) < g.Count())) return NotFound;
                 RuneRecord first = runeRecords[used[0]];
-                if (used.Any(i => runeRecords[i].cls != first.cls || (evolution ? runeRecords[i].type != first.type : (runeRecords[i].type == "gold") != (first.type == "gold")))) return Refused;
+                if (used.Skip(1).Any(i => runeRecords[i].cls != first.cls + (evolution ? 1 : 0) || (runeRecords[i].type == "gold") != (first.type == "gold"))) return Refused;
                 RuneRecord made = evolution ? (runeRecords.ContainsKey(first.evolution) ? runeRecords[first.evolution] : null)
                     : AnyRune(r => r.type == first.type && r.cls == first.cls + 1 && !r.king);
                 if (made == null) return Refused;
