@@ -42,8 +42,32 @@ public static partial class Scenes
 		UIRune_Convert convert = component as UIRune_Convert;
 		if (convert != null)
 			convert.runeTarget.IsTagertRune = true;
-		// The rune drag image fades and grows in.
-		UIPanel_DragSlot_Rune drag = component as UIPanel_DragSlot_Rune;
+		// The team panel's party places: leader, party 1, party 2 (ePartySlot 0 to 2), each a hero slot and its arrow.
+		UIPanel_TeamSetting team = component as UIPanel_TeamSetting;
+		if (team != null && team.m_PartySlotInfoList.Count == 0)
+			for (int i = 0; i < 3; ++i)
+			{
+				UIItem_PartySlot slot = (UIItem_PartySlot)Part(team.gameObject, "PartySlot_" + i, typeof(UIItem_PartySlot), buttons, depth);
+				slot.slotIndex = i;
+				team.m_PartySlotInfoList.Add(new PartySlotInfo { partySlot = slot, allow = Blank(slot.gameObject, "allow") });
+			}
+		// A team deck row's three heroes and three types.
+		UIItem_TeamDeckEffect deck = component as UIItem_TeamDeckEffect;
+		if (deck != null && deck.teamDeckList.Count == 0)
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject hero = Child(deck.gameObject, "Hero" + i, true), type = Child(deck.gameObject, "Type" + i, true);
+				deck.teamDeckList.Add(new HeroSet_TeamEffect
+				{
+					bg = (UITextureFromAssetBundle)Part(hero, "bg", typeof(UITextureFromAssetBundle), buttons, depth),
+					hero = (UITextureFromAssetBundle)Part(hero, "hero", typeof(UITextureFromAssetBundle), buttons, depth),
+					TypeIcon = Part(hero, "TypeIcon", typeof(UITypeIcon), buttons, depth).gameObject,
+					ClassIcon = Part(hero, "ClassIcon", typeof(UIClassIcon), buttons, depth).gameObject,
+				});
+				deck.typeSetList.Add(new TypeSet_TeamEffect { bg = (UISprite)Part(type, "bg", typeof(UISprite), buttons, depth), type = (UISprite)Part(type, "type", typeof(UISprite), buttons, depth) });
+			}
+		// The hero and rune drag images fade and grow in.
+		Component drag = component is UIPanel_DragSlot_Rune || component is UIPanel_DragSlot ? component : null;
 		if (drag != null && drag.GetComponent<TweenAlpha>() == null)
 		{
 			drag.gameObject.AddComponent<TweenAlpha>();
