@@ -61,6 +61,17 @@ public static partial class Scenes
 			prefab.AddComponent("UIPanel_UIEventBlocker");
 			return true;
 		}
+		// A lobby background (Table_LevelDifficulty's PrefabLobbyBackground) holds a place for each of the party's three heroes.
+		if (prefab.name.StartsWith("LobbyBG_"))
+		{
+			LobbyBG bg = prefab.AddComponent<LobbyBG>();
+			LobbyBGHeroNode[] nodes = new LobbyBGHeroNode[3];
+			for (int i = 0; i < nodes.Length; ++i)
+				nodes[i] = Child(prefab, "HeroNode" + i, true).AddComponent<LobbyBGHeroNode>();
+			typeof(LobbyBG).GetField("positions", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(bg, nodes);
+			Wire(bg);
+			return true;
+		}
 		Record_WorldPart part = prefab.name.StartsWith("WorldPart_") ? GameKernel.GameDatabase.FindRecord("Table_WorldMap", WorldMapManager.instance.FindWorldIndex()) as Record_WorldPart : null;
 		StageManager.StageGroup group = StageManager.instance.FindStageGroup((int)Player_Info.instance.difficulty);
 		if (part == null || !part.PrefabName.EndsWith("." + prefab.name) || group == null)
