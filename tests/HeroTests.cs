@@ -116,7 +116,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	}
 
 	[Fact]
-	public void EvolutionMakesTheTargetAHeroOfTheNextGradeAndSpendsTheMaterial()
+	public void EvolutionMakesTheTargetAHeroOfTheNextGradeAndSpendsTheMaterialAndItsBookQuestPays()
 	{
 		HeroInfo target = Spare(1), material = Spare(0, target);
 		long targetNo = target.char_no;
@@ -134,6 +134,13 @@ public class HeroTests : IClassFixture<HeroLobby>
 		ReadAgain();
 		Assert.Equal(4, (int)Me.HeroList[targetNo].index);
 		Assert.False(Me.HeroList.ContainsKey(material.char_no));
+
+		// The new hero is in the book, so the book quest of Table_Quest_Illust_Info (hero 4) pays its 10 gems and leaves the list.
+		Assert.True(Me.OwnHeroIllustCheck(4));
+		uint gems = Me.Gem;
+		LobbyTests.Run(QuestManager.instance.Coroutine_RequestIllustComplete(101));
+		Assert.Equal(gems + 10, Me.Gem);
+		Assert.False(QuestManager.instance.IllustQuestList.ContainsKey(101));
 	}
 
 	[Fact]

@@ -66,6 +66,17 @@ public static partial class Scenes
 				});
 				deck.typeSetList.Add(new TypeSet_TeamEffect { bg = (UISprite)Part(type, "bg", typeof(UISprite), buttons, depth), type = (UISprite)Part(type, "type", typeof(UISprite), buttons, depth) });
 			}
+		// The book quest's view: its claim button's label, and a hero icon with its portrait and back (dimmed while not in the book).
+		UIPanel_IllustView illust = component as UIPanel_IllustView;
+		if (illust != null && illust.Button_Get.transform.Find("Label") == null)
+		{
+			Child(illust.Button_Get, "Label", true).AddComponent<UILabel>();
+			GameObject icon = illust.HeroIconPrefab;
+			foreach (string part in new[] { "Sprite_char", "Sprite_charBack" })
+				Child(icon, part, true).AddComponent<UITextureFromAssetBundle>();
+			Wire(icon.AddComponent<UIHero_Icon>());
+			icon.SetActive(false);
+		}
 		// The hero and rune drag images fade and grow in.
 		Component drag = component is UIPanel_DragSlot_Rune || component is UIPanel_DragSlot ? component : null;
 		if (drag != null && drag.GetComponent<TweenAlpha>() == null)

@@ -50,7 +50,7 @@ static partial class Replies
         { "P_CHARACTER_ENCHANT_UD", 220190000 }, { "P_CHARACTER_EVOLUTION_CD", 220200000 }, { "P_CHARACTER_ILLUST_CHECK_U", 220230000 },
         { "P_CHARACTER_TRANSCENDENCE_UD", 221000000 }, { "P_CHARACTER_RANDOM_LEVELEXP_U", 221010000 },
         { "P_CHARACTER_RUNE_C", 220460000 }, { "P_CHARACTER_RUNE_U", 220470000 }, { "P_CHARACTER_RUNE_D", 220480000 },
-        { "P_CHARACTER_ULTIMATE_C", 221470000 }, { "P_CHARACTER_ULTIMATE_U", 221480000 },
+        { "P_QUEST_CHAR_ILLUST_PROGRESS_D", 220640000 }, { "P_CHARACTER_ULTIMATE_C", 221470000 }, { "P_CHARACTER_ULTIMATE_U", 221480000 },
         { "P_MEMBER_RUNE_COMPOSE", 220520000 }, { "P_MEMBER_RUNE_EVOLUTION", 220530000 }, { "P_MEMBER_RUNE_CONVERT", 220540000 }, { "P_MEMBER_RUNE_D", 220550000 },
     };
     const int NotFound = 1, TooLittle = 2, Refused = 3;
@@ -81,7 +81,7 @@ static partial class Replies
             };
         foreach (string table in new[] { "Table_Hero_Enchant_Exp_Info", "Table_Hero_Enchant_Material_Exp_Info", "Table_Hero_Price_Info", "TranscendenceConfiguration",
             "Table_Hero_Random_LvUp_Price_Info", "Table_Hero_Illust", "Table_Rune_Cost_Info", "Table_Rune_ConvertCost_Info",
-            "Table_Hero_EssenceStamp_Info", "Table_Hero_EssenceStamp_Price_Info" })
+            "Table_Hero_EssenceStamp_Info", "Table_Hero_EssenceStamp_Price_Info", "Table_Quest_Illust_Info" })
             heroTables[table] = Records(Path.Combine(tables, table + ".xml")).ToArray();
     }
 
@@ -439,6 +439,27 @@ static partial class Replies
                 bits.CopyTo(bytes, 0);
                 account.character_illust = Convert.ToBase64String(bytes);
                 Set(output, "o_char_illust_new", account.character_illust);
+                return 0;
+            }
+
+            case "P_QUEST_CHAR_ILLUST_PROGRESS_D":
+            {
+                // A book quest of Table_Quest_Illust_Info, once: each task's hero (Target) in the account's book, then its
+                // gold and gem rewards paid.
+                int index = (int)Number(input, "i_quest_index");
+                XmlElement quest = heroTables["Table_Quest_Illust_Info"].FirstOrDefault(r => r.GetAttribute("Index") == index.ToString());
+                if (quest == null) return NotFound;
+                var bits = new System.Collections.BitArray(string.IsNullOrEmpty(account.character_illust) ? new byte[0] : Convert.FromBase64String(account.character_illust));
+                Func<string, bool> inBook = hero => heroTables["Table_Hero_Illust"].Any(r => r.GetAttribute("HeroIndex") == hero && int.Parse(r.GetAttribute("Index")) < bits.Length && bits[int.Parse(r.GetAttribute("Index"))]);
+                if (account.questsDone.ContainsKey(index) || !quest.GetElementsByTagName("QuestTask").Cast<XmlElement>().All(t => inBook(t.GetAttribute("Target")))) return Refused;
+                foreach (XmlElement reward in quest.GetElementsByTagName("QuestReward"))
+                {
+                    if (reward.GetAttribute("Type") == "gold") account.money += uint.Parse(reward.GetAttribute("Value"));
+                    if (reward.GetAttribute("Type") == "gem") account.gem_stone += uint.Parse(reward.GetAttribute("Value"));
+                }
+                account.questsDone[index] = DateTime.Now;
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gem", account.gem_stone);
                 return 0;
             }
 
