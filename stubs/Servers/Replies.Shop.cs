@@ -10,11 +10,12 @@ static partial class Replies
 {
     partial class Account
     {
-        public uint max_char_slot = 20;
+        public uint max_char_slot = 20, soul_stone;
         public byte attend_count;
         public DateTime attend_reward_date = DateTime.MinValue;                                     // the day's attendance reward taken
         public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
         public readonly Dictionary<int, int> buffValues = new Dictionary<int, int>();
+        public readonly Dictionary<int, int> extensions = new Dictionary<int, int>();           // Table_UserLv_Extension_Info index -> steps taken
         public readonly Dictionary<string, int> purchases = new Dictionary<string, int>();       // "shop_type_shop_no" -> count
         public readonly Dictionary<int, string> quests = new Dictionary<int, string>();          // quest index -> progress (base64 ints)
         public readonly Dictionary<int, DateTime> questStarts = new Dictionary<int, DateTime>(), questsDone = new Dictionary<int, DateTime>();
@@ -42,8 +43,24 @@ static partial class Replies
     {
         public long shop_no;
         public string shop_type, product_id, cash_type, item_type, item = string.Empty;
-        public int price, quantity, bonus;
+        public int price, quantity, bonus, regen_hour, regen_prob;
     }
+
+    /// <summary>A Table_SoulStone_Hero_List step: its price in soul stones, how many heroes the user picks, the heroes (index -> draw weight).</summary>
+    class SoulStoneStep
+    {
+        public int selectCount, soulStone;
+        public Dictionary<int, int> heroes;
+    }
+
+    static readonly Dictionary<int, SoulStoneStep> soulStoneSteps = new Dictionary<int, SoulStoneStep>();
+
+    /// <summary>Soul stones a hero gives when extracted, per grade (no table gives it: the stand-in's own rate).</summary>
+    const int SoulStonesPerGrade = 10;
+
+    /// <summary>Table_UserLv_Extension_Info: index -> { colour (Red 0, Blue 1, Green 2), cost a step }, and its stat names.</summary>
+    static readonly Dictionary<int, int[]> extensionCosts = new Dictionary<int, int[]>();
+    static readonly Dictionary<int, string> extensionNames = new Dictionary<int, string>();
 
     static readonly List<ShopEntry> shopItems = new List<ShopEntry>();
     static readonly Random shopRandom = new Random();
@@ -58,11 +75,16 @@ static partial class Replies
         new CashEntry { shop_no = 1, shop_type = "Premium", product_id = "2001", cash_type = "G", item_type = "Gold", price = 20, quantity = 30000, item = "{\"type\":1,\"index\":0,\"amount\":30000}" },
         new CashEntry { shop_no = 2, shop_type = "Premium", product_id = "2002", cash_type = "C", item_type = "Gem", price = 1999, quantity = 220, item = "{\"type\":2,\"index\":0,\"amount\":220}" },
         new CashEntry { shop_no = 3, shop_type = "Premium", product_id = "2003", cash_type = "G", item_type = "Nickname", price = 10, quantity = 1, item = "{\"type\":18,\"index\":0,\"amount\":1}" },
-        new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}" },
+        new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}", regen_hour = 24, regen_prob = 100 },
     };
+
+    /// <summary>The server's period events (GAME_EVENT_R): one event hero, hero 4 (grade 2), with no event skill, for the week from yesterday.</summary>
+    static readonly object[][] periodEvents = { new object[] { 10, 4, 0, 0, (byte)0, "Event hero", "Paladin is this week's event hero." } };
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
+    const int ExtensionPointShortage = 221440002;
+    const int SoulStoneShortage = 221460002, SoulStoneBadPick = 221460003, ExtractPartyHero = 221450003;
     const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003, HonorShortage = 220440002;
 
     /// <summary>Reads the prices of Table_Shop_Info, the quests of Table_Quest_Info and the days of Table_Attend_Reward.</summary>
@@ -84,9 +106,48 @@ static partial class Replies
                 goals = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestTask").Select(e => Int(e, "Goal")).ToArray(),
                 rewards = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestReward").Select(e => new[] { e.GetAttribute("Type"), e.GetAttribute("Value") }).ToArray(),
             };
+        soulStoneSteps.Clear();
+        foreach (XmlElement step in Records(Path.Combine(tables, "Table_SoulStone_Hero_List.xml")))
+            soulStoneSteps[Int(step, "Step")] = new SoulStoneStep
+            {
+                selectCount = Int(step, "SelectCount"), soulStone = Int(step, "SoulStone"),
+                heroes = step.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "HeroInfo").ToDictionary(e => Int(e, "Index"), e => Int(e, "Prob")),
+            };
+        extensionCosts.Clear();
+        foreach (XmlElement status in Records(Path.Combine(tables, "Table_UserLv_Extension_Info.xml")))
+        {
+            extensionCosts[Int(status, "Index")] = new[] { Array.IndexOf(new[] { "Red", "Blue", "Green" }, status.GetAttribute("Type")), Int(status, "Cost") };
+            extensionNames[Int(status, "Index")] = status.GetAttribute("CulName");
+        }
         attendRewards.Clear();
         foreach (XmlElement day in Records(Path.Combine(tables, "Table_Attend_Reward.xml")))
             attendRewards[Int(day, "Index")] = "{\"type\":" + Int(day, "Type") + ",\"index\":" + Int(day, "ItemIndex") + ",\"amount\":" + Int(day, "Amount") + "}";
+    }
+
+    /// <summary>
+    /// The user-level points of each colour: one of each a level above level 1 (a level-up after a stage adds one of each), less the steps
+    /// taken, set as prefix + "red_point", "blue_point", "green_point".
+    /// </summary>
+    static void ExtensionPoints(Account account, object target, string prefix)
+    {
+        var points = new[] { (int)account.user_level - 1, (int)account.user_level - 1, (int)account.user_level - 1 };
+        foreach (var step in account.extensions)
+            points[extensionCosts[step.Key][0]] -= step.Value * extensionCosts[step.Key][1];
+        Set(target, prefix + "red_point", points[0]);
+        Set(target, prefix + "blue_point", points[1]);
+        Set(target, prefix + "green_point", points[2]);
+    }
+
+    /// <summary>The sign-in's user-level points and the steps taken (o_rewarded: the stat's name, its steps).</summary>
+    static void LoginExtension(Account account, object output, object user)
+    {
+        ExtensionPoints(account, user, string.Empty);
+        foreach (var step in account.extensions)
+        {
+            object rewarded = Element(output, "o_rewarded");
+            Set(rewarded, "reward_type", extensionNames[step.Key]);
+            Set(rewarded, "reward_value", step.Value);
+        }
     }
 
     static int Int(XmlElement element, string name)
@@ -138,8 +199,25 @@ static partial class Replies
                 output = cashShop.Where(c => c.shop_type == input as string).Select(c => new CashShopInfo
                 {
                     shop_no = c.shop_no, shop_type = c.shop_type, product_id = c.product_id, price = c.price, cash_type = c.cash_type, item_type = c.item_type,
-                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty,
+                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty, regen_hour = c.regen_hour, regen_prob = c.regen_prob,
                 }).ToArray();
+                return;
+            case "GAME_EVENT_R":
+                foreach (object[] e in periodEvents)
+                {
+                    // period_event: event_type (BuffInfo.FunctionType: EventHero 10), values 1-3 (hero index, event skill, free draws), ex_option (tab).
+                    object info = Element(output, "events");
+                    Set(info, "event_type", e[0]);
+                    Set(info, "event_value_1", e[1]);
+                    Set(info, "event_value_2", e[2]);
+                    Set(info, "event_value_3", e[3]);
+                    Set(info, "ex_option", e[4]);
+                    Set(info, "title", e[5]);
+                    Set(info, "body", e[6]);
+                    Set(info, "use_period", (sbyte)1);
+                    Set(info, "start_time", DateTime.Today.AddDays(-1));
+                    Set(info, "end_time", DateTime.Today.AddDays(7));
+                }
                 return;
             case "P_ITEM_BILLING_PURCHASE_SUMMARY_R":
                 Account buyer = UserNo(Number(input, "i_user_no"));
@@ -259,13 +337,63 @@ static partial class Replies
                 account.purchases[key] = times + 1;
                 Set(output, "o_cur_gemstone", account.gem_stone);
                 break;
+            case "P_CHARACTER_SOUL_STONE_E":
+                // Heroes extracted into soul stones (the grade's rate each); none in a party, all the user's.
+                var extracted = ((Array)Get(input, "extractionList") ?? new object[0]).Cast<object>().Select(e => Hero(account, Number(e, "char_no"))).ToArray();
+                if (extracted.Length == 0 || extracted.Any(h => h == null)) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (extracted.Any(h => InParty(account, h[0]))) { fail = ExtractPartyHero; break; }
+                foreach (long[] hero in extracted)
+                {
+                    account.soul_stone += (uint)(SoulStonesPerGrade * heroRecords[(int)hero[1]].cls);
+                    RemoveHero(account, hero[0]);
+                }
+                Set(output, "o_current_soul_stone", (int)account.soul_stone);
+                Set(output, "o_success_grade", 0);
+                break;
+            case "P_CHARACTER_SOUL_STONE_G":
+                // The soul-stone draw: the step's count of its heroes picked, its price spent, one of the picks (by their weights) made a new hero.
+                SoulStoneStep step;
+                int[] picks = ((Array)Get(input, "selectHeroList") ?? new object[0]).Cast<object>().Select(e => (int)Number(e, "char_index")).Distinct().ToArray();
+                if (!soulStoneSteps.TryGetValue((int)Number(input, "i_step"), out step) || picks.Length != step.selectCount || picks.Any(p => !step.heroes.ContainsKey(p)))
+                { fail = SoulStoneBadPick; break; }
+                if (account.heroes.Count + 1 > account.max_char_slot) { fail = (int)WebErrorCode.INVALID_CHARACTER_REWARD; break; }
+                if (account.soul_stone < step.soulStone) { fail = SoulStoneShortage; break; }
+                account.soul_stone -= (uint)step.soulStone;
+                int roll = shopRandom.Next(picks.Sum(p => Math.Max(1, step.heroes[p]))), drawn = picks[0];
+                foreach (int pick in picks)
+                    if ((roll -= Math.Max(1, step.heroes[pick])) < 0) { drawn = pick; break; }
+                account.heroes.Add(new long[] { ++lastCharNo, drawn, 1, 0 });
+                Set(output, "o_current_soul_stone", account.soul_stone);
+                Set(output, "o_char_no", lastCharNo);
+                Set(output, "o_char_index", drawn);
+                break;
             case "P_USER_LEVEL_EXTENTION_RESET":
-                // The level points back for the function item's gems (the table's price, not the client's figure); no point is spent here,
-                // so the points answered are the user's (none are granted by this stand-in).
+                // The level points back for the function item's gems (the table's price, not the client's figure): every step undone.
                 entry = shopItems.FirstOrDefault(i => i.tab == 3 && i.type == "UserLvExtensionReset");
                 if (entry == null) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
                 if (!Pay(account, entry.cash, entry.price)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                account.extensions.Clear();
+                ExtensionPoints(account, output, "o_cur_");
                 Set(output, "o_cur_gemstone", account.gem_stone);
+                break;
+            case "P_USER_LEVEL_EXTENTION_USE":
+                // Steps taken for the points of their colour (the table's cost a step); none taken when a colour has too few.
+                var steps = ((Array)Get(input, "infos") ?? new object[0]).Cast<object>().Select(e => new[] { (int)Number(e, "extention_index"), (int)Number(e, "count") }).ToArray();
+                if (steps.Length == 0 || steps.Any(e => !extensionCosts.ContainsKey(e[0]) || e[1] <= 0)) { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                for (int colour = 0; colour < 3; colour++)
+                {
+                    int spent = account.extensions.Concat(steps.Select(e => new KeyValuePair<int, int>(e[0], e[1])))
+                        .Where(e => extensionCosts[e.Key][0] == colour).Sum(e => e.Value * extensionCosts[e.Key][1]);
+                    if (spent > account.user_level - 1) fail = ExtensionPointShortage;
+                }
+                if (fail != null) break;
+                foreach (int[] e in steps)
+                {
+                    int taken;
+                    account.extensions.TryGetValue(e[0], out taken);
+                    account.extensions[e[0]] = taken + e[1];
+                }
+                ExtensionPoints(account, output, "o_cur_");
                 break;
             case "P_MAILBOX_EVENT_ATTEND_REWARD_C":
                 // The daily attendance: once a day, the next day's Table_Attend_Reward item sent by mail.
