@@ -66,6 +66,10 @@ public static partial class Scenes
 				});
 				deck.typeSetList.Add(new TypeSet_TeamEffect { bg = (UISprite)Part(type, "bg", typeof(UISprite), buttons, depth), type = (UISprite)Part(type, "type", typeof(UISprite), buttons, depth) });
 			}
+		// The hero popup's finality strengthen button is its field's object (shown for grade 6 and up), whose name the field spells.
+		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
+		if (heroPopup != null)
+			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
 		// The book quest's view: its claim button's label, and a hero icon with its portrait and back (dimmed while not in the book).
 		UIPanel_IllustView illust = component as UIPanel_IllustView;
 		if (illust != null && illust.Button_Get.transform.Find("Label") == null)
