@@ -26,8 +26,63 @@ public static partial class Scenes
 				slot.UpdateInfo();
 				runeSetting.m_RuneSlotInfoList.Add(slot);
 			}
-		// The rune drag image fades and grows in.
-		UIPanel_DragSlot_Rune drag = component as UIPanel_DragSlot_Rune;
+		// The rune screens' material slots: two runes composed, one evolution material besides the target, one rune sold.
+		UIRune_Compose compose = component as UIRune_Compose;
+		if (compose != null && compose.m_runeSlotList.Count == 0)
+			compose.m_runeSlotList.AddRange(RuneSlots(compose, 2, buttons, depth));
+		UIRune_Evolution evolution = component as UIRune_Evolution;
+		if (evolution != null && evolution.m_runeSlotList.Count == 0)
+		{
+			evolution.m_runeSlotList.AddRange(RuneSlots(evolution, 1, buttons, depth));
+			evolution.runeTarget.IsTagertRune = true;
+		}
+		UIRune_Sell sell = component as UIRune_Sell;
+		if (sell != null && sell.m_runeSlotList.Count == 0)
+			sell.m_runeSlotList.AddRange(RuneSlots(sell, 1, buttons, depth));
+		UIRune_Convert convert = component as UIRune_Convert;
+		if (convert != null)
+			convert.runeTarget.IsTagertRune = true;
+		// The team panel's party places: leader, party 1, party 2 (ePartySlot 0 to 2), each a hero slot and its arrow.
+		UIPanel_TeamSetting team = component as UIPanel_TeamSetting;
+		if (team != null && team.m_PartySlotInfoList.Count == 0)
+			for (int i = 0; i < 3; ++i)
+			{
+				UIItem_PartySlot slot = (UIItem_PartySlot)Part(team.gameObject, "PartySlot_" + i, typeof(UIItem_PartySlot), buttons, depth);
+				slot.slotIndex = i;
+				team.m_PartySlotInfoList.Add(new PartySlotInfo { partySlot = slot, allow = Blank(slot.gameObject, "allow") });
+			}
+		// A team deck row's three heroes and three types.
+		UIItem_TeamDeckEffect deck = component as UIItem_TeamDeckEffect;
+		if (deck != null && deck.teamDeckList.Count == 0)
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject hero = Child(deck.gameObject, "Hero" + i, true), type = Child(deck.gameObject, "Type" + i, true);
+				deck.teamDeckList.Add(new HeroSet_TeamEffect
+				{
+					bg = (UITextureFromAssetBundle)Part(hero, "bg", typeof(UITextureFromAssetBundle), buttons, depth),
+					hero = (UITextureFromAssetBundle)Part(hero, "hero", typeof(UITextureFromAssetBundle), buttons, depth),
+					TypeIcon = Part(hero, "TypeIcon", typeof(UITypeIcon), buttons, depth).gameObject,
+					ClassIcon = Part(hero, "ClassIcon", typeof(UIClassIcon), buttons, depth).gameObject,
+				});
+				deck.typeSetList.Add(new TypeSet_TeamEffect { bg = (UISprite)Part(type, "bg", typeof(UISprite), buttons, depth), type = (UISprite)Part(type, "type", typeof(UISprite), buttons, depth) });
+			}
+		// The hero popup's finality strengthen button is its field's object (shown for grade 6 and up), whose name the field spells.
+		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
+		if (heroPopup != null)
+			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
+		// The book quest's view: its claim button's label, and a hero icon with its portrait and back (dimmed while not in the book).
+		UIPanel_IllustView illust = component as UIPanel_IllustView;
+		if (illust != null && illust.Button_Get.transform.Find("Label") == null)
+		{
+			Child(illust.Button_Get, "Label", true).AddComponent<UILabel>();
+			GameObject icon = illust.HeroIconPrefab;
+			foreach (string part in new[] { "Sprite_char", "Sprite_charBack" })
+				Child(icon, part, true).AddComponent<UITextureFromAssetBundle>();
+			Wire(icon.AddComponent<UIHero_Icon>());
+			icon.SetActive(false);
+		}
+		// The hero and rune drag images fade and grow in.
+		Component drag = component is UIPanel_DragSlot_Rune || component is UIPanel_DragSlot ? component : null;
 		if (drag != null && drag.GetComponent<TweenAlpha>() == null)
 		{
 			drag.gameObject.AddComponent<TweenAlpha>();
@@ -44,6 +99,16 @@ public static partial class Scenes
 			for (int i = 0; i < material.sprite_Essence.Length; ++i)
 				if (material.sprite_Essence[i] == null)
 					material.sprite_Essence[i] = Blank(material.gameObject, "sprite_Essence" + i);
+	}
+
+	static System.Collections.Generic.IEnumerable<UIItem_RuneConvertSlot> RuneSlots(Component screen, int count, bool buttons, int depth)
+	{
+		for (int i = 0; i < count; ++i)
+		{
+			UIItem_RuneConvertSlot slot = (UIItem_RuneConvertSlot)Part(screen.gameObject, screen.GetType().Name + "_Slot" + i, typeof(UIItem_RuneConvertSlot), buttons, depth);
+			slot.index = i;
+			yield return slot;
+		}
 	}
 
 	/// <summary>The OnClick_X handler's button is the prefab's own object (shown and hidden by the code) in place of the made X.</summary>

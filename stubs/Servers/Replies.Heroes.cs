@@ -29,7 +29,7 @@ static partial class Replies
     // Gold prices paid in gems: a gem for each 1000 gold started (ShopManager.ClacGoldToGemCost).
     const int GoldPerGem = 1000;
     // A new account's stock: gold, gems and honor to spend, spares of each hero it starts with (with slots of their own,
-    // beside the 20 it buys more of) and five of each grade-1 rune.
+    // beside the 20 it buys more of), five of each grade-1 rune and one of each grade-2 rune.
     const int StartMoney = 50000, StartGems = 10, StartHonor = 1000, StartSpares = 3, StartRunes = 5;
     // A random level-up adds 1 to this many levels.
     const int RandomLevelsMax = 5;
@@ -50,7 +50,7 @@ static partial class Replies
         { "P_CHARACTER_ENCHANT_UD", 220190000 }, { "P_CHARACTER_EVOLUTION_CD", 220200000 }, { "P_CHARACTER_ILLUST_CHECK_U", 220230000 },
         { "P_CHARACTER_TRANSCENDENCE_UD", 221000000 }, { "P_CHARACTER_RANDOM_LEVELEXP_U", 221010000 },
         { "P_CHARACTER_RUNE_C", 220460000 }, { "P_CHARACTER_RUNE_U", 220470000 }, { "P_CHARACTER_RUNE_D", 220480000 },
-        { "P_CHARACTER_ULTIMATE_C", 221470000 }, { "P_CHARACTER_ULTIMATE_U", 221480000 },
+        { "P_QUEST_CHAR_ILLUST_PROGRESS_D", 220640000 }, { "P_CHARACTER_ULTIMATE_C", 221470000 }, { "P_CHARACTER_ULTIMATE_U", 221480000 },
         { "P_MEMBER_RUNE_COMPOSE", 220520000 }, { "P_MEMBER_RUNE_EVOLUTION", 220530000 }, { "P_MEMBER_RUNE_CONVERT", 220540000 }, { "P_MEMBER_RUNE_D", 220550000 },
     };
     const int NotFound = 1, TooLittle = 2, Refused = 3;
@@ -81,7 +81,7 @@ static partial class Replies
             };
         foreach (string table in new[] { "Table_Hero_Enchant_Exp_Info", "Table_Hero_Enchant_Material_Exp_Info", "Table_Hero_Price_Info", "TranscendenceConfiguration",
             "Table_Hero_Random_LvUp_Price_Info", "Table_Hero_Illust", "Table_Rune_Cost_Info", "Table_Rune_ConvertCost_Info",
-            "Table_Hero_EssenceStamp_Info", "Table_Hero_EssenceStamp_Price_Info" })
+            "Table_Hero_EssenceStamp_Info", "Table_Hero_EssenceStamp_Price_Info", "Table_Quest_Illust_Info" })
             heroTables[table] = Records(Path.Combine(tables, table + ".xml")).ToArray();
     }
 
@@ -182,6 +182,9 @@ static partial class Replies
             }
         foreach (RuneRecord rune in runeRecords.Values.Where(r => r.cls == 1 && !r.king))
             AddRunes(account, rune.index, StartRunes);
+        // A rune evolution's material (a rune of the next grade).
+        foreach (RuneRecord rune in runeRecords.Values.Where(r => r.cls == 2 && !r.king))
+            AddRunes(account, rune.index, 1);
         HeroRecord first = heroRecords[(int)account.heroes[0][1]], top = heroRecords.Values.FirstOrDefault(r => r.cls == 6 && !r.npc);
         var jobs = new List<long[]> { new long[] { ++lastCharNo, first.index, first.lvMax, 0 }, new long[] { ++lastCharNo, first.index, 1, 0 } };
         if (top != null)
@@ -439,6 +442,27 @@ static partial class Replies
                 return 0;
             }
 
+            case "P_QUEST_CHAR_ILLUST_PROGRESS_D":
+            {
+                // A book quest of Table_Quest_Illust_Info, once: each task's hero (Target) in the account's book, then its
+                // gold and gem rewards paid.
+                int index = (int)Number(input, "i_quest_index");
+                XmlElement quest = heroTables["Table_Quest_Illust_Info"].FirstOrDefault(r => r.GetAttribute("Index") == index.ToString());
+                if (quest == null) return NotFound;
+                var bits = new System.Collections.BitArray(string.IsNullOrEmpty(account.character_illust) ? new byte[0] : Convert.FromBase64String(account.character_illust));
+                Func<string, bool> inBook = hero => heroTables["Table_Hero_Illust"].Any(r => r.GetAttribute("HeroIndex") == hero && int.Parse(r.GetAttribute("Index")) < bits.Length && bits[int.Parse(r.GetAttribute("Index"))]);
+                if (account.questsDone.ContainsKey(index) || !quest.GetElementsByTagName("QuestTask").Cast<XmlElement>().All(t => inBook(t.GetAttribute("Target")))) return Refused;
+                foreach (XmlElement reward in quest.GetElementsByTagName("QuestReward"))
+                {
+                    if (reward.GetAttribute("Type") == "gold") account.money += uint.Parse(reward.GetAttribute("Value"));
+                    if (reward.GetAttribute("Type") == "gem") account.gem_stone += uint.Parse(reward.GetAttribute("Value"));
+                }
+                account.questsDone[index] = DateTime.Now;
+                Set(output, "o_cur_money", account.money);
+                Set(output, "o_cur_gem", account.gem_stone);
+                return 0;
+            }
+
             case "P_CHARACTER_PARTY_U_V22":
                 return SetPlace(account, (int)Number(input, "i_group_no"), (int)Number(input, "i_slot_no"), Number(input, "i_char_no"));
 
@@ -534,14 +558,15 @@ static partial class Replies
             {
                 // Compose: two or more runes of one grade (gold runes only with gold runes, as UIRune_Compose takes them) become
                 // a rune of the first one's colour and the next grade.
-                // Evolution: the dest rune and its materials (same colour and grade) become the dest's EvolutionIndex rune.
-                // Honor pays Table_Rune_Cost_Info's Compose or Evolution.
+                // Evolution: the dest rune becomes its EvolutionIndex rune with materials of the next grade (gold runes only with
+                // a gold dest, as UIRune_Evolution takes them).
+                // Honor pays Table_Rune_Cost_Info's Compose or Evolution of the first (dest) rune.
                 var used = ((int[])Get(input, "i_src_rune_index") ?? new int[0]).ToList();
                 bool evolution = method == "P_MEMBER_RUNE_EVOLUTION";
                 if (evolution) used.Insert(0, (int)Number(input, "i_dest_rune_index"));
                 if (used.Count < 2 || used.Any(i => !runeRecords.ContainsKey(i)) || used.GroupBy(i => i).Any(g => RuneCount(account, g.Key) < g.Count())) return NotFound;
                 RuneRecord first = runeRecords[used[0]];
-                if (used.Any(i => runeRecords[i].cls != first.cls || (evolution ? runeRecords[i].type != first.type : (runeRecords[i].type == "gold") != (first.type == "gold")))) return Refused;
+                if (used.Skip(1).Any(i => runeRecords[i].cls != first.cls + (evolution ? 1 : 0) || (runeRecords[i].type == "gold") != (first.type == "gold"))) return Refused;
                 RuneRecord made = evolution ? (runeRecords.ContainsKey(first.evolution) ? runeRecords[first.evolution] : null)
                     : AnyRune(r => r.type == first.type && r.cls == first.cls + 1 && !r.king);
                 if (made == null) return Refused;
