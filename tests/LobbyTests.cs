@@ -65,6 +65,8 @@ public class LobbyTests
 				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
 				Commands.Execute("click btn_Start");
 			}
+			// The server's banner (event notice), shown at the lobby's entry before the attendance reward: closed.
+			if (once("Panel_EventAndNotice(Clone)/Close")) Commands.Execute("click Panel_EventAndNotice(Clone)/Close");
 			// The day's attendance reward, shown before the lobby takes clicks.
 			if (once("Panel_AttendRewardLoginEvent(Clone)/Button_OK")) Commands.Execute("click Panel_AttendRewardLoginEvent(Clone)/Button_OK");
 			if (once("Panel_AttendRewardConfirm(Clone)/Close")) Commands.Execute("click Panel_AttendRewardConfirm(Clone)/Close");

@@ -148,4 +148,33 @@ public class StoreTests
 		Assert.Equal(0, (int)Player_Info.instance.UserLvExtensionInfo.FindStatusCount(row.UserLvExtensionInfo.recordUserLvExtensionInfo.CulName));
 		Assert.Equal(gems - (uint)reset.Price, Player_Info.instance.Gem);
 	}
+
+	/// <summary>
+	/// The server's banner shows at sign-in, before the attendance panel. Closed with "not today" ticked (UIPanel_EventAndNotice.checkbox_today),
+	/// its seq_no is kept for the day in PlayerPrefs, and the next sign-in that day (Patcher.Coroutine_ReadBannerInfo) leaves it out.
+	/// </summary>
+	[Fact]
+	public void ABannerClosedWithNotTodayIsLeftOutAtTheNextSignInThatDay()
+	{
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lobby-tests", "banner" + System.DateTime.Now.Ticks);
+		System.Func<string> signIn = () =>
+		{
+			// The typed commands' echo tells which clicks the sign-in took.
+			var typed = new System.IO.StringWriter();
+			System.IO.TextWriter console = System.Console.Out;
+			System.Console.SetOut(typed);
+			try { LobbyTests.ToLobby(dir); }
+			finally { System.Console.SetOut(console); }
+			return typed.ToString();
+		};
+		// The box ticked as the banner shows; ToLobby then closes it.
+		Commands.Add("waitfor Panel_EventAndNotice(Clone)/checkbox_today");
+		Commands.Add("click Panel_EventAndNotice(Clone)/checkbox_today");
+		Assert.Contains("click Panel_EventAndNotice(Clone)/Close", signIn());
+		Assert.Equal(System.DateTime.Today.ToString("yyyyMMdd") + ":1&", PlayerPrefs.GetString("EventAndNotice"));
+
+		string again = signIn();
+		Assert.Contains("click btn_Start", again);
+		Assert.DoesNotContain("click Panel_EventAndNotice(Clone)/Close", again);
+	}
 }

@@ -9,6 +9,13 @@ public static partial class Scenes
 		// The close button of the web page panels (FAQ, event notice: handler OnClickClose) and of the event hero panel (OnClose).
 		if ((component is UIPanel_FAQ || component is UIPanel_EventAndNotice || component is UIPanel_EventHero) && component.transform.Find("Close") == null)
 			Button(component.gameObject, "Close", component.gameObject, component is UIPanel_EventHero ? "OnClose" : "OnClickClose");
+		// The event notice's "not today" box: a checkbox that starts unchecked.
+		UIPanel_EventAndNotice notice = component as UIPanel_EventAndNotice;
+		if (notice != null && notice.checkbox_today != null && notice.checkbox_today.GetComponents<Collider>().Length == 0)
+		{
+			notice.checkbox_today.gameObject.AddComponent<BoxCollider>();
+			notice.checkbox_today.startsChecked = false;
+		}
 		// The help panel's grid: one item a guide (UIPanel_Help.eHelpType), each its own button (UIPanel_HelpItem.OnClick).
 		UIPanel_Help help = component as UIPanel_Help;
 		GameObject grid = help == null ? null : (GameObject)typeof(UIPanel_Help).GetField("m_Grid", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(help);

@@ -80,6 +80,8 @@ static partial class Replies
 
     /// <summary>The server's period events (GAME_EVENT_R): one event hero, hero 4 (grade 2), with no event skill, for the week from yesterday.</summary>
     static readonly object[][] periodEvents = { new object[] { 10, 4, 0, 0, (byte)0, "Event hero", "Paladin is this week's event hero." } };
+    /// <summary>The banners (ReadBannerInfoTable): seq_no, the page's image on the CDN, its link (none). The client shows them at sign-in.</summary>
+    static readonly object[][] banners = { new object[] { 1, "banner/1.png", string.Empty } };
 
     // The procedures' own refusal codes (procedure code + ordinal), as the client reads them.
     const int StaminaGemShortage = 220411001, SlotGemShortage = 220401001, GoldGemShortage = 220421001, BuffGemShortage = 220561001;
@@ -201,6 +203,9 @@ static partial class Replies
                     shop_no = c.shop_no, shop_type = c.shop_type, product_id = c.product_id, price = c.price, cash_type = c.cash_type, item_type = c.item_type,
                     quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty, regen_hour = c.regen_hour, regen_prob = c.regen_prob,
                 }).ToArray();
+                return;
+            case "ReadBannerInfoTable":
+                output = banners.Select(b => new BannerInfo { seq_no = (int)b[0], image_url = StandInServers.CdnUrl + "/" + b[1], link_url = (string)b[2] }).ToArray();
                 return;
             case "GAME_EVENT_R":
                 foreach (object[] e in periodEvents)

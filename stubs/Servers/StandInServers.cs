@@ -22,13 +22,15 @@ public static class StandInServers
     /// <summary>Whether a new account has yet to play the tutorials (an empty history: the game enters stage 100000 after the
     /// intro movie, then the lobby's tutorial step); false unless the Player's --tutorial is given: new accounts start in the lobby.</summary>
     public static bool NewAccountTutorial;
+    /// <summary>The CDN's address (cdn_url), where the banners' images are.</summary>
+    internal static string CdnUrl { get; private set; }
 
     /// <summary>Starts every server on the addresses of the client's settings file under root (the folder of Game.sln).</summary>
     public static void Start(string root)
     {
         if (listeners.Count > 0) return;
         var settings = Settings.Read(root);
-        string cdnUrl = settings.Get("cdn_url", "http://127.0.0.1:8880/cdn").TrimEnd('/');
+        string cdnUrl = CdnUrl = settings.Get("cdn_url", "http://127.0.0.1:8880/cdn").TrimEnd('/');
         serviceUrl = settings.Get("service_url", "http://127.0.0.1:8881").TrimEnd('/');
         string folder = settings.Get("CDN_Pach_Folder", "patch").TrimEnd('/');
         folder = folder.Substring(folder.LastIndexOf('/') + 1);
