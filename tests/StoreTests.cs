@@ -150,8 +150,9 @@ public class StoreTests
 	}
 
 	/// <summary>
-	/// The server's banner shows at sign-in, before the attendance panel. Closed with "not today" ticked (UIPanel_EventAndNotice.checkbox_today),
-	/// its seq_no is kept for the day in PlayerPrefs, and the next sign-in that day (Patcher.Coroutine_ReadBannerInfo) leaves it out.
+	/// The server's banner shows at sign-in, before the attendance panel, and again by the events shortcut's Notification. Closed with
+	/// "not today" ticked (UIPanel_EventAndNotice.checkbox_today), its seq_no is kept for the day in PlayerPrefs, and the next sign-in
+	/// that day (Patcher.Coroutine_ReadBannerInfo) leaves it out.
 	/// </summary>
 	[Fact]
 	public void ABannerClosedWithNotTodayIsLeftOutAtTheNextSignInThatDay()
@@ -167,10 +168,17 @@ public class StoreTests
 			finally { System.Console.SetOut(console); }
 			return typed.ToString();
 		};
-		// The box ticked as the banner shows; ToLobby then closes it.
-		Commands.Add("waitfor Panel_EventAndNotice(Clone)/checkbox_today");
-		Commands.Add("click Panel_EventAndNotice(Clone)/checkbox_today");
 		Assert.Contains("click Panel_EventAndNotice(Clone)/Close", signIn());
+
+		// The events shortcut's Notification reads the banners again and shows the first: "not today" ticked, then closed.
+		System.DateTime next = System.DateTime.Now;
+		LobbyTests.RunUntil(() =>
+		{
+			if (System.DateTime.Now > next) { Commands.Execute(GameObject.Find("Notification") == null ? "click Button_Event" : "click Notification"); next = System.DateTime.Now.AddSeconds(1); }
+			return GameObject.Find("Panel_EventAndNotice(Clone)/checkbox_today") != null;
+		});
+		Commands.Execute("click Panel_EventAndNotice(Clone)/checkbox_today");
+		Commands.Execute("click Panel_EventAndNotice(Clone)/Close");
 		Assert.Equal(System.DateTime.Today.ToString("yyyyMMdd") + ":1&", PlayerPrefs.GetString("EventAndNotice"));
 
 		string again = signIn();
