@@ -99,8 +99,13 @@ public class BattleTests
 		// Knight's combo attack: attackpower x1 against hp_attackdefensivepower.
 		Effect_Info attack = Effect(11, 0);
 		Formula_Status source = caster.formula.currentStatus, dest = target.formula.currentStatus;
-		float power = source.attackPower, defence = dest.attackDefensivePower;
-		float plain = -power * power / (power + defence);
+		// The plain hit as the statuses stand now (a frame of the running fight may buff either side).
+		Func<float> plainHit = () =>
+		{
+			float power = source.attackPower, defence = dest.attackDefensivePower;
+			return -power * power / (power + defence);
+		};
+		float plain = plainHit();
 
 		// Critical: every hit critical, amplified by the caster's critical rate.
 		caster.formula.formulaValue.criticalAdd += 1000;
@@ -117,6 +122,7 @@ public class BattleTests
 		float resist = dest.GetResistRate(Hero_Formula_Info.eType.Fire);
 		Assert.True(resist > 0f);
 		hp = dest.hp;
+		plain = plainHit();
 		target.formula.CreateFormula_Effect(attack, 0, caster);
 		Assert.Equal((int)(plain * (1f - resist)), dest.hp - hp);
 
