@@ -28,6 +28,20 @@ public class LobbyTests
 		RunUntil(() => done, seconds);
 	}
 
+	/// <summary>A manager's call that the server refuses: its error message shows, and its Confirm is clicked, as the user would.</summary>
+	internal static void RunRefused(System.Collections.IEnumerator coroutine)
+	{
+		if (PanelRoot.Contains<UIPanel_Message_Confirm>()) PanelRoot.Hide<UIPanel_Message_Confirm>();
+		RunUntil(() => !PanelRoot.Contains<UIPanel_Message_Confirm>(), 10);
+		bool done = false;
+		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
+		RunUntil(() => done || PanelRoot.Contains<UIPanel_Message_Confirm>(), 20);
+		Assert.False(done, "not refused");
+		UITouchBlocker.Unlock();
+		PanelRoot.Get<UIPanel_Message_Confirm>().SendMessage("OnClick_Confirm");
+		RunUntil(() => done, 20);
+	}
+
 	static System.Collections.IEnumerator Then(System.Collections.IEnumerator coroutine, Action done)
 	{
 		yield return RootScript.StartRootCoroutine(coroutine);

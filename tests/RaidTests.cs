@@ -51,14 +51,6 @@ public class RaidTests
 		return result;
 	}
 
-	/// <summary>A call the server refuses: its error message is shown (and confirmed, which ends the call).</summary>
-	static void Refused(System.Collections.IEnumerator call)
-	{
-		RootScript.StartRootCoroutine(call);
-		LobbyTests.RunUntil(() => GameObject.Find("Panel_Message_Confirm(Clone)/Confirm") != null, 30);
-		Commands.Execute("click Panel_Message_Confirm(Clone)/Confirm");
-	}
-
 	[Fact]
 	public void GuildDungeonFloorOneClearedIsTheGuildsAndCountsItsPoints()
 	{
@@ -79,7 +71,7 @@ public class RaidTests
 		// A floor above the next one is refused.
 		Stage_Info floor = WorldMapManager.instance.FindRecordStageInfo(Record_GuildDungeonReward_Info.MissionIndex(1));
 		typeof(Stage_Info).GetField("Index").SetValue(floor, new GameKernel.SecureInt(Record_GuildDungeonReward_Info.MissionIndex(3)));
-		Refused(GuildManager.instance.Coroutine_CLAN_TOWER_START(floor, null));
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLAN_TOWER_START(floor, null));
 		Assert.False(GuildManager.instance.CLAN_TOWER_START_OK);
 	}
 
@@ -103,7 +95,7 @@ public class RaidTests
 		Assert.Equal(maxHp, me.guildGiantBossClannerInfo.DamageAmount);
 		Assert.Equal(1, me.guildGiantBossClannerInfo.TryCnt);
 		// A boss already down takes no other try.
-		Refused(GuildManager.instance.Coroutine_CLAN_BOSS_START(new GuildUserinfo[0]));
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLAN_BOSS_START(new GuildUserinfo[0]));
 		Assert.Equal((int)Result.ALREADY_CLEAR_MISSION, GuildManager.instance.ErrorCode);
 	}
 
@@ -118,7 +110,7 @@ public class RaidTests
 		long rival = (long)typeof(CommunityManager).GetField("user_ID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(CommunityManager.instance);
 		LobbyTests.Run(CommunityManager.instance.Coroutine_UpdateAddFriendRequest(rival));
 		// No match against one who is not a friend yet.
-		Refused(CommunityManager.instance.Coroutine_P_FRIEND_BATTLE_START(rival));
+		LobbyTests.RunRefused(CommunityManager.instance.Coroutine_P_FRIEND_BATTLE_START(rival));
 		Assert.Null(CommunityManager.instance.FriendPartyInfo);
 
 		LobbyTests.ToLobby(friendDir, "Rival");

@@ -120,7 +120,7 @@ public class SocialTests
 		for (int i = 0; i < (int)item.ArrangeCount; ++i)
 			LobbyTests.Run(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_COUNT_U(item.ShopType, (int)item.Index));
 		// One buy a stocked count: the item's mail once, not again when the stock is out.
-		RunRefused(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_COUNT_U(item.ShopType, (int)item.Index));
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_COUNT_U(item.ShopType, (int)item.Index));
 		Assert.Equal(0L, stock.ClanShopArrange.item_cnt);
 		Assert.Equal((int)item.ArrangeCount, MailManager.instance.MailList.Values.Count(m => m.title == "Guild shop"));
 
@@ -130,26 +130,6 @@ public class SocialTests
 		Assert.Contains("hello board", board);
 		Assert.Contains(LocaleString.Find(item.TitleKey), board);
 		Assert.DoesNotContain("hello board", GuildManager.instance.Parse_GuildBoardItem(UIGuild_MyGuild_Renewal.eBOARD_INDEX.GuildActivity));
-	}
-
-	/// <summary>A manager's call that the server refuses: its error message shows, and its Confirm is clicked, as the user would.</summary>
-	static void RunRefused(IEnumerator coroutine)
-	{
-		if (PanelRoot.Contains<UIPanel_Message_Confirm>()) PanelRoot.Hide<UIPanel_Message_Confirm>();
-		LobbyTests.RunUntil(() => !PanelRoot.Contains<UIPanel_Message_Confirm>(), 10);
-		bool done = false;
-		RootScript.StartRootCoroutine(Then(coroutine, () => done = true));
-		LobbyTests.RunUntil(() => done || PanelRoot.Contains<UIPanel_Message_Confirm>(), 20);
-		Assert.False(done, "not refused");
-		UITouchBlocker.Unlock();
-		PanelRoot.Get<UIPanel_Message_Confirm>().SendMessage("OnClick_Confirm");
-		LobbyTests.RunUntil(() => done, 20);
-	}
-
-	static IEnumerator Then(IEnumerator coroutine, Action done)
-	{
-		yield return RootScript.StartRootCoroutine(coroutine);
-		done();
 	}
 
 	[Fact]
@@ -178,7 +158,7 @@ public class SocialTests
 	public void InviteRewardWaitsForTenInvitesAndIsMailedOnce()
 	{
 		NewUser();
-		RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
+		LobbyTests.RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
 		Assert.Equal(0, CommunityManager.instance.InviteRewardCount);
 		// Ten platform friends invited as the invite rows' Invite does (one of them twice: still ten).
 		for (int i = 0; i <= 10; ++i)
@@ -188,7 +168,7 @@ public class SocialTests
 		Assert.Equal(10, CommunityManager.instance.InviteRewardCount);
 		Record_Invite_Reward reward = (Record_Invite_Reward)GameKernel.GameDatabase.FindRecord("Table_Invite_Reward", 10);
 		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite" && LitJson.JsonMapper.ToObject<AttachedItemJson>(m.attach_item_string).amount == (int)reward.Amount);
-		RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
+		LobbyTests.RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
 		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite");
 
 		// A guildless user's guild chat tab: the code's own line (Lobby.Chatting.NoGuild, a plain text body) in the public list.
