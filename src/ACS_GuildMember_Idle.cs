@@ -45,7 +45,7 @@ public class ACS_GuildMember_Idle : AvatarControllerState
         if (m_avatarController.skillCastTimeAI >= 1.0f)
         {
             m_avatarController.skillCastTimeAI = 0.0f;
-            Avatar.eSkillSlot i_eSkillSlot = m_avatarController.avatar.SelectHeroSkill(90);
+            Avatar.eSkillSlot i_eSkillSlot = m_avatarController.avatar.SelectHeroSkill((int)AvatarController.eSkillTargetType.randomSkill);
             if (Avatar.eSkillSlot.HeroSkill_Max != i_eSkillSlot)
             {
                 m_avatarController.CastSkill(i_eSkillSlot);

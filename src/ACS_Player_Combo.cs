@@ -112,7 +112,7 @@ public class ACS_Player_Combo : AvatarControllerState
             // With auto skill on, a ready skill ends the combo so the idle state can cast it next.
             if (GameOption.autoSkill)
             {
-                Avatar.eSkillSlot i_eSkillSlot = m_avatarController.avatar.SelectHeroSkill(90);
+                Avatar.eSkillSlot i_eSkillSlot = m_avatarController.avatar.SelectHeroSkill((int)AvatarController.eSkillTargetType.randomSkill);
                 if (Avatar.eSkillSlot.HeroSkill_Max != i_eSkillSlot)
                 {
                     m_isComplete = true;

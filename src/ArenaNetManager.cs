@@ -344,7 +344,7 @@ public class ArenaNetManager
 	{
 		foreach (HeroInfo element in Player_Info.instance.HeroBookList)
 		{
-			if (element.recordHeroInfo.HeroDescInfo.Class == (byte)Record_Hero_Info.eHeroClass.Legend)
+			if (element.recordHeroInfo.HeroDescInfo.Class == (byte)Hero_Info.eHeroClass.Legend)
 				m_BanPickHeroList.Add(element);
 		}
 	} // _CalcBanPickHeroList()

@@ -64,3 +64,37 @@ public class AttachedItemJson
     }
     
 }
+
+/// <summary>
+/// AttachedItemJson.type (E_Type) as the gold/gem and friendship mail tabs name it: the types left
+/// out of the gold/gem tab are those the hero/rune tab lists; Compose_Item is E_Type.Point.
+/// </summary>
+public enum AttachedItem
+{
+    GiveFriend = 3,
+    GuildMessage = 4,
+    Compose_Item = 5,
+    Item_Card = 6,
+    Item_NormalMoney = 7,
+    Item_EnergyPoint = 8,
+    Item_Equip = 13,
+    Item_PhysicalPower = 14,
+    _SPECIAL = 15,
+}
+
+/// <summary>
+/// A Compose_Item mail's index (E_PointType) as those tabs name it: eChange is the friendship
+/// point (its own tab); the gold/gem tab keeps the rest but the stamina (1).
+/// </summary>
+public enum eProduceType
+{
+    eChange = 2,
+    eGold = 3,
+    eGem = 4,
+    eTrainingTechStone = 5,
+    eExp = 6,
+    eSkill = 7,
+    ePVPCoin = 8,
+    eGemStone = 9,
+    eCardStone = 10,
+}

@@ -25,6 +25,12 @@ public class AvatarController {
 		targetselect,
 	}	
 
+	// SelectHeroSkill's cast percent (of 100) for the party's automatic skills
+	public enum eSkillTargetType
+	{
+		randomSkill = 90,
+	}
+
 	protected	Avatar					m_avatar;
 	public float skillCastTimeAI = 0f;
 

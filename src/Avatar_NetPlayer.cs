@@ -346,9 +346,9 @@ public class Avatar_NetPlayer : Avatar_Net
 
         netWriter.Write(user_no);
         netWriter.Write((byte)knockbackInfo.MoveDirection);
-        netWriter.Write(knockbackInfo.MoveTime);
-        netWriter.Write(knockbackInfo.MoveLength);
-        netWriter.Write(knockbackInfo.MoveFactor);
+        netWriter.Write(knockbackInfo.MoveTime.Value);
+        netWriter.Write(knockbackInfo.MoveLength.Value);
+        netWriter.Write(knockbackInfo.MoveFactor.Value);
         netWriter.Write(knockbackInfo.MovePassUnit);
         Swift.Infra.Network.Packet.Writer.WriteVector3(netWriter, predictedPosition);
     }

@@ -358,7 +358,7 @@ public class Avatar_Unit : Avatar
 			// 발동하였으니 여기서 애니메이션 재생.
 			if( !string.IsNullOrEmpty( deadCurrentActionInfo.AnimationName ) )
 			{
-				AvatarAction	actionAnimation	= StartAction( "Animation", null, deadCurrentActionInfo.AnimationName, 1.0f, deadCurrentActionInfo.ExitTime, 0f, true );
+				AvatarAction	actionAnimation	= StartAction( "Animation", null, deadCurrentActionInfo.AnimationName, 1.0f, deadCurrentActionInfo.ExitTime.Value, 0f, true );
 
 
 				// Actions with an animation wait for it to finish and do not call Action_Activate

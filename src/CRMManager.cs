@@ -527,10 +527,10 @@ public class CRMManager
                         continue;
                     }
 
-                    int vipgrade = VIPManager.instance.Vip_grade;
+                    Vip_grade vipgrade = VIPManager.instance.Vip_grade;
 
-                    // Users at VIP grade 1 (bronze) or above never get this offer.
-                    if (vipgrade >= 1)
+                    // Users at VIP_BRONZE or above never get this offer.
+                    if (vipgrade >= Vip_grade.VIP_BRONZE)
                     {
                         continue;
                     }

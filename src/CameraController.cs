@@ -4,6 +4,14 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
+/// The preset views at the end of a level by name (constants: InterpolationView takes the preset's number).
+/// </summary>
+public static class CameraController2
+{
+	public static class eMode { public const int FinaleFail = 1, FinaleSuccess = 2; }
+}
+
+/// <summary>
 /// Follows an Avatar from a preset View, smoothing position and rotation in FixedUpdate; coroutines
 /// and the animator switch set skipUpdate to take over the transform.
 /// </summary>

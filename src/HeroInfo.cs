@@ -4,6 +4,22 @@ using System.IO;
 using System.Collections.Generic;
 using GameKernel;
 
+/// <summary>
+/// HeroInfo.Class by name as the attribute dungeon's level quests read it (constants: Class is an int).
+/// </summary>
+public static class eClass
+{
+	public const int Warrior = 1, SwordMan = 2, Soceress = 3, Sniper = 4, Cleric = 5, Folk = 6;
+}
+
+/// <summary>
+/// HeroInfo.transcend_Step by name (a constant: the step is a SecureInt).
+/// </summary>
+public static class eHeroTranscend_Step
+{
+	public const int BasicState = 0;
+}
+
 #region Class HeroInfo
 /// <summary>
 /// Hero state for one slot: stored levels and bonuses, stamped essence options decoded from a

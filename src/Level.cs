@@ -54,6 +54,14 @@ public class AvatarAttachObject
 	}
 }
 
+/// <summary>
+/// The camera's preset views at the end of a level (CameraController.InterpolationView).
+/// </summary>
+public static class Level_Game
+{
+	public enum eMode { Fail = 1, Finale = 2 }
+}
+
 public class Level : MonoBehaviour {
 
 	public enum eType

@@ -124,38 +124,38 @@ public class Level_AttributeDungeon : Level {
 
             // Level quests advance only for heroes still in the basic transcend state. The quest
             // type depends on the hero's class.
-            if (heroInfo != null && heroInfo.transcend_Step == 0)
+            if (heroInfo != null && heroInfo.transcend_Step == eHeroTranscend_Step.BasicState)
             {
                 // The first element is the hero's new level and the second is a count of 1.
                 var level_arg = new int[2] { (int)item.char_level_e, 1 };
                 switch (heroInfo.Class)
                 {
-                    case 1:
+                    case eClass.Warrior:
                         // 중갑 전사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_1, level_arg));
                         break;
 
-                    case 2:
+                    case eClass.SwordMan:
                         // 경갑 전사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_2, level_arg));
                         break;
 
-                    case 3:
+                    case eClass.Soceress:
                         // 마법사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_3, level_arg));
                         break;
 
-                    case 4:
+                    case eClass.Sniper:
                         // 원거리 딜러 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_4, level_arg));
                         break;
 
-                    case 5:
+                    case eClass.Cleric:
                         // 힐러 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_5, level_arg));
                         break;
 
-                    case 6:
+                    case eClass.Folk:
                         // 정령술사 레벨 달성
                         yield return RootScript.StartRootCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.lv_achieve_6, level_arg));
                         break;
@@ -800,7 +800,7 @@ public class Level_AttributeDungeon : Level {
             yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.level_clear_boss, level_arg));
         
             level_arg[0] = 1;
-            level_arg[1] = 0;
+            level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
             yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_success, level_arg));
         }
 
@@ -809,7 +809,7 @@ public class Level_AttributeDungeon : Level {
         level_arg[0] = 1;
         level_arg[1] = 0; yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.mission_try, level_arg)); // Chapter(Mission)_Try
         level_arg[0] = 1;
-        level_arg[1] = 0;
+        level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
         yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_try, level_arg));
 
         // Each destroyed-object entry sends its key and its count as a separate quest update.
@@ -849,10 +849,10 @@ public class Level_AttributeDungeon : Level {
         level_arg[0] = 1;
         level_arg[1] = 0; yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateQuestProgress(Quest_Task.eType.mission_try, level_arg)); // Chapter(Mission)_Try
         level_arg[0] = 1;
-        level_arg[1] = 0;
+        level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
         yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_try, level_arg));
         level_arg[0] = 1;
-        level_arg[1] = 0;
+        level_arg[1] = (int)QuestDungeonManager.DungeonType.Normal;
         yield return StartCoroutine(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_fail, level_arg));
 
         if (0 < EndLevel_Info.objectDestroyList.Count)

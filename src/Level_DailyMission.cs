@@ -193,7 +193,7 @@ public class Level_DailyMission : Level
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0f);
 
             AudioManager.instance.Stop ((int)eAudioChannel.BackGround);
-            SceneState_Level.instance.mainCameraController.InterpolationView (2);
+            SceneState_Level.instance.mainCameraController.InterpolationView ((int)Level_Game.eMode.Finale);
 
             bool isPlaySound = false;
 
@@ -285,7 +285,7 @@ public class Level_DailyMission : Level
             int iRandom = UnityEngine.Random.Range (0, 2) + 1;
             AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
             
-            SceneState_Level.instance.mainCameraController.InterpolationView (1);
+            SceneState_Level.instance.mainCameraController.InterpolationView ((int)Level_Game.eMode.Fail);
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0f);
 
             yield return new UnityEngine.WaitForSeconds (waitGoLobbyTime);

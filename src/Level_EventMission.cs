@@ -180,7 +180,7 @@ public class Level_EventMission : Level
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
             AudioManager.instance.Stop((int)eAudioChannel.BackGround);
-			SceneState_Level.instance.mainCameraController.InterpolationView (2);
+			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleSuccess);
 			
 			bool isPlaySound = false;
 			
@@ -255,7 +255,7 @@ public class Level_EventMission : Level
             int iRandom = Random.Range(0, 2) + 1;
             AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
-			SceneState_Level.instance.mainCameraController.InterpolationView (1);
+			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleFail);
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 			yield return new WaitForSeconds (waitGoLobbyTime);
 			

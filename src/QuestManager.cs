@@ -4,6 +4,14 @@ using System.Collections.Generic;
 using GameKernel;
 using System;
 
+/// <summary>
+/// The dungeon type that the daily mission quests take as their second argument.
+/// </summary>
+public static class QuestDungeonManager
+{
+    public enum DungeonType { Normal = 0 }
+}
+
 public class QuestManager 
 {
     private static QuestManager _instance;

@@ -11,6 +11,15 @@ public class Hero_Desc_Info
     public readonly SecureInt EnchantMaterialExpInfoIndex = 1;
     public readonly SecureInt EvolutionInfoIndex = 1;
     public readonly SecureInt SellPriceIndex = 1;
+
+    /// <summary>
+    /// Class by name as the hero popups read it (constants: Class is a SecureInt).
+    /// </summary>
+    public static class eClass
+    {
+        public const int Warrior = 4, Ranger = 5, Mage = 6;
+        public const int Archer = 4, Magician = 5, Lancer = 6;
+    }
     
     /// <summary>
     /// The star count is the Class value itself.
@@ -45,13 +54,24 @@ public class Hero_Desc_Info
     }
 }
 
+/// <summary>
+/// Hero_Desc_Info.Class by name: Legend is the top class (ClassMax, 6 stars).
+/// </summary>
+public class Hero_Info
+{
+	public enum eHeroClass { Legend = 6 }
+}
+
+/// <summary>
+/// Hero_Desc_Info.Class by name as the visited hero's panel reads it (constants: Class is a SecureInt).
+/// </summary>
+public static class Hero_Class_Info
+{
+	public static class eClass { public const int Hero = 4, Angel = 5, Devil = 6; }
+}
+
 public class Record_Hero_Info : Record
 {
-	/// <summary>
-	/// Hero_Desc_Info.Class by name: Legend is the top class (ClassMax, 6 stars).
-	/// </summary>
-	public enum eHeroClass { Legend = 6 }
-
 	public readonly string BasePrefabName;
 	public readonly string FigurePrefabName;
 	public readonly bool IsNpc;

@@ -62,11 +62,12 @@ public class Action_Info
 
     public readonly string AnimationName = string.Empty;
     public readonly float Length;
-    public readonly float ExitTime;
-    public readonly float MoveTime;
-    public readonly float MoveLength;
+    // Nullable so that the callers' .Value reads them; boxed (StartAction's params) they are plain floats.
+    public readonly float? ExitTime = 0f;
+    public readonly float? MoveTime = 0f;
+    public readonly float? MoveLength = 0f;
     public readonly eDirection MoveDirection = eDirection.forward;
-    public readonly float MoveFactor = 1f;
+    public readonly float? MoveFactor = 1f;
     public readonly bool MovePassUnit;
     public readonly bool ImmediatelyStartMove;
     public readonly eLookAt LookAt = eLookAt.none;

@@ -51,11 +51,11 @@ public class UIGrid_Mail_FriendShip : MonoBehaviour
                 continue;
             }
 
-            // Keeps only friendship point mail that has not expired.
-            if (attachItem.type != (int)AttachedItemJson.E_Type.Point)
+            // Keeps only Compose_Item mail whose index is eChange and which has not expired.
+            if (attachItem.type != (int)AttachedItem.Compose_Item)
                 continue;
 
-            if(attachItem.index !=(int)AttachedItemJson.E_PointType.FriendShipPoint)
+            if(attachItem.index !=(int)eProduceType.eChange)
                 continue;
 
             if (mail.expire_time < System.DateTime.Now)

@@ -46,49 +46,49 @@ public class UIGrid_Mail_GoldGem : MonoBehaviour
                 continue;
             }
 
-            // Skips hero and rune mail, which the hero/rune tab shows.
-            if (attachItem.type == (int)AttachedItemJson.E_Type.HeroGachaGrade)
+            // Skips gift, guild, card, money, energy, power, equipment and special mail.
+            if (attachItem.type == (int)AttachedItem.GiveFriend)
                 continue;
 
-            if (attachItem.type == (int)AttachedItemJson.E_Type.HeroGachaIndex)
+            if (attachItem.type == (int)AttachedItem.GuildMessage)
                 continue;
 
-            if (attachItem.type == (int)AttachedItemJson.E_Type.RuneGacha)
+            if (attachItem.type == (int)AttachedItem.Item_Card)
                 continue;
 
-            if (attachItem.type == (int)AttachedItemJson.E_Type.RuneIndex)
+            if (attachItem.type == (int)AttachedItem.Item_NormalMoney)
                 continue;
 
-            if (attachItem.type == (int)AttachedItemJson.E_Type.HeroPackage)
+            if (attachItem.type == (int)AttachedItem.Item_EnergyPoint)
                 continue;
 
-            if (attachItem.type == (int)AttachedItemJson.E_Type.RunePackage)
+            if (attachItem.type == (int)AttachedItem.Item_PhysicalPower)
                 continue;
             
-            if (attachItem.type == (int)AttachedItemJson.E_Type.HeroGachaGradeMaxLevel)
+            if (attachItem.type == (int)AttachedItem.Item_Equip)
                 continue;
 
-            if (attachItem.type == (int)AttachedItemJson.E_Type.LuckyBox)
+            if (attachItem.type == (int)AttachedItem._SPECIAL)
                 continue;
 
-            // Point mail stays only for these points (stamina and friendship have their own tabs).
-            // Any other attached type that is not excluded above passes through.
-            if (attachItem.type == (int)AttachedItemJson.E_Type.Point
+            // Compose_Item mail stays only for these currency and resource produce types. Any
+            // other attached type that is not excluded above passes through.
+            if (attachItem.type == (int)AttachedItem.Compose_Item
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.HonorPoint
+                attachItem.index != (int)eProduceType.eGold
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.RandEvolutionTicket
+                attachItem.index != (int)eProduceType.eGem
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.SoulStamp
+                attachItem.index != (int)eProduceType.eTrainingTechStone
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.Karma
+                attachItem.index != (int)eProduceType.eExp
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.elemIcePoint
+                attachItem.index != (int)eProduceType.eSkill
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.elemElectricPoint
+                attachItem.index != (int)eProduceType.ePVPCoin
                 &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.elemEarthPoint &&
-                attachItem.index != (int)AttachedItemJson.E_PointType.elemFirePoint
+                attachItem.index != (int)eProduceType.eGemStone &&
+                attachItem.index != (int)eProduceType.eCardStone
                 )
                 continue;
             // Expired mail is left out.

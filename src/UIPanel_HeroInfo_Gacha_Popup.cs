@@ -151,18 +151,18 @@ public class UIPanel_HeroInfo_Gacha_Popup : MonoBehaviour
 			Fx_UI = null;
 		}
 
-		// Index 0 is used for any class other than 4, 5 or 6, so each element list
+		// Index 0 is used for any class other than Warrior, Ranger or Mage, so each element list
 		// needs at least four prefabs in this order.
 		int _fxindex = 0;
-		if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class == 4 )
+		if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class == Hero_Desc_Info.eClass.Warrior )
 		{
 			_fxindex = 1;
 		}
-		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class == 5 )
+		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class == Hero_Desc_Info.eClass.Ranger )
 		{
 			_fxindex = 2;
 		}
-		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class == 6 )
+		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class == Hero_Desc_Info.eClass.Mage )
 		{
 			_fxindex = 3;
 		}

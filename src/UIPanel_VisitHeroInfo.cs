@@ -287,7 +287,7 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
 
   /// <summary>
   /// Replaces any previous effect with one picked by element type and by class, which is 0 for
-  /// classes other than 4, 5 or 6.
+  /// classes other than Hero, Angel or Devil.
   /// </summary>
   private void updateFX()
   {
@@ -299,15 +299,15 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
         Fx_UI = null;
     }
     int class_index = 0;
-    if (4 == m_heroInfo.recordHeroInfo.HeroDescInfo.Class)
+    if (Hero_Class_Info.eClass.Hero == m_heroInfo.recordHeroInfo.HeroDescInfo.Class)
     {
         class_index = 1;
     }
-    else if (5 == m_heroInfo.recordHeroInfo.HeroDescInfo.Class)
+    else if (Hero_Class_Info.eClass.Angel == m_heroInfo.recordHeroInfo.HeroDescInfo.Class)
     {
         class_index = 2;
     }
-    else if (6 == m_heroInfo.recordHeroInfo.HeroDescInfo.Class)
+    else if (Hero_Class_Info.eClass.Devil == m_heroInfo.recordHeroInfo.HeroDescInfo.Class)
     {
         class_index = 3;
     }

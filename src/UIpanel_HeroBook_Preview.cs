@@ -255,19 +255,19 @@ public class UIPanel_HeroBook_Preview : MonoBehaviour {
 			Fx_UI=null;
 		}
 		
-		// Index into each element's prefab list: Class 4 gives 1, 5 gives 2, 6 gives 3, any other class
+		// Index into each element's prefab list: Archer 1, Magician 2, Lancer 3, any other class
 		// 0. Every list needs at least 4 entries.
 		int type=0;
 		
-		if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class==4)
+		if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class==Hero_Desc_Info.eClass.Archer)
 		{
 			type=1;
 		}
-		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class==5)
+		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class==Hero_Desc_Info.eClass.Magician)
 		{
 			type=2;
 		}
-		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class==6)
+		else if(m_heroInfo.recordHeroInfo.HeroDescInfo.Class==Hero_Desc_Info.eClass.Lancer)
 		{
 			type=3;
 		}

@@ -5,6 +5,14 @@ using UnityEngine;
 using GameKernel;
 
 /// <summary>
+/// VIP grades by name (VIPManager.Vip_grade; 0 is none).
+/// </summary>
+public enum Vip_grade
+{
+    VIP_BRONZE = 1,
+}
+
+/// <summary>
 /// Holds the VIP tier, the coin balances reported by the server, and the gem-to-step ranges built
 /// from Table_Vip_info.
 /// </summary>

@@ -95,6 +95,7 @@ namespace GameKernel
 
 		public static implicit operator SecureInt(int value) { return new SecureInt(value); }
 		public static implicit operator int(SecureInt number) { return number.Value; }
+		public static implicit operator Vip_grade(SecureInt number) { return (Vip_grade)number.Value; }
 	}
 
 	[Serializable]

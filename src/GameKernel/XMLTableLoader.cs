@@ -55,6 +55,8 @@ namespace GameKernel
 				return text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase);
 			if (type.IsEnum)
 				return Enum.Parse(type, text, true);
+			if (Nullable.GetUnderlyingType(type) != null)
+				return Convert(text, Nullable.GetUnderlyingType(type));
 			if (type == typeof(SecureInt))
 				return (SecureInt)(int)Convert(text, typeof(int));
 			if (type == typeof(SecureFloat))
