@@ -318,6 +318,14 @@ public class AudioManager : MonoBehaviour
 		this.m_listAudioSource[i_iCnannel].PlayOneShot(audioClip);
 	}
 
+	// A channel by its number, as UIPanel_StageInfo casts it (eAudioChannel names them).
+	public enum eGroupGame { }
+
+	public void PlayOneShot(eGroupGame i_eChannel, string i_stringAudioInfoName, bool i_cachingPrefab = true)
+	{
+		this.PlayOneShot((int)i_eChannel, i_stringAudioInfoName, i_cachingPrefab);
+	}
+
 	// Token: 0x06008664 RID: 34404 RVA: 0x003E6CEC File Offset: 0x003E50EC
 	public void PlayFx(string i_stringAudioInfoName, AudioSource i_audioSource, int i_iOwnerLayer)
 	{

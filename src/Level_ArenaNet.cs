@@ -220,10 +220,12 @@ public class Level_ArenaNet : Level
 			yield return new WaitForEndOfFrame();
 		}
 		
+		PanelRoot.Get<UIPanel_Level_ArenaIntro>().isArenaNet = true;
+		
 		PanelRoot.Hide<UIPanel_Message_WatingDirectHide>();
 		
-		// 결투 시작 문구를 보여준다. (The panel exists once shown; its intro starts on its first frame, after the flag is set.)
-		PanelRoot.Show<UIPanel_Level_ArenaIntro>().isArenaNet = true;
+		// 결투 시작 문구를 보여준다.
+		PanelRoot.Show<UIPanel_Level_ArenaIntro>();
 		
 		while (false == PanelRoot.Get<UIPanel_Level_ArenaIntro>().isDone)
 		{

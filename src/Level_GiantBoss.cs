@@ -390,7 +390,6 @@ public class Level_GiantBoss : Level {
 			
 			EndLevel_Info.takeGold 			= (int)AvatarManager.instance.avatarPlayer.formula.gold;
 			
-			PanelRoot.Show<UIPanel_Level_Clear>();
 			if( null != guildUser )
 			{
 				// The gains are the server's new totals minus the values read before the call.
@@ -460,7 +459,6 @@ public class Level_GiantBoss : Level {
 			
 			EndLevel_Info.takeGold 		= (int)AvatarManager.instance.avatarPlayer.formula.gold;
 			
-			PanelRoot.Show<UIPanel_Level_Fail>();
 			// On failure the panel is filled in even when guildUser is null, so the before values
 			// are 0 and the full totals are shown as the gain.
 			PanelRoot.Get<UIPanel_Level_Fail>().GuildGiantBossScore 		= GuildManager.instance.clan_boss_end.o_cur_score - before_score;

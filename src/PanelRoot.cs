@@ -4,9 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// The UI root of a scene and the registry of its panels, one panel a type. A panel registers
-/// itself in Awake and leaves the registry when it is destroyed. Show returns the registered panel
-/// or creates it from the [UIPanelPrefab] prefab under the named anchor (a child of the root,
-/// made when the scene has none). A panel without a ShowHidePanel is shown and hidden by
+/// itself in Awake and leaves the registry when it is destroyed. Get and Show return the registered
+/// panel or create it from the [UIPanelPrefab] prefab under the named anchor (a child of the root,
+/// made when the scene has none); Contains and Hide only look. A panel without a ShowHidePanel is shown and hidden by
 /// (de)activating its object.
 /// </summary>
 public class PanelRoot : MonoBehaviour
@@ -63,26 +63,20 @@ public class PanelRoot : MonoBehaviour
 
 	public static T Get<T>() where T : MonoBehaviour
 	{
-		MonoBehaviour panel;
-		if (panels.TryGetValue(typeof(T), out panel) && panel != null)
-			return (T)panel;
-		return null;
+		T panel = find<T>();
+		return panel != null ? panel : create<T>();
 	}
 
 	public static bool Contains<T>() where T : MonoBehaviour
 	{
-		return Get<T>() != null;
+		return find<T>() != null;
 	}
 
 	public static T Show<T>(ShowHidePanel.onEventHandler onShowFinished = null) where T : MonoBehaviour
 	{
 		T panel = Get<T>();
 		if (panel == null)
-		{
-			panel = create<T>();
-			if (panel == null)
-				return null;
-		}
+			return null;
 
 		ShowHidePanel showHide = panel.GetComponent<ShowHidePanel>();
 		if (showHide == null)
@@ -101,7 +95,7 @@ public class PanelRoot : MonoBehaviour
 
 	public static void Hide<T>(ShowHidePanel.onEventHandler onHideBegin = null, ShowHidePanel.onEventHandler onHideFinished = null) where T : MonoBehaviour
 	{
-		hide(Get<T>(), onHideBegin, onHideFinished);
+		hide(find<T>(), onHideBegin, onHideFinished);
 	}
 
 	public static void Hide(MonoBehaviour panel)
@@ -169,9 +163,17 @@ public class PanelRoot : MonoBehaviour
 			Debug.LogError("PanelRoot: " + prefab.PrefabPath + " has no " + typeof(T).Name);
 			return null;
 		}
-		if (Get<T>() != panel)
+		if (find<T>() != panel)
 			Register(panel);
 		return panel;
+	}
+
+	private static T find<T>() where T : MonoBehaviour
+	{
+		MonoBehaviour panel;
+		if (panels.TryGetValue(typeof(T), out panel) && panel != null)
+			return (T)panel;
+		return null;
 	}
 
 	private static Transform anchor(string anchorName)

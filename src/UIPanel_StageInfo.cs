@@ -858,16 +858,16 @@ public class UIPanel_StageInfo : MonoBehaviour
 	{
 		PanelRoot.Show<UIPanel_Message_AutoBattle>().ShowLocaleString("Common.AutoBattleStart.Msg");
 		this.label_timer.text = "3";
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
+		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
 		yield return new WaitForSeconds(1f);
 		this.label_timer.text = "2";
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
+		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
 		yield return new WaitForSeconds(1f);
 		this.label_timer.text = "1";
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
+		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
 		yield return new WaitForSeconds(1f);
 		this.label_timer.text = "0";
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "numbercount", true);
+		AudioManager.instance.PlayOneShot((AudioManager.eGroupGame)2, "numbercount", true);
 		this.Blocker.SetActive(true);
 		this.start = true;
 		base.StartCoroutine(this.Coroutine_Start(false));
