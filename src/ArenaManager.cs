@@ -744,7 +744,7 @@ public class ArenaManager
         // 내캐릭터들 셋팅
         Play_Hero_Info[] partyList = new Play_Hero_Info[3];
         var teamDeckBuffList = Player_Info.instance.CurrentTeamDeckEffectList_SkillIndex;
-        // Each hero is placed at the index of its deck slot. Entries at or beyond `Max` are not
+        // Each hero is placed at the index of its deck slot. Entries at or beyond `eSupporters_1` are not
         // battle slots and are left out.
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {

@@ -41,7 +41,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// <summary>
     /// The value of the member named ShdValue is sent as a SOAP header on this call, so it must be
     /// set before calling. The action URI and namespaces must match the server's contract exactly.
-    /// Bare style makes the input object itself the body element.
+    /// Wrapped style (Mono's proxy constructor refuses this method as Bare): the input goes inside an element named after the method.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
     [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.gameserver.example:7069/P_GET_AND_UPDATE_WAVE_RANK", RequestNamespace="http://dev.gameserver.example:7069", ResponseNamespace="http://dev.gameserver.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -50,7 +50,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
         // faults and transport errors surface here as exceptions.
         object[] results = this.Invoke("P_GET_AND_UPDATE_WAVE_RANK", new object[] {
                     input});
-        // Bare style returns a single body element, so the result is always at index 0. The cast
+        // Wrapped style (Mono's proxy refuses Bare here) returns the one result at index 0. The cast
         // fails if the server answers with a different element type.
         return ((o_get_and_update_wave_ranking)(results[0]));
     }

@@ -9,9 +9,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     
     /// <summary>
     /// Every operation carries the SOAP header held in the member named ShdValue, so that
-    /// member must exist on this partial class and be set before any call. Bare parameter style
-    /// sends the input object as the whole body element, so its XML root name and namespace
-    /// must match what the server expects.
+    /// member must exist on this partial class and be set before any call. Wrapped, not Bare: Mono's proxy constructor refuses these methods as Bare.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
     [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.game-server.example:7069/P_DEBUG_RESET_POINT", RequestNamespace="http://dev.game-server.example:7069", ResponseNamespace="http://dev.game-server.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
@@ -82,7 +80,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     /// <summary>
-    /// Same header and bare-body rules as the other operations. The input type and the output
+    /// Same header and Wrapped style (Mono refuses Bare) as the other operations. The input type and the output
     /// type are tied to this single operation name.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
@@ -190,7 +188,7 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     }
 
     /// <summary>
-    /// Same header and bare-body rules apply to ending a round.
+    /// Same header and Wrapped style (Mono refuses Bare) apply to ending a round.
     /// </summary>
     [System.Web.Services.Protocols.SoapHeaderAttribute("ShdValue")]
     [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dev.game-server.example:7069/P_GAME_ATTRIBUTE_ROUND_END", RequestNamespace="http://dev.game-server.example:7069", ResponseNamespace="http://dev.game-server.example:7069", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

@@ -510,7 +510,7 @@ public class Level_Annihilation : Level
 	}
 
 	/// <summary>
-	/// Fills m_listLevelUp with a default entry for every own party hero (slots before Friend). It
+	/// Fills m_listLevelUp with a default entry for every own party hero (slots before eSupporters_1). It
 	/// then sends experience changes to the server for heroes that gained any. Finally it copies
 	/// the results into the local heroes and that list, and updates the level quests.
 	/// </summary>

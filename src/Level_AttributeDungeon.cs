@@ -22,7 +22,7 @@ public class Level_AttributeDungeon : Level {
     /// </summary>
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
-        // Only party slots ordered before Assist are listed, with start and end values equal. They
+        // Only party slots ordered before eSupporters_1 are listed, with start and end values equal. They
         // get real values below only if they gained experience.
         m_listLevelUp.Clear();
         foreach (var item in Player_Info.instance.CurrentPartyList)

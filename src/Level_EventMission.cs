@@ -304,8 +304,7 @@ public class Level_EventMission : Level
 
                 SceneState_Level.instance.mainPanel.SetAlpha_GameUI(1.0f);
 
-                // The update loop is started again from the defeat branch. While the player is
-                // still dead it will report Fail again, which reopens this prompt.
+                // The player was revived, so the update loop is started again from the defeat branch.
                 StartCoroutine(Coroutine_UpdateLevel());
             }
 
@@ -354,7 +353,7 @@ public class Level_EventMission : Level
     //레벨업매니저
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
-        // The first list holds every party slot below Four, with no change, so that slots without
+        // The first list holds every party slot below eSupporters_1, with no change, so that slots without
         // exp still show their current level. The second list holds only heroes that gained exp
         // and is what gets sent.
         m_listLevelUp.Clear();

@@ -717,7 +717,7 @@ internal class SceneState_SelectChar : SceneState
 
     static StaticPrefabList staticHeroPrefabList = new StaticPrefabList();
     /// <summary>
-    /// Builds lobby models for the party slots up to index_2; later slots are ignored. The prefab
+    /// Builds lobby models for the party slots up to eParty_2; later slots are ignored. The prefab
     /// names are collected first so staticHeroPrefabList can be updated before any model is
     /// created. Old models are destroyed and unloaded before each new one is created.
     /// </summary>

@@ -280,7 +280,7 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 
 		foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> pair in Player_Info.instance.MonsterPartyList)
 		{
-			// Entries keyed at or above ePartySlot.Max would overflow myTeam and are skipped.
+			// Entries keyed at or above ePartySlot.eSupporters_1 would overflow myTeam and are skipped.
 			if ((int)pair.Key < (int)Player_Info.ePartySlot.eSupporters_1)
 			{
 				pfHero = Builder_Play_Hero_Info.Build(

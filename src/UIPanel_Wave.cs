@@ -138,8 +138,8 @@ public class UIPanel_Wave : MonoBehaviour
     {
         for (int i = 0; i < m_SupportersInfoList.Count; i++)
         {
-            // Supporters take consecutive slots from eWaveSupporterSlot onward; the loop stops at
-            // eMaxSubPartySlotCount even when the list has more entries.
+            // Supporters take consecutive slots from eSupporters_1 onward; the loop stops at
+            // eMax even when the list has more entries.
             Player_Info.ePartySlot _ePartySlot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eSupporters_1 + i);
 
             if ((int)_ePartySlot >= (int)Player_Info.ePartySlot.eMax)
