@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using GameKernel;
+using webservice;
 
 /// <summary>
 /// Singleton that holds client-side state for both the hero arena and the monster arena: the

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using GameKernel;
 using System.Collections.Generic;
+using webservice;
 
 public class ArenaNetManager
 {

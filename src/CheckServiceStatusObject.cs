@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Lemon.Model.API;
 
 /// <summary>
 /// Persistent object that runs a check on every resume: XIGNCODE update, server hash check, then

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using GameKernel;
+using Lemon.Model.API;
 
 public class Patcher : MonoBehaviour 
 {

@@ -4,6 +4,7 @@ using UnityEngine;
 using LitJson;
 
 using PlatformServices;
+using Lemon.Model.API;
 
 
 /// <summary>

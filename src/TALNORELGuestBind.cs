@@ -5,6 +5,7 @@ using UnityEngine;
 using TORVITRO;
 using System.Collections.Generic;
 using SimpleJSON;
+using Lemon.Model.API;
 
 
 /// <summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using webservice;
 
 [UIPanelPrefab("Prefabs/UI/Arena/Panel_BattleArena", "Anchor_Center")]
 public class UIPanel_BattleArena : MonoBehaviour

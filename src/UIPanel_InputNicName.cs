@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using Lemon.Model.API;
 
 /// <summary>
 /// Nickname entry popup. Validates the text locally, asks the server to store it, then hands off to

@@ -3,6 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Text;
+using webservice;
 
 /// <summary>
 /// Arena lobby: record, rank, team, victory message, and battle start, paying gems when play tokens

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Lemon.Model.API;
 
 
 [UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", "Anchor_Center")]

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using webservice;
+using Lemon.Model.API;
 
 /// <summary>
 /// Wraps one service client and attaches the session header and address both on construction and on

@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-global using webservice;
 namespace webservice {
     using System;
     using System.Web.Services;

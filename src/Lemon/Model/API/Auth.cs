@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-global using Lemon.Model.API;
 namespace Lemon.Model.API {
     using System;
     using System.Web.Services;
