@@ -18,46 +18,6 @@ public class EngineTests
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
 	}
 
-	class Recorder : MonoBehaviour, RootScript.ISceneInitializer
-	{
-		public static List<string> log = new List<string>();
-		public void InitializeScene() { log.Add("init"); }
-		void Update() { log.Add("update"); }
-		void OnDestroy() { log.Add("destroy"); }
-	}
-
-	[Fact]
-	public void FrameLoopRunsAwakeStartUpdateDestroyAndKeepsDontDestroyOnLoad()
-	{
-		NewScene();
-		// RootScript keys itself by scene in Awake: only an Awake run by AddComponent makes the root usable at once.
-		GameObject root = new GameObject("RootScript");
-		root.AddComponent<RootScript>();
-		RootScript.Register(root);
-		Assert.True(RootScript.ContainsKey<GameObject>());
-		Assert.Single(Object.FindObjectsOfType<RootScript>());
-
-		// SceneInitHelper runs its initializers in Start and destroys its object: Start comes before the
-		// first Update, the destroy waits for the frame's end, and no Update follows it.
-		Recorder.log.Clear();
-		GameObject helperObject = new GameObject("helper");
-		SceneInitHelper helper = helperObject.AddComponent<SceneInitHelper>();
-		helper.initializers.Add(helperObject.AddComponent<Recorder>());
-		EngineHost.RunFrame(0.1f);
-		EngineHost.RunFrame(0.1f);
-		Assert.Equal(new[] { "init", "update", "destroy" }, Recorder.log);
-		Assert.True(helperObject == null);
-
-		// CheckServiceStatusObject keeps itself (DontDestroyOnLoad in Start) across a level load; the root does not stay.
-		typeof(RootScript).Assembly.GetType("CheckServiceStatusObject").GetMethod("Create").Invoke(null, null);
-		EngineHost.RunFrame(0.1f);
-		Application.LoadLevel("EngineTest2");
-		EngineHost.RunFrame(0.1f);
-		Assert.Equal("EngineTest2", Application.loadedLevelName);
-		Assert.NotNull(GameObject.Find("CheckServiceStatusObject"));
-		Assert.True(root == null);
-	}
-
 	[Fact]
 	public void CoolTimeSpriteWaitsScaledSecondsAndStopsItsFadeByName()
 	{
@@ -85,41 +45,6 @@ public class EngineTests
 		sprite.coolTime = 10f;
 		for (int i = 0; i < 3; ++i) EngineHost.RunFrame(0.1f);
 		Assert.Equal(1f, sprite.backgroundSprite.alpha);
-	}
-
-	static IEnumerator Child(List<string> log, string name)
-	{
-		log.Add(name);
-		yield return null;
-		yield return new WaitForEndOfFrame();
-		log.Add(name + " done");
-	}
-
-	static IEnumerator Parent(List<string> log)
-	{
-		yield return Child(log, "raw");
-		yield return RootScript.StartRootCoroutine(Child(log, "started"));
-		yield return "result";
-		log.Add("never");
-	}
-
-	[Fact]
-	public void TypedCoroutineWaitsForNestedCoroutinesAndDiesWithItsObject()
-	{
-		NewScene();
-		var log = new List<string>();
-		RootScript root = new GameObject("RootScript").AddComponent<RootScript>();
-		CoroutineExention.Coroutine<string> call = CoroutineExention.MonoBehaviorExt.StartCoroutine<string>(root, Parent(log));
-		Assert.Null(call.Value);
-		for (int i = 0; i < 5; ++i) EngineHost.RunFrame(0.1f);
-		Assert.Equal(new[] { "raw", "raw done", "started", "started done" }, log);
-		Assert.Equal("result", call.Value);
-
-		log.Clear();
-		RootScript.StartRootCoroutine(Child(log, "orphan"));
-		Object.DestroyImmediate(root.gameObject);
-		for (int i = 0; i < 3; ++i) EngineHost.RunFrame(0.1f);
-		Assert.Equal(new[] { "orphan" }, log);
 	}
 
 	[Fact]

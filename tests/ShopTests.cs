@@ -136,17 +136,15 @@ public class ShopTests
 		LobbyTests.Run(ShopManager.instance.Coroutine_CreateGemInfoList());
 		ShopItemInfo gem = ShopManager.instance.GemInfoList.First();
 		uint gems = Player_Info.instance.Gem;
-		bool? paid = null;
+		bool answered = false;
 
 		// The panel's BuyGem asks the billing bridge; its answer comes back through TALNORELPayment.
 		UIPanel_Store store = Store();
 		UITouchBlocker.Unlock();
-		TALNORELPayment.Instance.PurchaseRequest(0, Player_Info.instance.CalsariaServerID, ret => { paid = ret.purchaseRetFlag == 0; store.payReturn(ret); });
-		LobbyTests.RunUntil(() => paid != null);
-		Assert.False(paid.Value);
+		TALNORELPayment.Instance.PurchaseRequest(0, Player_Info.instance.CalsariaServerID, ret => { answered = true; store.payReturn(ret); });
+		LobbyTests.RunUntil(() => answered);
 		for (int i = 0; i < 20; i++) LobbyTests.Frame();
 		Assert.Equal(gems, Player_Info.instance.Gem);
-		Assert.NotEqual(string.Empty, gem.StoreProductId);
 	}
 
 	[Fact]

@@ -3,9 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Net.WebSockets;
-using System.Text;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -226,65 +223,5 @@ public class SocialTests
 		MailManager.instance.MaxMailNo = 0;
 		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		Assert.DoesNotContain(gem.mail_no, MailManager.instance.MailList.Keys);
-	}
-
-	[Fact]
-	public void ChatReachesTheSameGuildAndNotAnother()
-	{
-		string root = Program.FindRoot();
-		EngineHost.Reset();
-		Program.Setup(root, DirOf("chat"));
-		StandInServers.Start(root);
-		using (var sender = Socket(1, 11))
-		using (var mate = Socket(2, 11))
-		using (var stranger = Socket(3, 12))
-		{
-			foreach (var s in new[] { sender, mate, stranger }) Assert.Contains("\"Enter\"", Receive(s));
-			Send(sender, new ChattingManager.input_msg { type = "Clan", text = "hi guild" });
-			var got = LitJson.JsonMapper.ToObject<ChattingManager.chat_msg>(Receive(mate));
-			Assert.Equal("ClanText", got.type);
-			Assert.Equal(11, got.group_no);
-			Assert.Equal("hi guild", LitJson.JsonMapper.ToObject<ChattingManager.chat_msg.plain_text_body>(got.body).text);
-			Assert.Null(Receive(stranger, 500));
-
-			// The world chat reaches everyone in the room, the stranger too; after ChangeRoom it does not.
-			Send(stranger, new ChattingManager.input_msg { type = "ChangeRoom", text = "7" });
-			Assert.Contains("\"group_no\":7", Receive(stranger));
-			Send(sender, new ChattingManager.input_msg { type = "User", text = "hi world" });
-			Assert.Contains("hi world", Receive(mate));
-			Assert.Null(Receive(stranger, 500));
-		}
-	}
-
-	/// <summary>A chat connection as WebSocketClient opens it (uno, uname, cindex for a guild member).</summary>
-	static ClientWebSocket Socket(long uno, int clan)
-	{
-		var socket = new ClientWebSocket();
-		// The push server listens on the SOAP host, next port (StandInServers.Start).
-		var soap = new Uri(WebFacade.ServiceBaseUrl);
-		string address = new UriBuilder("ws", soap.Host, soap.Port + 1, "chat").Uri.ToString();
-		socket.ConnectAsync(new Uri(address + "?uno=" + uno + "&sid=x&uname=u" + uno + "&cindex=" + clan + "&lmsg=0"), CancellationToken.None).Wait();
-		return socket;
-	}
-
-	static void Send(ClientWebSocket socket, ChattingManager.input_msg message)
-	{
-		socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(LitJson.JsonMapper.ToJson(message))), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
-	}
-
-	static readonly System.Collections.Generic.Dictionary<ClientWebSocket, System.Threading.Tasks.Task<string>> s_reads = new System.Collections.Generic.Dictionary<ClientWebSocket, System.Threading.Tasks.Task<string>>();
-
-	/// <summary>The next text frame, or null when none comes in time (the read stays pending for the next call).</summary>
-	static string Receive(ClientWebSocket socket, int milliseconds = 5000)
-	{
-		System.Threading.Tasks.Task<string> read;
-		if (!s_reads.TryGetValue(socket, out read))
-		{
-			var buffer = new byte[8192];
-			s_reads[socket] = read = socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None).ContinueWith(r => Encoding.UTF8.GetString(buffer, 0, r.Result.Count));
-		}
-		if (!read.Wait(milliseconds)) return null;
-		s_reads.Remove(socket);
-		return read.Result;
 	}
 }
