@@ -81,7 +81,7 @@ public class BattleTests
 		{
 			if (Level.instance != null && Level.instance.result != Level.eResult.Doing)
 				result = Level.instance.result;
-			return PanelRoot.Get<UIPanel_Level_Reward>() != null || Application.loadedLevelName == "Character_select";
+			return PanelRoot.Contains<UIPanel_Level_Reward>() || Application.loadedLevelName == "Character_select";
 		}, 120);
 		Assert.Equal(Level.eResult.Success, result);
 		// The reward reply (one gold reward) is in, after the round end and the heroes' exp.
