@@ -199,7 +199,7 @@ public class ArenaTests
 		LoadTables();
 		c[0].Entity = new Entity<LevelArenaNetReceiver_Swift>(new LevelArenaNetReceiver_Swift()) { UserId = c[0].User };
 		c[0].Use();
-		Play_Hero_Info hero = Builder_Play_Hero_Info.Build(1, 5, 0, 0);
+		Play_Hero_Info hero = Builder_Play_Hero_Info.Build(1001, 5, 0, 0);
 
 		// The sender: its position and a move, then a combo attack and a finished skill into its command buffer.
 		var player = new GameObject("player").AddComponent<Avatar_NetPlayer>();
@@ -215,7 +215,7 @@ public class ArenaTests
 
 		// The receiver: the other side's unit for that user, with its command readers as InitializeAvatar sets them.
 		var unit = new GameObject("unit").AddComponent<Avatar_NetUnit>();
-		unit.formula = unit.netFormula = new NetFormula(unit, new[] { Builder_Play_Hero_Info.Build(1, 5, 0, 0) });
+		unit.formula = unit.netFormula = new NetFormula(unit, new[] { Builder_Play_Hero_Info.Build(1001, 5, 0, 0) });
 		unit.netReady = true;
 		var seen = new List<Command>();
 		var processors = (Array)typeof(Avatar_NetUnit).GetField("netCommandProcessors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(unit);

@@ -95,11 +95,11 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void StrengthenAddsTheMaterialsExpAndLevelsUpPastTheTablesStep()
 	{
-		HeroInfo target = Spare(1);
+		HeroInfo target = Spare(1001);
 		uint gold = Me.Gold;
 		Open("OnOpenStrengthen", target);
 		UIPanel_Strengthen panel = PanelRoot.Get<UIPanel_Strengthen>();
-		var materials = new[] { Spare(2), Spare(3), Spare(2, Spare(2)) };
+		var materials = new[] { Spare(1002), Spare(1003), Spare(1002, Spare(1002)) };
 		foreach (HeroInfo material in materials)
 			Assert.True(panel.InsertMaterialHero(material));
 		RootScript.StartRootCoroutine(panel.Coroutine_P_CHARACTER_ENCHANT_UD(false));
@@ -118,25 +118,25 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void EvolutionMakesTheTargetAHeroOfTheNextGradeAndSpendsTheMaterialAndItsBookQuestPays()
 	{
-		HeroInfo target = Spare(1), material = Spare(0, target);
+		HeroInfo target = Spare(1001), material = Spare(0, target);
 		long targetNo = target.char_no;
 		uint gold = Me.Gold;
 		Open("OnOpenEvolution", target);
 		UIPanel_Evolution panel = PanelRoot.Get<UIPanel_Evolution>();
 		panel.MaterialHeroInfo = material;
 		RootScript.StartRootCoroutine(panel.Coroutine_P_CHARACTER_EVOLUTION_CD(false));
-		LobbyTests.RunUntil(() => (int)Me.HeroList[targetNo].index == 4);
+		LobbyTests.RunUntil(() => (int)Me.HeroList[targetNo].index == 11001);
 
 		// Grade 1 becomes the grade-2 hero of Table_Hero_Info at Table_Hero_Price_Info's EvolutionPrice of grade 1.
-		Assert.Equal(4, (int)Me.HeroList[targetNo].index);
+		Assert.Equal(11001, (int)Me.HeroList[targetNo].index);
 		Assert.Equal(2, Me.HeroList[targetNo].Class);
 		Assert.Equal(gold - 1000, Me.Gold);
 		ReadAgain();
-		Assert.Equal(4, (int)Me.HeroList[targetNo].index);
+		Assert.Equal(11001, (int)Me.HeroList[targetNo].index);
 		Assert.False(Me.HeroList.ContainsKey(material.char_no));
 
-		// The new hero is in the book, so the book quest of Table_Quest_Illust_Info (hero 4) pays its 10 gems and leaves the list.
-		Assert.True(Me.OwnHeroIllustCheck(4));
+		// The new hero is in the book, so the book quest of Table_Quest_Illust_Info (hero 11001) pays its 10 gems and leaves the list.
+		Assert.True(Me.OwnHeroIllustCheck(11001));
 		uint gems = Me.Gem;
 		LobbyTests.Run(QuestManager.instance.Coroutine_RequestIllustComplete(101));
 		Assert.Equal(gems + 10, Me.Gem);
@@ -157,7 +157,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	public void CrushGivesTheEssenceThatFinalityStrengthenSpends()
 	{
 		// A grade-1 fire hero crushed for the stamp: 10 fire essence and 5 karma a grade.
-		HeroInfo crushed = Spare(1);
+		HeroInfo crushed = Spare(1001);
 		int fire = Me.FireEssence, karma = Me.Karma;
 		var list = new List<ultimate_crush_elem> { new ultimate_crush_elem { char_no = crushed.char_no, char_index = crushed.index } };
 		LobbyTests.Run(Me.Coroutine_P_CHARACTER_ULTIMATE_C(list));
@@ -165,7 +165,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Assert.Equal(karma + 5, Me.Karma);
 		Assert.Equal(0, Me.CrushStamp);
 		// With no stamp left the server refuses the next one (the procedure's band plus 2), and the hero stays.
-		HeroInfo kept = Spare(1, crushed);
+		HeroInfo kept = Spare(1001, crushed);
 		list[0] = new ultimate_crush_elem { char_no = kept.char_no, char_index = kept.index };
 		RootScript.StartRootCoroutine(Me.Coroutine_P_CHARACTER_ULTIMATE_C(list));
 		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Message_Confirm>() && PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text.Contains("221470002"));
@@ -186,7 +186,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void TranscendRaisesTheStepWithAHeroOfTheSameRecord()
 	{
-		HeroInfo target = Spare(3), material = Spare(3, target);
+		HeroInfo target = Spare(1003), material = Spare(1003, target);
 		uint gold = Me.Gold;
 		Open("OnOpenTranscend", target);
 		UIPanel_Transcend panel = PanelRoot.Get<UIPanel_Transcend>();
@@ -224,7 +224,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	public void SellPaysThePriceAndAHeroInThePartyIsNotSold()
 	{
 		OpenInventory();
-		HeroInfo hero = Spare(2);
+		HeroInfo hero = Spare(1002);
 		uint gold = Me.Gold;
 		UIPanel_HeroSell_Popup sell = PanelRoot.Show<UIPanel_HeroSell_Popup>();
 		sell.heroInfo = hero;
@@ -249,19 +249,24 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void HeroBookMarksTheOwnedHeroes()
 	{
-		// The book's string: bit i is Table_Hero_Illust's record i (heroes 1 to 4).
-		LobbyTests.Run(Me.Coroutine_UpdateIllust(new[] { 1, 2, 3 }));
-		Assert.True(Me.OwnHeroIllustCheck(1) && Me.OwnHeroIllustCheck(2) && Me.OwnHeroIllustCheck(3));
+		// The book's string: bit i is Table_Hero_Illust's record i (heroes 1001, 1002, 1003, 11001, 51001).
+		LobbyTests.Run(Me.Coroutine_UpdateIllust(new[] { 1001, 1002, 1003 }));
+		Assert.True(Me.OwnHeroIllustCheck(1001) && Me.OwnHeroIllustCheck(1002) && Me.OwnHeroIllustCheck(1003));
 		Assert.Equal(Convert.ToBase64String(new byte[] { 7 }), Me.IllustString);
+		// The book lists the five player heroes of Table_Hero_Info (index above 1000), those three marked owned.
 		Open("OnOpenHeroBook");
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_HeroBook>());
+		Func<UIItem_Book[]> shown = () => PanelRoot.Get<UIPanel_HeroBook>().GetComponentsInChildren<UIItem_Book>().Where(r => r.herobookInfo != null).ToArray();
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_HeroBook>() && PanelRoot.Get<UIPanel_HeroBook>().Own_Value.text == "3/5" && shown().Length == 5);
+		UIItem_Book[] rows = shown();
+		Assert.Equal(new[] { 1001, 1002, 1003, 11001, 51001 }, rows.Select(r => (int)r.herobookInfo.index).OrderBy(i => i));
+		Assert.Equal(new[] { 1001, 1002, 1003 }, rows.Where(r => r.herobookInfo.owned).Select(r => (int)r.herobookInfo.index).OrderBy(i => i));
 	}
 
 	[Fact]
 	public void PartySwapEmptyAndAutoDeckRefillTheTeamDeck()
 	{
 		HeroInfo leader = Leader, second = Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_1);
-		// The starting party is Table_TeamDeckEffect_Info's deck 1 (heroes 1, 2, 3).
+		// The starting party is Table_TeamDeckEffect_Info's deck 1 (heroes 1001, 1002, 1003).
 		Assert.Equal(1, Me.FindTeamDeckEffectIndex(Record_TeamDeckEffect_Info.eDeckType.hero, leader.index, second.index, Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2).index));
 		LobbyTests.Run(Me.Coroutine_SwapPartyList(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eLeader, Player_Info.ePartySlot.eParty_1));
 		ReadAgain();
@@ -273,7 +278,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Assert.Null(Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2));
 		LobbyTests.Run(Me.Coroutine_AutoEquip_TeamDeckEffect(Player_Info.ePartyGroup.eGroup_1, 1));
 		ReadAgain();
-		Assert.Equal(3, (int)Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2).index);
+		Assert.Equal(1003, (int)Me.FindParty(Player_Info.ePartyGroup.eGroup_1, Player_Info.ePartySlot.eParty_2).index);
 	}
 
 	/// <summary>A rune panel's slots, as its prefab holds them.</summary>
@@ -299,7 +304,7 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void RuneEquippedInASlotAndReleasedBackToTheStock()
 	{
-		HeroInfo hero = Spare(1);
+		HeroInfo hero = Spare(1001);
 		int count = Runes(101);
 		uint gold = Me.Gold;
 		Open("OnOpenRuneSetting", hero);

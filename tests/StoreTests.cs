@@ -25,12 +25,12 @@ public class StoreTests
 		UIPanel_SoulStoneSelectGacha gacha = PanelRoot.Show<UIPanel_SoulStoneSelectGacha>();
 		gacha.recordSoulStoneHeroList = step;
 		LobbyTests.RunUntil(() => gacha.gameObject.activeInHierarchy);
-		gacha.InsertHeroSelectList(Player_Info.instance.CreateHero_ByIndex(1, 1));
-		gacha.InsertHeroSelectList(Player_Info.instance.CreateHero_ByIndex(2, 1));
+		gacha.InsertHeroSelectList(Player_Info.instance.CreateHero_ByIndex(1001, 1));
+		gacha.InsertHeroSelectList(Player_Info.instance.CreateHero_ByIndex(1002, 1));
 		Assert.True(gacha.IsSelectHeroListFull());
 		LobbyTests.Run(gacha.Coroutine_P_CHARACTER_SOUL_STONE_G());
 		Assert.Equal(0u, Player_Info.instance.SoulStone);
-		Assert.Contains((int)gacha.NewHeroInfo.index, new[] { 1, 2 });
+		Assert.Contains((int)gacha.NewHeroInfo.index, new[] { 1001, 1002 });
 		Assert.Contains(gacha.NewHeroInfo.char_no, Player_Info.instance.HeroList.Keys);
 		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
 
@@ -81,7 +81,7 @@ public class StoreTests
 		ShopTests.Lobby();
 		// GAME_EVENT_R's event hero (BuffInfo.FunctionType.EventHero): its hero, running now.
 		BuffInfo eventHero = Player_Info.instance.Buff_UI_Mgr.BuffEventHeroList.Single();
-		Assert.Equal(4, eventHero.buff_value_1);
+		Assert.Equal(11001, eventHero.buff_value_1);
 		Assert.True(eventHero.IsActive());
 
 		UIPanel_ShortcutEvents shortcuts = PanelRoot.Show<UIPanel_ShortcutEvents>();

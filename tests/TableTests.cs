@@ -40,9 +40,9 @@ public class TableTests
 		TableLoading.LoadGameDatabase().ToList();
 		Assert.True(TableLoading.isTableLoaded);
 		Assert.Empty(errors);
-		var hero = (Record_Hero_Info)GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Hero_Info, 1);
+		var hero = (Record_Hero_Info)GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Hero_Info, 1001);
 		Assert.NotNull(GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Skill_Info, 12));
-		Assert.Equal(0, hero.EvolutionIndex); // no record 10001: FindRecord gives null
+		Assert.Equal(11001, hero.EvolutionIndex); // record 1001 + 10000, the Paladin
 		Assert.Null(GameDatabase.FindRecord("Table_Hero_Info", 99999));
 		Assert.Null(GameDatabase.FindRecord("Table_NoSuchTable", 1));
 		foreach (int buff in new[] { 1, 2, 3 })
