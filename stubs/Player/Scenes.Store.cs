@@ -16,6 +16,14 @@ public static partial class Scenes
 			notice.checkbox_today.gameObject.AddComponent<BoxCollider>();
 			notice.checkbox_today.startsChecked = false;
 		}
+		// The login attendance list's row prefab: an inactive row carrying its script (the list sets a row's day and item, then shows it).
+		UIPanel_AttendRewardLoginEvent attend = component as UIPanel_AttendRewardLoginEvent;
+		if (attend != null && attend.AttendRewardPrefab.GetComponents<UIAttendRewardInfo>().Length == 0)
+		{
+			UnityEngine.Object.Destroy(attend.AttendRewardPrefab);
+			attend.AttendRewardPrefab = Child(attend.gameObject, "AttendRewardPrefab", false);
+			Wire(attend.AttendRewardPrefab.AddComponent<UIAttendRewardInfo>());
+		}
 		// The help panel's grid: one item a guide (UIPanel_Help.eHelpType), each its own button (UIPanel_HelpItem.OnClick).
 		UIPanel_Help help = component as UIPanel_Help;
 		GameObject grid = help == null ? null : (GameObject)typeof(UIPanel_Help).GetField("m_Grid", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(help);
