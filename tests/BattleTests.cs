@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -74,6 +75,10 @@ public class BattleTests
 		Assert.IsType<Level_Annihilation>(Level.instance);
 		Assert.NotNull(AvatarManager.instance.avatarPlayer);
 		uint goldBefore = Player_Info.instance.Gold;
+		// The start took the stage's stamina (Table_Level_Info's UseStamina) from a new account's full board.
+		PlayCoin stamina = Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission);
+		int left = stamina.Max - (int)StartLevel_Info.recordStageInfo.UseStamina;
+		Assert.Equal(left, stamina.Current);
 		// Auto battle: the battle panel's button, as the player taps it.
 		Commands.Add("click autoBattleButton");
 		Level.eResult result = Level.eResult.Doing;
@@ -84,9 +89,15 @@ public class BattleTests
 			return PanelRoot.Get<UIPanel_Level_Reward>() != null || Application.loadedLevelName == "Character_select";
 		}, 120);
 		Assert.Equal(Level.eResult.Success, result);
-		// The reward reply (one gold reward) is in, after the round end and the heroes' exp.
-		Assert.NotEmpty(Reward_Info.instance.RewardItemList);
+		// The reward reply (one gold reward, of the stage's drop bag in Table_DropBag) is in, after the round end and the heroes' exp.
+		Candidate_RewardItem reward = Reward_Info.instance.RewardItemList.Values.First();
+		Drop_Info drop = ((Record_DropBag)GameKernel.GameDatabase.FindRecord("Table_DropBag", (int)StartLevel_Info.recordStageInfo.DropBagIndex)).DropInfoList[0];
+		Assert.Equal(Candidate_RewardItem.eRewardType.Gold, reward.type);
+		Assert.InRange(reward.value, (int)drop.QuantityMin, (int)drop.QuantityMax - 1);
 		Assert.True(Player_Info.instance.Gold > goldBefore);
+		// The play board read again keeps the stamina taken (the seconds since, not a day).
+		LobbyTests.Run(Player_Info.instance.Coroutine_ReadGamePlayBoard());
+		Assert.Equal(left, stamina.Current);
 	}
 
 	[Fact]
@@ -158,6 +169,8 @@ public class BattleTests
 	public void StageFailsWhenThePartyDies()
 	{
 		StartStage(1);
+		ShopTests.TakeGemMail();
+		uint gems = Player_Info.instance.Gem;
 		foreach (Formula_Status status in AvatarManager.instance.avatarPlayer.formula.statuses)
 			status.hp = 0;
 		Level.eResult result = Level.eResult.Doing;
@@ -168,5 +181,11 @@ public class BattleTests
 			return result != Level.eResult.Doing;
 		}, 30);
 		Assert.Equal(Level.eResult.Fail, result);
+		// The revival for gems that the defeat offers: the price (Table_Console_Value's ResurrectionCost_M, 5) taken from the account.
+		Run(() => PanelRoot.Contains<UIPanel_Level_Resurrection>(), 30);
+		UITouchBlocker.Unlock();
+		PanelRoot.Get<UIPanel_Level_Resurrection>().SendMessage("OnClick_Button_Resurrection");
+		Run(() => Player_Info.instance.Gem != gems, 10);
+		Assert.Equal(gems - 5, Player_Info.instance.Gem);
 	}
 }

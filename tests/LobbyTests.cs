@@ -48,9 +48,12 @@ public class LobbyTests
 		done();
 	}
 
-	/// <summary>A fresh guest signs in through the Patch scene into the lobby; the intro movie is marked seen, as MoviePlayerManager reads it.</summary>
-	internal static void ToLobby(string dir = null, string nick = "Lobby01")
+	static int s_users;
+
+	/// <summary>A fresh guest signs in through the Patch scene into the lobby (a name of its own unless given: a taken one is refused); the intro movie is marked seen, as MoviePlayerManager reads it.</summary>
+	internal static void ToLobby(string dir = null, string nick = null)
 	{
+		nick = nick ?? "Lobby" + DateTime.Now.ToString("mmss") + ++s_users;
 		string root = Program.FindRoot();
 		dir = dir ?? Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
 		Restart.Program(root, dir);

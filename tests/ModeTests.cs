@@ -27,7 +27,7 @@ public class ModeTests
 	{
 		uint before = StandInServers.NewAccountLevel;
 		StandInServers.NewAccountLevel = level;
-		try { LobbyTests.ToLobby(null, "Modes01"); }
+		try { LobbyTests.ToLobby(); }
 		finally { StandInServers.NewAccountLevel = before; }
 	}
 

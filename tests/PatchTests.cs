@@ -73,6 +73,27 @@ public class PatchTests
 			Assert.Equal("Hero01", Player_Info.instance.NicName);
 			Assert.True(TableLoading.isTableLoaded);
 			Assert.False(patcher.panelNickName.activeInHierarchy);
+
+			// A second device (a fresh data folder) asks for the same name: refused as taken, the panel stays; another goes through.
+			patcher = StartPatch("0");
+			WaitFor("panelLogin");
+			Commands.Execute("click Checkbox_Terms");
+			Commands.Execute("click btn_GuestLogin");
+			Wait(0.5f);
+			Commands.Execute("click Yes");
+			WaitFor("panelNickName");
+			Wait(0.5f);
+			Commands.Execute("type input_NicName Hero01");
+			Commands.Execute("click Button_OK");
+			nickName = patcher.panelNickName.GetComponent<UIPanel_InputNicName>();
+			RunUntil(() => nickName.Label_duplication.text.Length > 0, 10f);
+			Assert.Equal(LocaleString.Find("System.Patch.InputNicNameDuplication"), nickName.Label_duplication.text);
+			Assert.True(patcher.panelNickName.activeInHierarchy);
+			Wait(1f);
+			Commands.Execute("type input_NicName Hero02");
+			Commands.Execute("click Button_OK");
+			WaitFor("btn_Start");
+			Assert.Equal("Hero02", Player_Info.instance.NicName);
 		}
 		finally { StandInServers.StatusCode = "0"; }
 	}

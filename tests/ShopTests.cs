@@ -8,7 +8,7 @@ using Xunit;
 public class ShopTests
 {
 	/// <summary>The new user's gem mail (50 gems) taken, as the mailbox's Get button takes it.</summary>
-	static void TakeGemMail()
+	internal static void TakeGemMail()
 	{
 		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		foreach (var mail in MailManager.instance.MailList.Values.Where(m => m.attach_item_string.Contains("\"type\":2,")).ToList())

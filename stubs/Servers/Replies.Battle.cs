@@ -1,8 +1,10 @@
 // Stand-in for the game server's single-player modes beyond a normal stage: the infinite wave (the user's level on
-// start, honor and the wave rank point on end, the rank record), the HP potion for gems, the battle tutorial's round
-// logs. Each round's end (cleared, auto battle and auto skill counts) and the history's event keys are logged as the
+// start, honor and the wave rank point on end, the rank record), the HP potion, revival and reward re-roll for gems, the
+// battle tutorial's round logs. Each round's end (cleared, auto battle and auto skill counts) and the history's event keys are logged as the
 // server records them. The rounds' common parts (game number, money, exp, reward) are Replies.cs's.
 using System;
+using System.Linq;
+using System.Xml;
 
 static partial class Replies
 {
@@ -11,7 +13,7 @@ static partial class Replies
         public int wave_rank_point, wave_best_stage;
     }
 
-    const uint PotionGems = 5;
+    const uint PotionGems = 5, RerollGems = 5;   // UIPanel_Level_Reward: a re-roll asks for 5 gems
 
     static partial void Battle(string method, object output, object input, Account account, ref bool done)
     {
@@ -54,6 +56,34 @@ static partial class Replies
                 account.gem_stone -= PotionGems;
                 Set(output, "o_remain_gemstone", account.gem_stone);
                 Console.WriteLine("[Battle] hp potion: game " + Number(input, "i_game_no") + ", gems left " + account.gem_stone);
+                done = true;
+                break;
+            case "P_GAME_ROUND_REVIVAL_BYGEM_v25":
+                // UIPanel_Level_Resurrection's price (Table_Console_Value: ResurrectionCost_M a normal stage, _R the attribute
+                // and event dungeons, else ResurrectionCost) times the round's revivals so far plus one.
+                string level = stages.ContainsKey(account.round_stage) ? ((XmlElement)stages[account.round_stage].ParentNode).GetAttribute("Index") : string.Empty;
+                string key = (string)Get(input, "i_game_type") != "M" ? "ResurrectionCost" : level == "115" || level == "116" ? "ResurrectionCost_R" : "ResurrectionCost_M";
+                string price;
+                uint revival = (uint)(consoleValues.TryGetValue(key, out price) ? float.Parse(price, System.Globalization.CultureInfo.InvariantCulture) : 0) * (uint)(account.revivals + 1);
+                if (account.gem_stone < revival) { Set(output, "o_result", (int)WebErrorCode.SP_NOENOUGH_CURRENCY); done = true; break; }
+                account.gem_stone -= revival;
+                account.revivals++;
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                Console.WriteLine("[Battle] revival " + account.revivals + ": game " + Number(input, "i_game_no") + ", " + revival + " gems, gems left " + account.gem_stone);
+                done = true;
+                break;
+            case "P_GAME_ROUND_REWARD_BYGEM":
+                // Another of the round reward's cards (candidate_list), paid for gems; once each, to the round whose reward was paid.
+                var left = account.reward_candidates.Select((gold, i) => new[] { i + 1, gold }).Where(c => c[1] >= 0).ToArray();
+                if (Number(input, "i_game_no") != account.reward_game || left.Length == 0) { Set(output, "o_result", (int)WebErrorCode.BAD_REQUEST); done = true; break; }
+                if (account.gem_stone < RerollGems) { Set(output, "o_result", (int)WebErrorCode.SP_NOENOUGH_CURRENCY); done = true; break; }
+                int[] card = left[roundRandom.Next(left.Length)];
+                account.gem_stone -= RerollGems;
+                account.money += (uint)card[1];
+                account.reward_candidates[card[0] - 1] = -1;
+                Set(output, "reward_index", card[0]);
+                Set(output, "o_db.o_cur_money", account.money);
+                Set(output, "o_db.o_cur_gemstone", account.gem_stone);
                 done = true;
                 break;
             case "P_TUTORIAL_ROUND_START_LOG":

@@ -282,14 +282,14 @@ static partial class Replies
                 Set(output, "o_cur_honor_point", account.honor_point);
                 break;
             case "P_GAME_RECORD_PLAYCOIN_MAX_U":
-                // Stamina to the full: its play board reads as a day since the last play, so the client's charge rule fills it.
+                // Stamina to the full (more left as it is).
                 entry = ShopItem(3, Number(input, "i_function_index"));
                 if (entry == null || entry.type != "Stamina") { fail = (int)WebErrorCode.BAD_REQUEST; break; }
                 if (!Pay(account, entry.cash, entry.price)) { fail = StaminaGemShortage; break; }
                 Set(output, "o_cur_gem_stone", account.gem_stone);
                 Set(output, "o_cur_friendship_point", Of(account.user_no).friendship);
-                Set(output, "o_cur_play_coin", 0);
-                Set(output, "o_passed_sec", 86400);
+                Stamina(account, 0, output, "o_cur_play_coin", "o_passed_sec");
+                Stamina(account, Math.Max(0, StaminaMax - account.stamina), output, "o_cur_play_coin", "o_passed_sec");
                 break;
             case "P_GAME_RECORD_MAXCHAR_SLOT_U":
                 entry = shopItems.FirstOrDefault(i => i.tab == 3 && i.type == "ExtendInven");

@@ -14,7 +14,7 @@ static partial class Replies
 
     class Person
     {
-        public int clan, grade, friendship, help_count, play_coin;
+        public int clan, grade, friendship, help_count;
         public uint loyalty;   // the guild shop's currency (its members' merit)
         public int invite_rewarded;   // the invite count whose reward was taken last (10, 20, 30, 40)
         public readonly List<string> invited = new List<string>();   // platform user ids invited
@@ -355,7 +355,6 @@ static partial class Replies
                 if (attached.type == (int)AttachedItemJson.E_Type.Gold) account.money += (uint)attached.amount;
                 if (attached.type == (int)AttachedItemJson.E_Type.Gemstone) account.gem_stone += (uint)attached.amount;
                 if (attached.type == (int)AttachedItemJson.E_Type.Point && attached.index == (int)AttachedItemJson.E_PointType.FriendShipPoint) my.friendship += attached.amount;
-                if (attached.type == (int)AttachedItemJson.E_Type.Point && attached.index == (int)AttachedItemJson.E_PointType.Stamina) my.play_coin += attached.amount;
                 if (attached.type == (int)AttachedItemJson.E_Type.HeroGachaIndex)
                     for (int i = 0; i < attached.amount; i++)
                     {
@@ -374,8 +373,8 @@ static partial class Replies
                 Set(output, "o_cur_gemstone", account.gem_stone);
                 Set(output, "o_cur_honor_point", account.honor_point);
                 Set(output, "o_cur_friendship_point", my.friendship);
-                Set(output, "o_cur_playcoin", my.play_coin);
-                Set(output, "o_passed_sec", 86400);
+                bool stamina = attached.type == (int)AttachedItemJson.E_Type.Point && attached.index == (int)AttachedItemJson.E_PointType.Stamina;
+                Stamina(account, stamina ? attached.amount : 0, output, "o_cur_playcoin", "o_passed_sec");
                 break;
         }
         if (fail >= 0) Set(output, "o_result", fail);

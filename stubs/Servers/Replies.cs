@@ -15,6 +15,10 @@ static partial class Replies
         public string session, platform_id, nick_name = string.Empty, history_flags = string.Empty;
         public uint user_level = 1, user_exp, money, gem_stone;
         public long last_game_no;
+        public int stamina = StaminaMax, round_stage, revivals;     // play coins (the Mission board); the round's stage, its revivals for gems
+        public DateTime stamina_time = DateTime.Now;                // the start of the charge under way (now when full)
+        public long reward_game;                                    // the round whose reward was paid
+        public readonly List<int> reward_candidates = new List<int>();   // its other cards' gold (candidate_list 1, 2; -1 when taken)
         public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index, char_level, char_exp
         public readonly List<int[]> party = new List<int[]>();      // position in heroes, group_no, slot_no
     }
@@ -27,6 +31,15 @@ static partial class Replies
     static readonly Dictionary<int, int> userLevelUpExp = new Dictionary<int, int>();
     static string starterHistory = string.Empty;
     static readonly Dictionary<int, string> eventKeys = new Dictionary<int, string>();   // Table_EventKey: a history bit's key
+    static readonly Dictionary<int, XmlElement> stages = new Dictionary<int, XmlElement>();   // Table_Level_Info's StageInfo by Index
+    static readonly Dictionary<string, XmlElement> dropBags = new Dictionary<string, XmlElement>();   // Table_DropBag by Index
+    static readonly Dictionary<string, string> consoleValues = new Dictionary<string, string>();   // Table_Console_Value by Index
+    static readonly Random roundRandom = new Random();
+
+    // Player_Info's Mission play coin (stamina): 20 at most, one back every 10 minutes.
+    const int StaminaMax = 20, StaminaCycle = 10 * 60;
+    // The stage starts whose client takes the Mission play coin from the reply (UIPanel_StageInfo, UIPanel_BuffShopNFriends).
+    static readonly string[] staminaStarts = { "P_GAME_ROUND_START", "P_GAME_EVENT_DUNGEON_ROUND_START", "P_GAME_ATTRIBUTE_ROUND_START" };
 
     /// <summary>
     /// A new account's heroes are the grade-1 player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
@@ -44,6 +57,13 @@ static partial class Replies
         LoadHeroTables(tables);
         LoadDungeonTables(tables);
         LoadRaids(tables);
+        foreach (XmlElement level in Records(Path.Combine(tables, "Table_Level_Info.xml")))
+            foreach (XmlElement stage in level.GetElementsByTagName("StageInfo"))
+                stages[int.Parse(stage.GetAttribute("Index"))] = stage;
+        foreach (XmlElement bag in Records(Path.Combine(tables, "Table_DropBag.xml")))
+            dropBags[bag.GetAttribute("Index")] = bag;
+        foreach (XmlElement value in Records(Path.Combine(tables, "Table_Console_Value.xml")))
+            consoleValues[value.GetAttribute("Index")] = value.GetAttribute("Value");
         starterHistory = string.Empty;
         var bytes = new byte[0];
         eventKeys.Clear();
@@ -107,6 +127,31 @@ static partial class Replies
     static partial void Raids(string method, object output, object input, Account account, ref bool done);
     static partial void LoadRaids(string tables);
 
+    const int NickTakenAtSignUp = 210040099, StartStaminaShortage = 220110002, StartGemShortage = 220110003;
+
+    /// <summary>
+    /// The account's stamina after the coins charged since stamina_time by the client's own rule (PlayCoin.SetServerSyncInfo:
+    /// one a cycle up to the most), then add; the reply's count and the seconds since stamina_time.
+    /// </summary>
+    static void Stamina(Account account, int add, object output, string count, string passed)
+    {
+        int charged = Math.Min((int)((DateTime.Now - account.stamina_time).TotalSeconds / StaminaCycle), Math.Max(0, StaminaMax - account.stamina));
+        account.stamina += charged;
+        account.stamina_time = account.stamina >= StaminaMax ? DateTime.Now : account.stamina_time.AddSeconds(charged * StaminaCycle);
+        account.stamina += add;
+        Set(output, count, account.stamina);
+        Set(output, passed, (long)(DateTime.Now - account.stamina_time).TotalSeconds);
+    }
+
+    /// <summary>A drop bag's gold as DropBagFacade.Drop rolls it: its DropPercent, then the first Drop whose DropRange covers a roll below RandomRange; 0 when none or not gold.</summary>
+    static int BagGold(XmlElement bag)
+    {
+        if (roundRandom.Next(1, 101) > int.Parse(bag.GetAttribute("DropPercent"))) return 0;
+        int roll = roundRandom.Next(1, int.Parse(bag.GetAttribute("RandomRange")));
+        XmlElement drop = bag.GetElementsByTagName("Drop").OfType<XmlElement>().FirstOrDefault(d => int.Parse(d.GetAttribute("DropRange")) >= roll);
+        return drop == null || drop.GetAttribute("Name") != "gold" ? 0 : roundRandom.Next(int.Parse(drop.GetAttribute("QuantityMin")), int.Parse(drop.GetAttribute("QuantityMax")));
+    }
+
     static void Fill(string method, object output, object input, Account account)
     {
         switch (method)
@@ -137,6 +182,12 @@ static partial class Replies
         }
         if (account == null) return;
         string nick = Get(input, "i_nick_name") as string;
+        if (method == "P_USER_UPDATE_NICKNAME" && byPlatformId.Values.Any(a => a != account && a.nick_name == nick))
+        {
+            // Another user's name: refused as UIPanel_InputNicName reads it (the duplication message).
+            Set(output, "o_result", NickTakenAtSignUp);
+            return;
+        }
         if (!string.IsNullOrEmpty(nick) && (method == "P_USER_UPDATE_NICKNAME" || (method == "P_MEMBER_LOGIN" && account.nick_name.Length == 0)))
             account.nick_name = nick;
         string flags = Get(input, "i_history_flags") as string;
@@ -178,20 +229,42 @@ static partial class Replies
         }
 
         if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
-            // Play coins are not spent here: each board reads as a day since the last play, so the client's own charge rule fills it.
+            // The stamina board is the account's; the others read as a day since the last play, so the client's own charge rule fills them.
             foreach (char type in "MAWTPCBGVL")
             {
                 object board = Element(output, "p_boards");
                 Set(board, "game_type", type.ToString());
                 Set(board, "passed_sec", "PCG".IndexOf(type) >= 0 ? 0 : 86400);
+                if (type == 'M') Stamina(account, 0, board, "p_coin", "passed_sec");
             }
+        if (Array.IndexOf(staminaStarts, method) >= 0)
+        {
+            // The stage's UseStamina (Table_Level_Info), or as many gems when the user chose them (use_gemstone); none under a
+            // stamina potion, whose buff the client's own check lets through.
+            XmlElement stage;
+            int use = stages.TryGetValue((int)Number(input, "i_mission_index"), out stage) ? int.Parse(stage.GetAttribute("UseStamina")) : 0;
+            DateTime[] potion;
+            if (account.buffs.TryGetValue(0, out potion) && potion[0] > DateTime.Now) use = 0;
+            bool gems = Number(input, "use_gemstone") != 0;
+            Stamina(account, 0, output, "o_remain_play_coin", "o_passed_sec");
+            if (gems ? account.gem_stone < use : account.stamina < use)
+            {
+                Set(output, "o_result", gems ? StartGemShortage : StartStaminaShortage);
+                return;
+            }
+            if (gems) account.gem_stone -= (uint)use;
+            else Stamina(account, -use, output, "o_remain_play_coin", "o_passed_sec");
+        }
         if (method.Contains("ROUND_START"))
         {
             account.last_game_no = Interlocked.Increment(ref lastGameNo);
+            account.round_stage = (int)Number(input, "i_mission_index");
+            account.revivals = 0;
             Set(output, "o_game_no", account.last_game_no);
-            Set(output, "o_passed_sec", 86400);
+            if (Array.IndexOf(staminaStarts, method) < 0) Set(output, "o_passed_sec", 86400);
             Set(output, "o_cur_money", account.money);
             Set(output, "o_cur_gemstone", account.gem_stone);
+            Set(output, "o_gem", account.gem_stone);
         }
         if (method.Contains("ROUND_END"))
         {
@@ -215,16 +288,27 @@ static partial class Replies
         var rewards = Get(Get(output, "o_mission_reward"), "rewarded_list") as Array;
         if (rewards != null && rewards.Length == 0)
         {
-            // One gold reward a round (the client reads rewarded_list[0]); paid once, to the round just played.
-            const int gold = 100;
+            // One gold reward a round (the client reads rewarded_list[0]), paid once, to the round just played, and two other
+            // cards (candidate_list, one of which a re-roll for gems pays): the drop bag of the request's stage (Table_Level_Info's
+            // DropBagIndex in Table_DropBag), rolled as DropBagFacade rolls it; a stage without one pays 100.
+            XmlElement stage, bag = null;
+            if (stages.TryGetValue((int)Number(input, "i_mission_index"), out stage)) dropBags.TryGetValue(stage.GetAttribute("DropBagIndex"), out bag);
+            int[] gold = bag == null ? new[] { 100 } : new[] { BagGold(bag), BagGold(bag), BagGold(bag) };
             if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
             {
-                account.money += gold;
+                account.money += (uint)gold[0];
+                account.reward_candidates.Clear();
+                account.reward_candidates.AddRange(gold.Skip(1));
+                account.reward_game = account.last_game_no;
                 account.last_game_no = 0;
             }
-            object reward = Element(output, "o_mission_reward.rewarded_list");
-            Set(reward, "type", 1);
-            Set(reward, "value", gold);
+            for (int i = 0; i < gold.Length; i++)
+            {
+                object reward = Element(output, i == 0 ? "o_mission_reward.rewarded_list" : "o_mission_reward.candidate_list");
+                Set(reward, "index", i);
+                Set(reward, "type", 1);
+                Set(reward, "value", gold[i]);
+            }
             Set(output, "o_db.o_cur_money", account.money);
         }
     }
