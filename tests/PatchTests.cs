@@ -8,12 +8,12 @@ using Xunit;
 public class PatchTests
 {
 	/// <summary>The Patch scene on a fresh device (an empty data folder), with the stand-in servers.</summary>
-	static Patcher StartPatch(string statusCode)
+	static Patcher StartPatch(string statusCode, string device = "patchtests")
 	{
 		string root = Program.FindRoot();
 		StandInServers.Start(root);
 		StandInServers.StatusCode = statusCode;
-		string data = Path.Combine(Path.GetTempPath(), "patchtests");
+		string data = Path.Combine(Path.GetTempPath(), device);
 		if (Directory.Exists(data)) Directory.Delete(data, true);
 		Restart.Program(root, data);
 		EngineHost.LoadFirstScene("Patch");
@@ -75,7 +75,7 @@ public class PatchTests
 			Assert.False(patcher.panelNickName.activeInHierarchy);
 
 			// A second device (a fresh data folder) asks for the same name: refused as taken, the panel stays; another goes through.
-			patcher = StartPatch("0");
+			patcher = StartPatch("0", "patchtests2");
 			WaitFor("panelLogin");
 			Commands.Execute("click Checkbox_Terms");
 			Commands.Execute("click btn_GuestLogin");
