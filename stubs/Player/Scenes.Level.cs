@@ -129,6 +129,25 @@ public static partial class Scenes
 				result.m_RewardCardResultList.Add(item);
 			}
 		}
+		if (prefab.name == "LevelRewardPanel")
+		{
+			// The round reward's three cards (the reward and the two others, UIPanel_Level_Reward's left, centre and right), each a panel that fades, slides in and turns over, picked by a tap.
+			UIPanel_Level_Reward reward = prefab.GetComponent<UIPanel_Level_Reward>();
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject card = Child(prefab, "RewardCard_" + i, true);
+				card.AddComponent<UIPanel>();
+				card.AddComponent<TweenAlpha>();
+				card.AddComponent<TweenPosition>();
+				card.AddComponent<TweenRotation>();
+				card.AddComponent<BoxCollider>();
+				UIRewardCardItem item = card.AddComponent<UIRewardCardItem>();
+				item.Index = i;
+				Wire(item);
+				item.sprite_gray.AddComponent<UIPanel>();
+				reward.m_RewardCardList.Add(item);
+			}
+		}
 		if (prefab.name == "LevelClearPanel")
 			// The giant boss result is a panel of its own inside the clear panel (and the fail panel).
 			prefab.GetComponent<UIPanel_Level_Clear>().Panel_GuildGiantBossResult = Child(prefab, "Panel_GuildGiantBossResult", true).AddComponent<UIPanel>();

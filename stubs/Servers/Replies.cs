@@ -254,6 +254,7 @@ static partial class Replies
             }
             if (gems) account.gem_stone -= (uint)use;
             else Stamina(account, -use, output, "o_remain_play_coin", "o_passed_sec");
+            Console.WriteLine("[Battle] " + method + ": stage " + Number(input, "i_mission_index") + ", " + use + (gems ? " gems" : " stamina") + " spent, stamina " + account.stamina + ", gems " + account.gem_stone);
         }
         if (method.Contains("ROUND_START"))
         {
@@ -301,6 +302,7 @@ static partial class Replies
                 account.reward_candidates.AddRange(gold.Skip(1));
                 account.reward_game = account.last_game_no;
                 account.last_game_no = 0;
+                Console.WriteLine("[Battle] round reward: game " + account.reward_game + ", stage " + Number(input, "i_mission_index") + ", gold " + string.Join(" / ", gold) + " (paid, other cards), money " + account.money);
             }
             for (int i = 0; i < gold.Length; i++)
             {
