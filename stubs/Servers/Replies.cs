@@ -127,7 +127,7 @@ static partial class Replies
     static partial void Raids(string method, object output, object input, Account account, ref bool done);
     static partial void LoadRaids(string tables);
 
-    const int NickTakenAtSignUp = 210040099, StartStaminaShortage = 220110002, StartGemShortage = 220110003;
+    const int NickTakenAtSignUp = 210040099, StartStaminaShortage = 220110002, StartGemShortage = 220110003, StartGoldShortage = 220110004;
 
     /// <summary>
     /// The account's stamina after the coins charged since stamina_time by the client's own rule (PlayCoin.SetServerSyncInfo:
@@ -246,15 +246,18 @@ static partial class Replies
             DateTime[] potion;
             if (account.buffs.TryGetValue(0, out potion) && potion[0] > DateTime.Now) use = 0;
             bool gems = Number(input, "use_gemstone") != 0;
+            // A normal stage's buffs (the stage panel's checkboxes) for their gold, Table_RoundBuffInfoList's (the dungeons' in Replies.Dungeons.cs).
+            int cost = method != "P_GAME_ROUND_START" ? 0 : ((Get(input, "i_used_buff_list") as int[]) ?? new int[0]).Sum(b => roundBuffPrices.ContainsKey(b) ? roundBuffPrices[b] : 0);
             Stamina(account, 0, output, "o_remain_play_coin", "o_passed_sec");
-            if (gems ? account.gem_stone < use : account.stamina < use)
+            if ((gems ? account.gem_stone < use : account.stamina < use) || cost > account.money)
             {
-                Set(output, "o_result", gems ? StartGemShortage : StartStaminaShortage);
+                Set(output, "o_result", cost > account.money ? StartGoldShortage : gems ? StartGemShortage : StartStaminaShortage);
                 return;
             }
+            account.money -= (uint)cost;
             if (gems) account.gem_stone -= (uint)use;
             else Stamina(account, -use, output, "o_remain_play_coin", "o_passed_sec");
-            Console.WriteLine("[Battle] " + method + ": stage " + Number(input, "i_mission_index") + ", " + use + (gems ? " gems" : " stamina") + " spent, stamina " + account.stamina + ", gems " + account.gem_stone);
+            Console.WriteLine("[Battle] " + method + ": stage " + Number(input, "i_mission_index") + ", " + use + (gems ? " gems" : " stamina") + " spent, stamina " + account.stamina + ", gems " + account.gem_stone + ", buffs " + cost + " gold");
         }
         if (method.Contains("ROUND_START"))
         {
@@ -283,6 +286,7 @@ static partial class Replies
             }
             Set(output, "o_money", account.money);
             Set(output, "o_user_exp", account.user_exp);
+            if (method == "P_GAME_ROUND_END") Stamina(account, 0, output, "o_cur_play_coin", "o_passed_sec");
             ExtensionPoints(account, output, "o_cur_");
             Set(output, "o_user_level", account.user_level);
         }
