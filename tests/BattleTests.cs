@@ -95,6 +95,11 @@ public class BattleTests
 		Assert.Equal(Candidate_RewardItem.eRewardType.Gold, reward.type);
 		Assert.InRange(reward.value, (int)drop.QuantityMin, (int)drop.QuantityMax - 1);
 		Assert.True(Player_Info.instance.Gold > goldBefore);
+		// A re-roll for gems (the reward panel's ReDice): 5 gems taken, another card's gold paid.
+		uint gems = Player_Info.instance.Gem, gold = Player_Info.instance.Gold;
+		LobbyTests.Run(PanelRoot.Get<UIPanel_Level_Reward>().Coroutine_RequestRoundReward());
+		Assert.Equal(gems - 5, Player_Info.instance.Gem);
+		Assert.Equal(gold + (uint)Reward_Info.instance.RewardItemList.Values.Single().value, Player_Info.instance.Gold);
 		// The play board read again keeps the stamina taken (the seconds since, not a day).
 		LobbyTests.Run(Player_Info.instance.Coroutine_ReadGamePlayBoard());
 		Assert.Equal(left, stamina.Current);

@@ -84,6 +84,7 @@ static partial class Replies
                 Set(output, "reward_index", card[0]);
                 Set(output, "o_db.o_cur_money", account.money);
                 Set(output, "o_db.o_cur_gemstone", account.gem_stone);
+                Console.WriteLine("[Battle] reward re-roll: game " + account.reward_game + ", card " + card[0] + ", gold " + card[1] + ", gems left " + account.gem_stone + ", money " + account.money);
                 done = true;
                 break;
             case "P_TUTORIAL_ROUND_START_LOG":
