@@ -131,7 +131,7 @@ public static partial class Scenes
 		}
 		if (prefab.name == "LevelRewardPanel")
 		{
-			// The round reward's three cards (the reward and the two others, UIPanel_Level_Reward's left, centre and right), each a panel that fades, slides in and turns over, picked by a tap.
+			// The round reward's three cards (the reward, the two others), each a panel that fades, slides in and turns over, picked by a tap.
 			UIPanel_Level_Reward reward = prefab.GetComponent<UIPanel_Level_Reward>();
 			for (int i = 0; i < 3; ++i)
 			{

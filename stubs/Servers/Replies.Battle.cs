@@ -1,7 +1,7 @@
 // Stand-in for the game server's single-player modes beyond a normal stage: the infinite wave (the user's level on
 // start, honor and the wave rank point on end, the rank record), the HP potion, revival and reward re-roll for gems, the
-// battle tutorial's round logs. Each round's end (cleared, auto battle and auto skill counts) and the history's event keys are logged as the
-// server records them. The rounds' common parts (game number, money, exp, reward) are Replies.cs's.
+// battle tutorial's round logs. Each round's end (cleared, auto battle and auto skill counts) and the history's event
+// keys are logged as the server records them. The rounds' common parts (game number, money, exp, reward) are Replies.cs's.
 using System;
 using System.Linq;
 using System.Xml;
