@@ -8,12 +8,12 @@ using Xunit;
 public class PatchTests
 {
 	/// <summary>The Patch scene on a fresh device (an empty data folder), with the stand-in servers.</summary>
-	static Patcher StartPatch(string statusCode)
+	static Patcher StartPatch(string statusCode, string device = "patchtests")
 	{
 		string root = Program.FindRoot();
 		StandInServers.Start(root);
 		StandInServers.StatusCode = statusCode;
-		string data = Path.Combine(Path.GetTempPath(), "patchtests");
+		string data = Path.Combine(Path.GetTempPath(), device);
 		if (Directory.Exists(data)) Directory.Delete(data, true);
 		Restart.Program(root, data);
 		EngineHost.LoadFirstScene("Patch");
@@ -73,6 +73,27 @@ public class PatchTests
 			Assert.Equal("Hero01", Player_Info.instance.NicName);
 			Assert.True(TableLoading.isTableLoaded);
 			Assert.False(patcher.panelNickName.activeInHierarchy);
+
+			// A second device (a fresh data folder) asks for the same name: refused as taken, the panel stays; another goes through.
+			patcher = StartPatch("0", "patchtests2");
+			WaitFor("panelLogin");
+			Commands.Execute("click Checkbox_Terms");
+			Commands.Execute("click btn_GuestLogin");
+			Wait(0.5f);
+			Commands.Execute("click Yes");
+			WaitFor("panelNickName");
+			Wait(0.5f);
+			Commands.Execute("type input_NicName Hero01");
+			Commands.Execute("click Button_OK");
+			nickName = patcher.panelNickName.GetComponent<UIPanel_InputNicName>();
+			RunUntil(() => nickName.Label_duplication.text.Length > 0, 10f);
+			Assert.Equal(LocaleString.Find("System.Patch.InputNicNameDuplication"), nickName.Label_duplication.text);
+			Assert.True(patcher.panelNickName.activeInHierarchy);
+			Wait(1f);
+			Commands.Execute("type input_NicName Hero02");
+			Commands.Execute("click Button_OK");
+			WaitFor("btn_Start");
+			Assert.Equal("Hero02", Player_Info.instance.NicName);
 		}
 		finally { StandInServers.StatusCode = "0"; }
 	}
