@@ -31,6 +31,7 @@ public static class Program
 		if (Array.IndexOf(args, "--tutorial") >= 0)
 			StandInServers.NewAccountTutorial = true;
 		string root = FindRoot();
+		StandInServers.AccountsFile = Path.Combine(data ?? Path.Combine(root, Path.Combine("run", "Data")), "standin-accounts.bin");
 		if (Array.IndexOf(args, "--no-servers") < 0)
 			StandInServers.Start(root);
 		Setup(root, data);

@@ -7,6 +7,7 @@ using System.Linq;
 static partial class Replies
 {
     /// <summary>One attack on a user's arena party: who attacked, whether the party lost (1) or held (0).</summary>
+    [Serializable]
     class ArenaRecord
     {
         public long seq, attacker;
@@ -17,6 +18,7 @@ static partial class Replies
     }
 
     /// <summary>One arena's standing (the hero arena, the monster arena).</summary>
+    [Serializable]
     class ArenaState
     {
         public long round, target;
@@ -32,10 +34,14 @@ static partial class Replies
         public string victory_message = string.Empty;
         public long revenge_seq;
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
+        public readonly ArenaState pvp = new ArenaState();   // the real-time arena: its coins, this week's wins and defeats
+        public int pvp_week, pvp_draw, pvp_total_win, pvp_total_lose, pvp_total_draw;
+        public long pvp_game;
     }
 
-    // Player_Info.2.cs: the arena and monster arena coins, 10 at most, one back every 30 minutes; 5 gems play without one.
-    const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5;
+    // Player_Info.2.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
+    // (UIPanel_BattleArenaNet.PRICE_GEM). A real-time win pays the honor of an arena win's base (RankingManager.GetTakeHonorPoint).
+    const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5, PvpWinHonor = 30;
     static long lastArenaNo, lastRecordSeq;
 
     static partial void Arena(string method, object output, object input, Account account, ref bool done)
@@ -57,6 +63,7 @@ static partial class Replies
                 Set(user, "arena_victory_msg", account.victory_message);
                 Set(user, "minor_arena_win_count", account.monster.win);
                 Set(user, "minor_arena_defeat_count", account.monster.defeat);
+                PvpCounts(account, user, "pvp_");
                 return;
             case "P_ARENA_ROUND_C":
             case "P_MINOR_ARENA_ROUND_C":
@@ -81,6 +88,49 @@ static partial class Replies
                 Set(output, "o_win_cnt_accprev", state.win_acc_prev);
                 Set(output, "o_cur_gemstone", account.gem_stone);
                 return;
+            case "P_ARENA_PVP_ROUND_START":
+                // As a round of the arenas above: a coin, or 5 gems when asked and there is none left.
+                passed = Charge(account.pvp);
+                if (account.pvp.coins > 0)
+                {
+                    if (account.pvp.coins-- == CoinMax) account.pvp.coin_time = DateTime.Now;
+                }
+                else if (Number(input, "use_gemstone") == 1 && account.gem_stone >= CoinGems)
+                    account.gem_stone -= CoinGems;
+                else
+                {
+                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
+                    return;
+                }
+                account.pvp_game = account.last_game_no = NextNo(ref lastGameNo);
+                Set(output, "o_game_no", account.pvp_game);
+                Set(output, "o_remain_play_coin", account.pvp.coins);
+                Set(output, "o_passed_sec", account.pvp.coins == CoinMax ? 0 : passed);
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                PvpCounts(account, output, "o_");
+                return;
+            case "P_ARENA_PVP_ROUND_START_U":
+                return;
+            case "P_ARENA_PVP_ROUND_END":
+                // The started round's result (1 win, 2 defeat, 3 draw: LevelArenaNetReceiver_Swift), counted once; a win pays honor.
+                PvpCounts(account, null, null);
+                if (Number(input, "i_game_no") == account.pvp_game && account.pvp_game != 0)
+                {
+                    account.pvp_game = 0;
+                    switch (Number(input, "i_win_flag"))
+                    {
+                        case 1: account.pvp.win++; account.pvp_total_win++; account.honor_point += PvpWinHonor; break;
+                        case 2: account.pvp.defeat++; account.pvp_total_lose++; break;
+                        case 3: account.pvp_draw++; account.pvp_total_draw++; break;
+                    }
+                }
+                PvpCounts(account, output, "o_");
+                Set(output, "o_cur_honor_point", account.honor_point);
+                return;
+            case "P_ARENA_PVP_RECORD_RESET_U":
+                PvpCounts(account, output, "o_");
+                Set(output, "o_pvp_week", account.pvp_week);
+                return;
             case "P_ARENA_BATTLE_USER_R":
             case "P_MINOR_ARENA_BATTLE_USER_R":
                 Set(output, "o_cur_money", account.money);
@@ -103,6 +153,8 @@ static partial class Replies
                 Set(output, "o_target_win_cnt", theirs.win);
                 Set(output, "o_target_defeat_cnt", theirs.defeat);
                 Set(output, "o_target_victory_message", target.victory_message);
+                // Another search is open until the round starts (the ready panels' reroll takes 2 and above).
+                Set(output, "o_arena_start_flag", 2);
                 PartyOf(target, output, minor ? "char_info_list" : "character_info_list");
                 return;
             case "P_ARENA_ROUND_START_U":
@@ -238,6 +290,24 @@ static partial class Replies
             Set(info, "char_level", target.heroes[slot[0]][2]);
             Set(info, "slot_no", slot[2]);
         }
+    }
+
+    /// <summary>The real-time arena's week (its wins, defeats and draws start again each week) and counts, as the reply's names
+    /// prefix + "win_cnt" (..., "total_draw_cnt"); a null target only turns the week.</summary>
+    static void PvpCounts(Account account, object target, string prefix)
+    {
+        int week = System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(DateTime.Now, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+        if (account.pvp_week != week)
+        {
+            account.pvp_week = week;
+            account.pvp.win = account.pvp.defeat = account.pvp_draw = 0;
+        }
+        if (target == null) return;
+        Set(target, prefix + "week", week);
+        Set(target, prefix + "cur_week", week);
+        int[] counts = { account.pvp.win, account.pvp.defeat, account.pvp_draw, account.pvp_total_win, account.pvp_total_lose, account.pvp_total_draw };
+        string[] names = { "win", "lose", "draw", "total_win", "total_lose", "total_draw" };
+        for (int i = 0; i < names.Length; i++) Set(target, prefix + names[i] + "_cnt", counts[i]);
     }
 
     static long NextNo(ref long counter)

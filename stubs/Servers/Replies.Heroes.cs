@@ -196,6 +196,22 @@ static partial class Replies
             Enchant(account, hero[0])[0] = FullEnchant;
         }
         account.soul_stamp += StartCrushStamps;
+        InBook(account, account.heroes.Select(h => (int)h[1]).Distinct().ToList());
+    }
+
+    /// <summary>The book: bit i (least significant first in each byte) is Table_Hero_Illust's record i; the heroes' records are set.</summary>
+    static void InBook(Account account, ICollection<int> indexes)
+    {
+        var bits = new System.Collections.BitArray(string.IsNullOrEmpty(account.character_illust) ? new byte[0] : Convert.FromBase64String(account.character_illust));
+        foreach (XmlElement illust in heroTables["Table_Hero_Illust"].Where(r => indexes.Contains(int.Parse(r.GetAttribute("HeroIndex")))))
+        {
+            int bit = int.Parse(illust.GetAttribute("Index"));
+            if (bits.Length <= bit) bits.Length = (bit / 8 + 1) * 8;
+            bits[bit] = true;
+        }
+        var bytes = new byte[(bits.Length + 7) / 8];
+        bits.CopyTo(bytes, 0);
+        account.character_illust = Convert.ToBase64String(bytes);
     }
 
     static partial void HeroLogin(object user, Account account);
@@ -425,19 +441,9 @@ static partial class Replies
 
             case "P_CHARACTER_ILLUST_CHECK_U":
             {
-                // The book: bit i (least significant first in each byte) is Table_Hero_Illust's record i; an owned hero's records are set.
-                var bits = new System.Collections.BitArray(string.IsNullOrEmpty(account.character_illust) ? new byte[0] : Convert.FromBase64String(account.character_illust));
                 var indexes = ((int[])Get(input, "char_index_list") ?? new int[0]).ToList();
                 if (indexes.Any(i => !account.heroes.Any(h => h[1] == i))) return NotFound;
-                foreach (XmlElement illust in heroTables["Table_Hero_Illust"].Where(r => indexes.Contains(int.Parse(r.GetAttribute("HeroIndex")))))
-                {
-                    int bit = int.Parse(illust.GetAttribute("Index"));
-                    if (bits.Length <= bit) bits.Length = (bit / 8 + 1) * 8;
-                    bits[bit] = true;
-                }
-                var bytes = new byte[(bits.Length + 7) / 8];
-                bits.CopyTo(bytes, 0);
-                account.character_illust = Convert.ToBase64String(bytes);
+                InBook(account, indexes);
                 Set(output, "o_char_illust_new", account.character_illust);
                 return 0;
             }

@@ -4,11 +4,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Xml;
 
 static partial class Replies
 {
+    [Serializable]
     partial class Account
     {
         public long user_no;
@@ -30,8 +32,8 @@ static partial class Replies
 
     /// <summary>
     /// A new account's heroes are the grade-1 player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
-    /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" and "SkipTutorial" (the battle tutorial
-    /// played, the lobby's tutorial steps skipped) when Table_EventKey names them.
+    /// party (group 1: leader, party 1, party 2); its history holds "BattleTutorial" (the battle tutorial played) and the keys
+    /// that the client's own skip of the lobby's tutorial saves, where Table_EventKey names them.
     /// </summary>
     internal static void LoadStarters(string root)
     {
@@ -49,8 +51,12 @@ static partial class Replies
         eventKeys.Clear();
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
             eventKeys[int.Parse(key.GetAttribute("Index"))] = key.GetAttribute("EventKey");
+        // UIPanel_TutorialDialog.exitTutorial: the keys that the step table checks, CloseStrengthenResult and EndTutorial.
+        var skipped = new HashSet<string> { "BattleTutorial", "CloseStrengthenResult", "EndTutorial" };
+        foreach (XmlElement step in Records(Path.Combine(tables, "Table_TutorialStep.xml")))
+            skipped.UnionWith(new[] { step.GetAttribute("CheckTrue"), step.GetAttribute("CheckFalse") });
         foreach (XmlElement key in Records(Path.Combine(tables, "Table_EventKey.xml")))
-            if (key.GetAttribute("EventKey") == "BattleTutorial" || key.GetAttribute("EventKey") == "SkipTutorial")
+            if (skipped.Contains(key.GetAttribute("EventKey")))
             {
                 // EventManager.LoadFrom: bit i (bit i%8 of byte i/8) is the Table_EventKey record of index i.
                 int bit = int.Parse(key.GetAttribute("Index"));
@@ -94,8 +100,38 @@ static partial class Replies
             if (!done) Dungeons(method, output, input, account, ref done);
             if (!done) Raids(method, output, input, account, ref done);
             if (!done) Fill(method, output, input, account);
+            SaveAccounts();
         }
         return output;
+    }
+
+    /// <summary>The file that keeps the accounts (every field) and the numbers given so far across runs; none: in memory only.</summary>
+    static string accountsFile;
+
+    internal static void LoadAccounts(string file)
+    {
+        accountsFile = file;
+        if (file == null || !File.Exists(file)) return;
+        try
+        {
+            object[] saved;
+            using (var stream = File.OpenRead(file)) saved = (object[])new BinaryFormatter().Deserialize(stream);
+            lock (bySession)
+            {
+                foreach (var pair in (Dictionary<string, Account>)saved[0]) byPlatformId[pair.Key] = pair.Value;
+                lastUserNo = (long)saved[1]; lastCharNo = (long)saved[2]; lastGameNo = (long)saved[3]; lastArenaNo = (long)saved[4]; lastRecordSeq = (long)saved[5];
+            }
+            Console.WriteLine("[servers] " + byPlatformId.Count + " accounts from " + file);
+        }
+        catch (Exception e) { Console.Error.WriteLine("[servers] accounts not read from " + file + ": " + e.Message); }
+    }
+
+    static void SaveAccounts()
+    {
+        if (accountsFile == null) return;
+        var bytes = new MemoryStream();
+        new BinaryFormatter().Serialize(bytes, new object[] { byPlatformId, lastUserNo, lastCharNo, lastGameNo, lastArenaNo, lastRecordSeq });
+        File.WriteAllBytes(accountsFile, bytes.ToArray());
     }
 
     // The replies of each part of the game, in Replies.<part>.cs; done is set when the part answered the call.

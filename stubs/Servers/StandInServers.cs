@@ -22,6 +22,8 @@ public static class StandInServers
     /// <summary>Whether a new account has yet to play the tutorials (an empty history: the game enters stage 100000 after the
     /// intro movie, then the lobby's tutorial step); false unless the Player's --tutorial is given: new accounts start in the lobby.</summary>
     public static bool NewAccountTutorial;
+    /// <summary>The file that keeps the accounts across runs (the Player's data folder); none unless set: in memory only.</summary>
+    public static string AccountsFile;
     /// <summary>The CDN's address (cdn_url), where the banners' images are.</summary>
     internal static string CdnUrl { get; private set; }
 
@@ -40,6 +42,7 @@ public static class StandInServers
         Replies.LoadStarters(root);
         Replies.LoadShop(root);
         Replies.LoadSocial(root);
+        Replies.LoadAccounts(AccountsFile);
 
         Listen(new Uri(cdnUrl), ServeHttp);
         Listen(new Uri(serviceUrl), Soap.Serve);
