@@ -322,6 +322,8 @@ public class ArenaTests
 			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(2));
 		Assert.Equal(defender, arena.EnemyUserInfo.o_target_user_no);
 		Assert.Equal(3, arena.EnemyUserInfo.character_info_list.Length);
+		// The ready panel's reroll (OnClick_ReserchEnemy) is open.
+		Assert.True(arena.EnemyUserInfo.o_arena_start_flag >= 2);
 		Call(arena.Coroutine_P_ARENA_ROUND_START_U());
 		Call(arena.Coroutine_P_ARENA_ROUND_END_U(true, 24, 10, 60));
 		Assert.Equal(24, (int)Player_Info.instance.Arena_rank_point);
@@ -334,6 +336,18 @@ public class ArenaTests
 		Call(arena.Coroutine_P_ARENA_ROUND_END_U(true, 24, 10, 60));
 		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
 		Assert.Equal(24, (int)Player_Info.instance.Arena_rank_point);
+
+		// A real-time round (its start takes a coin) that ends in a draw keeps the honor and counts the draw.
+		int honor = Player_Info.instance.Honor_point;
+		ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNet;
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START());
+		Assert.Equal(9, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Pvp).Current);
+		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(3, 180));
+		Assert.Equal(0, StartLevel_Info.getHonorPoint);
+		Assert.Equal(honor, (int)Player_Info.instance.Honor_point);
+		Assert.Equal(1, (int)Player_Info.instance.Pvp_draw_cnt);
+		Assert.Equal(1, (int)Player_Info.instance.Pvp_total_draw_cnt);
+		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
 
 		SignIn("arena-defender-" + tag);
 		arena.Initialize();
