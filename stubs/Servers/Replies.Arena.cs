@@ -65,6 +65,12 @@ static partial class Replies
                 Set(user, "minor_arena_defeat_count", account.monster.defeat);
                 PvpCounts(account, user, "pvp_");
                 return;
+            case "P_GAME_RECORD_RANK_RESET_U":
+                // The rank points that the client takes at sign-in (the weeks are not reset here: no previous week's points).
+                Set(output, "o_arena_rank_point", account.arena.rank_point);
+                Set(output, "o_minor_arena_rank_point", account.monster.rank_point);
+                Set(output, "o_wave_rank_point", account.wave_rank_point);
+                return;
             case "P_ARENA_ROUND_C":
             case "P_MINOR_ARENA_ROUND_C":
                 // A round takes a coin, or 5 gems when asked and there is none left.
