@@ -50,6 +50,21 @@ static partial class Replies
         bool minor = method.StartsWith("P_MINOR_ARENA_");
         ArenaState state = minor ? account.monster : account.arena;
         done = true;
+        if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
+        {
+            // The arenas' coins as kept here (Player_Info.2.cs: A the arena, B the monster arena, V the real-time arena).
+            Fill(method, output, input, account);
+            foreach (object board in (Array)Get(output, "p_boards"))
+            {
+                int arena = "ABV".IndexOf(Get(board, "game_type") as string ?? "-");
+                if (arena < 0) continue;
+                ArenaState coins = new[] { account.arena, account.monster, account.pvp }[arena];
+                long since = Charge(coins);
+                Set(board, "p_coin", coins.coins);
+                Set(board, "passed_sec", coins.coins == CoinMax ? 0 : since);
+            }
+            return;
+        }
         switch (method)
         {
             case "P_MEMBER_LOGIN":
