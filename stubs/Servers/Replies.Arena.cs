@@ -17,7 +17,7 @@ static partial class Replies
         public DateTime time = DateTime.Now;
     }
 
-    /// <summary>One arena's standing (the hero arena, the monster arena).</summary>
+    /// <summary>One arena's standing (the hero arena, the monster arena, the real-time arena).</summary>
     [Serializable]
     class ArenaState
     {
@@ -34,9 +34,8 @@ static partial class Replies
         public string victory_message = string.Empty;
         public long revenge_seq;
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
-        public readonly ArenaState pvp = new ArenaState();   // the real-time arena: its coins, this week's wins and defeats
+        public readonly ArenaState pvp = new ArenaState();   // its wins and defeats are this week's
         public int pvp_week, pvp_draw, pvp_total_win, pvp_total_lose, pvp_total_draw;
-        public long pvp_game;
     }
 
     // Player_Info.2.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
@@ -48,7 +47,7 @@ static partial class Replies
     {
         if (account == null) return;
         bool minor = method.StartsWith("P_MINOR_ARENA_");
-        ArenaState state = minor ? account.monster : account.arena;
+        ArenaState state = minor ? account.monster : method.StartsWith("P_ARENA_PVP_") ? account.pvp : account.arena;
         done = true;
         if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
         {
@@ -88,7 +87,8 @@ static partial class Replies
                 return;
             case "P_ARENA_ROUND_C":
             case "P_MINOR_ARENA_ROUND_C":
-                // A round takes a coin, or 5 gems when asked and there is none left.
+            case "P_ARENA_PVP_ROUND_START":
+                // A round takes a coin, or 5 gems when asked and there is none left; a real-time round is a game of its own.
                 long passed = Charge(state);
                 if (state.coins > 0)
                 {
@@ -108,40 +108,23 @@ static partial class Replies
                 Set(output, "o_win_cnt_acc", state.win_acc);
                 Set(output, "o_win_cnt_accprev", state.win_acc_prev);
                 Set(output, "o_cur_gemstone", account.gem_stone);
-                return;
-            case "P_ARENA_PVP_ROUND_START":
-                // As a round of the arenas above: a coin, or 5 gems when asked and there is none left.
-                passed = Charge(account.pvp);
-                if (account.pvp.coins > 0)
-                {
-                    if (account.pvp.coins-- == CoinMax) account.pvp.coin_time = DateTime.Now;
-                }
-                else if (Number(input, "use_gemstone") == 1 && account.gem_stone >= CoinGems)
-                    account.gem_stone -= CoinGems;
-                else
-                {
-                    Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
-                    return;
-                }
-                account.pvp_game = account.last_game_no = NextNo(ref lastGameNo);
-                Set(output, "o_game_no", account.pvp_game);
-                Set(output, "o_remain_play_coin", account.pvp.coins);
-                Set(output, "o_passed_sec", account.pvp.coins == CoinMax ? 0 : passed);
-                Set(output, "o_cur_gemstone", account.gem_stone);
+                if (state != account.pvp) return;
+                account.last_game_no = NextNo(ref lastGameNo);
+                Set(output, "o_game_no", account.last_game_no);
                 PvpCounts(account, output, "o_");
                 return;
             case "P_ARENA_PVP_ROUND_START_U":
-                return;
+                return;   // the round keeps the game of its start (the generic answer would give it another)
             case "P_ARENA_PVP_ROUND_END":
                 // The started round's result (1 win, 2 defeat, 3 draw: LevelArenaNetReceiver_Swift), counted once; a win pays honor.
                 PvpCounts(account, null, null);
-                if (Number(input, "i_game_no") == account.pvp_game && account.pvp_game != 0)
+                if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
                 {
-                    account.pvp_game = 0;
+                    account.last_game_no = 0;
                     switch (Number(input, "i_win_flag"))
                     {
-                        case 1: account.pvp.win++; account.pvp_total_win++; account.honor_point += PvpWinHonor; break;
-                        case 2: account.pvp.defeat++; account.pvp_total_lose++; break;
+                        case 1: state.win++; account.pvp_total_win++; account.honor_point += PvpWinHonor; break;
+                        case 2: state.defeat++; account.pvp_total_lose++; break;
                         case 3: account.pvp_draw++; account.pvp_total_draw++; break;
                     }
                 }
