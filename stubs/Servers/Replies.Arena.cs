@@ -78,6 +78,7 @@ static partial class Replies
                 Set(user, "minor_arena_win_count", account.monster.win);
                 Set(user, "minor_arena_defeat_count", account.monster.defeat);
                 PvpCounts(account, user, "pvp_");
+                Set(user, "friendship_point", Of(account.user_no).friendship);   // the social side's (Replies.Social.cs)
                 return;
             case "P_GAME_RECORD_RANK_RESET_U":
                 // The rank points that the client takes at sign-in (the weeks are not reset here: no previous week's points).

@@ -6,12 +6,14 @@ using System.Xml;
 
 static partial class Replies
 {
+    [Serializable]
     class Mail
     {
         public long no, from;
         public string item, title = string.Empty, message = string.Empty;
     }
 
+    [Serializable]
     class Person
     {
         public int clan, grade, friendship, help_count, play_coin;
@@ -27,6 +29,7 @@ static partial class Replies
         public readonly HashSet<string> coupons = new HashSet<string>();
     }
 
+    [Serializable]
     class Guild
     {
         public int no, grade = 1, icon, back, need_accept, block_all, level_lower, attend_cnt;

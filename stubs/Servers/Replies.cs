@@ -105,7 +105,8 @@ static partial class Replies
         return output;
     }
 
-    /// <summary>The file that keeps the accounts (every field) and the numbers given so far across runs; none: in memory only.</summary>
+    /// <summary>The file that keeps the accounts (every field), their social side (Replies.Social.cs) and the numbers given so far
+    /// across runs; none: in memory only.</summary>
     static string accountsFile;
 
     internal static void LoadAccounts(string file)
@@ -119,7 +120,11 @@ static partial class Replies
             lock (bySession)
             {
                 foreach (var pair in (Dictionary<string, Account>)saved[0]) byPlatformId[pair.Key] = pair.Value;
-                lastUserNo = (long)saved[1]; lastCharNo = (long)saved[2]; lastGameNo = (long)saved[3]; lastArenaNo = (long)saved[4]; lastRecordSeq = (long)saved[5];
+                foreach (var pair in (Dictionary<long, Person>)saved[1]) socials[pair.Key] = pair.Value;
+                clans.AddRange((List<Guild>)saved[2]);
+                foreach (var pair in (Dictionary<string, Dictionary<long, string[]>>)saved[3]) scores[pair.Key] = pair.Value;
+                var n = (long[])saved[4];
+                lastUserNo = n[0]; lastCharNo = n[1]; lastGameNo = n[2]; lastArenaNo = n[3]; lastRecordSeq = n[4]; lastMailNo = n[5]; lastClanNo = (int)n[6];
             }
             Console.WriteLine("[servers] " + byPlatformId.Count + " accounts from " + file);
         }
@@ -130,7 +135,7 @@ static partial class Replies
     {
         if (accountsFile == null) return;
         var bytes = new MemoryStream();
-        new BinaryFormatter().Serialize(bytes, new object[] { byPlatformId, lastUserNo, lastCharNo, lastGameNo, lastArenaNo, lastRecordSeq });
+        new BinaryFormatter().Serialize(bytes, new object[] { byPlatformId, socials, clans, scores, new[] { lastUserNo, lastCharNo, lastGameNo, lastArenaNo, lastRecordSeq, lastMailNo, lastClanNo } });
         File.WriteAllBytes(accountsFile, bytes.ToArray());
     }
 
