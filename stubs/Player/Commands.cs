@@ -88,6 +88,9 @@ public static class Commands
 				GameObject target = Find(arg);
 				if (target == null)
 					Console.WriteLine("[Player] no active object " + arg);
+				// A switched-off collider (a disabled UIButton) takes no tap.
+				else if (target.GetComponents<Collider>().Any(c => !c.enabled))
+					Console.WriteLine("[Player] disabled " + arg);
 				else
 				{
 					// A tap as UICamera sends it: pressed, released, clicked.

@@ -70,6 +70,19 @@ public static partial class Scenes
 		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
 		if (heroPopup != null)
 			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
+		// So are the evolution's button (disabled until a material is picked) and a finality step's Execute and Change (shown by the step).
+		UIPanel_Evolution heroEvolution = component as UIPanel_Evolution;
+		if (heroEvolution != null)
+			HandlerOn(heroEvolution.gameObject, "Evolution", heroEvolution.Button_Evolution.gameObject);
+		UIItem_EssenceStempInfo step = component as UIItem_EssenceStempInfo;
+		if (step != null)
+		{
+			HandlerOn(step.gameObject, "Execute", step.Button_Execute);
+			HandlerOn(step.gameObject, "Change", step.Button_Change);
+		}
+		// The hero book's close button (handler OnCloseBook).
+		if (component is UIPanel_HeroBook && component.transform.Find("Close") == null)
+			Button(component.gameObject, "Close", component.gameObject, "OnCloseBook");
 		// The book quest's view: its claim button's label, and a hero icon with its portrait and back (dimmed while not in the book).
 		UIPanel_IllustView illust = component as UIPanel_IllustView;
 		if (illust != null && illust.Button_Get.transform.Find("Label") == null)
@@ -120,6 +133,7 @@ public static partial class Scenes
 		UIButtonMessage moved = button.AddComponent<UIButtonMessage>();
 		moved.target = message.target;
 		moved.functionName = message.functionName;
+		moved.trigger = message.trigger;
 		if (button.GetComponents<Collider>().Length == 0) button.AddComponent<BoxCollider>();
 		Object.DestroyImmediate(made.gameObject);
 	}

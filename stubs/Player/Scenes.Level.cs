@@ -35,6 +35,8 @@ public static partial class Scenes
 		state.mainPanel = main.AddComponent<UIPanel_Level_Main>();
 		Wire(state);
 		Wire(state.mainPanel);
+		// The play time label blinks by its alpha tween in the last seconds of a timed battle.
+		state.mainPanel.levelNoticePanel.playTimeLabel.gameObject.AddComponent<TweenAlpha>();
 		// The party panel's buttons: two party heroes, the friend and a supporter.
 		state.mainPanel.playerPanel.heroButtons = new UIButton_Level_Hero[4];
 		Wire(state.mainPanel.playerPanel);

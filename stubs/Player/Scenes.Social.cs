@@ -31,6 +31,10 @@ public static partial class Scenes
 		UIPanel_BottomMenu_Visit visit = component as UIPanel_BottomMenu_Visit;
 		if (visit != null && visit.button_positions.Length == 0)
 			visit.button_positions = Enumerable.Range(0, 3).Select(i => Child(visit.gameObject, "button_position" + i, true).transform).ToArray();
+		// Its close button is its field button_Exit: a Button_Close of its own, kept in the lobby with the hidden menu, took the taps meant for
+		// the Button_Close of a panel opened over the lobby (the quest panel's).
+		if (visit != null)
+			HandlerOn(visit.gameObject, "Button_Close", visit.button_Exit);
 		// The community panel's tabs are one group; its platform friend list, friend list and request tabs carry their grids.
 		UIPanel_Community community = component as UIPanel_Community;
 		if (community != null)
@@ -89,6 +93,10 @@ public static partial class Scenes
 				m_Icon = Child(button, "m_Icon", true).AddComponent<UISprite>(),
 				m_Lv = Child(button, "m_Lv", true).AddComponent<UILabel>(),
 			}).ToArray());
+		// The guild buff description has a tail for each of the four buff slots.
+		UIPanel_GuildSkill_Desc buffDesc = component as UIPanel_GuildSkill_Desc;
+		if (buffDesc != null && buffDesc.tail_BuffList.Count == 0)
+			buffDesc.tail_BuffList.AddRange(Enumerable.Range(0, 4).Select(i => Child(buffDesc.gameObject, "Tail" + i, false)));
 		// The invite list's reward buttons are its Button_Reward1..4 (OnClick_Button_RewardN), one an invite count (10, 20, 30, 40).
 		UIGrid_Kakao_InviteList invites = component as UIGrid_Kakao_InviteList;
 		if (invites != null && invites.Button_GetReward.Length == 0)

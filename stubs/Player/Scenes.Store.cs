@@ -1,5 +1,7 @@
-// The host's part: the store and notice screens' prefab parts that no field name tells.
+// The host's part: the store, notice, settings and quest screens' prefab parts that no field name tells.
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static partial class Scenes
@@ -16,6 +18,50 @@ public static partial class Scenes
 			notice.checkbox_today.gameObject.AddComponent<BoxCollider>();
 			notice.checkbox_today.startsChecked = false;
 		}
+		// The top menu's buff icons are its buttons Buff_1..14 (OnClick_Buff_N), each with its sprite; its description has a tail for each.
+		UIPanel_TopMenu top = component as UIPanel_TopMenu;
+		if (top != null && top.buffList.Count == 0)
+			for (Transform buff; (buff = top.transform.Find("Buff_" + (top.buffList.Count + 1))) != null; )
+			{
+				Child(buff.gameObject, "Sprite", true).AddComponent<UISprite>();
+				top.buffList.Add(buff.gameObject);
+				top.panel_Buff_Desc.tail_BuffList.Add(Child(top.panel_Buff_Desc.gameObject, "Tail" + top.buffList.Count, false));
+			}
+		// The event hero panel's event tab is its field Radio_Event (handler OnClick_Radio_Radio_Event), in one group with Radio_SpecialEvent.
+		UIPanel_EventHero eventHero = component as UIPanel_EventHero;
+		Transform madeTab = eventHero == null ? null : eventHero.transform.Find("Radio_Radio/Radio_Radio_Event");
+		if (madeTab != null)
+		{
+			UICheckbox made = madeTab.GetComponent<UICheckbox>(), tab = eventHero.Radio_Event;
+			tab.eventReceiver = made.eventReceiver;
+			tab.functionName = made.functionName;
+			tab.startsChecked = false;
+			tab.radioButtonRoot = eventHero.Radio_SpecialEvent.radioButtonRoot;
+			tab.transform.parent = tab.radioButtonRoot;
+			tab.gameObject.AddComponent<BoxCollider>();
+			UnityEngine.Object.DestroyImmediate(madeTab.parent.gameObject);
+		}
+		// The settings' boxes: one group an option (its On/Off, High/Mid/Low or Near/Far boxes), none checked until Start checks the saved
+		// value; the panel hooks its handlers on them itself, so the toggles made for its handlers go.
+		UIPanel_Setting setting = component as UIPanel_Setting;
+		if (setting != null && setting.transform.Find("Check") != null)
+		{
+			foreach (string made in new[] { "Check", "KakaoPrifile", "PushAlarm" })
+				UnityEngine.Object.DestroyImmediate(setting.transform.Find(made).gameObject);
+			foreach (System.Reflection.FieldInfo field in typeof(UIPanel_Setting).GetFields().Where(f => f.FieldType == typeof(UICheckbox)))
+			{
+				UICheckbox box = (UICheckbox)field.GetValue(setting);
+				string option = Regex.Replace(field.Name, "(On|Off|High|Mid|Low|Near|Far)CheckBox$", "");
+				box.radioButtonRoot = setting.transform.Find(option) ?? Child(setting.gameObject, option, true).transform;
+				box.transform.parent = box.radioButtonRoot;
+				box.startsChecked = false;
+				box.gameObject.AddComponent<BoxCollider>();
+			}
+		}
+		// A quest row's claim is its field button_reward (disabled while the quest is not done), pressed.
+		UIQuestInfo quest = component as UIQuestInfo;
+		if (quest != null)
+			HandlerOn(quest.gameObject, "Button_Reward", quest.button_reward.gameObject);
 		// The help panel's grid: one item a guide (UIPanel_Help.eHelpType), each its own button (UIPanel_HelpItem.OnClick).
 		UIPanel_Help help = component as UIPanel_Help;
 		GameObject grid = help == null ? null : (GameObject)typeof(UIPanel_Help).GetField("m_Grid", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(help);

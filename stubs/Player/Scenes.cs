@@ -231,7 +231,8 @@ public static partial class Scenes
 				bool tab = toggled && (method.Name.StartsWith("OnCheck_") || method.Name.StartsWith("OnTab_") || method.Name.StartsWith("OnRadio_"));
 				// OnButton_X, On_Button_X: the buttons X, Button_X.
 				string prefix = new[] { "OnClick_", "OnCkick_", "OnBtnClick_", "OnButtonClick_", "OnButton_Click_", "OnButton_", "On_" }.FirstOrDefault(p => method.Name.StartsWith(p));
-				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1)
+				// A click sends its object and a toggle its state: no button for a parameter that neither can supply (an int, a hero).
+				if (!buttons || !(prefix != null || press || tab) || method.GetParameters().Length > 1 || (!toggled && method.GetParameters().Any(p => !p.ParameterType.IsAssignableFrom(typeof(GameObject)))))
 					continue;
 				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
@@ -278,11 +279,14 @@ public static partial class Scenes
 		if (icons != null && icons.Count == 0)
 			for (int i = 0; i < (component is UIGold_ShopItem ? 6 : 5); ++i)
 				icons.Add(Child(owner, "Icon" + i, false));
-		// The draw results' cards, one a hero or rune of an eleven-draw.
+		// The draw results' cards, one a hero or rune of an eleven-draw, each turned over by its rotation tween.
 		UIPanel_Rooting_Heroes_Popup cards = component as UIPanel_Rooting_Heroes_Popup;
 		if (cards != null && cards.m_GachaCardList.Count == 0)
 			for (int i = 0; i < 11; ++i)
+			{
 				cards.m_GachaCardList.Add((UIItem_GachaCard)Part(owner, "Card" + i, typeof(UIItem_GachaCard), buttons, depth));
+				cards.m_GachaCardList[i].gameObject.AddComponent<TweenRotation>();
+			}
 		ModesPrefabData(component);
 		PrefabData(component);
 		StorePrefabData(component);
