@@ -90,6 +90,10 @@ public class StoreTests
 		shortcuts.OnBtnClick_EventHero();
 		Assert.True(PanelRoot.Contains<UIPanel_EventHero>());
 		Assert.False(PanelRoot.Contains<UIPanel_Message_Confirm>());
+		// Shown, it opens on the event tab, which lists the event hero.
+		UIDraggablePanel2 list = PanelRoot.Get<UIPanel_EventHero>().DragPanel.GetComponent<UIDraggablePanel2>();
+		LobbyTests.RunUntil(() => list.InitComplete);
+		Assert.Equal(4, (int)list.GetItem(0).Target.GetComponent<UIItem_Book>().herobookInfo.index);
 
 		// An about button of Table_About_Info's row 1: its title and text.
 		UIButton_About about = new GameObject("About").AddComponent<UIButton_About>();
