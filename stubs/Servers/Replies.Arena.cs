@@ -51,8 +51,9 @@ static partial class Replies
         done = true;
         if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
         {
-            // The arenas' coins as kept here (Player_Info.2.cs: A the arena, B the monster arena, V the real-time arena).
-            Fill(method, output, input, account);
+            // The arenas' coins as kept here (Player_Info.2.cs: A the arena, B the monster arena, V the real-time arena), over the
+            // boards that Replies.Dungeons.cs fills (the others and Pikun's).
+            Dungeons(method, output, input, account, ref done);
             foreach (object board in (Array)Get(output, "p_boards"))
             {
                 int arena = "ABV".IndexOf(Get(board, "game_type") as string ?? "-");
