@@ -21,9 +21,6 @@ public static partial class Scenes
 		UIPanel_TeamSetting panel = prefab.GetComponent<UIPanel_TeamSetting>();
 		if (panel.m_PartySlotInfoList.Count > 0)
 			return;
-		// The dragged hero's image shows and hides by its own fade and scale tweens (its Awake has looked them up already).
-		Set(panel.DragSlot, "tweenalpha", panel.DragSlot.gameObject.AddComponent<TweenAlpha>());
-		Set(panel.DragSlot, "tweenscale", panel.DragSlot.gameObject.AddComponent<TweenScale>());
 		for (int i = 0; i < 8; ++i)
 		{
 			// Each slot item knows its ePartySlot (leader, party 1, 2, supporters 1-5).

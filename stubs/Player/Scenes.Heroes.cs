@@ -42,15 +42,6 @@ public static partial class Scenes
 		UIRune_Convert convert = component as UIRune_Convert;
 		if (convert != null)
 			convert.runeTarget.IsTagertRune = true;
-		// The team panel's party places: leader, party 1, party 2 (ePartySlot 0 to 2), each a hero slot and its arrow.
-		UIPanel_TeamSetting team = component as UIPanel_TeamSetting;
-		if (team != null && team.m_PartySlotInfoList.Count == 0)
-			for (int i = 0; i < 3; ++i)
-			{
-				UIItem_PartySlot slot = (UIItem_PartySlot)Part(team.gameObject, "PartySlot_" + i, typeof(UIItem_PartySlot), buttons, depth);
-				slot.slotIndex = i;
-				team.m_PartySlotInfoList.Add(new PartySlotInfo { partySlot = slot, allow = Blank(slot.gameObject, "allow") });
-			}
 		// A team deck row's three heroes and three types.
 		UIItem_TeamDeckEffect deck = component as UIItem_TeamDeckEffect;
 		if (deck != null && deck.teamDeckList.Count == 0)
