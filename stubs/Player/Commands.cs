@@ -9,6 +9,9 @@
 //   submit <name>        the Enter key in the named UIInput (sends its text to its receiver)
 //   wait <seconds>       holds the next commands for that long
 //   key <KeyCode>        a key pressed for one frame and released the next (Escape: the device's back key)
+//   tap <x> <y>          a touch at that screen point (pixels from the bottom left) held for 0.1 s, as the device gives it: the
+//                        mouse position and button, which UICamera raycasts and sends on (a battle's ground: the leader goes there)
+//   tap <name|path>[#N]  the same at the screen point where the main camera shows that object (a battle's enemy: the leader attacks it)
 //   quit                 Application.Quit
 using System;
 using System.Collections.Generic;
@@ -22,6 +25,7 @@ public static class Commands
 	static float s_holdUntil;
 	static string s_waitFor;
 	static KeyCode? s_release;
+	static float s_releaseAt;
 
 	/// <summary>Reads standard input on a background thread; lines are run on the main thread by Run.</summary>
 	public static void Listen()
@@ -44,7 +48,7 @@ public static class Commands
 	/// <summary>Runs the commands that are due; called once a frame.</summary>
 	public static void Run()
 	{
-		if (s_release != null)
+		if (s_release != null && Time.realtimeSinceStartup >= s_releaseAt)
 		{
 			Input.FeedKey(s_release.Value, false);
 			s_release = null;
@@ -130,12 +134,33 @@ public static class Commands
 				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
 				Input.FeedKey(key, true);
 				s_release = key;
+				s_releaseAt = 0;
+				break;
+			case "tap":
+				Vector3 screen;
+				float x, y;
+				if (parts.Length > 2 && float.TryParse(arg, out x) && float.TryParse(parts[2], out y))
+					screen = new Vector3(x, y);
+				else if (Find(arg) != null)
+					screen = Camera.main.WorldToScreenPoint(Find(arg).transform.position);
+				else
+				{
+					Console.WriteLine("[Player] no active object " + arg);
+					break;
+				}
+				// A touch as the device gives it: the mouse's position and button (UICamera raycasts it), released 0.1 s later.
+				Console.WriteLine("[Player] tap at " + (int)screen.x + " " + (int)screen.y);
+				Input.mousePosition = screen;
+				Input.FeedKey(KeyCode.Mouse0, true);
+				s_release = KeyCode.Mouse0;
+				s_releaseAt = Time.realtimeSinceStartup + 0.1f;
+				s_holdUntil = s_releaseAt + Program.FrameTime;
 				break;
 			case "quit":
 				Application.Quit();
 				break;
 			default:
-				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, key <KeyCode>, quit");
+				Console.WriteLine("[Player] commands: list, click <name>, type <name> <text>, show <name>, submit <name>, waitfor <name>, wait <seconds>, key <KeyCode>, tap <x> <y> | tap <name>, quit");
 				break;
 		}
 	}

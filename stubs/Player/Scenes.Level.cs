@@ -18,7 +18,13 @@ public static partial class Scenes
 		uiRoot.AddComponent<PanelRoot>();
 		GameObject anchor = Child(uiRoot, "Anchor_Center", true);
 		GameObject guiCamera = Child(uiRoot, "Camera", true);
-		guiCamera.AddComponent<Camera>();
+		// NGUI's camera: orthographic, one unit half the screen's height, from -10 to 10, seeing the NGUI layer.
+		Camera gui = guiCamera.AddComponent<Camera>();
+		gui.orthographic = true;
+		gui.orthographicSize = 1f;
+		gui.nearClipPlane = -10f;
+		gui.farClipPlane = 10f;
+		gui.cullingMask = 1 << LayerMask.NameToLayer("NGUI");
 		guiCamera.AddComponent<UICamera>();
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 
@@ -32,6 +38,10 @@ public static partial class Scenes
 		state.uiHudRoot = Child(anchor, "HUD", true);
 		GameObject main = Child(anchor, "UIPanel_Level_Main", false);
 		main.AddComponent<UIPanel>();
+		// The touch screen: the main panel's collider covers the screen behind the buttons, so a touch that no button takes goes
+		// to its OnPress (the level's input).
+		main.layer = LayerMask.NameToLayer("NGUI");
+		main.AddComponent<BoxCollider>().size = new Vector3(2f * Screen.width / Screen.height, 2f, 0f);
 		state.mainPanel = main.AddComponent<UIPanel_Level_Main>();
 		Wire(state);
 		Wire(state.mainPanel);
@@ -75,8 +85,10 @@ public static partial class Scenes
 		}
 		if (IsFigure(prefab.name))
 		{
-			// A hero's figure: its clips, the skills' with their hit ("activate") halfway through.
+			// A hero's figure: on the layer that a touch's raycast picks figures from; its clips, the skills' with their hit
+			// ("activate") halfway through.
 			prefab.GetComponent<Figure>();
+			prefab.layer = LayerMask.NameToLayer("Figure");
 			Animation animation = prefab.GetComponent<Animation>();
 			foreach (string name in new[] { "IDLE001", "IDLE002", "IDLE003", "MOVE001" })
 				animation.AddClip(new AnimationClip { name = name, length = 1f, wrapMode = WrapMode.Loop }, name);
@@ -187,6 +199,8 @@ public static partial class Scenes
 		CameraController controller = cameraObject.AddComponent<CameraController>();
 		for (int i = 0; i < 4; ++i)
 			controller.presetViewList.Add(new CameraController.View());
+		// The shake's object, whose position each step adds to the camera's: at rest at the origin, not under the camera.
+		controller.shakeObject = new GameObject(name + " Shake");
 		Wire(controller);
 		return controller;
 	}
@@ -200,6 +214,12 @@ public static partial class Scenes
 		GameObject root = new GameObject(name);
 		root.SetActive(false);
 		new GameObject("AstarPath").AddComponent<AstarPath>();
+		// The ground, on the layer that a touch's raycast takes as a place to go to (its top at height 0).
+		GameObject ground = Child(root, "Ground", true);
+		ground.layer = LayerMask.NameToLayer("Nav");
+		BoxCollider groundBox = ground.AddComponent<BoxCollider>();
+		groundBox.center = new Vector3(0, -0.5f, 0);
+		groundBox.size = new Vector3(200, 1, 200);
 		Level level = (Level)root.AddComponent(LevelType());
 		Wire(level);
 		foreach (FieldInfo field in level.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Transform)))

@@ -49,7 +49,7 @@ public class UICamera : MonoBehaviour
 	void Awake() { mList.Add(this); }
 	void OnDestroy() { mList.Remove(this); }
 
-	/// <summary>Finds the nearest collider under the screen position, through each UI camera in turn.</summary>
+	/// <summary>Finds the nearest collider under the screen position on the layers that it sees, through each UI camera in turn.</summary>
 	public static bool Raycast(Vector3 inPos, ref RaycastHit hit)
 	{
 		foreach (UICamera cam in mList)
@@ -60,7 +60,7 @@ public class UICamera : MonoBehaviour
 			Vector3 vp = c.ScreenToViewportPoint(inPos);
 			if (vp.x < 0f || vp.x > 1f || vp.y < 0f || vp.y > 1f) continue;
 			float dist = cam.rangeDistance > 0f ? cam.rangeDistance : c.farClipPlane - c.nearClipPlane;
-			if (Physics.Raycast(c.ScreenPointToRay(inPos), out hit, dist)) return true;
+			if (Physics.Raycast(c.ScreenPointToRay(inPos), out hit, dist, c.cullingMask)) return true;
 		}
 		return false;
 	}
