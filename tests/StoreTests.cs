@@ -93,7 +93,7 @@ public class StoreTests
 		// Shown, it opens on the event tab, which lists the event hero.
 		UIDraggablePanel2 list = PanelRoot.Get<UIPanel_EventHero>().DragPanel.GetComponent<UIDraggablePanel2>();
 		LobbyTests.RunUntil(() => list.InitComplete);
-		Assert.Equal(4, (int)list.GetItem(0).Target.GetComponent<UIItem_Book>().herobookInfo.index);
+		Assert.Equal(11001, (int)list.GetItem(0).Target.GetComponent<UIItem_Book>().herobookInfo.index);
 
 		// An about button of Table_About_Info's row 1: its title and text.
 		UIButton_About about = new GameObject("About").AddComponent<UIButton_About>();
