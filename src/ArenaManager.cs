@@ -745,11 +745,11 @@ public class ArenaManager
         // 내캐릭터들 셋팅
         Play_Hero_Info[] partyList = new Play_Hero_Info[3];
         var teamDeckBuffList = Player_Info.instance.CurrentTeamDeckEffectList_SkillIndex;
-        // Each hero is placed at the index of its deck slot. Entries at or beyond `eSupporters_1` are not
+        // Each hero is placed at the index of its deck slot. Entries at or beyond `Max` are not
         // battle slots and are left out.
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key < Player_Info.ePartySlot.eSupporters_1)
+            if (item.Key < Player_Info.ePartySlot.Max)
             {
                 Play_Hero_Info playHeroInfo = Builder_Play_Hero_Info.Build((int)item.Value.index, item.Value.lv,
                                                                             item.Value.enchant_lv, item.Value.transcend_Step, (int)item.Value.exp, item.Value.char_no

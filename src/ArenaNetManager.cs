@@ -980,7 +980,7 @@ public class ArenaNetManager
 	{
 		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eDefault; group_idx++)
 		{
-			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eMax; slot_idx++)
+			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eLimit; slot_idx++)
 			{
 				if (m_MySelectedHero.Count >= 3)
 					return;
@@ -1025,7 +1025,7 @@ public class ArenaNetManager
 		List<SecureInt> check_list = new List<SecureInt>();
 		for (int group_idx = 0; group_idx < (int)Player_Info.ePartyGroup.eDefault; group_idx++)
 		{
-			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eMax; slot_idx++)
+			for (int slot_idx = 0; slot_idx < (int)Player_Info.ePartySlot.eLimit; slot_idx++)
 			{
 				if (Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)group_idx).ContainsKey((Player_Info.ePartySlot)slot_idx) == true)
 				{
@@ -1195,7 +1195,7 @@ public class ArenaNetManager
 			for( int partyGroupIdx = 0; partyGroupIdx < ( int )Player_Info.ePartyGroup.eDefault; ++partyGroupIdx ) {
 				Dictionary<Player_Info.ePartySlot, HeroInfo> partyList = Player_Info.instance.GetPartyList( ( Player_Info.ePartyGroup )partyGroupIdx );
 				writer.Write((int)partyGroupIdx);
-				for (int slotIdx = 0; slotIdx < (int)Player_Info.ePartySlot.eMax; ++slotIdx)
+				for (int slotIdx = 0; slotIdx < (int)Player_Info.ePartySlot.eLimit; ++slotIdx)
 				{
 					HeroInfo partyHero = null;
 					bool bFound = partyList.TryGetValue((Player_Info.ePartySlot)slotIdx, out partyHero);
@@ -1262,7 +1262,7 @@ public class ArenaNetManager
 		{
 			for( int partyGroup = 0; partyGroup < (int)Player_Info.ePartyGroup.eDefault; ++partyGroup)
 			{
-				for (int partySlot = 0; partySlot < (int)Player_Info.ePartySlot.eMax; ++partySlot)
+				for (int partySlot = 0; partySlot < (int)Player_Info.ePartySlot.eLimit; ++partySlot)
 				{
 					Dictionary<Player_Info.ePartySlot, HeroInfo> info = Player_Info.instance.GetPartyList((Player_Info.ePartyGroup)partyGroup);
 					if (info != null && info.ContainsKey((Player_Info.ePartySlot)partySlot) == true)
@@ -1290,7 +1290,7 @@ public class ArenaNetManager
 				{
 					int currentGroupId = 0;
 					reader.Read(out currentGroupId);
-					for (int heroIdx = 0; heroIdx < (int)Player_Info.ePartySlot.eMax; ++heroIdx)
+					for (int heroIdx = 0; heroIdx < (int)Player_Info.ePartySlot.eLimit; ++heroIdx)
 					{
 						HeroInfo hero = null;
 						int partySlotIndex = 0;
@@ -1327,7 +1327,7 @@ public class ArenaNetManager
 							hero = Player_Info.instance.CreateHero(desc);
 						}
 						if (currentGroupId < 0 || currentGroupId >= (int)Player_Info.ePartyGroup.eDefault ||
-							partySlotIndex < 0 || partySlotIndex >= (int)Player_Info.ePartySlot.eMax)
+							partySlotIndex < 0 || partySlotIndex >= (int)Player_Info.ePartySlot.eLimit)
 							continue;
 
 						SetEnemyHeroAll((Player_Info.ePartyGroup)currentGroupId, (Player_Info.ePartySlot)partySlotIndex, hero);

@@ -1292,7 +1292,7 @@ public class CommunityManager
                     {
                         // A join_friend cooldown hit also drops the friend from the party slot, so
                         // the stage cannot start with them.
-                        StartLevel_Info.partyList[(int)Player_Info.ePartySlot.eSupporters_1] = null;
+                        StartLevel_Info.partyList[(int)Player_Info.ePartySlot.eFriend] = null;
                         Player_Info.instance.PartyFriend = null;
                     }
                     yield return RootScript.HandleLogicErrorWebService(output);
@@ -1870,7 +1870,7 @@ public class CommunityManager
         List<SecureInt> teamDeckBuffList = Player_Info.instance.CurrentTeamDeckEffectList_SkillIndex;
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key >= Player_Info.ePartySlot.eSupporters_1)
+            if (item.Key >= Player_Info.ePartySlot.eParty_Count)
                 continue;
 
             var playHeroInfo = Builder_Play_Hero_Info.Build(

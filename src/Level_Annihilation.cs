@@ -510,7 +510,7 @@ public class Level_Annihilation : Level
 	}
 
 	/// <summary>
-	/// Fills m_listLevelUp with a default entry for every own party hero (slots before eSupporters_1). It
+	/// Fills m_listLevelUp with a default entry for every own party hero (slots before Friend). It
 	/// then sends experience changes to the server for heroes that gained any. Finally it copies
 	/// the results into the local heroes and that list, and updates the level quests.
 	/// </summary>
@@ -520,7 +520,7 @@ public class Level_Annihilation : Level
 
 		foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> item in Player_Info.instance.CurrentPartyList)
 		{
-			if (item.Key < Player_Info.ePartySlot.eSupporters_1)
+			if (item.Key < Player_Info.ePartySlot.Friend)
 			{
 				levelup_character_info Info = new levelup_character_info();
 

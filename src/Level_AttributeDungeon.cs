@@ -22,12 +22,12 @@ public class Level_AttributeDungeon : Level {
     /// </summary>
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
-        // Only party slots ordered before eSupporters_1 are listed, with start and end values equal. They
+        // Only party slots ordered before Assist are listed, with start and end values equal. They
         // get real values below only if they gained experience.
         m_listLevelUp.Clear();
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if ((int)item.Key < (int)Player_Info.ePartySlot.eSupporters_1)
+            if ((int)item.Key < (int)Player_Info.ePartySlot.Assist)
             {
                 levelup_character_info Info = new levelup_character_info();
                 Info.char_no = item.Value.char_no;

@@ -389,9 +389,9 @@ public class Level_DailyMission : Level
 
 		foreach(KeyValuePair<Player_Info.ePartySlot, HeroInfo> info in Player_Info.instance.CurrentPartyList)
 		{
-			// Only the party slots ordered before eSupporters_1 get a placeholder entry. Each
+			// Only the party slots ordered before Support get a placeholder entry. Each
 			// placeholder starts with zero exp gain and identical start and end values.
-			if(info.Key < Player_Info.ePartySlot.eSupporters_1)
+			if(info.Key < Player_Info.ePartySlot.Support)
 			{
 				levelup_character_info Info = new levelup_character_info();
 				

@@ -353,14 +353,14 @@ public class Level_EventMission : Level
     //레벨업매니저
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
-        // The first list holds every party slot below eSupporters_1, with no change, so that slots without
+        // The first list holds every party slot below Four, with no change, so that slots without
         // exp still show their current level. The second list holds only heroes that gained exp
         // and is what gets sent.
         m_listLevelUp.Clear();
 
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key < Player_Info.ePartySlot.eSupporters_1)
+            if (item.Key < Player_Info.ePartySlot.Four)
             {
                 levelup_character_info Info = new levelup_character_info();
                 Info.char_no = item.Value.char_no;

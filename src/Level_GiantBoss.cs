@@ -526,9 +526,9 @@ public class Level_GiantBoss : Level {
 
 		foreach( var item in Player_Info.instance.CurrentPartyList )
 		{
-			// Only slots before eSupporters_1 are tracked for the level-up display. Their entries
+			// Only slots before PartyMemberTwo are tracked for the level-up display. Their entries
 			// default to zero gain.
-			if( item.Key >= Player_Info.ePartySlot.eSupporters_1 ) continue;
+			if( item.Key >= Player_Info.ePartySlot.PartyMemberTwo ) continue;
 
 			levelup_character_info Info = new levelup_character_info();
 			Info.char_no		= item.Value.char_no;

@@ -161,6 +161,13 @@ public class Player_Info
 		eSupporters_5,
 
 		eMax,
+
+		Slot0 = eLeader, first = eLeader, eFirstSlot = eLeader,	// the leader's slot, as its callers name it
+		eSecondSlot = eParty_1,	// the second party slot
+		index_2 = eParty_2, third = eParty_2,	// the last party slot
+		Max = eSupporters_1, eParty_Count = eSupporters_1, Friend = eSupporters_1, eFriend = eSupporters_1, Assist = eSupporters_1, Support = eSupporters_1,	// the party's size: the first supporter slot
+		Four = eSupporters_1, PartyMemberTwo = eSupporters_1, ePartySlot_1_1 = eSupporters_1, ePartySlot_Support0 = eSupporters_1, eWaveSupporterSlot = eSupporters_1,	// the first supporter slot too
+		eLimit = eMax, Count = eMax, eMaxPartySlot = eMax, ePartySlot_End = eMax, eMaxSubPartySlotCount = eMax,	// every slot's count
 	};
 
 	private ePartyGroup m_CurrentPartyGroup = ePartyGroup.eGroup_1;

@@ -717,7 +717,7 @@ internal class SceneState_SelectChar : SceneState
 
     static StaticPrefabList staticHeroPrefabList = new StaticPrefabList();
     /// <summary>
-    /// Builds lobby models for the party slots up to eParty_2; later slots are ignored. The prefab
+    /// Builds lobby models for the party slots up to index_2; later slots are ignored. The prefab
     /// names are collected first so staticHeroPrefabList can be updated before any model is
     /// created. Old models are destroyed and unloaded before each new one is created.
     /// </summary>
@@ -730,7 +730,7 @@ internal class SceneState_SelectChar : SceneState
         {
             foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
             {
-                if (kv.Key > Player_Info.ePartySlot.eParty_2)
+                if (kv.Key > Player_Info.ePartySlot.index_2)
                 {
                     continue;
                 }
@@ -758,7 +758,7 @@ internal class SceneState_SelectChar : SceneState
         //우선 현재 파티원 파괴해준다
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
         {
-            if (kv.Key > Player_Info.ePartySlot.eParty_2)
+            if (kv.Key > Player_Info.ePartySlot.index_2)
             {
                 continue;
             }
@@ -824,7 +824,7 @@ internal class SceneState_SelectChar : SceneState
 
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> kv in Player_Info.instance.CurrentPartyList)
         {
-            if (kv.Key > Player_Info.ePartySlot.eParty_2)
+            if (kv.Key > Player_Info.ePartySlot.index_2)
             {
                 continue;
             }

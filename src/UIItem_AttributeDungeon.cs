@@ -139,7 +139,7 @@ public class UIItem_AttributeDungeon : cUIScrollListBase
 
         // This walks the slots from first to third inclusive and skips empty ones. The first hero
         // of the wrong type shows the message and stops entry.
-        for( int i = (int)Player_Info.ePartySlot.eLeader; i <= (int)Player_Info.ePartySlot.eParty_2; ++i)
+        for( int i = (int)Player_Info.ePartySlot.first; i <= (int)Player_Info.ePartySlot.third; ++i)
         {
             HeroInfo h = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
             if( null != h && appearInfo.RecommendType != (StageAppearInfo.eRecommendType)h.recordHeroInfo.HeroFormulaInfo.Type )

@@ -107,10 +107,10 @@ public class UIPanel_AttributeDungeon : MonoBehaviour
 	{
 		for (int i = 0; i < m_SupportersInfoList.Count ; i++)
 		{
-			// Supporter entries start at eSupporters_1; the loop stops once a slot would reach
-			// eMax, leaving any remaining entries as they were.
-			Player_Info.ePartySlot slot = (Player_Info.ePartySlot)((int)Player_Info.ePartySlot.eSupporters_1 + i);
-			if ((int)Player_Info.ePartySlot.eMax <= (int)slot)
+			// Supporter entries start at ePartySlot_1_1; the loop stops once a slot would reach
+			// eMaxPartySlot, leaving any remaining entries as they were.
+			Player_Info.ePartySlot slot = (Player_Info.ePartySlot)((int)Player_Info.ePartySlot.ePartySlot_1_1 + i);
+			if ((int)Player_Info.ePartySlot.eMaxPartySlot <= (int)slot)
 			{
 				return;
 			}

@@ -275,13 +275,13 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 			yield break;
 		}
 
-		Play_Hero_Info[] myTeam = new Play_Hero_Info[(int)Player_Info.ePartySlot.eSupporters_1];
+		Play_Hero_Info[] myTeam = new Play_Hero_Info[(int)Player_Info.ePartySlot.Max];
 		Play_Hero_Info pfHero;
 
 		foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> pair in Player_Info.instance.MonsterPartyList)
 		{
-			// Entries keyed at or above ePartySlot.eSupporters_1 would overflow myTeam and are skipped.
-			if ((int)pair.Key < (int)Player_Info.ePartySlot.eSupporters_1)
+			// Entries keyed at or above ePartySlot.Max would overflow myTeam and are skipped.
+			if ((int)pair.Key < (int)Player_Info.ePartySlot.Max)
 			{
 				pfHero = Builder_Play_Hero_Info.Build(
 					(int)pair.Value.index, pair.Value.lv, pair.Value.enchant_lv, pair.Value.transcend_Step,

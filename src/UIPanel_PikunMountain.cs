@@ -105,10 +105,10 @@ public class UIPanel_PikunMountain : MonoBehaviour
     {
         for (var i = 0; i < m_SupportersInfoList.Count; ++i)
         {
-			// Supporter icons map to consecutive slots starting at eSupporters_1; iteration
-			// stops at eMax, so extra icons beyond that are left untouched.
-			var slot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eSupporters_1 + i);
-			if (Player_Info.ePartySlot.eMax <= slot)
+			// Supporter icons map to consecutive slots starting at ePartySlot_Support0; iteration
+			// stops at ePartySlot_End, so extra icons beyond that are left untouched.
+			var slot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.ePartySlot_Support0 + i);
+			if (Player_Info.ePartySlot.ePartySlot_End <= slot)
                 return;
 
 			if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, slot) != null)

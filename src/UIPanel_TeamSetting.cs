@@ -393,7 +393,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
 			// bonus labels.
 			Player_Info.ePartySlot eSlot = Player_Info.ePartySlot.eSupporters_1 + i;
 			
-			if (eSlot >= Player_Info.ePartySlot.eMax)
+			if (eSlot >= Player_Info.ePartySlot.Count)
 				return;
 			
 			if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, eSlot) != null)
@@ -757,7 +757,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
 		}
 
 		// 같은 ID의 영웅을 중복장착했는지 검사
-		for(int i = 0; i < (int)Player_Info.ePartySlot.eMax; ++i)
+		for(int i = 0; i < (int)Player_Info.ePartySlot.Count; ++i)
 		{
 			// 몬스터 파티는 검사하지 않는다
 			if (Player_Info.instance.CurrentPartyGroup == Player_Info.ePartyGroup.eGroup_Monster)
@@ -772,7 +772,7 @@ public class UIPanel_TeamSetting : MonoBehaviour
 				continue;
 			}
 
-			for(int j = 0; j < (int)Player_Info.ePartySlot.eMax; ++j)
+			for(int j = 0; j < (int)Player_Info.ePartySlot.Count; ++j)
 			{
 				HeroInfo hero2 = listParty[j];
 

@@ -109,9 +109,9 @@ public class UIPanel_Wave : MonoBehaviour
             {
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
 
-                if(i==(int)Player_Info.ePartySlot.eLeader)
+                if(i==(int)Player_Info.ePartySlot.eFirstSlot)
                     PartySlotEmpty1.SetActive(false);
-                else if (i == (int)Player_Info.ePartySlot.eParty_1)
+                else if (i == (int)Player_Info.ePartySlot.eSecondSlot)
                     PartySlotEmpty2.SetActive(false);
 
             }
@@ -122,9 +122,9 @@ public class UIPanel_Wave : MonoBehaviour
                 // placeholder object to show instead.
                 m_PartySlotInfoList[i].gameObject.SetActive(false);
 
-                if (i == (int)Player_Info.ePartySlot.eLeader)
+                if (i == (int)Player_Info.ePartySlot.eFirstSlot)
                     PartySlotEmpty1.SetActive(true);
-                else if (i == (int)Player_Info.ePartySlot.eParty_1)
+                else if (i == (int)Player_Info.ePartySlot.eSecondSlot)
                     PartySlotEmpty2.SetActive(true);
             }
                
@@ -138,11 +138,11 @@ public class UIPanel_Wave : MonoBehaviour
     {
         for (int i = 0; i < m_SupportersInfoList.Count; i++)
         {
-            // Supporters take consecutive slots from eSupporters_1 onward; the loop stops at
-            // eMax even when the list has more entries.
-            Player_Info.ePartySlot _ePartySlot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eSupporters_1 + i);
+            // Supporters take consecutive slots from eWaveSupporterSlot onward; the loop stops at
+            // eMaxSubPartySlotCount even when the list has more entries.
+            Player_Info.ePartySlot _ePartySlot = (Player_Info.ePartySlot)(Player_Info.ePartySlot.eWaveSupporterSlot + i);
 
-            if ((int)_ePartySlot >= (int)Player_Info.ePartySlot.eMax)
+            if ((int)_ePartySlot >= (int)Player_Info.ePartySlot.eMaxSubPartySlotCount)
                 return;
 
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, _ePartySlot) != null)
