@@ -321,9 +321,32 @@ public class AudioManager : MonoBehaviour
 	// A channel by its number, as UIPanel_StageInfo casts it (eAudioChannel names them).
 	public enum eGroupGame { }
 
-	public void PlayOneShot(eGroupGame i_eChannel, string i_stringAudioInfoName, bool i_cachingPrefab = true)
+	// The channels by the names the levels and panels use (0 background music, 1 effects, 2 voices; see eAudioChannel).
+	public enum Channel { UI = 1, Assist_2 = 1 }				// effects
+	public enum eChannel { BGM_0 = 0, MainBGM = 0, EffectClip_Voice = 2, Hero = 2 }	// music and voices
+	public enum eAudioType { BackgroundMusic = 0, HeroComment = 2 }	// music and voices
+	public enum eType { BGM = 0 }								// music
+	public enum eTYPE { VOICE = 0, FX_LOOP_3D = 2 }				// music (the win jingle) and voices
+	public enum Type { Background = 0, eFX = 1, Effect = 2 }	// music, effects and voices
+	public enum SOURCE_INDEX { UI = 1 }							// effects
+	public enum ChannelName { SFX = 1 }							// effects
+	public enum eSOUND_TYPE { EX = 2 }							// voices
+	public enum SoundType { MAIN = 1 }							// effects
+
+	// Any of those names plays on the channel of its number.
+	public void Play(System.Enum i_eChannel, string i_stringAudioInfoName, bool i_isLoop = false)
 	{
-		this.PlayOneShot((int)i_eChannel, i_stringAudioInfoName, i_cachingPrefab);
+		this.Play(System.Convert.ToInt32(i_eChannel), i_stringAudioInfoName, i_isLoop);
+	}
+
+	public void PlayOneShot(System.Enum i_eChannel, string i_stringAudioInfoName, bool i_cachingPrefab = true)
+	{
+		this.PlayOneShot(System.Convert.ToInt32(i_eChannel), i_stringAudioInfoName, i_cachingPrefab);
+	}
+
+	public void Stop(System.Enum i_eChannel)
+	{
+		this.Stop(System.Convert.ToInt32(i_eChannel));
 	}
 
 	// Token: 0x06008664 RID: 34404 RVA: 0x003E6CEC File Offset: 0x003E50EC

@@ -161,7 +161,7 @@ public class Figure : MonoBehaviour
         if (null != Level.instance)
             AudioManager.instance.PlayFx(i_stringSound, gameObject.audio, gameObject.transform.parent.gameObject.layer);
         else
-            AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, i_stringSound);
+            AudioManager.instance.PlayOneShot(AudioManager.Channel.UI, i_stringSound);
     }
 	
     public void PlayFx( string i_stringFx )

@@ -510,7 +510,7 @@ public class Level_ArenaNet : Level
 		{
 			VibrateFacade.VibrateNotify(2.0f);
 
-			AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+			AudioManager.instance.Stop((int)eAudioIndex.BackAmbience);
 
 			SceneState_Level.instance.mainCameraController.InterpolationView(1);
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
@@ -526,7 +526,7 @@ public class Level_ArenaNet : Level
 				if (factor > 0.1f && !isPlaySound)
 				{
 					isPlaySound = true;
-					AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
+					AudioManager.instance.PlayOneShot((int)eAudioIndex.BackAmbience, "victory", true);
 				}
 
 				Time.timeScale = finaleTimeScale + (1.0f - finaleTimeScale) * factor;

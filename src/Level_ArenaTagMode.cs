@@ -223,7 +223,7 @@ public class Level_ArenaTagMode :  Level
         {
             VibrateFacade.VibrateNotify(2.0f);
 
-            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+            AudioManager.instance.Stop(Audio_ChannelType.BGSound);
             SceneState_Level.instance.mainCameraController.InterpolationView(1);
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
@@ -239,7 +239,7 @@ public class Level_ArenaTagMode :  Level
                 if (factor > 0.1f && isPlaySound == false)
                 {
                     isPlaySound = true;
-                    AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
+                    AudioManager.instance.PlayOneShot(Audio_ChannelType.BGSound, "victory", true);
                 }
 
                 // Eases time back to normal speed as the finale progresses. For example, with a

@@ -192,7 +192,7 @@ public class Level_DailyMission : Level
             
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0f);
 
-            AudioManager.instance.Stop ((int)eAudioChannel.BackGround);
+            AudioManager.instance.Stop ((int)AudioManager.eChannel.BGM_0);
             SceneState_Level.instance.mainCameraController.InterpolationView ((int)Level_Game.eMode.Finale);
 
             bool isPlaySound = false;
@@ -208,7 +208,7 @@ public class Level_DailyMission : Level
                 if (factor > 0.1f && isPlaySound == false)
                 {
                     isPlaySound = true;
-                    AudioManager.instance.PlayOneShot ((int)eAudioChannel.BackGround, "victory", true);
+                    AudioManager.instance.PlayOneShot ((int)AudioManager.eChannel.BGM_0, "victory", true);
                 }
 
                 // The time scale ramps linearly from 0.3 back toward 1 as factor goes from 0 to 1,
@@ -228,7 +228,7 @@ public class Level_DailyMission : Level
             // The range upper bound is exclusive, so iRandom is 1 or 2 and picks one of two voice
             // lines.
             int iRandom = UnityEngine.Random.Range (0, 2) + 1;
-            AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
+            AudioManager.instance.Play ((int)AudioManager.eChannel.Hero, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
             
             if(PanelRoot.Contains<UIPanel_SelectChannel>())
             {
@@ -283,7 +283,7 @@ public class Level_DailyMission : Level
         else if(result == eResult.Fail )
         {
             int iRandom = UnityEngine.Random.Range (0, 2) + 1;
-            AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
+            AudioManager.instance.Play ((int)AudioManager.eChannel.Hero, "HeroComment.Player.MissionFail" + iRandom.ToString () + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false);
             
             SceneState_Level.instance.mainCameraController.InterpolationView ((int)Level_Game.eMode.Fail);
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI (0f);

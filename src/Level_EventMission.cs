@@ -179,7 +179,7 @@ public class Level_EventMission : Level
 			VibrateFacade.VibrateNotify(2.0f);
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
-            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+            AudioManager.instance.Stop(AudioManager.eAudioType.BackgroundMusic);
 			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleSuccess);
 			
 			bool isPlaySound = false;
@@ -191,7 +191,7 @@ public class Level_EventMission : Level
 				if ( factor > 0.1f && false == isPlaySound )
 				{
 					isPlaySound = true;
-					AudioManager.instance.PlayOneShot ((int)eAudioChannel.BackGround, "victory");
+					AudioManager.instance.PlayOneShot (AudioManager.eAudioType.BackgroundMusic, "victory");
 				}
 				
 				// Eases the slow-motion finale back to normal speed. A factor of 0 gives 0.3, 0.5
@@ -211,7 +211,7 @@ public class Level_EventMission : Level
 			// Random.Range with int arguments excludes the upper bound, so this picks 1 or 2.
 			int			iRandom = Random.Range (0, 2) + 1;
 			
-			AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." +AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play (AudioManager.eAudioType.HeroComment, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." +AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
 			if ( PanelRoot.Contains<UIPanel_SelectChannel>() )
 				PanelRoot.Hide<UIPanel_SelectChannel>();
@@ -253,7 +253,7 @@ public class Level_EventMission : Level
 		{
             // Random.Range with int arguments excludes the upper bound, so this picks 1 or 2.
             int iRandom = Random.Range(0, 2) + 1;
-            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play(AudioManager.eAudioType.HeroComment, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
 			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleFail);
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);

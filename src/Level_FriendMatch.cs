@@ -253,7 +253,7 @@ public class Level_FriendMatch : Level
         {
             VibrateFacade.VibrateNotify(2.0f);
 
-            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+            AudioManager.instance.Stop(AudioManager.eType.BGM);
             
             SceneState_Level.instance.mainCameraController.InterpolationView( 1 ) ;
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI( 0 ) ;
@@ -266,7 +266,7 @@ public class Level_FriendMatch : Level
                 if ( factor > 0.1f && !isPlaySound )
                 {
                     isPlaySound = true ;
-                    AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true) ;
+                    AudioManager.instance.PlayOneShot(AudioManager.eType.BGM, "victory", true) ;
                 }
                 
                 // Speed ramps from 0.3x back to 1x as the factor goes from 0 to 1. At factor 0.5

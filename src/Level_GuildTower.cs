@@ -230,7 +230,7 @@ class Level_GuildTower : Level
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
 			// 배경 음 끄기
-			AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+			AudioManager.instance.Stop(eAudioType.CrossfadeBGM);
 
 			// 카메라 보간 시켜줌.
 			SceneState_Level.instance.mainCameraController.InterpolationView(2);
@@ -251,7 +251,7 @@ class Level_GuildTower : Level
 				{
 					// 성공 사운드는 0.1초 정도 전에 나간다. 카메라 연출 대부분이 1장 몬스터의 사망 신이므로, 몬스터 사망 신이 나오기 전 나와야 타이밍이 맞음.
 					isPlaySound = true;
-					AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
+					AudioManager.instance.PlayOneShot(eAudioType.CrossfadeBGM, "victory", true);
 				}
 
 				Time.timeScale = finaleTimeScale + (1.0f - finaleTimeScale) * factor;
@@ -276,7 +276,7 @@ class Level_GuildTower : Level
 			// 영웅별 승리 코멘트 출력
 			int iRandom = UnityEngine.Random.Range(0, 2) + 1;
 			AudioManager.instance.Play(
-				(int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
+				eAudioType.Voice, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
 			);
 
 			if (PanelRoot.Contains<UIPanel_SelectChannel>()) //채널 선택 Panel이 있을 겨우 이순해 종료 시키기. (길드(초보) 길드(예비)던전 리워드 시 끊김현상)
@@ -342,7 +342,7 @@ class Level_GuildTower : Level
 			// 영웅별 패배 코멘트 출력
 			int iRandom = UnityEngine.Random.Range(0, 2) + 1;
 			AudioManager.instance.Play(
-				(int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
+				eAudioType.Voice, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex
 			);
 
 			// 카메라 보간 시켜줌.

@@ -240,7 +240,7 @@ public class Level_InfiniteWave : Level
         if (result == Level.eResult.Success)
         {
             VibrateFacade.VibrateNotify(2.0f);
-            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+            AudioManager.instance.Stop(AudioManager.eTYPE.VOICE);
             SceneState_Level.instance.mainCameraController.InterpolationView(1);
 
             bool isPlaySound = false;
@@ -253,7 +253,7 @@ public class Level_InfiniteWave : Level
                 if (factor > 0.1f && !isPlaySound)
                 {
                     isPlaySound = true;
-                    AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory");
+                    AudioManager.instance.PlayOneShot(AudioManager.eTYPE.VOICE, "victory");
                 }
 
                 Time.timeScale = finaleTimeScale + (1.0f - finaleTimeScale) * factor;
@@ -265,7 +265,7 @@ public class Level_InfiniteWave : Level
             AvatarManager.instance.avatarPlayer.Cheer();
 
             int iRandom = UnityEngine.Random.Range(0, 2) + 1;
-            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play(AudioManager.eTYPE.FX_LOOP_3D, "HeroComment.Player.MissionSuccess" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 
             // The rank point is captured before the round-end calls update it, so the new-record
             // check compares it with the old value.
@@ -324,7 +324,7 @@ public class Level_InfiniteWave : Level
         else if (result == Level.eResult.Fail)
         {
             int iRandom = UnityEngine.Random.Range(0, 2) + 1;
-            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play(AudioManager.eTYPE.FX_LOOP_3D, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
             SceneState_Level.instance.mainCameraController.InterpolationView(1);
 
             if (PanelRoot.Contains<UIPanel_SelectChannel>())

@@ -169,7 +169,7 @@ class Level_Tower : Level
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0);
 
 			// 배경음악 멈춘다???
-			AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+			AudioManager.instance.Stop(AudioManager.Type.Background);
 
 			// 마지막 배경화면으로 카메라뷰 고정
 			SceneState_Level.instance.mainCameraController.InterpolationView(2);
@@ -188,7 +188,7 @@ class Level_Tower : Level
 					if(!isPlaySound)
 					{
 						isPlaySound = true;
-						AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
+						AudioManager.instance.PlayOneShot(AudioManager.Type.Background, "victory", true);
 					}
 				}
 
@@ -202,7 +202,7 @@ class Level_Tower : Level
 			// 아군 대기
 			AvatarManager.instance.avatarPlayer.LookAt(Camera.main.transform.position);
 			AvatarManager.instance.avatarPlayer.Cheer();	
-			AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play(AudioManager.Type.Effect, "HeroComment.Player.MissionSuccess" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 
 			// 체팅창, 채널선택창 종료;
 			if(PanelRoot.Contains<UIPanel_SelectChannel>() == true)	PanelRoot.Hide<UIPanel_SelectChannel>();
@@ -243,7 +243,7 @@ class Level_Tower : Level
 		// 실패...
 		else if(result == eResult.Fail)
 		{
-			AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play(AudioManager.Type.Effect, "HeroComment.Player.MissionFail" + ((uint)UnityEngine.Random.Range(0, 2) + 1).ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 
 	    	// 카메라 이동.
 			SceneState_Level.instance.mainCameraController.InterpolationView(1);

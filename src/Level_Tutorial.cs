@@ -144,7 +144,7 @@ public class Level_Tutorial : Level
 		if(result == eResult.Success)
 		{
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
-			AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+			AudioManager.instance.Stop(AudioManager.eChannel.MainBGM);
 			
 			SceneState_Level.instance.mainCameraController.InterpolationView(2);
 			
@@ -159,7 +159,7 @@ public class Level_Tutorial : Level
 				   isPlaySound == false)
 				{
 					isPlaySound = true;
-			    	AudioManager.instance.PlayOneShot((int)eAudioChannel.BackGround, "victory", true);
+			    	AudioManager.instance.PlayOneShot(AudioManager.eChannel.MainBGM, "victory", true);
 				}
 				
 				Time.timeScale = finaleTimeScale + ((1.0f - finaleTimeScale) * factor);
@@ -173,7 +173,7 @@ public class Level_Tutorial : Level
 			// The integer Random.Range excludes its upper bound, so this is 1 or 2. It picks one
 			// of two voice lines, which are also keyed by the hero's Sex.
 			int iRandom = UnityEngine.Random.Range( 0, 2) + 1;
-			AudioManager.instance.Play( (int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess"+ iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false );
+			AudioManager.instance.Play( AudioManager.eChannel.EffectClip_Voice, "HeroComment.Player.MissionSuccess"+ iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex, false );
 			
 			if( PanelRoot.Contains< UIPanel_SelectChannel >() )
 				PanelRoot.Hide< UIPanel_SelectChannel >();

@@ -115,7 +115,7 @@ public class UIGuildSkill_TreeIcon : MonoBehaviour
 			if (PanelRoot.Get<UIPanel_Guild_Skill_Info>().InsertSkill_Invtory(m_SkillBuffInfo))
 			{
 				//넣었으면 선택 상태 변경
-				AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_equip");
+				AudioManager.instance.PlayOneShot((int)DefaultAudio.erDefaultAudio.Sfx, "rune_equip");
 
 				m_SkillBuffInfo.IsSelected = true;
 				UpdateSelectState();
@@ -125,7 +125,7 @@ public class UIGuildSkill_TreeIcon : MonoBehaviour
 		{
 			if (PanelRoot.Get<UIPanel_Guild_Skill_Info>().RomoveSkill_Invtory(m_SkillBuffInfo))
 			{
-				AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_release");
+				AudioManager.instance.PlayOneShot((int)DefaultAudio.erDefaultAudio.Sfx, "rune_release");
 
 				m_SkillBuffInfo.IsSelected = false;
 				UpdateSelectState();

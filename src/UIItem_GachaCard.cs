@@ -186,7 +186,7 @@ public class UIItem_GachaCard : MonoBehaviour {
     {
         if (i_bActive)
         {
-            AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "enchant_success_normal", true);
+            AudioManager.instance.PlayOneShot(AudioManager.SOURCE_INDEX.UI, "enchant_success_normal", true);
         }
 
         // The tween always runs 0 to 179 degrees. 179 rather than 180 is still past the 90 degree

@@ -494,7 +494,7 @@ public class UIPanel_Evolution : MonoBehaviour {
 	
 	IEnumerator Coroutine_Evolution_Event(){
 		Player_Info.instance.useTouch(false);
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "soulstone_explosion", true);
+		AudioManager.instance.PlayOneShot(AUDIO_TYPE.OBJECT, "soulstone_explosion", true);
 		
 		GameObject fx = Instantiate(UIFxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
 		fx.transform.parent = FxTrans.transform;

@@ -41,7 +41,7 @@ public class UIPanel_HeroCrush_Result_Popup : MonoBehaviour {
 		GameObject Fx_UI=Instantiate(FxPrefab,FxTrans.transform.position,Quaternion.identity) as GameObject;
 		Fx_UI.transform.parent=FxTrans.transform;
 		
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1,sound_Success_PopUp);
+		AudioManager.instance.PlayOneShot(AudioManager.Channel.Assist_2,sound_Success_PopUp);
 		
 		int arrayNum=0;
 		

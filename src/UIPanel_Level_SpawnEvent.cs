@@ -96,7 +96,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield break;
 		}
 
-		AudioManager.instance.Play( (int)eAudioChannel.BackGround, "BGM_Arena_01", true );
+		AudioManager.instance.Play( AudioChannel.BGM, "BGM_Arena_01", true );
 
 		yield return new WaitForSeconds( 0.5f );
 
@@ -141,7 +141,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 
-		AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, "bossname" );
+		AudioManager.instance.PlayOneShot( AudioChannel.Effect, "bossname" );
 
 		nameLabel.transform.localScale = new Vector3( 150f, 150f, 1f );
 
@@ -204,7 +204,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield break;
 		}
 
-		AudioManager.instance.Play( (int)eAudioChannel.BackGround, "BGM_Arena_01", true );
+		AudioManager.instance.Play( AudioChannel.BGM, "BGM_Arena_01", true );
 
 		SceneState_Level.instance.mainCameraController.UsingCameraAnimator( true );
 		// Audio follows the boss during the cutscene and is handed back to the player after the
@@ -261,7 +261,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 
-		AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, "bossname" );
+		AudioManager.instance.PlayOneShot( AudioChannel.Effect, "bossname" );
 
 		nameLabel.transform.localScale = new Vector3( 150f, 150f, 1f );
 		if( !string.IsNullOrEmpty( customSpawnName ) )
@@ -361,7 +361,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 
-		AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, "bossname" );
+		AudioManager.instance.PlayOneShot( AudioChannel.Effect, "bossname" );
 
 		nameLabel.transform.localScale = new Vector3( 150f, 150f, 1f );
 		if( !string.IsNullOrEmpty( customSpawnName ) )
@@ -419,7 +419,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield break;
 		}
 
-		AudioManager.instance.Play( (int)eAudioChannel.BackGround, "BGM_Arena_01", true );
+		AudioManager.instance.Play( AudioChannel.BGM, "BGM_Arena_01", true );
 
 		SceneState_Level.instance.mainCameraController.UsingCameraAnimator( true );
 		AudioManager.instance.targetObject = spawnAvatar.gameObject;
@@ -467,7 +467,7 @@ public class UIPanel_Level_SpawnEvent : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 
-		AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, "bossname" );
+		AudioManager.instance.PlayOneShot( AudioChannel.Effect, "bossname" );
 
 		nameLabel.transform.localScale = new Vector3( 150f, 150f, 1f );
 		nameLabel.text = spawnAvatar.formula.currentStatus.playHeroInfo.recordHeroInfo.Name;

@@ -160,7 +160,7 @@ public class UIPanel_Level_WaveClear : MonoBehaviour
 			yield return new WaitForFixedUpdate();
 		}
 
-		AudioManager.instance.Play( (int)eAudioChannel.BackGround, "BGM_MissionSuccess", false );
+		AudioManager.instance.Play( AudioChannel.BGM, "BGM_MissionSuccess", false );
 
 		yield return new WaitForSeconds( 0.5f );
 

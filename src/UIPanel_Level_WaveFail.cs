@@ -150,7 +150,7 @@ public class UIPanel_Level_WaveFail : MonoBehaviour {
         levelFailSprite.alpha = 0;
 
         // BGM play
-        AudioManager.instance.Play((int)eAudioChannel.BackGround, "BGM_MissionFail", true);
+        AudioManager.instance.Play(AUDIO.BGM, "BGM_MissionFail", true);
 
         yield return new WaitForSeconds(0.5f);
 

@@ -376,7 +376,7 @@ public class UIPanel_Level_Win : MonoBehaviour
             }
 
             // BGM play
-            AudioManager.instance.Play((int)eAudioChannel.BackGround, "BGM_MissionSuccess", false);
+            AudioManager.instance.Play(AUDIO.BGM, "BGM_MissionSuccess", false);
 
             yield return new WaitForSeconds(0.5f);
         }

@@ -59,7 +59,7 @@ public class UIPanel_RandomLvUp_Result_Popup : MonoBehaviour {
 	}
 
 	private void Start() {
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "enchant_success_normal", true);
+        AudioManager.instance.PlayOneShot(AudioInstanceId.SystemER, "enchant_success_normal", true);
         GameObject fx = GameObject.Instantiate(FxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
 
         fx.transform.parent = FxTrans.transform;

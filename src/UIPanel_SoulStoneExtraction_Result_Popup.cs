@@ -46,19 +46,19 @@ public class UIPanel_SoulStoneExtraction_Result_Popup : MonoBehaviour
 		switch( i_type )
 		{
 			case 0:
-				AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, sound_Success_PopUp );
+				AudioManager.instance.PlayOneShot( AudioType.EFFECT, sound_Success_PopUp );
 				Success.SetActive( true );
 				GreatSuccess.SetActive( false );
 				UltraGreatSuccess.SetActive( false );
 				break;
 			case 1:
-				AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, sound_GreatSuccess_PopUp );
+				AudioManager.instance.PlayOneShot( AudioType.EFFECT, sound_GreatSuccess_PopUp );
 				Success.SetActive( false );
 				GreatSuccess.SetActive( true );
 				UltraGreatSuccess.SetActive( false );
 				break;
 			case 2:
-				AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1, sound_UltraGreatSuccess_PopUp );
+				AudioManager.instance.PlayOneShot( AudioType.EFFECT, sound_UltraGreatSuccess_PopUp );
 				Success.SetActive( false );
 				GreatSuccess.SetActive( false );
 				UltraGreatSuccess.SetActive( true );

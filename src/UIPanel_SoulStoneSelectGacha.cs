@@ -427,7 +427,7 @@ public class UIPanel_SoulStoneSelectGacha : MonoBehaviour
     public IEnumerator Coroutine_ShowFX()
     {
         FxPanel.SetActive(true);
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "soulstone_explosion", true);
+        AudioManager.instance.PlayOneShot((int)AudioMixer.Occasion, "soulstone_explosion", true);
 
         GameObject fx = Instantiate(FxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
         fx.transform.parent = FxTrans.transform;

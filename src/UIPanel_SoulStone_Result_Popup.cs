@@ -73,7 +73,7 @@ public class UIPanel_SoulStone_Result_Popup : MonoBehaviour
         GameObject fx = Instantiate(FxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
         fx.transform.parent = FxTrans.transform;
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "enchant_success_good", true);
+        AudioManager.instance.PlayOneShot((int)AudioMixer.Occasion, "enchant_success_good", true);
     }
 
     private void UpdateHeroInfo()

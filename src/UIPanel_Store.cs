@@ -1816,7 +1816,7 @@ public class UIPanel_Store : MonoBehaviour
 	/// </summary>
 	IEnumerator Coroutine_ShowFX()
 	{
-		AudioManager.instance.PlayOneShot( (int)eAudioChannel.Channel_1,
+		AudioManager.instance.PlayOneShot( AudioManager.Type.eFX,
 											"soulstone_explosion",
 											true );
 

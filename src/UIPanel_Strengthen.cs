@@ -973,7 +973,7 @@ public class UIPanel_Strengthen : MonoBehaviour
         StartCoroutine(Coroutine_ExpProgressExpEvent());        
 
         /*강화 이펙트에 적용될 사운드 재생*/
-        AudioManager.instance.PlayOneShot((int)(eAudioChannel.Channel_1), "soulstone_explosion");
+        AudioManager.instance.PlayOneShot((int)(enSoundType.enSoundType_ENCHANT_EVOLUTION), "soulstone_explosion");
 
         /*강화 이펙트 생성*/
         GameObject fx = Instantiate(Strengthen_UIFxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;

@@ -267,7 +267,7 @@ public class UIPanel_Transcend : MonoBehaviour
 	IEnumerator Coroutine_Transcend_Event()
 	{
 		Player_Info.instance.useTouch(false);
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "soulstone_explosion");
+		AudioManager.instance.PlayOneShot(AudioManager.ChannelName.SFX, "soulstone_explosion");
 
 		// The effect is parented to FxTrans so it goes away with the panel.
 		GameObject fx = Instantiate(Transcend_UIFxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;

@@ -50,7 +50,7 @@ public class UIPanel_Transcend_Result_Popup : MonoBehaviour
 		GameObject fx = Instantiate(FxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
 		fx.transform.parent = FxTrans.transform;
 
-		AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "enchant_success_good");
+		AudioManager.instance.PlayOneShot(AudioManager.ChannelName.SFX, "enchant_success_good");
 	}
 
 	void UpdateHeroInfo()

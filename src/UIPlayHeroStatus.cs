@@ -226,7 +226,7 @@ public class UIPlayHeroStatus : MonoBehaviour {
 			commentNoticeText.text = LocaleString.Find(value);
 			
 			// 사운드
-			AudioManager.instance.Play((int)eAudioChannel.Channel_2, value, false);
+			AudioManager.instance.Play(AudioManager.eSOUND_TYPE.EX, value, false);
 		}
 	}
 

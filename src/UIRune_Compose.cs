@@ -55,7 +55,7 @@ public class UIRune_Compose : MonoBehaviour {
                 // Clear the slot after the inventory has been updated, so the inventory still sees
                 // the decremented count.
                 item.runeInfo = null;
-                AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_release", true);
+                AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "rune_release", true);
 
                 break;
             }
@@ -82,7 +82,7 @@ public class UIRune_Compose : MonoBehaviour {
             return;
         }
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_release", true);
+        AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "rune_release", true);
         ReFresh();
     }
 
@@ -133,7 +133,7 @@ public class UIRune_Compose : MonoBehaviour {
             yield break;
         }
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "soulstone_explosion", true);
+        AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "soulstone_explosion", true);
         GameObject fx = Object.Instantiate(UIFxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
         fx.transform.parent = FxTrans.transform;
 
@@ -344,7 +344,7 @@ public class UIRune_Compose : MonoBehaviour {
             }
         }
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_equip", true);
+        AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "rune_equip", true);
         ShowRuneResult();
         NextRuneSlotEnable();
         CheckRuneSlot();
@@ -421,7 +421,7 @@ public class UIRune_Compose : MonoBehaviour {
             return false;
         }
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_equip", true);
+        AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "rune_equip", true);
         ShowRuneResult();
         NextRuneSlotEnable();
         CheckRuneSlot();

@@ -47,7 +47,7 @@ public class UIRune_Convert : MonoBehaviour {
     {
         if (i_isTarget)
         {
-            AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_release", true);
+            AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "rune_release", true);
             Reset();
         }
 	}
@@ -59,7 +59,7 @@ public class UIRune_Convert : MonoBehaviour {
             return;
         }
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "rune_release", true);
+        AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "rune_release", true);
         Reset();
     }
 
@@ -150,7 +150,7 @@ public class UIRune_Convert : MonoBehaviour {
             yield break;
         }
 
-        AudioManager.instance.PlayOneShot((int)eAudioChannel.Channel_1, "soulstone_explosion", true);
+        AudioManager.instance.PlayOneShot(AudioManager.SoundType.MAIN, "soulstone_explosion", true);
         GameObject fx = Object.Instantiate(UIFxPrefab, FxTrans.transform.position, Quaternion.identity) as GameObject;
         fx.transform.parent = FxTrans.transform;
 
