@@ -9,6 +9,7 @@ public class Avatar : MonoBehaviour
 	{
 		Party = 0,
 		Enemy,
+		GiantBossGroup = Enemy,	// the giant boss fights as an enemy
 	};
 	
 	public Seeker seeker;
@@ -1182,7 +1183,8 @@ public class Avatar : MonoBehaviour
         InvalidSkill,			//슬롯에 없는 스킬이거나 유효한 상태가 아님
         WaitCoolTime,			//쿨타임 대기중
         CantStateChange,		//스킬캐스팅할수있는 상태가 아님 (공격이나 스킬사용이 불가:기절,벽,경직 등..)
-        NotEnoughtMp			//MP가 부족함
+        NotEnoughtMp,			//MP가 부족함
+        NoError = Success,		// Success by the name the controllers' special skill test uses
     };
 	
     /// <summary>

@@ -66,7 +66,7 @@ public class AvatarController_Player : AvatarController_Unit
 		}
 		
 		Avatar.eSkillCastResult eResult = this.avatar.Check_SkillCast(Avatar.eSkillSlot.SpecialSkill);
-		if(eResult != Avatar.eSkillCastResult.Success)
+		if(eResult != Avatar.eSkillCastResult.NoError)
 		{
 			return eResult;
 		}

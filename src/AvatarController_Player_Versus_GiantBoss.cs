@@ -65,7 +65,7 @@ public class AvatarController_Player_Versus_GiantBoss : AvatarController_Unit
 		}
 		
 		Avatar.eSkillCastResult eResult = this.avatar.Check_SkillCast(Avatar.eSkillSlot.SpecialSkill);
-		if(eResult != Avatar.eSkillCastResult.Success)
+		if(eResult != Avatar.eSkillCastResult.NoError)
 		{
 			return eResult;
 		}

@@ -86,7 +86,7 @@ public class AvatarController_Unit : AvatarController
 		// leaves the current state.
 		Avatar.eSkillCastResult eResult = this.avatar.CastSkill(i_eSkillSlot);
 		
-		if(eResult == Avatar.eSkillCastResult.Success)
+		if(eResult == Avatar.eSkillCastResult.NoError)
 		{
 			Formula_Skill formulaSkill = this.avatar.formula.currentStatus.GetSkill(i_eSkillSlot);
 			

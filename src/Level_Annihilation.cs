@@ -319,7 +319,7 @@ public class Level_Annihilation : Level
 
 			// Only a "No" answer reports the loss. Any other answer resumes play with the camera
 			// and UI restored, and the loss is not reported to the server.
-			if( PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel )
+			if( PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.No )
 			{
 				//  [ 사용자 데이터 업데이트 ]
 				EndLevel_Info.takeGold = (int) AvatarManager.instance.avatarPlayer.formula.gold;

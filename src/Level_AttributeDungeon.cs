@@ -450,8 +450,8 @@ public class Level_AttributeDungeon : Level {
             while (PanelRoot.Get<UIPanel_Level_Resurrection>().isDone == false)
                 yield return new WaitForEndOfFrame();
 
-            // A cancel result from the revival panel means the player declined to revive.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
+            // A None result from the revival panel means the player declined to revive.
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.None)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 

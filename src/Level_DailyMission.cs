@@ -307,7 +307,7 @@ public class Level_DailyMission : Level
                 yield return new UnityEngine.WaitForEndOfFrame();
             }
 
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.No)
             {
                 // The gold is recorded only on a final failure. On a clear it was set to 0
                 // earlier.

@@ -276,7 +276,7 @@ public class Level_EventMission : Level
             // Only the cancel result reports the defeat and leaves the stage. Any other
             // result restores the view and restarts the update loop, so the stage continues from
             // here.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Resurrection_Yes)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 				

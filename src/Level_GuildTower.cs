@@ -377,7 +377,7 @@ class Level_GuildTower : Level
 
 			// When the panel was skipped, timeOutFail short-circuits the test so the resurrection
 			// panel is never read.
-			if (timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
+			if (timeOutFail || PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Wait)
 			{
 				StartCoroutine(Coroutine_ShowNoticeMessage());
 

@@ -263,7 +263,7 @@ class Level_Tower : Level
 				yield return new WaitForEndOfFrame();
 	
 			// 사망 실패를 선택했을 경우에는 타워를 복귀 한다
-			if(PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)       
+			if(PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.NO)       
 			{
 				// 소지금 정보 넣어준다.
 				EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;

@@ -12,6 +12,9 @@ public class UIButton_Level_Skill : MonoBehaviour {
 		disable,
 	};
 
+	// Check_SkillCast's answer for a skill that can be cast
+	public static class eStateSkillCheck { public const Avatar.eSkillCastResult Available = Avatar.eSkillCastResult.Success; }
+
 	public UIPanel_Level_Skill				skillPanel;
 	public UITextureFromAssetBundle			backgroundTexture;
 	public UITextureFromAssetBundle			foregroundTexture;
@@ -77,7 +80,7 @@ public class UIButton_Level_Skill : MonoBehaviour {
 		// changes.
 		if( 0.0f != formulaSkill.coolTime ) {
 			eCheck = eState.cooltime;
-		} else if( Avatar.eSkillCastResult.Success != AvatarManager.instance.avatarPlayer.Check_SkillCast(formulaSkill.skillSlot) ) {
+		} else if( eStateSkillCheck.Available != AvatarManager.instance.avatarPlayer.Check_SkillCast(formulaSkill.skillSlot) ) {
 			eCheck = eState.disable;
 		} else {
 			eCheck = eState.ready;

@@ -28,6 +28,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour {
 	{
 		cancel,
 		resurrection,
+		None = cancel, No = cancel, NO = cancel, Wait = cancel, Resurrection_Yes = cancel,	// cancel by the names the levels test it with
 	}
 
 	public bool isDone
