@@ -84,11 +84,11 @@ public class Level_AttributeDungeon : Level {
 
         // HERO_DATA_NOT_EXIST is not treated as an error. Execution falls through and still
         // applies the new levels locally and updates quests.
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             switch (output.o_result)
             {
-                case (int)WebErrorCode.HERO_DATA_NOT_EXIST: 
+                case (int)ReturnValue.HERO_DATA_NOT_EXIST: 
                     break; //예외처리 그대로 넘어감
 
                 default:
@@ -569,7 +569,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
         }
@@ -637,7 +637,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
         }
@@ -689,7 +689,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             rewardResult = 2;
 

@@ -176,7 +176,7 @@ public class Level_EventMission : Level
 		
 		if ( result == eResult.Success )
 		{
-			VibrateFacade.VibrateNotify(2.0f);
+			VibrateFacade.VibrateNotify ();
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
             AudioManager.instance.Stop(AudioManager.eAudioType.BackgroundMusic);

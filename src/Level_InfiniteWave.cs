@@ -239,7 +239,7 @@ public class Level_InfiniteWave : Level
 
         if (result == Level.eResult.Success)
         {
-            VibrateFacade.VibrateNotify(2.0f);
+            VibrateFacade.VibrateNotify();
             AudioManager.instance.Stop(AudioManager.eTYPE.VOICE);
             SceneState_Level.instance.mainCameraController.InterpolationView(1);
 

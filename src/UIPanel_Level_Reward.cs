@@ -422,14 +422,14 @@ public class UIPanel_Level_Reward : MonoBehaviour
 		o_game_round_reward_bygem output = arEncrypt.Value;
 		// On any error the panel stays in its current state; blockButton stays set, so the re-roll
 		// and OK buttons stay blocked.
-		if (output.o_result != (int)WebErrorCode.SUCCESS) {
+		if (output.o_result != (int)eERROR_TYPE.ERROR_NONE) {
 			switch (output.o_result) {
 			// 유저 정보가 없습니다.
-			case (int)WebErrorCode.SP_NOUSERINFO:
+			case (int)eWEBERROR_LOGIC_TYPE.SP_NOUSERINFO:
 				PanelRoot.Show<UIPanel_Message_Confirm> ().ShowLocaleString ("Error.client.nouserInfo");
 				break;
 				// 보유 젬이 부족합니다.
-			case (int)WebErrorCode.SP_NOENOUGH_CURRENCY:
+			case (int)eWEBERROR_LOGIC_TYPE.SP_NOENOUGH_CURRENCY:
 				// 소유하신 젬이 부족합니다.
 				PanelRoot.Show<UIPanel_Message_Confirm> ().ShowLocaleString ("Shop.GemShortage");
 				break;

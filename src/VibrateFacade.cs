@@ -18,7 +18,7 @@ public class VibrateFacade
     /// <summary>
     /// Duration is in seconds; it is sent to the platform in milliseconds, so 0.3 becomes 300.
     /// </summary>
-    static public void VibrateNotify(float i_fTime)
+    static public void VibrateNotify(float i_fTime = 2.0f)	// the levels' end of a stage: two seconds
     {
         // Vibrate normally.
         if (enableNotifyVibrate == false) return;
