@@ -58,6 +58,7 @@ public class AttachedItemJson
         HeroGachaGradeMaxLevel = 13,
         RunePackage = 14,
         LuckyBox = 15,
+        Prophecy = LuckyBox,	// the mail's name for the lucky box
         Clan = 16,
         UserPointReset = 17,
         Nickname = 18,

@@ -1163,6 +1163,7 @@ public class Avatar : MonoBehaviour
         HeroSkill_8,
         HeroSkill_9,
         HeroSkill_Max,
+        Passive = HeroSkill_Max,	// the first slot past the heroes' own (the cool time effect's bound)
         /// <summary>
         /// Leader, special and tag slots start at 100, so comparisons against HeroSkill_Max leave
         /// them out of automatic selection.

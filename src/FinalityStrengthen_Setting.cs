@@ -224,10 +224,10 @@ public class FinalityStrengthen_Setting : MonoBehaviour
             // leaves both at 0.
             switch (targetHero.Type)
             {
-                case Hero_Formula_Info.eType.Fire: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.fire; iPlayerSoul = Player_Info.instance.FireEssence; break;
-                case Hero_Formula_Info.eType.Ice: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.ice; iPlayerSoul = Player_Info.instance.IceEssence; break;
-                case Hero_Formula_Info.eType.Electric: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.electric; iPlayerSoul = Player_Info.instance.ElectricEssence; break;
-                case Hero_Formula_Info.eType.Earth: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.earth; iPlayerSoul = Player_Info.instance.EarthEssence; break;
+                case Hero_Formula_Info.eType.Fire: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.FireSoul; iPlayerSoul = Player_Info.instance.FireEssence; break;
+                case Hero_Formula_Info.eType.Ice: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.IceSoul; iPlayerSoul = Player_Info.instance.IceEssence; break;
+                case Hero_Formula_Info.eType.Electric: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.ElectricSoul; iPlayerSoul = Player_Info.instance.ElectricEssence; break;
+                case Hero_Formula_Info.eType.Earth: iSoulMaterial = (int)Record_HeroEssenceStampPriceInfo.eMaterialType.EarthSoul; iPlayerSoul = Player_Info.instance.EarthEssence; break;
             }
             int iPlayerKarma = Player_Info.instance.Karma;
             //玩家拥有材料量.End
@@ -238,7 +238,7 @@ public class FinalityStrengthen_Setting : MonoBehaviour
             MaterialItem[1].UpdateFinalityStrengthenInfo(iPlayerSoul);
             MaterialItem[1].UpdateInfo();
             //业
-            MaterialItem[2].itemInfo = CreateItem(MaterialItemInfo.eType.karma, (int)Record_HeroEssenceStampPriceInfo.eMaterialType.none, recordInfo.Karma);
+            MaterialItem[2].itemInfo = CreateItem(MaterialItemInfo.eType.karma, (int)Record_HeroEssenceStampPriceInfo.eMaterialType.Karma, recordInfo.Karma);
             MaterialItem[2].UpdateFinalityStrengthenInfo(iPlayerKarma);
             MaterialItem[2].UpdateInfo();
 

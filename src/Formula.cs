@@ -1357,7 +1357,7 @@ public class Formula
 
 		// The shader tint is reset only if the removed effect owned the current colour; otherwise
 		// another effect's tint stays.
-		if(i_formulaEffect.effectInfo.Color != Effect_Info.eColor.None && avatar.shaderColorPropertyEffect.color == i_formulaEffect.effectInfo.effectColor)
+		if(i_formulaEffect.effectInfo.Color != Effect_Info.eColor.none && avatar.shaderColorPropertyEffect.color == i_formulaEffect.effectInfo.effectColor)
 		{
 			bool _colorRestored = false;
 			// The loop does not break, so the last coloured effect in list order wins, not the
@@ -1365,7 +1365,7 @@ public class Formula
 			for(int i = 0; i < m_listFormulaEffect.Count; ++i)
 			{
 				Formula_Effect _formulaEffect = m_listFormulaEffect[i];
-				if(_formulaEffect.effectInfo.Color != Effect_Info.eColor.None)
+				if(_formulaEffect.effectInfo.Color != Effect_Info.eColor.none)
 				{
 					avatar.shaderColorPropertyEffect.SetColor(_formulaEffect.effectInfo.effectColor);
 					_colorRestored = true;

@@ -26,7 +26,7 @@ public class Formula_Effect_SkillCoolTimeAdd : Formula_Effect_Active
             {
                 // Slots at or after HeroSkill_Max are skipped, so only active skill slots get the
                 // increase.
-                if ((int)itorSkill.Current.Key >= (int)Avatar.eSkillSlot.HeroSkill_Max)
+                if ((int)itorSkill.Current.Key >= (int)Avatar.eSkillSlot.Passive)
                     continue;
                 // Every status in the formula gets the same rolled amount, not a fresh roll for
                 // each.

@@ -67,6 +67,7 @@ public class Level : MonoBehaviour {
 	public enum eType
 	{
 		Annihilation,
+		Main = Annihilation,	// the main stages
 		FriendMatch,
 		Arena,
 		InfiniteWave,

@@ -543,15 +543,15 @@ class Level_Tower : Level
 		{
 			Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
 		}
-		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Gem) // 보석(or 재화)  
+		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Diamond) // 보석(or 재화)  
 		{
 			Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;           
 		}
-		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.HonorPoint) // 명예 포인트(or 메달)  
+		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Medal) // 명예 포인트(or 메달)  
 		{
 			Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point; 
 		}
-		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Hero) // 캐릭터     
+		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Character) // 캐릭터     
 		{
 			Record_Hero_Info recordHeroInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", rewardInfo.value) as Record_Hero_Info;
 			if(null != recordHeroInfo)

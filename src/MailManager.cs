@@ -556,8 +556,8 @@ public class MailManager
                     {
 						AttachedItemJson jsonItem = JsonMapper.ToObject<AttachedItemJson>(mail.attach_item_string);
 
-						// The lucky box effect plays before the currency values change.
-						if (jsonItem.type == (int)AttachedItemJson.E_Type.LuckyBox)
+						// The Prophecy effect plays before the currency values change.
+						if (jsonItem.type == (int)AttachedItemJson.E_Type.Prophecy)
 						{
 							yield return RootScript.StartRootCoroutine(PanelRoot.Get<UIPanel_Mail>().Coroutine_ShowFX());
 						}

@@ -134,6 +134,7 @@ public class Player_Info
 	public enum ePartyGroup
 	{
 		eGroup_1 = 0,
+		Main = eGroup_1,		// the first group, as the arena's hero icons name it
 		eGroup_2,
 		eGroup_3,
 		eGroup_4,

@@ -22,6 +22,7 @@ public class Record_HeroEssenceStampPriceInfo : Record
         none,
 
         Max = none,
+        FireSoul = fire, IceSoul = ice, water = ice, ElectricSoul = electric, EarthSoul = earth, Karma = none,	// the names the essence screens use
     }
 
     public readonly SecureInt Index = 0;

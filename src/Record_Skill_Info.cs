@@ -107,7 +107,7 @@ public class Effect_Info
 {
     public enum eType { active, passive, dot, stun, silence, metamorphosis, allimmune, physicalimmune, magicalimmune, physicalmagicalimmune, skillcooltimeadd, removebygroupindex, ignorebygroupindex }
     public enum eFormula { target, caster }
-    public enum eColor { None, Red, Green, Blue, Yellow, Purple, White }
+    public enum eColor { None, Red, Green, Blue, Yellow, Purple, White, none = None }	// none: None as the formula names it
 
     public readonly SecureInt Index = 0;
     public eType Type = eType.active;

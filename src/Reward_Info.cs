@@ -15,7 +15,8 @@ public class Candidate_RewardItem
         Gem,
         HonorPoint,
         HeroPackage,
-        RunePackage
+        RunePackage,
+        Diamond = Gem, Medal = HonorPoint, Character = Hero	// the tower's names for the same rewards
     }
     public eRewardType type = eRewardType.Gold;
 

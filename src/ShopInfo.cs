@@ -26,6 +26,7 @@ public class BuffInfo
         EventCharacterBuyDiscount1Peice,
         EventHero,
         Strengthen,
+        Stamina = StaminaPotion,	// the stage info's name for the stamina potion
         EventHeroBuyOpen = 23,
         TopHeroBuyDiscount1Peice = 31,
         TopHeroBuyDiscount11Peice = 32,
@@ -315,8 +316,8 @@ public class ShopItemInfo
 	public ShopItem recordShopItem;
 
 	int index				= 0;
-	ShopItem.eType type		= ShopItem.eType.None;
-    ShopItem.eCashType cashType = ShopItem.eCashType.None;
+	ShopItem.eType type		= ShopItem.eType.character;
+    ShopItem.eCashType cashType = ShopItem.eCashType.none;
 	string storeProductId	= string.Empty;
 	int period				= 0;
 	int repurchase_period	= 0;

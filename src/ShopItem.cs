@@ -9,6 +9,7 @@ public class ShopItem
 	public enum eType
 	{
 		None					= 0,
+		character				= None,	// None as the shop info's item reads it
 		HighHero,
 		NormalHero,
 		RGBRune,
@@ -38,6 +39,7 @@ public class ShopItem
 	public enum eCashType
 	{
 		None			= 0,
+		none			= None,	// None as the shop info's item reads it
 		Gold			= 1,
 		Gem				= 2,
 		FriendsPt		= 3,

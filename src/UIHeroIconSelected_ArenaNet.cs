@@ -10,7 +10,7 @@ public class UIHeroIconSelected_ArenaNet : MonoBehaviour
     [SerializeField]
 	private GameObject m_emptyIcon;
 
-	private Player_Info.ePartyGroup m_groupIndex = Player_Info.ePartyGroup.eGroup_1;
+	private Player_Info.ePartyGroup m_groupIndex = Player_Info.ePartyGroup.Main;
 	private Player_Info.ePartySlot m_slotIndex = Player_Info.ePartySlot.Slot0;
 	private HeroInfo m_heroInfo = null;
 

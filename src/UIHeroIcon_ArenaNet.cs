@@ -14,7 +14,7 @@ public class UIHeroIcon_ArenaNet : MonoBehaviour
 	[SerializeField]
 	private GameObject m_Cover_Select;
 
-	private Player_Info.ePartyGroup m_groupIndex = Player_Info.ePartyGroup.eGroup_1;
+	private Player_Info.ePartyGroup m_groupIndex = Player_Info.ePartyGroup.Main;
 	private Player_Info.ePartySlot m_slotIndex = Player_Info.ePartySlot.Slot0;
 	private HeroInfo m_heroInfo = null;
 

@@ -44,7 +44,7 @@ public class UIItem_Material : cUIScrollListBase {
 
             if (m_itemInfo.MaterialType == Record_HeroEssenceStampPriceInfo.eMaterialType.fire)
                 label_Name.color = Color.red;
-            else if (m_itemInfo.MaterialType == Record_HeroEssenceStampPriceInfo.eMaterialType.ice)
+            else if (m_itemInfo.MaterialType == Record_HeroEssenceStampPriceInfo.eMaterialType.water)
                 label_Name.color = Player_Info.color_blue;
             else if (m_itemInfo.MaterialType == Record_HeroEssenceStampPriceInfo.eMaterialType.electric)
                 label_Name.color = Color.yellow;

@@ -86,42 +86,42 @@ public class UIPanel_HeroBook : MonoBehaviour
         switch (panel_InvenSort.CurrentSortType)
         {
             case UIPanel_InvenSort.eSortType.eAttack: // 공격력
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Attack());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Attack_Upper());
                 break;
 
             case UIPanel_InvenSort.eSortType.eDefense:// 방어력
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Defense());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Defense_Upper());
                 break;
 
             case UIPanel_InvenSort.eSortType.eHp:		// 체력..
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
                     m_HeroInfoList.Sort(new HeroInfoComparer_HpMax());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_HpMax_Upper());
                 break;
 
             case UIPanel_InvenSort.eSortType.eMagicAttack: // 마법 공격력
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack_Upper());
                 break;
 
             case UIPanel_InvenSort.eSortType.eMagicDefense: // 마법 방어력
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense_Upper());
                 break;
 
             case UIPanel_InvenSort.eSortType.eClass: // 클래수별
-                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+                if (panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLower)
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class());
                 else
                     m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());

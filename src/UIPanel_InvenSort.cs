@@ -10,6 +10,7 @@ public class UIPanel_InvenSort : MonoBehaviour
 	{
 		eLow,
 		eUpper,
+		eLower = eLow,	// eLow as the hero book and material inventory name it
 	};
 	
 	public		enum	eSortType

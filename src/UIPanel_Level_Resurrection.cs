@@ -75,7 +75,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour {
 		
 		int price = 5;
 
-		if (Level.instance.type == Level.eType.Annihilation)
+		if (Level.instance.type == Level.eType.Main)
 		{
 			price = (int)ConsoleValue.Find("ResurrectionCost_M");
 		}

@@ -137,7 +137,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 				while (enumerator.MoveNext())
 				{
 					BuffInfo current = enumerator.Current;
-					if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
+					if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
 					{
 						flag = true;
 						break;
@@ -149,7 +149,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 				while (enumerator2.MoveNext())
 				{
 					BuffInfo current = enumerator2.Current;
-					if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
+					if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
 					{
 						flag = true;
 						break;
@@ -799,7 +799,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				BuffInfo current = enumerator.Current;
-				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
 				{
 					flag = true;
 					break;
@@ -811,7 +811,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator2.MoveNext())
 			{
 				BuffInfo current = enumerator2.Current;
-				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
 				{
 					flag = true;
 					break;
@@ -920,7 +920,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				BuffInfo current = enumerator.Current;
-				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
 				{
 					flag = true;
 					break;
@@ -932,7 +932,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			while (enumerator2.MoveNext())
 			{
 				BuffInfo current = enumerator2.Current;
-				if (current.buff_type == BuffInfo.FunctionType.StaminaPotion && current.IsActive())
+				if (current.buff_type == BuffInfo.FunctionType.Stamina && current.IsActive())
 				{
 					flag = true;
 					break;
