@@ -20,6 +20,9 @@ public static class eHeroTranscend_Step
 	public const int BasicState = 0;
 }
 
+// event_skill without an event buff, as the gacha popup names it
+public static class eHeroEventSkill_Type { public const int None = Protocol_Item_Info.Item_Info.eEvent_Skill_Flag.None; }
+
 #region Class HeroInfo
 /// <summary>
 /// Hero state for one slot: stored levels and bonuses, stamped essence options decoded from a
@@ -28,6 +31,8 @@ public static class eHeroTranscend_Step
 public class HeroInfo
 {
 	public const int Enchant_LvMax = 5;
+	public static class eHeroEventID { public const int none = Protocol_Item_Info.Item_Info.eEvent_Skill_Flag.None; }	// event_skill without an event buff (the hero book's name)
+	public static class eEventSkill { public const int None = Protocol_Item_Info.Item_Info.eEvent_Skill_Flag.None; }	// the same (the drag slot's name)
 	public const int Class_Max = 6;
 	public const int EssenceStemp_Max = 12;
 	

@@ -683,22 +683,22 @@ class Level_GuildTower : Level
 
 		// 보상 아이템 리스트는 첫 번째 요소가 메인 보상이다.
 		UserResult rewardInfo = output.o_mission_reward.rewarded_list[0];
-		if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Gold)
+		if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Gold)
 		{
 			// 필드 골드에 보상 값 대입
 			Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
 		}
-		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Gem)
+		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Gem)
 		{
 			// 필드 젬에 보상 값 대입
 			Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;
 		}
-		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.HonorPoint)
+		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.HonorPoint)
 		{
 			// 명예 포인트 갱신
 			Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point;
 		}
-		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Hero)
+		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Hero)
 		{
 			// 생성될 영웅의 상세 데이터를 먼저 보고 표현 해
 			Record_Hero_Info recordHeroInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", rewardInfo.value) as Record_Hero_Info;
@@ -731,7 +731,7 @@ class Level_GuildTower : Level
 				yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(new int[] { desc.char_index }));
 			}
 		}
-		else if (rewardInfo.type == (int)Candidate_RewardItem.eRewardType.Rune)
+		else if (rewardInfo.type == (int)Create_MissionReward.eRewardType.Rune)
 		{
 			RuneInfo newRune = Player_Info.instance.InsertRuneList(rewardInfo.value, output.o_db.o_cur_rune_count);
 

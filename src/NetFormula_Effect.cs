@@ -56,7 +56,7 @@ public class NetFormula_Effect : Formula_Effect
             || null == m_avatarCaster)
             return;
 
-        if (effectInfo.Color != Effect_Info.eColor.None)
+        if (effectInfo.Color != HeroColor.NONE)
             formula.avatar.shaderColorPropertyEffect.SetColor(effectInfo.effectColor);
 
         m_gameObjectFxLoop = FxManager.instance.CreateFx(effectInfo.LoopFxName, formula.avatar.transform, Vector3.zero);
@@ -90,7 +90,7 @@ public class NetFormula_Effect : Formula_Effect
             || null == m_avatarCaster)
             return;
 
-        if (effectInfo.Color != Effect_Info.eColor.None)
+        if (effectInfo.Color != HeroColor.NONE)
             formula.avatar.shaderColorPropertyEffect.SetColor(effectInfo.effectColor);
 
         m_fGetValue = GetSrcValue();

@@ -32,7 +32,7 @@ public class NetFormula_Effect_Metamorphosis : NetFormula_Effect_Passive
 		if ( null == formula.avatar || null == m_avatarCaster )
 			return;
 
-		if ( effectInfo.Color != Effect_Info.eColor.None )
+		if ( effectInfo.Color != Effect_Info.eEffectColor.None )
 			formula.avatar.shaderColorPropertyEffect.SetColor( effectInfo.effectColor );
 
 		m_gameObjectFxLoop = FxManager.instance.CreateFx( effectInfo.LoopFxName, formula.avatar.transform, Vector3.zero );
@@ -66,7 +66,7 @@ public class NetFormula_Effect_Metamorphosis : NetFormula_Effect_Passive
 		if ( formula.avatar == null || m_avatarCaster == null )
 			return;
 
-		if ( effectInfo.Color != Effect_Info.eColor.None )
+		if ( effectInfo.Color != Effect_Info.eEffectColor.None )
 			formula.avatar.shaderColorPropertyEffect.SetColor( effectInfo.effectColor );
 
 		lifeTime = (float)effectInfo.LifeTime;

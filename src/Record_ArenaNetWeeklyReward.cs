@@ -3,6 +3,9 @@ using GameKernel;
 
 public class Record_ArenaNetWeeklyReward : Record
 {
+	// RewardType by name (Candidate_RewardItem.eRewardType numbers)
+	public static class eType { public const int Gem = (int)Candidate_RewardItem.eRewardType.Gem, Honor = (int)Candidate_RewardItem.eRewardType.HonorPoint, Hero = (int)Candidate_RewardItem.eRewardType.Hero; }
+
 	public readonly SecureInt Index = 0;
 	public readonly SecureInt  WinCount = 0;
 	public readonly SecureInt RewardType = 0;

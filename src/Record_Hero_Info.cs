@@ -70,6 +70,9 @@ public static class Hero_Class_Info
 	public static class eClass { public const int Hero = 4, Angel = 5, Devil = 6; }
 }
 
+// The hero table's name, as the monster battle names it
+public static class Table_Hero_Info { public const string Name = GameDatabase.DefaultTable.Table_Hero_Info; }
+
 public class Record_Hero_Info : Record
 {
 	public readonly string BasePrefabName;

@@ -103,11 +103,15 @@ public class Remote_Info
 /// <summary>
 /// A change applied to a target: SrcValue worked out from the source formula goes to DestValueName.
 /// </summary>
+// Effect_Info's no tint, as the net effects name it
+public static class HeroColor { public const Effect_Info.eColor NONE = Effect_Info.eColor.None; }
+
 public class Effect_Info
 {
     public enum eType { active, passive, dot, stun, silence, metamorphosis, allimmune, physicalimmune, magicalimmune, physicalmagicalimmune, skillcooltimeadd, removebygroupindex, ignorebygroupindex }
     public enum eFormula { target, caster }
     public enum eColor { None, Red, Green, Blue, Yellow, Purple, White, none = None }	// none: None as the formula names it
+    public static class eEffectColor { public const eColor None = eColor.None; }	// the metamorphosis effect's name for no tint
 
     public readonly SecureInt Index = 0;
     public eType Type = eType.active;

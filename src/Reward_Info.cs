@@ -27,8 +27,20 @@ public class Candidate_RewardItem
 
 
 
+// First_Reward.type's hero, as the world map names it
+public static class First_Reward_Type { public const int Hero = (int)Candidate_RewardItem.eRewardType.Hero; }
+
+// The guild tower's mission reward types (Candidate_RewardItem.eRewardType numbers)
+public static class Create_MissionReward
+{
+    public enum eRewardType { Gold = (int)Candidate_RewardItem.eRewardType.Gold, Hero = (int)Candidate_RewardItem.eRewardType.Hero, Rune = (int)Candidate_RewardItem.eRewardType.Rune, Gem = (int)Candidate_RewardItem.eRewardType.Gem, HonorPoint = (int)Candidate_RewardItem.eRewardType.HonorPoint }
+}
+
 public class Reward_Info
 {
+    // Tower_Reward.type by the tower info's names (Candidate_RewardItem.eRewardType numbers)
+    public static class eType { public const int honor_point = (int)Candidate_RewardItem.eRewardType.HonorPoint, gold = (int)Candidate_RewardItem.eRewardType.Gold, hero = (int)Candidate_RewardItem.eRewardType.HeroPackage, rune = (int)Candidate_RewardItem.eRewardType.RunePackage; }
+
     private int soulStoneCount;
 
     private Dictionary<int, Candidate_RewardItem> m_AllRewardItemList = new Dictionary<int, Candidate_RewardItem>();

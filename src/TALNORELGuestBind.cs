@@ -93,7 +93,7 @@ public class TALNORELGuestBind : MonoBehaviour {
 	{
 		Debug.Log("#OnGetPlatformSession !!!!!!! result = " + ret);
 		// Only a successful session starts the overwrite; other flags are dropped silently.
-		if (ret.flag == (int)ERROR_CODE.ERROR_NO_ERROR) {
+		if (ret.flag == (int)TALNOREL.eFlag.eFlag_Success) {
 			StartCoroutine (this.Coroutine_P_USER_OVERWRITE_VERIFY (ret));
 	
 		}
@@ -145,7 +145,7 @@ public class TALNORELGuestBind : MonoBehaviour {
 
 		if (i_Ret.token != null && i_Ret.token.Count>0) {
 			// The first token of Access type is used; without one an empty token string is sent.
-			TokenRet acctokenRet = i_Ret.token.Find (x => x.type == (int)(eTokenType.eTokenType_ACCESS));
+			TokenRet acctokenRet = i_Ret.token.Find (x => x.type == (int)(TALNOREL.eTokenType.eTokenType_Access));
 
 			if(acctokenRet != null){
 				accessToken = acctokenRet.value;

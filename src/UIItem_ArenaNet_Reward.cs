@@ -32,11 +32,11 @@ public class UIItem_ArenaNet_Reward : cUIScrollListBase
 	{
 		m_Lable_WinCount.text = string.Format(LocaleString.Find("Arena.Net.WinCount"), m_Reward.WinCount);
 		
-		m_Sprite_Gem.gameObject.SetActive(m_Reward.RewardType == (int)Candidate_RewardItem.eRewardType.Gem);
-		m_Sprite_Honor.gameObject.SetActive(m_Reward.RewardType == (int)Candidate_RewardItem.eRewardType.HonorPoint);
-		m_Sprite_Hero.gameObject.SetActive(m_Reward.RewardType == (int)Candidate_RewardItem.eRewardType.Hero);
+		m_Sprite_Gem.gameObject.SetActive(m_Reward.RewardType == Record_ArenaNetWeeklyReward.eType.Gem);
+		m_Sprite_Honor.gameObject.SetActive(m_Reward.RewardType == Record_ArenaNetWeeklyReward.eType.Honor);
+		m_Sprite_Hero.gameObject.SetActive(m_Reward.RewardType == Record_ArenaNetWeeklyReward.eType.Hero);
 
-		if (m_Reward.RewardType == (int)Candidate_RewardItem.eRewardType.Hero)
+		if (m_Reward.RewardType == Record_ArenaNetWeeklyReward.eType.Hero)
 		{
 			m_Label_RewardCount.text = LocaleString.Find("Mail.Gacha.Hero.505");
 		}

@@ -160,7 +160,7 @@ public class UIItem_Book : cUIScrollListBase
 
         if (null == sprite_event)
             return; 
-        if (m_herobookInfo.event_skill != Protocol_Item_Info.Item_Info.eEvent_Skill_Flag.None)
+        if (m_herobookInfo.event_skill != HeroInfo.eHeroEventID.none)
         {
             sprite_event.SetActive(true);
         }

@@ -36,7 +36,7 @@ public class UIPanel_AttributeDungeonList : MonoBehaviour
 		// The list is rebuilt from scratch each time the panel finishes showing.
 		m_EventDungeonList.Clear();
 
-		Record_Level_Info recordLevelInfo = GameDatabase.FindRecord("Table_Level_Info", (int)(Record_Level_Info.Type.Attribute)) as Record_Level_Info;
+		Record_Level_Info recordLevelInfo = GameDatabase.FindRecord("Table_Level_Info", (int)(Level_Info.Type.Attribute)) as Record_Level_Info;
 
 		// Without a level record of the Attribute type, the panel stays as it was.
 		if (recordLevelInfo == null)

@@ -25,7 +25,7 @@ public class UIPanel_Binding : MonoBehaviour
     /// </summary>
     void OnYesFacebook()
     {
-        TALNORELGuestBind.Instance.TALNORELGetPlatformSession((int)TORVITRO.ePlatform.ePlatform_FB, TORVITRO.AppEnvironment.AppKey);
+        TALNORELGuestBind.Instance.TALNORELGetPlatformSession(eLoginServerType.LOGINSERVER_FACEBOOK, TORVITRO.AppEnvironment.AppKey);
         PanelRoot.Hide(this);
     }
 
@@ -35,7 +35,7 @@ public class UIPanel_Binding : MonoBehaviour
     }
     void OnYesCalsaria()
     {
-        TALNORELGuestBind.Instance.TALNORELGetPlatformSession((int)TORVITRO.ePlatform.ePlatform_GC, TORVITRO.AppEnvironment.AppKey);
+        TALNORELGuestBind.Instance.TALNORELGetPlatformSession(eLoginServerType.LOGINSERVER_CALSARIA, TORVITRO.AppEnvironment.AppKey);
         PanelRoot.Hide(this);
     }
 }

@@ -184,7 +184,7 @@ public class UIPanel_BlessShop : MonoBehaviour
 
         // Only a successful purchase updates tracking, the rebate list and the balance; failures
         // change nothing here.
-        if (paymentRet.purchaseRetFlag == (int)PurchaseRetFlag.SUCCESS)
+        if (paymentRet.purchaseRetFlag == (int)ePaymentResultType.RESULT_SUCCESS)
         {
             // A gem count of zero is treated as a first purchase, and the stage reached is
             // tracked. Stage 0 is used when no stage is found.
@@ -232,7 +232,7 @@ public class UIPanel_BlessShop : MonoBehaviour
     }
     private void OnRedeemCallback(RedeemRet ret)
     {
-        if (ret.flag == (int)PurchaseRetFlag.SUCCESS)
+        if (ret.flag == (int)ePaymentResultType.RESULT_SUCCESS)
         {
             StartCoroutine(PanelRoot.Show<UIPanel_FriendShipNotice>().Coroutine_Redeem(ret));
             TALNORELPayment.Instance.GetRebateIDList();

@@ -81,7 +81,7 @@ public class UIPanel_Community : MonoBehaviour
             Button_kakaoFriendsInvite.gameObject.SetActive(false);
             CheckBoxDeco.SetActive(false);
         }
-        else if( Player_Info.instance.CalsariaLoginInfo.platform == (int)PlatformType.Facebook )
+        else if( Player_Info.instance.CalsariaLoginInfo.platform == (int)CalsariaPlatform.FACEBOOK )
         {
             CheckBoxPos[0] = Button_kakaoFriends.transform.position;
             CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
@@ -159,7 +159,7 @@ public class UIPanel_Community : MonoBehaviour
 
     void OnClick_Button_SendMessage()
     {
-        if ( Player_Info.instance.CalsariaLoginInfo.platform == (int)PlatformType.Facebook)
+        if ( Player_Info.instance.CalsariaLoginInfo.platform == (int)CalsariaPlatform.FACEBOOK)
             GOPUSNS.Instance.InviteFBFriend(OnShare, LocaleString.Find("Lobby.Community.SendToFriend.DescFacebook"), 
                                             LocaleString.Find("Lobby.Community.SendToFriend.TitleFacebook"));
         

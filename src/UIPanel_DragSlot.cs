@@ -143,7 +143,7 @@ public class UIPanel_DragSlot : MonoBehaviour
 			return;
 		}
 
-		if (m_heroInfo.event_skill != Protocol_Item_Info.Item_Info.eEvent_Skill_Flag.None)
+		if (m_heroInfo.event_skill != HeroInfo.eEventSkill.None)
 		{
 			this.sprite_event.SetActive(true);
 		}

@@ -130,7 +130,7 @@ public class UIPanel_GaChaHeroInfo_Popup : MonoBehaviour {
 
         // Heroes with an event skill get all five stats tinted purple; the else branch restores
         // white, since a reused popup could keep the old tint.
-        if (m_heroInfo.event_skill != Protocol_Item_Info.Item_Info.eEvent_Skill_Flag.None) {
+        if (m_heroInfo.event_skill != eHeroEventSkill_Type.None) {
             label_Hp_Value.color            = new Color(180f / 255f, 112f / 255f, 255f / 255f);
             label_Strength_Value.color      = new Color(180f / 255f, 112f / 255f, 255f / 255f);
             label_Defense_Value.color       = new Color(180f / 255f, 112f / 255f, 255f / 255f);

@@ -12,6 +12,7 @@ public class UIPanel_InvenSort : MonoBehaviour
 		eUpper,
 		eLower = eLow,	// eLow as the hero book and material inventory name it
 	};
+	public static class eSortLowUpperType { public const eSortLowUpper eLow = eSortLowUpper.eLow; }	// the inventory's name for the same order
 	
 	public		enum	eSortType
 	{

@@ -263,63 +263,63 @@ public class UIPanel_Inventory : MonoBehaviour
 		switch(panel_InvenSort.CurrentSortType)
 		{
 		case UIPanel_InvenSort.eSortType.eDefault :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Default());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Default_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eAttack :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Attack());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Attack_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eDefense :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Defense());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Defense_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eHp :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_HpMax());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_HpMax_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eMagicAttack :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack_Upper());
 			break;
 
 		case UIPanel_InvenSort.eSortType.eMagicDefense :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eClass :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Class());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eLv :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Lv());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Lv_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eStrengthen :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv_Upper());

@@ -347,7 +347,7 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 					info.char_index, info.char_level, info.enchant_level, info.enchant_level2, 0, 0,
 					runes, 0,
 					null, runeCounts, TmpList);
-				pfEnemyotHero.recordHeroInfo = GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Hero_Info, info.char_index) as Record_Hero_Info;
+				pfEnemyotHero.recordHeroInfo = GameDatabase.FindRecord(Table_Hero_Info.Name, info.char_index) as Record_Hero_Info;
 				// The SortedList orders enemies by slot_no, so enemyList below follows slot order;
 				// a duplicate slot_no would throw.
 				playHeroes.Add(info.slot_no, pfEnemyotHero);

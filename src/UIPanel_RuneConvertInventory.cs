@@ -473,7 +473,7 @@ public class UIPanel_RuneConvertInventory : MonoBehaviour
 
 
         // 클래스별로 솔팅
-        if( panel_RuneInvenSort.CurrentClassSortLowUpper == UIPanel_RuneInvenSort.eSortClassLowUpper.eClassLow )
+        if( panel_RuneInvenSort.CurrentClassSortLowUpper == UIPanel_RuneInvenSort.eClassSortLowUpper.eLower )
         {
             m_RuneInfoList.Sort( new RuneInfoComparer_Class() );
         }

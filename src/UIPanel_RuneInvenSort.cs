@@ -11,6 +11,7 @@ public class UIPanel_RuneInvenSort : MonoBehaviour {
 		eClassLow,
 		eClassUpper,
 	}
+	public static class eClassSortLowUpper { public const eSortClassLowUpper eLower = eSortClassLowUpper.eClassLow; }	// the rune convert inventory's name for it
 	
 	/// <summary>
 	/// eAll keeps every rune; each other value keeps only runes of that color.

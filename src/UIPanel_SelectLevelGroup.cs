@@ -8,6 +8,9 @@ using UnityEngine;
 [UIPanelPrefab("Prefabs/UI/Lobby/Panel_SelectLevelGroup", "Anchor_Center")]
 class UIPanel_SelectLevelGroup : MonoBehaviour
 {
+    // The level groups' GroupIndex by name (Player_Info.eDificulty numbers)
+    static class eSelectLevelGroup { public const int eEasy = (int)Player_Info.eDificulty.eEasy, eNormal = (int)Player_Info.eDificulty.eNormal, eHard = (int)Player_Info.eDificulty.eHard, eSnow = (int)Player_Info.eDificulty.eSnow, eFire = (int)Player_Info.eDificulty.eFire; }
+
     [SerializeField]
     private GameObject nodeRoot;
 
@@ -33,28 +36,28 @@ class UIPanel_SelectLevelGroup : MonoBehaviour
 		{
 			switch (level.Record.GroupIndex)
 			{
-			case ((int)Player_Info.eDificulty.eEasy): 
+			case (eSelectLevelGroup.eEasy): 
 				level.OpenGate();
 				break;
-			case ((int)Player_Info.eDificulty.eNormal): 
+			case (eSelectLevelGroup.eNormal): 
 				if (canOpenNormal())
 				{
 					level.OpenGate();
 				}
 				break;
-			case ((int)Player_Info.eDificulty.eHard): 
+			case (eSelectLevelGroup.eHard): 
 				if (canOpenHard())
 				{
 					level.OpenGate();
 				}
 				break;
-			case ((int)Player_Info.eDificulty.eSnow): 
+			case (eSelectLevelGroup.eSnow): 
 				if (canOpenSnow())
 				{
 					level.OpenGate();
 				}
 				break;
-			case ((int)Player_Info.eDificulty.eFire): 
+			case (eSelectLevelGroup.eFire): 
 				if (canOpenFire())
 				{
 					level.OpenGate();

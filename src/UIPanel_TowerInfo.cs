@@ -64,7 +64,7 @@ class UIPanel_TowerInfo : MonoBehaviour {
             Tower_Reward repeatReward = reward.TowerReward[0];
             if (repeatReward != null)
             {
-                if (repeatReward.type == (int)Candidate_RewardItem.eRewardType.HonorPoint)
+                if (repeatReward.type == Reward_Info.eType.honor_point)
                 {
                     string spriteName = "coin_Effect1";
                     spriteRepeatRewardIcon.spriteName = spriteName;
@@ -73,7 +73,7 @@ class UIPanel_TowerInfo : MonoBehaviour {
                         repeatReward.value.Value);
                     labelRepeatRewardText.text = message;
                 }
-                else if (repeatReward.type == (int)Candidate_RewardItem.eRewardType.Gold)
+                else if (repeatReward.type == Reward_Info.eType.gold)
                 {
                     string spriteName = "gold_box";
                     spriteRepeatRewardIcon.spriteName = spriteName;
@@ -81,7 +81,7 @@ class UIPanel_TowerInfo : MonoBehaviour {
                         repeatReward.value.Value);
                     labelRepeatRewardText.text = message;
                 }
-                else if (repeatReward.type == (int)Candidate_RewardItem.eRewardType.HeroPackage)
+                else if (repeatReward.type == Reward_Info.eType.hero)
                 {
                     string spriteName = "lottery_hero_Icon";
                     spriteRepeatRewardIcon.spriteName = spriteName;
@@ -95,7 +95,7 @@ class UIPanel_TowerInfo : MonoBehaviour {
                         message = LocaleString.Find("Mail.Package.Hero.0");
                     labelRepeatRewardText.text = message;
                 }
-                else if (repeatReward.type == (int)Candidate_RewardItem.eRewardType.RunePackage)
+                else if (repeatReward.type == Reward_Info.eType.rune)
                 {
                     string spriteName = "lottery_rune_Icon";
                     spriteRepeatRewardIcon.spriteName = spriteName;

@@ -102,7 +102,7 @@ public class UIPanel_WorldMap2D : MonoBehaviour
 
 						// Non-hero rewards still use up a slot, so each hero keeps its position in
 						// the reward list.
-						if(Reward.type != (int)Candidate_RewardItem.eRewardType.Hero)
+						if(Reward.type != First_Reward_Type.Hero)
 							HeroIconIndex ++;
 						else
 						{
