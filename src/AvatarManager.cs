@@ -401,7 +401,7 @@ public class AvatarManager
         return avatar;
     }
 
-    public Avatar CreateArenaUnit(Play_Hero_Info i_playHeroInfo, Avatar.eGroup i_eGroup, AvatarController i_avatarController, Transform i_transformParent, bool i_isDestroyAvatarOnDead)
+    public Avatar CreateArenaUnit(Play_Hero_Info i_playHeroInfo, Avatar.eGroup i_eGroup, AvatarController i_avatarController, Transform i_transformParent, bool i_isDestroyAvatarOnDead = false)	// kept on death unless asked (the guild tower's members)
     {
         if (i_playHeroInfo == null) {
             return null;

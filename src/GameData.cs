@@ -26,6 +26,9 @@ public class Builder_Play_Hero_Info
         return Build(heroInfoRecordIndex, level, upgrageLevel, transcendStep);
     }
 
+    // A hero at a level, unenchanted and untranscended (the giant boss)
+    public static Play_Hero_Info Build(int i_iAvatarIndex, SecureInt i_iLevel) { return Build(i_iAvatarIndex, i_iLevel, 0, 0); }
+
     /// <summary>
     /// Builds a runtime hero from its table record; returns null when the record index is unknown.
     /// A level of zero or below is raised to 1.

@@ -143,7 +143,7 @@ public class Level_GiantBoss : Level {
 				// UnityEngine.Random.Range with int arguments excludes the maximum, so the level
 				// is always giantBossMinLevel unless the maximum is set higher. Example: 1 and 5
 				// give a level from 1 to 4.
-				Play_Hero_Info giantBossHeroInfo = Builder_Play_Hero_Info.Build( giantBossSpawnInfo[spawnInfoIndex].giantBossIndex, UnityEngine.Random.Range(giantBossSpawnInfo[spawnInfoIndex].giantBossMinLevel, giantBossSpawnInfo[spawnInfoIndex].giantBossMaxLevel), 0, 0 ); 
+				Play_Hero_Info giantBossHeroInfo = Builder_Play_Hero_Info.Build( giantBossSpawnInfo[spawnInfoIndex].giantBossIndex, UnityEngine.Random.Range(giantBossSpawnInfo[spawnInfoIndex].giantBossMinLevel, giantBossSpawnInfo[spawnInfoIndex].giantBossMaxLevel) ); 
 				giantBossAvatar = AvatarManager.instance.CreateUnit( giantBossHeroInfo, Avatar.eGroup.GiantBossGroup, true == giantBossSpawnInfo[spawnInfoIndex].useGiantBossController ? new AvatarController_GiantBoss() : new AvatarController_Unit(), Level.instance.levelObjectRoot.transform, false );
 				giantBossAvatar.formula.CreateSpawnSkillEffect(null);
 				

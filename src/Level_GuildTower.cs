@@ -90,7 +90,7 @@ class Level_GuildTower : Level
 			{
 				// Each member needs its own start point assigned, since its transform is read as
 				// soon as the member is created.
-				AvatarManager.instance.avatarGuildMember_1 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[0], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform, false);
+				AvatarManager.instance.avatarGuildMember_1 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[0], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform);
 				if (null != AvatarManager.instance.avatarGuildMember_1)
 				{
 					(AvatarManager.instance.avatarGuildMember_1).transform.position = startPoint_guildMember_1.position;// 시작 위치 잡아주기
@@ -101,7 +101,7 @@ class Level_GuildTower : Level
 			}
 			if (1 < SceneState_Level.instance.guildMemberList.Count)
 			{
-				AvatarManager.instance.avatarGuildMember_2 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[1], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform, false);
+				AvatarManager.instance.avatarGuildMember_2 = AvatarManager.instance.CreateArenaUnit(SceneState_Level.instance.guildMemberList[1], Avatar.eGroup.Party, new AvatarController_Friend(), Level.instance.levelObjectRoot.transform);
 				if (null != AvatarManager.instance.avatarGuildMember_2)
 				{
 					(AvatarManager.instance.avatarGuildMember_2).transform.position = startPoint_guildMember_2.position;// 시작 위치 잡아주기

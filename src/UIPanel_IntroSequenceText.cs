@@ -29,7 +29,7 @@ public class UIPanel_IntroSequenceText : MonoBehaviour
 			"Table_LocaleString",
 			"LocaleString",
 			typeof (LocaleString),
-			ResourceManager.instance.CreateObject<TextAsset>("GameDatabase/Table_LocaleString_IntroSequence", null, Vector3.zero).bytes
+			ResourceManager.instance.CreateObject<TextAsset>("GameDatabase/Table_LocaleString_IntroSequence" ).bytes
 		);
 
 		currentNode	= beginNodeIndex;

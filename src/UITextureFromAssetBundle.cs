@@ -21,7 +21,7 @@ public class UITextureFromAssetBundle : UITexture
                 return;
             }
 
-            Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + value, null, Vector3.zero);
+            Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + value);
             if (null == tex)
             {
                 this.enabled = false;

@@ -17,7 +17,7 @@ public class UITextureFromAssetBundleFile : UITexture
         if (string.IsNullOrEmpty(textureName))
             return;
 
-        Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + textureName, null, Vector3.zero);
+        Texture tex = ResourceManager.instance.CreateObject<Texture>(assetBundleName + "." + textureName);
         if (null == tex)
             return;
 
