@@ -13,7 +13,14 @@ public class UIPanelPrefab : Attribute
         PrefabPath = prefabPath;
         AnchorName = anchorName;
     }
+
+    // An anchor given by an enum name (Anchor, UIPanelPrefabAttribute.eAnchor): the child "Anchor_" and the name
+    public UIPanelPrefab(string prefabPath, object anchor) : this(prefabPath, "Anchor_" + anchor) { }
 }
+
+// The anchors some panels give UIPanelPrefab by name
+public enum Anchor { Center, Bottom }
+public static class UIPanelPrefabAttribute { public enum eAnchor { Center, Bottom } }	// the same, as other panels name them
 
 /// <summary>
 /// This is a marker with no data.

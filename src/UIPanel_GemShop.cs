@@ -70,7 +70,7 @@ public class UIPanel_GemShop : MonoBehaviour
     private void Awake()
     {
         PanelRoot.Register<UIPanel_GemShop>(this);
-        UndoRoot.StackCommand(this, new UndoRoot.UndoCommand(OnClick_Button_Close), false);
+        UndoRoot.StackCommand<UIPanel_GemShop>(this, new UndoRoot.UndoCommand(OnClick_Button_Close), false);
         // The list is built when the show animation begins, not in Awake, so it loads on each open
         // and does no work while hidden.
         GetComponent<ShowHidePanel>().onShowBegin = new ShowHidePanel.onEventHandler(begineStore);

@@ -7,7 +7,7 @@ public class UIPanel_HackExit : MonoBehaviour {
 	{
 		PanelRoot.Register<UIPanel_HackExit>(this);
 		// The back key is tied to HackExitApp too, so backing out still quits the app.
-		UndoRoot.StackCommand(this, new UndoRoot.UndoCommand( HackExitApp), true);
+		UndoRoot.StackCommand<UIPanel_HackExit>(this, new UndoRoot.UndoCommand( HackExitApp), true);
 		isDone = false;
 	}
 	

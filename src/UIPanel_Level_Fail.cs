@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[UIPanelPrefab("Prefabs/UI/Level/LevelFailPanel", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Level/LevelFailPanel", Anchor.Center)]
 public class UIPanel_Level_Fail : MonoBehaviour {
 	public float backgroundFadeInTime = 0.5f;
 	public float levelFailFadeInTime = 0.5f;

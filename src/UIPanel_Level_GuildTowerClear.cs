@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[UIPanelPrefab("Prefabs/UI/Level/LevelGuildTowerClearPanel", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Level/LevelGuildTowerClearPanel", Anchor.Center)]
 public class UIPanel_Level_GuildTowerClear : MonoBehaviour {
 
 	public delegate	void	on_Callback	();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[UIPanelPrefab("Prefabs/UI/Level/LevelHpPotionPanel", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Level/LevelHpPotionPanel", Anchor.Center)]
 public class UIPanel_Level_HpPotion : MonoBehaviour {
 	private bool	m_isDoing;
 	public UILabel Label_gemValue;

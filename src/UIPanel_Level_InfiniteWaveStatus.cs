@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[UIPanelPrefab("Prefabs/UI/Level/LevelInfiniteWaveStatus", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Level/LevelInfiniteWaveStatus", Anchor.Center)]
 public class UIPanel_Level_InfiniteWaveStatus : MonoBehaviour {
 
 	public float	countdownPerStartLevel = 3f;

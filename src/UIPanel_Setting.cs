@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Lemon.Model.API;
 
 
-[UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", UIPanelPrefabAttribute.eAnchor.Center)]
 public class UIPanel_Setting : MonoBehaviour
 {
 	public UICheckbox bgmOnCheckBox;

@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 /// <summary>
 /// Lobby shortcut panel for events, coupons, shops and help.
 /// </summary>
-[UIPanelPrefab("Prefabs/UI/Panel_ShortcutEvents", "Anchor_Bottom")]
+[UIPanelPrefab("Prefabs/UI/Panel_ShortcutEvents", UIPanelPrefabAttribute.eAnchor.Bottom)]
 public class UIPanel_ShortcutEvents :MonoBehaviour
 {
 	public UILabel label_message;

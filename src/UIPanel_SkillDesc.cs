@@ -4,7 +4,7 @@ using UnityEngine;
 /// Skill description popup. Setting SkillNum either moves the panel or shows a pointer bubble,
 /// depending on horizontalMode.
 /// </summary>
-[UIPanelPrefab("Prefabs/UI/HeroBook/Panel_SkillDesc", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/HeroBook/Panel_SkillDesc", UIPanelPrefabAttribute.eAnchor.Center)]
 public class UIPanel_SkillDesc : MonoBehaviour
 {
 	public UILabel	label_Name;

@@ -195,6 +195,9 @@ public class UndoRoot : MonoBehaviour
         instance.list.Remove(lastMatchToken);
     }
 
+    // The same with the panel's type named, as the gem shop and hack exit panels call it
+    public static void StackCommand<T>(T relatedScript, UndoCommand undoCommand, bool exitPanel = false) where T : MonoBehaviour { StackCommand((MonoBehaviour)relatedScript, undoCommand, exitPanel); }
+
     /// <summary>
     /// 유니티 오브젝트에 달라붙지 않는 사용자 정의의 커맨드 delegate를 받아 stack 한다. 대표적으로 exit 버튼이 있다
     /// relatedScript 가 null 이 아닌 경우, 해당 object 가 소멸되는 시점에서 목록에서 자동 제거된다
