@@ -111,3 +111,6 @@ public class CalsariaFriend
 		return ids;
 	}
 }
+
+// CalsariaFriend, as the patcher and the top menu name it
+public static class GarenaFriend { public static CalsariaFriend Instance { get { return CalsariaFriend.Instance; } } }

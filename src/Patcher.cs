@@ -455,7 +455,7 @@ public class Patcher : MonoBehaviour
         
         // A copy of the login result is kept, because the open id and tokens in it are used later
         // for the server login and the member login.
-        Player_Info.instance.CalsariaLoginInfo = result.Clone();
+        Player_Info.instance.GarenaLoginInfo = result.Clone();
 
 		PlayerPrefs.SetInt("User_Logined", result.platform);
 
@@ -464,7 +464,7 @@ public class Patcher : MonoBehaviour
         tokens.Add(result.openID);
 		
         state = LocaleString.Find("System.Patch.State.MyInfo");
-        CalsariaFriend.Instance.ReloadFriend(OnFinishGarenaFriend);
+        GarenaFriend.Instance.ReloadFriend(OnFinishGarenaFriend);
 	}
 
     protected void OnFinishGarenaFriend()
@@ -539,7 +539,7 @@ public class Patcher : MonoBehaviour
 		ProgressBar.SetActive(false);
 
 		state = LocaleString.Find("System.Patch.State.ConnectServer");
-        GameServerUserLogin(Player_Info.instance.CalsariaLoginInfo.openID, Player_Info.instance.CalsariaLoginInfo.platform);
+        GameServerUserLogin(Player_Info.instance.GarenaLoginInfo.openID, Player_Info.instance.GarenaLoginInfo.platform);
     }
 
 	/// <summary>
@@ -1093,9 +1093,9 @@ public class Patcher : MonoBehaviour
 		string accessToken = string.Empty;
 		// The access token is optional. If the platform login returned no tokens, or no token of
 		// the access type, an empty string is sent.
-		if(Player_Info.instance.CalsariaLoginInfo.token != null && Player_Info.instance.CalsariaLoginInfo.token.Count > 0)
+		if(Player_Info.instance.GarenaLoginInfo.token != null && Player_Info.instance.GarenaLoginInfo.token.Count > 0)
         {
-            TORVITRO.TokenRet acctokenRet = Player_Info.instance.CalsariaLoginInfo.token.Find((TORVITRO.TokenRet x) => { return x.type == (int)TORVITRO.eTokenType.eTokenType_ACCESS; });
+            TORVITRO.TokenRet acctokenRet = Player_Info.instance.GarenaLoginInfo.token.Find((TORVITRO.TokenRet x) => { return x.type == (int)TORVITRO.eTokenType.eTokenType_ACCESS; });
             if (acctokenRet != null)
             {
                 accessToken = acctokenRet.value;
@@ -1209,8 +1209,8 @@ public class Patcher : MonoBehaviour
         VIPManager.instance.Vip_grade = (GameKernel.SecureInt)(int)result_member_login.o_user_info[0].vip_grade;
         
         // application
-		Player_Info.instance.CalsariaServerID = result_member_login.o_app_server_id;
-        Debug.Log("Memberlogin ServerID = " + Player_Info.instance.CalsariaServerID);
+		Player_Info.instance.GarenaServerID = result_member_login.o_app_server_id;
+        Debug.Log("Memberlogin ServerID = " + Player_Info.instance.GarenaServerID);
 
         // This first pass over the rewards runs before Initialize_AfterLogin and records only
         // entries with a positive value. The typed handling of the same entries comes after

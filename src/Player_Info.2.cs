@@ -728,6 +728,8 @@ public class Player_Info
 		set { calsariaLoginInfo = value; }
 	}
 	public int CalsariaServerID { get; set; }
+	public TORVITRO.LoginRet GarenaLoginInfo { get { return CalsariaLoginInfo; } set { CalsariaLoginInfo = value; } }	// the same, as the patcher and the FAQ name it
+	public int GarenaServerID { get { return CalsariaServerID; } set { CalsariaServerID = value; } }					// the same, as the patcher and the shop item name it
 
 	public bool autoEquip_OK;
 	public int errorCode;

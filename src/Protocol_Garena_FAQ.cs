@@ -20,10 +20,10 @@ public class Protocol_Garena_FAQ
 	{
 		string token=string.Empty;
 		// Without a token list the URL is still built, with an empty token.
-		if (Player_Info.instance.CalsariaLoginInfo.token != null && Player_Info.instance.CalsariaLoginInfo.token.Count>0)
+		if (Player_Info.instance.GarenaLoginInfo.token != null && Player_Info.instance.GarenaLoginInfo.token.Count>0)
 		{
 			// Only the first entry whose type is 1 is used; later duplicates are ignored.
-			TORVITRO.TokenRet rTR=Player_Info.instance.CalsariaLoginInfo.token.Find(delegate(TORVITRO.TokenRet tr){return tr.type==1;});
+			TORVITRO.TokenRet rTR=Player_Info.instance.GarenaLoginInfo.token.Find(delegate(TORVITRO.TokenRet tr){return tr.type==1;});
 			if(rTR!=null)
 			{
 				token=rTR.value;
@@ -38,3 +38,6 @@ public class Protocol_Garena_FAQ
 
 	#endregion
 }
+
+// The same FAQ address, as the setting panel names it
+public static class Protocol_Calsaria_FAQ { public static string GetFAQ() { return Protocol_Garena_FAQ.GetFAQ(); } }

@@ -32,3 +32,6 @@ public class Protocol_Garena_ServiceStatus
 	}
 	#endregion
 }
+
+// The same status and address, as the service status panel names it
+public class Protocol_Calsaria_ServiceStatus : Protocol_Garena_ServiceStatus { }

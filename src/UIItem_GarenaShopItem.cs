@@ -41,7 +41,7 @@ public class UIItem_GarenaShopItem : MonoBehaviour
         {
             case E_GARENASHOPITEM.GemStone:
                 // payReturn receives the result of the purchase request asynchronously.
-                TALNORELPayment.Instance.PurchaseRequest(0, Player_Info.instance.CalsariaServerID, payReturn);
+                TALNORELPayment.Instance.PurchaseRequest(0, Player_Info.instance.GarenaServerID, payReturn);
                 break;
             case E_GARENASHOPITEM.GarenaShell:
                 Application.OpenURL(LocaleString.Find("System.Garena.Url.Shop"));

@@ -64,7 +64,7 @@ public class UIPanel_ServiceStatusExit : MonoBehaviour {
 	public IEnumerator Coroutine_ServiceStatusExit_433()
 	{
 
-		WWW rpg_ServiceStatus = new WWW(Protocol_Garena_ServiceStatus.GetUrl());
+		WWW rpg_ServiceStatus = new WWW(Protocol_Calsaria_ServiceStatus.GetUrl());
 		
 		yield return rpg_ServiceStatus;
 		
@@ -95,7 +95,7 @@ public class UIPanel_ServiceStatusExit : MonoBehaviour {
 		}
 		
 		
-		Protocol_Garena_ServiceStatus rpgServiceStatus = JsonMapper.ToObject<Protocol_Garena_ServiceStatus>(rpg_ServiceStatus.text);
+		Protocol_Calsaria_ServiceStatus rpgServiceStatus = JsonMapper.ToObject<Protocol_Calsaria_ServiceStatus>(rpg_ServiceStatus.text);
 		switch( rpgServiceStatus.Code )
 		{
 		// Status codes: "0" means open, "1" shows a message and quits on yes, "2" opens the

@@ -494,7 +494,7 @@ public class UIPanel_Setting : MonoBehaviour
 
 	void OnButton_Click_HelpDesk()
 	{
-		Application.OpenURL(Protocol_Garena_FAQ.GetFAQ());
+		Application.OpenURL(Protocol_Calsaria_FAQ.GetFAQ());
 	}
 
 	void OnCheck_EnableShadow(bool i_isCheck)

@@ -104,7 +104,7 @@ public class UIPanel_TopMenu : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
         //user information
-        User_ThumbNail.GetComponent<ImageDownLoader>().URL = CalsariaFriend.Instance.OwnerInfo.iconURL; //image url
+        User_ThumbNail.GetComponent<ImageDownLoader>().URL = GarenaFriend.Instance.OwnerInfo.iconURL; //image url
 
         m_isStarted = true;
         // Zero makes the next buff refresh rebuild the icons whenever at least one buff is active.
