@@ -173,7 +173,7 @@ public class CryptoFacade
         where TInput : class
     {
         // The request is serialized as XML and then encrypted with the shared session key.
-        byte[] inputBinary = Security.XmlFacade.SerializeByte<TInput>(input);
+        byte[] inputBinary = GameKernel.XmlFacade.SerializeByte<TInput>(input);
         byte[] ret = cryptoProvider.Encrypt(inputBinary);
 
         string methodName = syncMethod.Method.Name;
@@ -197,7 +197,7 @@ public class CryptoFacade
         where TInput : class
         where TService : class, new()
     {
-        byte[] inputBinary = Security.XmlFacade.SerializeByte<TInput>(input);
+        byte[] inputBinary = GameKernel.XmlFacade.SerializeByte<TInput>(input);
         byte[] ret = cryptoProvider.Encrypt(inputBinary);
 
         var service = typeof(TService);
@@ -309,7 +309,7 @@ public class CryptoFacade
                     // throwing sends the flow to the error handlers.
                     byte[] binary = cryptoProvider.Decrypt(encrypted);
 
-                    TOutput decrypted = Security.XmlFacade.DeserializeByte<TOutput>(binary);
+                    TOutput decrypted = XmlFacade.Deserialize<TOutput>(binary);
 
                     reqContext.decryptedResponse = encrypted;
                     yield break;
@@ -466,4 +466,10 @@ public class CryptoFacade
     }
 
 #endregion //비동기 암호 RPC 통신
+}
+
+namespace Schema
+{
+	// CryptoFacade, as the inventory names it
+	public class CryptoFacade : global::CryptoFacade { }
 }

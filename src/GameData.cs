@@ -9,6 +9,8 @@ public class GameData
     {
         
     }
+
+    public class Record_Rune_Info : global::Record_Rune_Info { }	// the rune table's record, as the visit rune popup names it
 }
 
 [Serializable]

@@ -358,7 +358,7 @@ class Level_Tower : Level
 			                                  {
 				i_game_no = StartLevel_Info.gameNo,
 				i_cleared_stage = 1,
-				i_user_no = Player_Info.instance.User_no,
+				i_user_no = GameKernel.Player_Info.instance.User_no,
 				xhash = hash,
 				i_auto_battle_cnt = (sbyte)(GameOption.autoBattle ? 1 : 0),
 				i_auto_skill_cnt = (sbyte)(GameOption.autoSkill ? 1 : 0),
@@ -397,7 +397,7 @@ class Level_Tower : Level
 		if(output.o_is_changed_score == 1 && GuildManager.instance.MyGuildInfo != null)
 		{
 			GuildManager.instance.MyGuildInfo.guild_Point = output.o_after_clan_score;
-			GuildUserinfo info = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
+			GuildUserinfo info = GuildManager.instance.FindGuildUser(GameKernel.Player_Info.instance.User_no);
 			
 			if(info != null)
 			{
@@ -428,7 +428,7 @@ class Level_Tower : Level
 			                                  {
 				i_game_no = StartLevel_Info.gameNo,
 				i_cleared_stage = 0,
-				i_user_no = Player_Info.instance.User_no,
+				i_user_no = GameKernel.Player_Info.instance.User_no,
 				xhash = hash,				
 				i_auto_battle_cnt = (sbyte)(GameOption.autoBattle ? 1 : 0),
 				i_auto_skill_cnt = (sbyte)(GameOption.autoSkill ? 1 : 0),
@@ -466,7 +466,7 @@ class Level_Tower : Level
 		if(output.o_is_changed_score == 1 && GuildManager.instance.MyGuildInfo != null)
 		{
 			GuildManager.instance.MyGuildInfo.guild_Point = output.o_after_clan_score;
-			GuildUserinfo info = GuildManager.instance.FindGuildUser(Player_Info.instance.User_no);
+			GuildUserinfo info = GuildManager.instance.FindGuildUser(GameKernel.Player_Info.instance.User_no);
 			
 			if(info != null)
 			{
@@ -512,7 +512,7 @@ class Level_Tower : Level
 				                                  {
 					i_mission_index = (int)StartLevel_Info.recordStageInfo.Index,
 					i_game_no = StartLevel_Info.gameNo,
-					i_user_no = Player_Info.instance.User_no,
+					i_user_no = GameKernel.Player_Info.instance.User_no,
 					xhash = hash
 				});
 		
@@ -541,15 +541,15 @@ class Level_Tower : Level
 
 		if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Gold) // 골드      
 		{
-			Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
+			GameKernel.Player_Info.instance.Gold = (uint)output.o_db.o_cur_money;
 		}
 		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Diamond) // 보석(or 재화)  
 		{
-			Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;           
+			GameKernel.Player_Info.instance.Gem = (uint)output.o_db.o_cur_gemstone;           
 		}
 		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Medal) // 명예 포인트(or 메달)  
 		{
-			Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point; 
+			GameKernel.Player_Info.instance.Honor_point = output.o_db.o_cur_honor_point; 
 		}
 		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Character) // 캐릭터     
 		{
@@ -562,7 +562,7 @@ class Level_Tower : Level
 				createDesc.char_index    = rewardInfo.value;
 				createDesc.char_level    = 1;
 				
-				HeroInfo newHero = Player_Info.instance.CreateHeroInfo(createDesc);
+				HeroInfo newHero = GameKernel.Player_Info.instance.CreateHeroInfo(createDesc);
 				// Creation failure only shows an error message; the next lines still use the
 				// result.
 				if(newHero == null)
@@ -571,17 +571,17 @@ class Level_Tower : Level
 				}
 
 				newHero.new_hero = true;  //new 캐릭터 들어왔음을 설정
-				newHero.event_skill = Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
+				newHero.event_skill = GameKernel.Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
 
 				int[] heroIndex = new int[] {createDesc.char_index};
-				yield return StartCoroutine(Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
+				yield return StartCoroutine(GameKernel.Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
 			}
 		}
 		else if(rewardInfo.type == (sbyte)Candidate_RewardItem.eRewardType.Rune) // 룬           
 		{
 			// The rune count from the server becomes the stored count for that rune, and the new
 			// flag marks it in the UI.
-			RuneInfo newRune = Player_Info.instance.InsertRuneList(rewardInfo.value, output.o_db.o_cur_rune_count);
+			RuneInfo newRune = GameKernel.Player_Info.instance.InsertRuneList(rewardInfo.value, output.o_db.o_cur_rune_count);
 			if(newRune != null)
 			{
 				newRune.newRune = true;

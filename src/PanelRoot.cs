@@ -190,3 +190,13 @@ public class PanelRoot : MonoBehaviour
 		return anchorObject.transform;
 	}
 }
+
+namespace nGUI
+{
+	// PanelRoot's Show and Get, as the mail info names them
+	public static class PanelRoot
+	{
+		public static T Show<T>(ShowHidePanel.onEventHandler onShowFinished = null) where T : MonoBehaviour { return global::PanelRoot.Show<T>(onShowFinished); }
+		public static T Get<T>() where T : MonoBehaviour { return global::PanelRoot.Get<T>(); }
+	}
+}

@@ -4249,3 +4249,9 @@ public class Player_Info
 	}
 	#endregion
 }
+
+namespace GameKernel
+{
+	// Player_Info's instance, as the tower level names it
+	public static class Player_Info { public static global::Player_Info instance { get { return global::Player_Info.instance; } } }
+}

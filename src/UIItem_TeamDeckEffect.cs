@@ -100,7 +100,7 @@ public class UIItem_TeamDeckEffect : cUIScrollListBase
 		for(int i=0; i < teamDeckList.Count; ++i)
 		{
 			// If a hero index has no record, the slot is blanked and counts as not owned.
-			recordHero = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", arrInt[i]) as Record_Hero_Info;
+			recordHero = GameKernel.GameKernel.GameDatabase.FindRecord("Table_Hero_Info", arrInt[i]) as Record_Hero_Info;
 			if(recordHero == null)
 			{
 				teamDeckList[i].hero.spriteName = "000";

@@ -109,7 +109,7 @@ public class UIItem_TotalRanking : cUIScrollListBase
 		}
 		
 		
-		Record_Hero_Info recordHeroInfo = GameKernel.GameDatabase.FindRecord("Table_Hero_Info", m_UserRankingInfo.user_HeroIndex) as Record_Hero_Info;
+		Record_Hero_Info recordHeroInfo = GameKernel.GameKernel.GameDatabase.FindRecord("Table_Hero_Info", m_UserRankingInfo.user_HeroIndex) as Record_Hero_Info;
 		
 		if (recordHeroInfo == null) 
 		{

@@ -49,7 +49,7 @@ public class UIItem_WaveCompleteReward : cUIScrollListBase {
 		
 		if(waveCompleteReward.type == Record_WaveCompleteReward.eRewardType.Rune)
 		{
-			Record_Rune_Info recordRuneInfo = GameKernel.GameDatabase.FindRecord("Table_Rune_Info", waveCompleteReward.value) as Record_Rune_Info;
+			Record_Rune_Info recordRuneInfo = GameKernel.GameKernel.GameDatabase.FindRecord("Table_Rune_Info", waveCompleteReward.value) as Record_Rune_Info;
 			// An unknown rune index returns without changes, so the row keeps whatever it showed
 			// before.
 			if(recordRuneInfo == null)

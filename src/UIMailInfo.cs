@@ -575,8 +575,8 @@ public class UIMailInfo : cUIScrollListBase
             case AttachedItemJson.E_Type.Nickname:
                 // The nickname change is done by the ChangeName panel. MailIndex is handed over so
                 // that panel can use the mail.
-                PanelRoot.Show<UIPanel_ChangeName>().Mode = UIPanel_ChangeName.eMode.NICK_NAME;
-                PanelRoot.Get<UIPanel_ChangeName>().MailIndex = MailIndex;
+                nGUI.PanelRoot.Show<UIPanel_ChangeName>().Mode = UIPanel_ChangeName.eMode.NICK_NAME;
+                nGUI.PanelRoot.Get<UIPanel_ChangeName>().MailIndex = MailIndex;
                 break;
         }
     }

@@ -858,7 +858,7 @@ public class UIPanel_Inventory : MonoBehaviour
 	{
 		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
 		// The service header has to be set before the encrypted call is made.
-		webFacade.Service.EShdValue = CryptoFacade._header;
+		webFacade.Service.EShdValue = Schema.CryptoFacade._header;
 
 		List<del_char_req> list_del_char = new List<del_char_req>();
 		foreach (KeyValuePair<Int64, HeroInfo> item in m_HeroSellList)
@@ -872,7 +872,7 @@ public class UIPanel_Inventory : MonoBehaviour
 		}
 		
 		CoroutineExention.Coroutine<o_character_delete> arEncrypt =
-			CryptoFacade.EncryptCallServiceEx<o_character_delete, i_character_delete, Game>(
+			Schema.CryptoFacade.EncryptCallServiceEx<o_character_delete, i_character_delete, Game>(
 				webFacade,
 				webFacade.Service.P_CHARACTER_DELETE,
 				webFacade.Service.BeginSP_CALL_RAW_GAME,

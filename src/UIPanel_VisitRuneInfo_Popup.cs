@@ -39,7 +39,7 @@ public class UIPanel_VisitRuneInfo_Popup : MonoBehaviour {
 
         // Gold runes show in the large icon and every other type in the small one; exactly one of
         // the two objects is left active.
-        if (m_runeInfo.recordRuneInfo.Type == Record_Rune_Info.eType.gold) {
+        if (m_runeInfo.recordRuneInfo.Type == GameData.Record_Rune_Info.eType.gold) {
             // The activeSelf checks avoid calling SetActive when the state would not change.
             if (rune.activeSelf == true)
                 rune.SetActive(false);

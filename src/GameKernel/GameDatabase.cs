@@ -195,4 +195,7 @@ namespace GameKernel
 			return true;
 		}
 	}
+
+	// GameDatabase's FindRecord, as the team deck, ranking and wave reward items name it
+	public static class GameKernel { public static class GameDatabase { public static IRecord FindRecord(string tableName, int key) { return global::GameKernel.GameDatabase.FindRecord(tableName, key); } } }
 }

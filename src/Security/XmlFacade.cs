@@ -240,3 +240,13 @@ namespace Security
         }
     }
 }
+
+namespace GameKernel
+{
+    // Security.XmlFacade's byte forms, as CryptoFacade names them
+    public static class XmlFacade
+    {
+        static public byte[] SerializeByte<T>(T input) { return Security.XmlFacade.SerializeByte<T>(input); }
+        static public T Deserialize<T>(byte[] input) where T : class { return Security.XmlFacade.DeserializeByte<T>(input); }
+    }
+}
