@@ -522,7 +522,7 @@ public class Level_InfiniteWave : Level
         {
             AvatarManager.instance.avatarPlayer.transform.position = levelDesign.startPoint.transform.position;
             AvatarManager.instance.avatarPlayer.transform.rotation = levelDesign.startPoint.transform.rotation;
-            ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarPlayer.transform, Vector3.zero);
+            ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarPlayer.transform);
             AvatarManager.instance.avatarPlayer.Move(levelDesign.startPoint.transform.position);
 
             if (null != AvatarManager.instance.avatarFriend && !AvatarManager.instance.avatarFriend.formula.isDead)
@@ -532,7 +532,7 @@ public class Level_InfiniteWave : Level
                 Vector3 v3 = AvatarManager.instance.avatarPlayer.transform.position + AvatarManager.instance.avatarPlayer.transform.right * 1.5f;
                 AvatarManager.instance.avatarFriend.transform.position = v3;
                 AvatarManager.instance.avatarFriend.transform.rotation = AvatarManager.instance.avatarPlayer.transform.rotation;
-                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarFriend.transform, Vector3.zero);
+                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarFriend.transform);
                 AvatarManager.instance.avatarFriend.Move(v3);
             }
 
@@ -541,7 +541,7 @@ public class Level_InfiniteWave : Level
                 Vector3 v3 = AvatarManager.instance.avatarPlayer.transform.position - AvatarManager.instance.avatarPlayer.transform.right * 1.5f;
                 AvatarManager.instance.avatarDeckHero.transform.position = v3;
                 AvatarManager.instance.avatarDeckHero.transform.rotation = AvatarManager.instance.avatarPlayer.transform.rotation;
-                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarDeckHero.transform, Vector3.zero);
+                ResourceManager.instance.CreateObject<GameObject>("Fx._Prefabs/Fx/Human_Common/Pc_Chg_Respawn_Fx01", AvatarManager.instance.avatarDeckHero.transform);
                 AvatarManager.instance.avatarDeckHero.Move(v3);
             }
 

@@ -287,7 +287,7 @@ public class ResourceManager
     /// <summary>
     /// 프리팹으로 오브젝트를 생성합니다.
     /// </summary>
-    public T CreateObject<T>(string i_stringObjectName, Transform i_transformParent = null, Vector3 i_vPosition = default(Vector3)) where T : Object	// no parent, at the origin, as the texture and intro text loaders ask
+    public T CreateObject<T>(string i_stringObjectName, Transform i_transformParent = null, Vector3 i_vPosition = default(Vector3)) where T : Object	// at the origin, and without a parent, as the loaders and the infinite wave's respawn effect ask
     {
         Object prefab;
 
