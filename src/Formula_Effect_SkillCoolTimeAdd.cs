@@ -24,7 +24,7 @@ public class Formula_Effect_SkillCoolTimeAdd : Formula_Effect_Active
             Dictionary<Avatar.eSkillSlot, Formula_Skill>.Enumerator itorSkill = itorState.Current.Value.heroSkillsEnumerator;
             while (itorSkill.MoveNext())
             {
-                // Slots at or after HeroSkill_Max are skipped, so only active skill slots get the
+                // Slots at or after Passive are skipped, so only active skill slots get the
                 // increase.
                 if ((int)itorSkill.Current.Key >= (int)Avatar.eSkillSlot.Passive)
                     continue;

@@ -273,7 +273,7 @@ public class Level_EventMission : Level
 				yield return new WaitForEndOfFrame ();
 			}
 
-            // Only the cancel result reports the defeat and leaves the stage. Any other
+            // Only the Resurrection_Yes result reports the defeat and leaves the stage. Any other
             // result restores the view and restarts the update loop, so the stage continues from
             // here.
             if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Resurrection_Yes)
