@@ -1181,11 +1181,11 @@ public class Avatar : MonoBehaviour
     public enum eSkillCastResult : int
     {
         Success = 0,
+        NoError = Success,		// Success by the name the controllers' special skill test uses
         InvalidSkill,			//슬롯에 없는 스킬이거나 유효한 상태가 아님
         WaitCoolTime,			//쿨타임 대기중
         CantStateChange,		//스킬캐스팅할수있는 상태가 아님 (공격이나 스킬사용이 불가:기절,벽,경직 등..)
-        NotEnoughtMp,			//MP가 부족함
-        NoError = Success,		// Success by the name the controllers' special skill test uses
+        NotEnoughtMp			//MP가 부족함
     };
 	
     /// <summary>

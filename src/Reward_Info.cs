@@ -5,6 +5,7 @@ using System.Collections.Generic;
 public class Candidate_RewardItem
 {
     public enum eRewardType {
+        Diamond = Gem, Medal = HonorPoint, Character = Hero,	// the tower's names for the same rewards
         /// <summary>
         /// Numbering starts at 1, so a zero value matches no named member. A new field still
         /// defaults to Gold through its initializer.
@@ -15,8 +16,7 @@ public class Candidate_RewardItem
         Gem,
         HonorPoint,
         HeroPackage,
-        RunePackage,
-        Diamond = Gem, Medal = HonorPoint, Character = Hero	// the tower's names for the same rewards
+        RunePackage
     }
     public eRewardType type = eRewardType.Gold;
 
