@@ -9,6 +9,7 @@ public class Avatar : MonoBehaviour
 	{
 		Party = 0,
 		Enemy,
+		GiantBossGroup = Enemy,	// the giant boss fights as an enemy
 	};
 	
 	public Seeker seeker;
@@ -1162,6 +1163,7 @@ public class Avatar : MonoBehaviour
         HeroSkill_8,
         HeroSkill_9,
         HeroSkill_Max,
+        Passive = HeroSkill_Max,	// the first slot past the heroes' own (the cool time effect's bound)
         /// <summary>
         /// Leader, special and tag slots start at 100, so comparisons against HeroSkill_Max leave
         /// them out of automatic selection.
@@ -1179,6 +1181,7 @@ public class Avatar : MonoBehaviour
     public enum eSkillCastResult : int
     {
         Success = 0,
+        NoError = Success,		// Success by the name the controllers' special skill test uses
         InvalidSkill,			//슬롯에 없는 스킬이거나 유효한 상태가 아님
         WaitCoolTime,			//쿨타임 대기중
         CantStateChange,		//스킬캐스팅할수있는 상태가 아님 (공격이나 스킬사용이 불가:기절,벽,경직 등..)

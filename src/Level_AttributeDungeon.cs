@@ -22,12 +22,12 @@ public class Level_AttributeDungeon : Level {
     /// </summary>
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
-        // Only party slots ordered before eSupporters_1 are listed, with start and end values equal. They
+        // Only party slots ordered before Assist are listed, with start and end values equal. They
         // get real values below only if they gained experience.
         m_listLevelUp.Clear();
         foreach (var item in Player_Info.instance.CurrentPartyList)
         {
-            if ((int)item.Key < (int)Player_Info.ePartySlot.eSupporters_1)
+            if ((int)item.Key < (int)Player_Info.ePartySlot.Assist)
             {
                 levelup_character_info Info = new levelup_character_info();
                 Info.char_no = item.Value.char_no;
@@ -84,11 +84,11 @@ public class Level_AttributeDungeon : Level {
 
         // HERO_DATA_NOT_EXIST is not treated as an error. Execution falls through and still
         // applies the new levels locally and updates quests.
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             switch (output.o_result)
             {
-                case (int)WebErrorCode.HERO_DATA_NOT_EXIST: 
+                case (int)ReturnValue.HERO_DATA_NOT_EXIST: 
                     break; //예외처리 그대로 넘어감
 
                 default:
@@ -450,8 +450,8 @@ public class Level_AttributeDungeon : Level {
             while (PanelRoot.Get<UIPanel_Level_Resurrection>().isDone == false)
                 yield return new WaitForEndOfFrame();
 
-            // A cancel result from the revival panel means the player declined to revive.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
+            // A None result from the revival panel means the player declined to revive.
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.None)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 
@@ -569,7 +569,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
         }
@@ -637,7 +637,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
         }
@@ -689,7 +689,7 @@ public class Level_AttributeDungeon : Level {
         yield return arEncrypt.coroutine;
 
         var output = arEncrypt.Value;
-        if (output.o_result != (int)WebErrorCode.SUCCESS)
+        if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             rewardResult = 2;
 

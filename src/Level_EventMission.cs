@@ -176,10 +176,10 @@ public class Level_EventMission : Level
 		
 		if ( result == eResult.Success )
 		{
-			VibrateFacade.VibrateNotify(2.0f);
+			VibrateFacade.VibrateNotify ();
             SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
 
-            AudioManager.instance.Stop((int)eAudioChannel.BackGround);
+            AudioManager.instance.Stop(AudioManager.eAudioType.BackgroundMusic);
 			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleSuccess);
 			
 			bool isPlaySound = false;
@@ -191,7 +191,7 @@ public class Level_EventMission : Level
 				if ( factor > 0.1f && false == isPlaySound )
 				{
 					isPlaySound = true;
-					AudioManager.instance.PlayOneShot ((int)eAudioChannel.BackGround, "victory");
+					AudioManager.instance.PlayOneShot (AudioManager.eAudioType.BackgroundMusic, "victory");
 				}
 				
 				// Eases the slow-motion finale back to normal speed. A factor of 0 gives 0.3, 0.5
@@ -211,7 +211,7 @@ public class Level_EventMission : Level
 			// Random.Range with int arguments excludes the upper bound, so this picks 1 or 2.
 			int			iRandom = Random.Range (0, 2) + 1;
 			
-			AudioManager.instance.Play ((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." +AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+			AudioManager.instance.Play (AudioManager.eAudioType.HeroComment, "HeroComment.Player.MissionSuccess" + iRandom.ToString () + "." +AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
 			if ( PanelRoot.Contains<UIPanel_SelectChannel>() )
 				PanelRoot.Hide<UIPanel_SelectChannel>();
@@ -253,7 +253,7 @@ public class Level_EventMission : Level
 		{
             // Random.Range with int arguments excludes the upper bound, so this picks 1 or 2.
             int iRandom = Random.Range(0, 2) + 1;
-            AudioManager.instance.Play((int)eAudioChannel.Channel_2, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
+            AudioManager.instance.Play(AudioManager.eAudioType.HeroComment, "HeroComment.Player.MissionFail" + iRandom.ToString() + "." + AvatarManager.instance.avatarPlayer.formula.currentStatus.playHeroInfo.recordHeroInfo.Sex);
 			
 			SceneState_Level.instance.mainCameraController.InterpolationView (CameraController2.eMode.FinaleFail);
 			SceneState_Level.instance.mainPanel.SetAlpha_GameUI(0.0f);
@@ -273,10 +273,10 @@ public class Level_EventMission : Level
 				yield return new WaitForEndOfFrame ();
 			}
 
-            // Only the cancel result reports the defeat and leaves the stage. Any other
+            // Only the Resurrection_Yes result reports the defeat and leaves the stage. Any other
             // result restores the view and restarts the update loop, so the stage continues from
             // here.
-            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.cancel)
+            if (PanelRoot.Get<UIPanel_Level_Resurrection>().result == UIPanel_Level_Resurrection.eResult.Resurrection_Yes)
             {
                 EndLevel_Info.takeGold = (int)AvatarManager.instance.avatarPlayer.formula.gold;
 				
@@ -353,14 +353,14 @@ public class Level_EventMission : Level
     //레벨업매니저
     public IEnumerator Coroutine_UpdateHeroStatus()
     {
-        // The first list holds every party slot below eSupporters_1, with no change, so that slots without
+        // The first list holds every party slot below Four, with no change, so that slots without
         // exp still show their current level. The second list holds only heroes that gained exp
         // and is what gets sent.
         m_listLevelUp.Clear();
 
         foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> item in Player_Info.instance.CurrentPartyList)
         {
-            if (item.Key < Player_Info.ePartySlot.eSupporters_1)
+            if (item.Key < Player_Info.ePartySlot.Four)
             {
                 levelup_character_info Info = new levelup_character_info();
                 Info.char_no = item.Value.char_no;

@@ -134,6 +134,7 @@ public class Player_Info
 	public enum ePartyGroup
 	{
 		eGroup_1 = 0,
+		Main = eGroup_1,		// the first group, as the arena's hero icons name it
 		eGroup_2,
 		eGroup_3,
 		eGroup_4,
@@ -161,6 +162,13 @@ public class Player_Info
 		eSupporters_5,
 
 		eMax,
+
+		Slot0 = eLeader, first = eLeader, eFirstSlot = eLeader,	// the leader's slot, as its callers name it
+		eSecondSlot = eParty_1,	// the second party slot
+		index_2 = eParty_2, third = eParty_2,	// the last party slot
+		Max = eSupporters_1, eParty_Count = eSupporters_1, Friend = eSupporters_1, eFriend = eSupporters_1, Assist = eSupporters_1, Support = eSupporters_1,	// the party's size: the first supporter slot
+		Four = eSupporters_1, PartyMemberTwo = eSupporters_1, ePartySlot_1_1 = eSupporters_1, ePartySlot_Support0 = eSupporters_1, eWaveSupporterSlot = eSupporters_1,	// the first supporter slot too
+		eLimit = eMax, Count = eMax, eMaxPartySlot = eMax, ePartySlot_End = eMax, eMaxSubPartySlotCount = eMax,	// every slot's count
 	};
 
 	private ePartyGroup m_CurrentPartyGroup = ePartyGroup.eGroup_1;
@@ -720,6 +728,8 @@ public class Player_Info
 		set { calsariaLoginInfo = value; }
 	}
 	public int CalsariaServerID { get; set; }
+	public TORVITRO.LoginRet GarenaLoginInfo { get { return CalsariaLoginInfo; } set { CalsariaLoginInfo = value; } }	// the same, as the patcher and the FAQ name it
+	public int GarenaServerID { get { return CalsariaServerID; } set { CalsariaServerID = value; } }					// the same, as the patcher and the shop item name it
 
 	public bool autoEquip_OK;
 	public int errorCode;
@@ -4238,4 +4248,10 @@ public class Player_Info
 		return UltimateDataInfo_DB;
 	}
 	#endregion
+}
+
+namespace GameKernel
+{
+	// Player_Info's instance, as the tower level names it
+	public static class Player_Info { public static global::Player_Info instance { get { return global::Player_Info.instance; } } }
 }

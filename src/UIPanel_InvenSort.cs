@@ -10,7 +10,9 @@ public class UIPanel_InvenSort : MonoBehaviour
 	{
 		eLow,
 		eUpper,
+		eLower = eLow,	// eLow as the hero book and material inventory name it
 	};
+	public static class eSortLowUpperType { public const eSortLowUpper eLow = eSortLowUpper.eLow; }	// the inventory's name for the same order
 	
 	public		enum	eSortType
 	{

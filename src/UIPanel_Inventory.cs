@@ -263,63 +263,63 @@ public class UIPanel_Inventory : MonoBehaviour
 		switch(panel_InvenSort.CurrentSortType)
 		{
 		case UIPanel_InvenSort.eSortType.eDefault :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Default());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Default_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eAttack :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Attack());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Attack_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eDefense :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Defense());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Defense_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eHp :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_HpMax());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_HpMax_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eMagicAttack :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicAttack_Upper());
 			break;
 
 		case UIPanel_InvenSort.eSortType.eMagicDefense :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_MagicDefense_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eClass :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Class());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Class_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eLv :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_Lv());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_Lv_Upper());
 			break;
 			
 		case UIPanel_InvenSort.eSortType.eStrengthen :
-			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpper.eLow)
+			if(panel_InvenSort.CurrentSortLowUpper == UIPanel_InvenSort.eSortLowUpperType.eLow)
 				m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv());
 			else
 				m_HeroInfoList.Sort(new HeroInfoComparer_EnchantLv_Upper());
@@ -858,7 +858,7 @@ public class UIPanel_Inventory : MonoBehaviour
 	{
 		WebServiceFacade<Game> webFacade = new WebServiceFacade<Game>();
 		// The service header has to be set before the encrypted call is made.
-		webFacade.Service.EShdValue = CryptoFacade._header;
+		webFacade.Service.EShdValue = Schema.CryptoFacade._header;
 
 		List<del_char_req> list_del_char = new List<del_char_req>();
 		foreach (KeyValuePair<Int64, HeroInfo> item in m_HeroSellList)
@@ -872,7 +872,7 @@ public class UIPanel_Inventory : MonoBehaviour
 		}
 		
 		CoroutineExention.Coroutine<o_character_delete> arEncrypt =
-			CryptoFacade.EncryptCallServiceEx<o_character_delete, i_character_delete, Game>(
+			Schema.CryptoFacade.EncryptCallServiceEx<o_character_delete, i_character_delete, Game>(
 				webFacade,
 				webFacade.Service.P_CHARACTER_DELETE,
 				webFacade.Service.BeginSP_CALL_RAW_GAME,

@@ -28,6 +28,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour {
 	{
 		cancel,
 		resurrection,
+		None = cancel, No = cancel, NO = cancel, Wait = cancel, Resurrection_Yes = cancel,	// cancel by the names the levels test it with
 	}
 
 	public bool isDone
@@ -74,7 +75,7 @@ public class UIPanel_Level_Resurrection : MonoBehaviour {
 		
 		int price = 5;
 
-		if (Level.instance.type == Level.eType.Annihilation)
+		if (Level.instance.type == Level.eType.Main)
 		{
 			price = (int)ConsoleValue.Find("ResurrectionCost_M");
 		}

@@ -275,13 +275,13 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 			yield break;
 		}
 
-		Play_Hero_Info[] myTeam = new Play_Hero_Info[(int)Player_Info.ePartySlot.eSupporters_1];
+		Play_Hero_Info[] myTeam = new Play_Hero_Info[(int)Player_Info.ePartySlot.Max];
 		Play_Hero_Info pfHero;
 
 		foreach (KeyValuePair<Player_Info.ePartySlot, HeroInfo> pair in Player_Info.instance.MonsterPartyList)
 		{
-			// Entries keyed at or above ePartySlot.eSupporters_1 would overflow myTeam and are skipped.
-			if ((int)pair.Key < (int)Player_Info.ePartySlot.eSupporters_1)
+			// Entries keyed at or above ePartySlot.Max would overflow myTeam and are skipped.
+			if ((int)pair.Key < (int)Player_Info.ePartySlot.Max)
 			{
 				pfHero = Builder_Play_Hero_Info.Build(
 					(int)pair.Value.index, pair.Value.lv, pair.Value.enchant_lv, pair.Value.transcend_Step,
@@ -347,7 +347,7 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 					info.char_index, info.char_level, info.enchant_level, info.enchant_level2, 0, 0,
 					runes, 0,
 					null, runeCounts, TmpList);
-				pfEnemyotHero.recordHeroInfo = GameDatabase.FindRecord(GameDatabase.DefaultTable.Table_Hero_Info, info.char_index) as Record_Hero_Info;
+				pfEnemyotHero.recordHeroInfo = GameDatabase.FindRecord(Table_Hero_Info.Name, info.char_index) as Record_Hero_Info;
 				// The SortedList orders enemies by slot_no, so enemyList below follows slot order;
 				// a duplicate slot_no would throw.
 				playHeroes.Add(info.slot_no, pfEnemyotHero);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Lemon.Model.API;
 
 
-[UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", "Anchor_Center")]
+[UIPanelPrefab("Prefabs/UI/Setting/Panel_Setting", UIPanelPrefabAttribute.eAnchor.Center)]
 public class UIPanel_Setting : MonoBehaviour
 {
 	public UICheckbox bgmOnCheckBox;
@@ -494,7 +494,7 @@ public class UIPanel_Setting : MonoBehaviour
 
 	void OnButton_Click_HelpDesk()
 	{
-		Application.OpenURL(Protocol_Garena_FAQ.GetFAQ());
+		Application.OpenURL(Protocol_Calsaria_FAQ.GetFAQ());
 	}
 
 	void OnCheck_EnableShadow(bool i_isCheck)
