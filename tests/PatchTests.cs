@@ -43,18 +43,24 @@ public class PatchTests
 		Assert.NotNull(GameObject.Find(name));
 	}
 
+	/// <summary>The terms ticked and a guest sign-in, to the nickname panel of a new user.</summary>
+	static void GuestToNickname()
+	{
+		WaitFor("panelLogin");
+		Commands.Execute("click Checkbox_Terms");
+		Commands.Execute("click btn_GuestLogin");
+		Wait(0.5f);
+		Commands.Execute("click Yes");
+		WaitFor("panelNickName");
+	}
+
 	[Fact]
 	public void GuestLoginWithANicknameReachesStartAndAnEmptyNicknameIsRefused()
 	{
 		try
 		{
 			Patcher patcher = StartPatch("0");
-			WaitFor("panelLogin");
-			Commands.Execute("click Checkbox_Terms");
-			Commands.Execute("click btn_GuestLogin");
-			Wait(0.5f);
-			Commands.Execute("click Yes");
-			WaitFor("panelNickName");
+			GuestToNickname();
 
 			// UIPanel_InputNicName.OnClick_Button_OK: an empty name shows the slang message and goes no further.
 			Wait(0.5f);
@@ -76,12 +82,7 @@ public class PatchTests
 
 			// A second device (a fresh data folder) asks for the same name: refused as taken, the panel stays; another goes through.
 			patcher = StartPatch("0", "patchtests2");
-			WaitFor("panelLogin");
-			Commands.Execute("click Checkbox_Terms");
-			Commands.Execute("click btn_GuestLogin");
-			Wait(0.5f);
-			Commands.Execute("click Yes");
-			WaitFor("panelNickName");
+			GuestToNickname();
 			Wait(0.5f);
 			Commands.Execute("type input_NicName Hero01");
 			Commands.Execute("click Button_OK");
