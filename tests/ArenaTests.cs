@@ -318,8 +318,13 @@ public class ArenaTests
 		Assert.NotEqual(0, arena.Arena_no);
 		Assert.Equal(9, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Arena).Current);
 		// Each search answers the next account with a party (others of this test process come first).
-		for (int search = 0; search < 50 && (arena.EnemyUserInfo == null || arena.EnemyUserInfo.o_target_user_no != defender); ++search)
-			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(2));
+		// The round's first search is free; another, the reroll, takes its 1,000 gold.
+		Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
+		uint gold = Player_Info.instance.Gold;
+		Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
+		Assert.Equal(gold - 1000u, Player_Info.instance.Gold);
+		for (int search = 0; search < 50 && arena.EnemyUserInfo.o_target_user_no != defender; ++search)
+			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
 		Assert.Equal(defender, arena.EnemyUserInfo.o_target_user_no);
 		Assert.Equal(3, arena.EnemyUserInfo.character_info_list.Length);
 		// The ready panel's reroll (OnClick_ReserchEnemy) is open.

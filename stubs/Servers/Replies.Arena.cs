@@ -21,7 +21,7 @@ static partial class Replies
     [Serializable]
     class ArenaState
     {
-        public long round, target;
+        public long round, target, searched;   // searched: the round of the last opponent search
         public int coins = CoinMax, rank_point, win, defeat;
         public short win_acc, win_acc_max, win_acc_prev;
         public DateTime coin_time = DateTime.Now;
@@ -41,6 +41,7 @@ static partial class Replies
     // Player_Info.2.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
     // (UIPanel_BattleArenaNet.PRICE_GEM). A real-time win pays the honor of an arena win's base (RankingManager.GetTakeHonorPoint).
     const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5, PvpWinHonor = 30;
+    const uint RerollGold = 1000;   // UIPanel_BattleArenaReady / UIPanel_MonsterBattleReady: cost
     static long lastArenaNo, lastRecordSeq;
 
     static partial void Arena(string method, object output, object input, Account account, ref bool done)
@@ -146,6 +147,22 @@ static partial class Replies
                     Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
                     return;
                 }
+                if (state.searched == state.round)
+                {
+                    // Another search in the round is the ready panels' reroll: their cost of 1,000 gold, or currency_type 1 its
+                    // gems (ShopManager.ClacGoldToGemCost: one a thousand gold).
+                    bool gems = Number(input, "currency_type") == 1;
+                    if (gems ? account.gem_stone < RerollGold / 1000 : account.money < RerollGold)
+                    {
+                        Set(output, "o_result", (int)WebErrorCode.SP_NOENOUGH_CURRENCY);
+                        return;
+                    }
+                    if (gems) account.gem_stone -= RerollGold / 1000;
+                    else account.money -= RerollGold;
+                    Set(output, "o_cur_money", account.money);
+                    Set(output, "o_cur_gemstone", account.gem_stone);
+                }
+                state.searched = state.round;
                 // The opponent: another account that has a party, the next one after the last opponent; none when there is no other.
                 var others = byPlatformId.Values.Where(a => a != account && a.party.Count > 0).OrderBy(a => a.user_no).ToList();
                 Account target = others.FirstOrDefault(a => a.user_no > state.target) ?? others.FirstOrDefault();
