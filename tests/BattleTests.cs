@@ -129,7 +129,8 @@ public class BattleTests
 		target.formula.CreateFormula_Effect(attack, 0, caster);
 		float expected = plain * (1f - dest.GetResistRate(source.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type)) * source.criticalAmpRate;
 		Assert.Equal((int)expected, dest.hp - hp);
-		caster.formula.formulaValue.criticalAdd -= 1000;
+		// No critical from here on (the caster's own rate may roll one).
+		caster.formula.formulaValue.criticalAdd -= 2000;
 
 		// Resist: half of the fire damage more is resisted. (A frame first: an active effect still
 		// in the target's list takes no second hit of the same index.)
