@@ -164,6 +164,15 @@ public static partial class Scenes
 				row.Add(Child(owner, "Row" + i, true));
 				row[i].AddComponent<UISprite>();
 			}
+		// A status's buff and debuff icons (its Awake takes the children it holds), one a place of its row, and the notice
+		// with its label that tells the newest one (made whole at any depth).
+		UISkillEffectStatus effects = component as UISkillEffectStatus;
+		if (effects != null && owner.GetComponentsInChildren<UICoolTimeSprite_SkillEffect>(true).Length == 0)
+		{
+			for (int i = 0; i < effects.row; ++i)
+				Wire(Child(owner, "SkillEffect" + i, true).AddComponent<UICoolTimeSprite_SkillEffect>(), buttons, depth + 1);
+			effects.noticeText = effects.noticeText ?? (UINoticeText)Part(owner, "noticeText", typeof(UINoticeText), buttons, 0);
+		}
 		for (Type type = component.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
