@@ -59,7 +59,7 @@ public class AvatarAttachObject
 /// </summary>
 public static class Level_Game
 {
-	public enum eMode { Fail = 1, Finale = 2 }
+	public enum eMode { Fail = CameraController2.eMode.FinaleFail, Finale = CameraController2.eMode.FinaleSuccess }
 }
 
 public class Level : MonoBehaviour {

@@ -1,11 +1,11 @@
 using GameKernel;
 
-/// <summary>
-/// One level (a stage group such as a difficulty, the tower or a dungeon) and its stages.
-/// </summary>
 // The dungeon levels' Index, as the attribute dungeon list names it
 public static class Level_Info { public enum Type { Attribute = (int)Record_Level_Info.Type.Attribute } }
 
+/// <summary>
+/// One level (a stage group such as a difficulty, the tower or a dungeon) and its stages.
+/// </summary>
 public class Record_Level_Info : Record
 {
     /// <summary>

@@ -100,12 +100,12 @@ public class Remote_Info
     public Action_Info[] ActionList;
 }
 
-/// <summary>
-/// A change applied to a target: SrcValue worked out from the source formula goes to DestValueName.
-/// </summary>
 // Effect_Info's no tint, as the net effects name it
 public static class HeroColor { public const Effect_Info.eColor NONE = Effect_Info.eColor.None; }
 
+/// <summary>
+/// A change applied to a target: SrcValue worked out from the source formula goes to DestValueName.
+/// </summary>
 public class Effect_Info
 {
     public enum eType { active, passive, dot, stun, silence, metamorphosis, allimmune, physicalimmune, magicalimmune, physicalmagicalimmune, skillcooltimeadd, removebygroupindex, ignorebygroupindex }

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Pairs a prefab path with an anchor name; both are set only through the constructor.
+/// Pairs a prefab path with an anchor name; both are set only through its constructors.
 /// </summary>
 public class UIPanelPrefab : Attribute
 {
@@ -19,8 +19,8 @@ public class UIPanelPrefab : Attribute
 }
 
 // The anchors some panels give UIPanelPrefab by name
-public enum Anchor { Center, Bottom }
-public static class UIPanelPrefabAttribute { public enum eAnchor { Center, Bottom } }	// the same, as other panels name them
+public enum Anchor { Center }
+public static class UIPanelPrefabAttribute { public enum eAnchor { Center, Bottom } }	// Center and Bottom, as other panels name them
 
 /// <summary>
 /// This is a marker with no data.

@@ -35,6 +35,6 @@ public enum WebErrorCode
 }
 
 // The same codes by the names the attribute dungeon and the reward panel use.
-public enum ReturnValue { SUCCESS = (int)WebErrorCode.SUCCESS, HERO_DATA_NOT_EXIST = (int)WebErrorCode.HERO_DATA_NOT_EXIST }	// the attribute dungeon's level-up
+public enum ReturnValue { SUCCESS = (int)WebErrorCode.SUCCESS, HERO_DATA_NOT_EXIST = (int)WebErrorCode.HERO_DATA_NOT_EXIST }	// the attribute dungeon's replies
 public enum eERROR_TYPE { ERROR_NONE = (int)WebErrorCode.SUCCESS }	// no error
 public enum eWEBERROR_LOGIC_TYPE { SP_NOUSERINFO = (int)WebErrorCode.SP_NOUSERINFO, SP_NOENOUGH_CURRENCY = (int)WebErrorCode.SP_NOENOUGH_CURRENCY }	// the reward's refusals
