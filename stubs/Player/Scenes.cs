@@ -188,7 +188,7 @@ public static partial class Scenes
 					Type element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
 					Array parts = Array.CreateInstance(element, slots);
 					for (int i = 0; i < slots; ++i)
-						parts.SetValue(Part(owner, field.Name + "_" + i, element, buttons, depth), i);
+						parts.SetValue(element == typeof(GameObject) ? (object)Blank(owner, field.Name + "_" + i) : Part(owner, field.Name + "_" + i, element, buttons, depth), i);
 					field.SetValue(component, fieldType.IsArray ? parts : Activator.CreateInstance(fieldType, parts));
 					continue;
 				}
@@ -305,7 +305,8 @@ public static partial class Scenes
 	/// <summary>
 	/// The number of parts in a prefab's array or list ("Type.field"), as the code that indexes them needs: the
 	/// competition modes' eight and the real-time modes' two button textures; the real-time arena's pick panel, three
-	/// heroes in each of the four party groups of each side and the three picked heroes of each side.
+	/// heroes in each of the four party groups of each side and the three picked heroes of each side; the stage panel's
+	/// four appearing monsters (blanks that carry the hero icon).
 	/// </summary>
 	static readonly Dictionary<string, int> PrefabSlots = new Dictionary<string, int>
 	{
@@ -316,6 +317,7 @@ public static partial class Scenes
 		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll1", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll2", 3 },
 		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll3", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll4", 3 },
 		{ "UIPanel_BattleArenaNetReady.m_MyParty", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyParty", 3 },
+		{ "UIPanel_StageInfo.monsterIcon", 4 },
 	};
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>
