@@ -193,6 +193,8 @@ public class HeroTests : IClassFixture<HeroLobby>
 		panel.MaterialHeroInfo = material;
 		Click(panel, "OnClick_Transcend");
 		LobbyTests.RunUntil(() => (int)target.transcend_Step == 1);
+		// Table_Console_Value's HeroTranscendEnableLevel and HeroTranscendEnableAddLvMAX.
+		Assert.Equal("Max level 5 (limit 25)", panel.Label_Transcend_Msg.text);
 
 		// Step 0's Money of TranscendenceConfiguration.
 		Assert.Equal(gold - 5000, Me.Gold);
