@@ -125,7 +125,8 @@ public class SocialTests
 		LobbyTests.Run(GuildManager.instance.Coroutine_ReadGuildBoard());
 		string board = GuildManager.instance.Parse_GuildBoardItem(UIGuild_MyGuild_Renewal.eBOARD_INDEX.All);
 		Assert.Contains("hello board", board);
-		Assert.Contains(LocaleString.Find(item.TitleKey), board);
+		// The count item's line names its mail's rune gacha (GdShop2: nickname, title, the mail item).
+		Assert.Contains(string.Format(LocaleString.Find("Lobby.Guild.Comment.GdShop2"), Player_Info.instance.NicName, LocaleString.Find(item.TitleKey), LocaleString.Find("Mail.Gacha.Rune." + item.MailItem[0].ItemIndex)), board);
 		Assert.DoesNotContain("hello board", GuildManager.instance.Parse_GuildBoardItem(UIGuild_MyGuild_Renewal.eBOARD_INDEX.GuildActivity));
 	}
 
@@ -138,9 +139,9 @@ public class SocialTests
 		LobbyTests.Run(GuildManager.instance.Coroutine_Attend_And_Reward());
 		ulong points = GuildManager.instance.MyGuildInfo.guild_Point;
 		GuildManager.instance.UpdateSkillTreeInfo();
-		// The level-2 tree is locked for a level-1 guild; the level-1 skill is bought as UIPanel_Guild_Skill_Info's Apply does.
+		// The level-2 tree is locked for a level-1 guild; the level-1 skill (GuildSkillMax: the first of its level) is bought as UIPanel_Guild_Skill_Info's Apply does.
 		Assert.True(GuildManager.instance.GuildSkillTreeInfo.Single(t => t.SkillLv == 2).IsLock);
-		GuildSkill_Tree_BuffInfo skill = GuildManager.instance.GuildSkillTreeInfo.Single(t => t.SkillLv == 1).SkillList.Single();
+		GuildSkill_Tree_BuffInfo skill = GuildManager.instance.GuildSkillTreeInfo.Single(t => t.SkillLv == 1).SkillList.Single(s => !s.IsLock);
 		Assert.False(skill.IsLock);
 		LobbyTests.Run(GuildManager.instance.Coroutine_GuildBuff_Create(skill, 0, true));
 		Assert.Equal(points - (ulong)(int)skill.BuffSkill.ClanPointPrice, GuildManager.instance.MyGuildInfo.guild_Point);
@@ -149,6 +150,17 @@ public class SocialTests
 		Assert.Equal((int)skill.BuffSkill.BuffValue, buff.buff_value_1);
 		GuildManager.instance.UpdateSkillTreeInfo();
 		Assert.True(skill.IsUsed);
+		// It lasts its Period in hours. Levelled at guild level 2 (with the welcome mail's gems and the coupon's): the same type's
+		// level-2 skill takes its place.
+		Assert.InRange((buff.expire_time - DateTime.Now).TotalHours, (int)skill.BuffSkill.Period - 0.1, (int)skill.BuffSkill.Period);
+		LobbyTests.Run(MailManager.instance.Coroutine_FttCouponReward("COUPON1"));
+		ShopTests.TakeGemMail();
+		LobbyTests.Run(GuildManager.instance.Coroutine_GuildLvUp(1));
+		GuildManager.instance.UpdateSkillTreeInfo();
+		GuildSkill_Tree_BuffInfo next = GuildManager.instance.GuildSkillTreeInfo.Single(t => t.SkillLv == 2).SkillList.Single(s => !s.IsLock);
+		Assert.Equal(skill.BuffSkill.Type, next.BuffSkill.Type);
+		LobbyTests.Run(GuildManager.instance.Coroutine_GuildBuff_Create(next, 1, true));
+		Assert.Equal((int)next.BuffSkill.BuffValue, GuildManager.instance.MyGuildInfo.guild_BuffList.Single().buff_value_1);
 	}
 
 	[Fact]

@@ -553,7 +553,7 @@ static partial class Replies
             case "P_CLAN_BUFF_C":
                 // Paid from the guild's score (its limit at the current grade; a buff its ClanPointPrice), or, when i_use_gem is 1,
                 // with gems (Table_ClanConfiguration's GradeUpGemPrice: 50 a grade; a buff its GemPrice). A buff is a Buff of the
-                // chosen grade in Table_ClanConfiguration, held for its Period; one of a type at a time.
+                // chosen grade in Table_ClanConfiguration, held for its Period in hours; one of a type at a time.
                 if (!manager) { fail = (int)Result.NOT_EXISTS_CREW_MASTER; break; }
                 var buff = method == "P_CLAN_GRADE_UP" ? null : clanBuffs.FirstOrDefault(b => Int((XmlElement)b.ParentNode, "Index") == Number(input, "i_selected_grade") && Int(b, "Index") == Number(input, "i_clan_buff_index"));
                 if (method == "P_CLAN_BUFF_C" && (buff == null || Number(input, "i_selected_grade") > mine.grade)) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
@@ -566,7 +566,7 @@ static partial class Replies
                 {
                     int type = (int)(Clan_Buff.eType)Enum.Parse(typeof(Clan_Buff.eType), buff.GetAttribute("Type"), true);
                     mine.buffs.RemoveAll(b => b[0] == type);
-                    mine.buffs.Add(new[] { type, Int(buff, "BuffValue"), DateTime.Now.AddSeconds(Int(buff, "Period")).Ticks });
+                    mine.buffs.Add(new[] { type, Int(buff, "BuffValue"), DateTime.Now.AddHours(Int(buff, "Period")).Ticks });
                     Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdBuffC, account.nick_name, type.ToString(), buff.GetAttribute("BuffValue"));
                 }
                 Set(output, "o_cur_gem_if_use_gem", account.gem_stone);
