@@ -195,13 +195,13 @@ static partial class Replies
         {
             case "ReadShopTable":
                 if (input as string == "Gold")
-                    output = goldPackages.Select(g => new ShopInfo { Index = g[0], Quantity = g[1], BonusQuantity = g[2], Price = g[3], TitleKey = "Shop.Gold." + g[0], DescKey = string.Empty }).ToArray();
+                    output = goldPackages.Select(g => new ShopInfo { Index = g[0], Quantity = g[1], BonusQuantity = g[2], Price = g[3], TitleKey = "Shop.Gold." + g[0], DescKey = "Shop.Gold." + g[0] + ".Desc" }).ToArray();
                 return;
             case "ReadCashShopTable":
                 output = cashShop.Where(c => c.shop_type == input as string).Select(c => new CashShopInfo
                 {
                     shop_no = c.shop_no, shop_type = c.shop_type, product_id = c.product_id, price = c.price, cash_type = c.cash_type, item_type = c.item_type,
-                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty, regen_hour = c.regen_hour, regen_prob = c.regen_prob,
+                    quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = "Shop." + c.shop_type + "." + c.shop_no + ".Desc", image_url = string.Empty, regen_hour = c.regen_hour, regen_prob = c.regen_prob,
                 }).ToArray();
                 return;
             case "ReadBannerInfoTable":
