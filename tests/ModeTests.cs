@@ -82,7 +82,7 @@ public class ModeTests
 		LobbyTests.RunUntil(() => (bool)events.GetMethod("HasHistory").Invoke(manager, new object[] { "EndTutorial" }), 10);
 	}
 
-	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin, cleared; the reward card, the floor marked clear.</summary>
+	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin, cleared; the reward card, the floor marked clear, floor 2 next.</summary>
 	[Fact]
 	public void TowerFloorOneIsClearedFromTheLobby()
 	{
@@ -100,6 +100,9 @@ public class ModeTests
 		Assert.Equal(Level.eResult.Success, Level.instance.result);
 		Assert.True(StageManager.instance.FindStage(20001).isClear);
 		Assert.NotEmpty(Reward_Info.instance.RewardItemList);
+		// The reward's OK goes back to the tower, whose next floor is floor 2.
+		Click("Panel_TowerReward(Clone)/OK", () => GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName") != null && GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text.Length > 0, 60);
+		Assert.Equal("Floor 2", GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text);
 	}
 
 	/// <summary>

@@ -102,6 +102,7 @@ public class ShopTests
 		uint gems = Player_Info.instance.Gem, gold = Player_Info.instance.Gold;
 		LobbyTests.Run(ShopManager.instance.Coroutine_CreateGoldInfoList());
 		ShopItemInfo package = ShopManager.instance.GoldInfoList.First(g => g.Price <= gems);
+		Assert.True(LocaleString.Has(package.DescKey));
 
 		UIPanel_Store store = Store();
 		UITouchBlocker.Unlock();
