@@ -31,7 +31,7 @@ public class DungeonTests
 	/// <summary>From a dungeon's list: the row's Enter, Yes to playing without supporters, the buff panel's Start, to the level.</summary>
 	static T Enter<T>(string list) where T : Level
 	{
-		Click(list + "(Clone)/DragPanel/Grid/TemplatePrefab/Enter", () => GameObject.Find("Panel_Message_YesNo(Clone)/Yes") != null);
+		Click(list + "(Clone)/DragPanel/Grid/TemplatePrefab/Button_Enter", () => GameObject.Find("Panel_Message_YesNo(Clone)/Yes") != null);
 		Click("Panel_Message_YesNo(Clone)/Yes", () => PanelRoot.Contains<UIPanel_BuffShopNFriends>());
 		Click("Panel_BuffShopNFriends(Clone)/Button_Start", () => Application.loadedLevelName == "Level");
 		LobbyTests.RunUntil(() => Level.instance != null && Level.instance.state == Level.eState.InLevel);
@@ -86,7 +86,7 @@ public class DungeonTests
 		Program.Setup(Program.FindRoot());
 		ToCompetitionModes();
 		Click("Button_Enter_Attribute", () => PanelRoot.Contains<UIPanel_AttributeDungeonList>());
-		Click("Panel_AttributeDungeonList(Clone)/DragPanel/Grid/TemplatePrefab/Enter", () => PanelRoot.Contains<UIPanel_Message_Confirm>());
+		Click("Panel_AttributeDungeonList(Clone)/DragPanel/Grid/TemplatePrefab/Button_Enter", () => PanelRoot.Contains<UIPanel_Message_Confirm>());
 		Assert.False(PanelRoot.Contains<UIPanel_BuffShopNFriends>());
 		Click("Panel_Message_Confirm(Clone)/Confirm", () => !PanelRoot.Contains<UIPanel_Message_Confirm>());
 

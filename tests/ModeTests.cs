@@ -96,7 +96,7 @@ public class ModeTests
 		Click("Panel_BuffShopNFriends(Clone)/Button_Start", InLevel, 60);
 		Assert.IsType(typeof(Level_Annihilation).Assembly.GetType("Level_Tower"), Level.instance);
 		Commands.Execute("click autoBattleButton");
-		LobbyTests.RunUntil(() => GameObject.Find("Panel_TowerReward(Clone)/OK") != null, 120);
+		LobbyTests.RunUntil(() => GameObject.Find("Panel_TowerReward(Clone)/Button_OK") != null, 120);
 		Assert.Equal(Level.eResult.Success, Level.instance.result);
 		Assert.True(StageManager.instance.FindStage(20001).isClear);
 		Assert.NotEmpty(Reward_Info.instance.RewardItemList);

@@ -61,21 +61,6 @@ public static partial class Scenes
 		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
 		if (heroPopup != null)
 			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
-		// So are the evolution's button (disabled until a material is picked), a finality step's Execute and Change (shown and enabled by
-		// the step), its setting view's Accept and an option's Select (enabled by the choice).
-		UIPanel_Evolution heroEvolution = component as UIPanel_Evolution;
-		if (heroEvolution != null)
-			HandlerOn(heroEvolution.gameObject, "Evolution", heroEvolution.Button_Evolution.gameObject);
-		UIItem_EssenceStempInfo step = component as UIItem_EssenceStempInfo;
-		if (step != null)
-		{
-			HandlerOn(step.gameObject, "Execute", step.Button_Execute);
-			HandlerOn(step.gameObject, "Change", step.Button_Change);
-		}
-		if (component is FinalityStrengthen_Setting)
-			HandlerOn(component.gameObject, "Accept", ((FinalityStrengthen_Setting)component).Button_Accept);
-		if (component is UIItem_EssenceStempOption)
-			HandlerOn(component.gameObject, "Select", ((UIItem_EssenceStempOption)component).Button_Select);
 		// The hero book's close button (handler OnCloseBook).
 		if (component is UIPanel_HeroBook && component.transform.Find("Close") == null)
 			Button(component.gameObject, "Close", component.gameObject, "OnCloseBook");

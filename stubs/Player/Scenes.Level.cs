@@ -161,6 +161,9 @@ public static partial class Scenes
 				item.sprite_gray.AddComponent<UIPanel>();
 				reward.m_RewardCardList.Add(item);
 			}
+			// The re-roll group that a pick shows in place of Button_OK (auto battle off): the re-roll for gems and its own OK.
+			prefab.transform.Find("ReDice").parent = reward.buttons.transform;
+			Button(reward.buttons, "OK", prefab, "OnClick_OK");
 		}
 		if (prefab.name == "LevelClearPanel")
 			// The giant boss result is a panel of its own inside the clear panel (and the fail panel).

@@ -66,10 +66,6 @@ public static partial class Scenes
 				box.gameObject.AddComponent<BoxCollider>();
 			}
 		}
-		// A quest row's claim is its field button_reward (disabled while the quest is not done), pressed.
-		UIQuestInfo quest = component as UIQuestInfo;
-		if (quest != null)
-			HandlerOn(quest.gameObject, "Button_Reward", quest.button_reward.gameObject);
 		// The help panel's grid: one item a guide (UIPanel_Help.eHelpType), each its own button (UIPanel_HelpItem.OnClick).
 		UIPanel_Help help = component as UIPanel_Help;
 		GameObject grid = help == null ? null : (GameObject)typeof(UIPanel_Help).GetField("m_Grid", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(help);

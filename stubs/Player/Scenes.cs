@@ -124,8 +124,8 @@ public static partial class Scenes
 	/// Fills a script as its scene or prefab would have: each serialized field (public or
 	/// [SerializeField]) of a GameObject or Component type that is still empty points at a blank
 	/// child named after the field; empty strings, arrays and lists are empty rather than null, as
-	/// Unity's serializer leaves them; and each OnClick_X handler gets a button child "X" whose
-	/// UIButtonMessage calls it, as the prefab's buttons do.
+	/// Unity's serializer leaves them; and each OnClick_X handler gets a button child "X" (its field Button_X's object where the
+	/// script has one) whose UIButtonMessage calls it, as the prefab's buttons do.
 	/// </summary>
 	public static void Wire(Component component)
 	{
@@ -245,6 +245,12 @@ public static partial class Scenes
 					continue;
 				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
+				// A button field of the script (Button_X, button_X, any case) is the handler's button, the one the code enables and disables
+				// (not another script's X on the same object: the rune screen's tab page Compose).
+				FieldInfo buttonField = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(f => f.Name.StartsWith("button_", StringComparison.OrdinalIgnoreCase) && (string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(f.Name, "Button_" + name, StringComparison.OrdinalIgnoreCase)));
+				UnityEngine.Object buttonObject = buttonField == null ? null : buttonField.GetValue(component) as UnityEngine.Object;
+				if (!toggled && buttonObject != null && (buttonObject is GameObject || buttonObject is Component))
+					existing = buttonObject is GameObject ? ((GameObject)buttonObject).transform : ((Component)buttonObject).transform;
 				// A toggle field may spell its name in another case (Checkbox_Public for OnClick_CheckBox_Public).
 				if (existing == null && method.GetParameters().Length == 1)
 					foreach (Transform child in owner.transform)
@@ -275,7 +281,7 @@ public static partial class Scenes
 				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
 					// A serialized field's object that is also the handler's button (GetComponents: a placeholder would make one).
-					existing.gameObject.AddComponent<BoxCollider>();
+					if (existing.GetComponents<Collider>().Length == 0) existing.gameObject.AddComponent<BoxCollider>();
 					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
 					message.target = owner;
 					message.functionName = method.Name;
