@@ -48,7 +48,19 @@ public static partial class Scenes
 			tab.transform.parent = tab.radioButtonRoot;
 			tab.gameObject.AddComponent<BoxCollider>();
 			UnityEngine.Object.DestroyImmediate(madeTab.parent.gameObject);
+			// Each tab's list is under the object that showTab shows and hides.
+			eventHero.DragPanel.transform.parent = eventHero.EventHeroList.transform;
+			eventHero.SpecialEventDragPanel.transform.parent = eventHero.SpecialEventHeroList.transform;
 		}
+		// So is each store tab's (Shop_X holds its DragPanel, which holds its Grid).
+		UIPanel_Store store = component as UIPanel_Store;
+		if (store != null && store.Shop_Premium_DragPanel.transform.parent == store.transform)
+			foreach (string tab in new[] { "Premium", "Hero", "Function", "Gold", "Gem", "Rune", "FreeGem" })
+			{
+				Transform list = ((UIDraggablePanel)typeof(UIPanel_Store).GetField("Shop_" + tab + "_DragPanel").GetValue(store)).transform;
+				list.parent = ((GameObject)typeof(UIPanel_Store).GetField("Shop_" + tab).GetValue(store)).transform;
+				((GameObject)typeof(UIPanel_Store).GetField("Shop_" + tab + "_Grid").GetValue(store)).transform.parent = list;
+			}
 		// The settings' boxes: one group an option (its On/Off, High/Mid/Low or Near/Far boxes), none checked until Start checks the saved
 		// value; the panel hooks its handlers on them itself, so the toggles made for its handlers go.
 		UIPanel_Setting setting = component as UIPanel_Setting;
