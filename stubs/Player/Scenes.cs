@@ -151,13 +151,15 @@ public static partial class Scenes
 		GameObject owner = component.gameObject;
 		// Rows the prefabs hold: a grade icon's star sprites, one a grade (six for a hero, the grade icon's most; seven for a
 		// rune, its layouts), the strengthen panel's four small material images (five materials less the big slot's) and the
-		// hero popup's four effects an element (grades up to 3, 4, 5, 6).
+		// hero popups' four effects an element (grades up to 3, 4, 5, 6).
 		var rows = new List<List<GameObject>>();
 		if (component is UIClassIcon) rows.Add(((UIClassIcon)component).StarList);
 		if (component is UIClassIcon_Rune) rows.Add(((UIClassIcon_Rune)component).StarList);
 		if (component is UIPanel_Strengthen) rows.Add(((UIPanel_Strengthen)component).SlotImageList);
 		UIPanel_HeroInfo_Popup popup = component as UIPanel_HeroInfo_Popup;
 		if (popup != null) rows.AddRange(new[] { popup.IceFXPreabs, popup.FireFXPreabs, popup.ElectricFXPreabs, popup.EarthFXPreabs });
+		UIPanel_HeroInfo_Simple_Popup simplePopup = component as UIPanel_HeroInfo_Simple_Popup;
+		if (simplePopup != null) rows.AddRange(new[] { simplePopup.IceFXPreabs, simplePopup.FireFXPreabs, simplePopup.ElectricFXPreabs, simplePopup.EarthFXPreabs });
 		foreach (List<GameObject> row in rows)
 			for (int i = row.Count; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
 			{
