@@ -228,8 +228,8 @@ public static partial class Scenes
 						}
 					continue;
 				}
-				// A list item's OnClickItem: the item itself is its button, as the item prefab's collider is.
-				if (buttons && method.Name == "OnClickItem" && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
+				// A list item's OnClickItem, a floor node's OnButtonClick: the item itself is its button, as the item prefab's collider is.
+				if (buttons && (method.Name == "OnClickItem" || method.Name == "OnButtonClick" && type.Name.StartsWith("UINode_")) && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
 				{
 					owner.AddComponent<BoxCollider>();
 					owner.AddComponent<UIButtonMessage>().functionName = method.Name;
