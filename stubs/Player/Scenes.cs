@@ -52,6 +52,10 @@ public static partial class Scenes
 		new GameObject("RootScript").AddComponent<RootScript>();
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.AddComponent<PanelRoot>();
+		// NGUI's camera, which the touch lock switches (Player_Info.useTouch: the failure message box).
+		GameObject uiCamera = Child(uiRoot, "Camera", true);
+		uiCamera.AddComponent<Camera>();
+		uiCamera.AddComponent<UICamera>();
 		GameObject anchor = Child(uiRoot, "Anchor_Center", true);
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 		new GameObject("FxPos");
