@@ -65,7 +65,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The modes' panels as their prefabs are: the exit panel's message label carries its locale string script; the
+	/// The modes' panels as their prefabs are: the exit panel's message label carries its locale string script and key; the
 	/// tutorial guide's sprite is in the tutorial atlas (the guides' pictures) and the dialog takes a tap; the tower reward's card
 	/// turns and fades; the wave status's labels have their tweens.
 	/// </summary>
@@ -74,7 +74,7 @@ public static partial class Scenes
 		if (prefab.name == "LevelExitPanel")
 		{
 			UILabel message = (UILabel)typeof(UIPanel_Level_Exit).GetField("message", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prefab.GetComponent<UIPanel_Level_Exit>());
-			message.gameObject.AddComponent<LocaleStringToUILabel>();
+			message.gameObject.AddComponent<LocaleStringToUILabel>().localeStringIndex = "Level.Window.LevelExitPanel.Message";
 		}
 		if (prefab.name == "Panel_TowerReward")
 		{
