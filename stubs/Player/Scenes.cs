@@ -52,6 +52,10 @@ public static partial class Scenes
 		new GameObject("RootScript").AddComponent<RootScript>();
 		GameObject uiRoot = new GameObject("UI Root");
 		uiRoot.AddComponent<PanelRoot>();
+		// NGUI's camera, which the touch lock switches (Player_Info.useTouch: the failure message box).
+		GameObject uiCamera = Child(uiRoot, "Camera", true);
+		uiCamera.AddComponent<Camera>();
+		uiCamera.AddComponent<UICamera>();
 		GameObject anchor = Child(uiRoot, "Anchor_Center", true);
 		new GameObject("UndoRoot").AddComponent<UndoRoot>();
 		new GameObject("FxPos");
@@ -124,8 +128,8 @@ public static partial class Scenes
 	/// Fills a script as its scene or prefab would have: each serialized field (public or
 	/// [SerializeField]) of a GameObject or Component type that is still empty points at a blank
 	/// child named after the field; empty strings, arrays and lists are empty rather than null, as
-	/// Unity's serializer leaves them; and each OnClick_X handler gets a button child "X" whose
-	/// UIButtonMessage calls it, as the prefab's buttons do.
+	/// Unity's serializer leaves them; and each OnClick_X handler gets a button child "X" (its field Button_X's object where the
+	/// script has one) whose UIButtonMessage calls it, as the prefab's buttons do.
 	/// </summary>
 	public static void Wire(Component component)
 	{
@@ -151,13 +155,15 @@ public static partial class Scenes
 		GameObject owner = component.gameObject;
 		// Rows the prefabs hold: a grade icon's star sprites, one a grade (six for a hero, the grade icon's most; seven for a
 		// rune, its layouts), the strengthen panel's four small material images (five materials less the big slot's) and the
-		// hero popup's four effects an element (grades up to 3, 4, 5, 6).
+		// hero popups' four effects an element (grades up to 3, 4, 5, 6).
 		var rows = new List<List<GameObject>>();
 		if (component is UIClassIcon) rows.Add(((UIClassIcon)component).StarList);
 		if (component is UIClassIcon_Rune) rows.Add(((UIClassIcon_Rune)component).StarList);
 		if (component is UIPanel_Strengthen) rows.Add(((UIPanel_Strengthen)component).SlotImageList);
 		UIPanel_HeroInfo_Popup popup = component as UIPanel_HeroInfo_Popup;
 		if (popup != null) rows.AddRange(new[] { popup.IceFXPreabs, popup.FireFXPreabs, popup.ElectricFXPreabs, popup.EarthFXPreabs });
+		UIPanel_HeroInfo_Simple_Popup simplePopup = component as UIPanel_HeroInfo_Simple_Popup;
+		if (simplePopup != null) rows.AddRange(new[] { simplePopup.IceFXPreabs, simplePopup.FireFXPreabs, simplePopup.ElectricFXPreabs, simplePopup.EarthFXPreabs });
 		foreach (List<GameObject> row in rows)
 			for (int i = row.Count; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
 			{
@@ -226,8 +232,8 @@ public static partial class Scenes
 						}
 					continue;
 				}
-				// A list item's OnClickItem: the item itself is its button, as the item prefab's collider is.
-				if (buttons && method.Name == "OnClickItem" && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
+				// A list item's OnClickItem, a floor node's OnButtonClick: the item itself is its button, as the item prefab's collider is.
+				if (buttons && (method.Name == "OnClickItem" || method.Name == "OnButtonClick" && type.Name.StartsWith("UINode_")) && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
 				{
 					owner.AddComponent<BoxCollider>();
 					owner.AddComponent<UIButtonMessage>().functionName = method.Name;
@@ -245,6 +251,12 @@ public static partial class Scenes
 					continue;
 				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
+				// A button field of the script (Button_X, button_X, any case) is the handler's button, the one the code enables and disables
+				// (not another script's X on the same object: the rune screen's tab page Compose).
+				FieldInfo buttonField = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(f => f.Name.StartsWith("button_", StringComparison.OrdinalIgnoreCase) && (string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(f.Name, "Button_" + name, StringComparison.OrdinalIgnoreCase)));
+				UnityEngine.Object buttonObject = buttonField == null ? null : buttonField.GetValue(component) as UnityEngine.Object;
+				if (!toggled && buttonObject != null && (buttonObject is GameObject || buttonObject is Component))
+					existing = buttonObject is GameObject ? ((GameObject)buttonObject).transform : ((Component)buttonObject).transform;
 				// A toggle field may spell its name in another case (Checkbox_Public for OnClick_CheckBox_Public).
 				if (existing == null && method.GetParameters().Length == 1)
 					foreach (Transform child in owner.transform)
@@ -275,7 +287,7 @@ public static partial class Scenes
 				else if (existing.GetComponents<UIButtonMessage>().Length == 0)
 				{
 					// A serialized field's object that is also the handler's button (GetComponents: a placeholder would make one).
-					existing.gameObject.AddComponent<BoxCollider>();
+					if (existing.GetComponents<Collider>().Length == 0) existing.gameObject.AddComponent<BoxCollider>();
 					UIButtonMessage message = existing.gameObject.AddComponent<UIButtonMessage>();
 					message.target = owner;
 					message.functionName = method.Name;
