@@ -79,9 +79,10 @@ public class StoreTests
 	public void PeriodEventHeroOpensTheEventHeroPanelAndTheAboutRowIsShown()
 	{
 		ShopTests.Lobby();
-		// GAME_EVENT_R's event hero (BuffInfo.FunctionType.EventHero): its hero, running now.
-		BuffInfo eventHero = Player_Info.instance.Buff_UI_Mgr.BuffEventHeroList.Single();
+		// GAME_EVENT_R's event hero (BuffInfo.FunctionType.EventHero): its hero and event skill, running now; and a special one.
+		BuffInfo eventHero = Player_Info.instance.Buff_UI_Mgr.BuffEventHeroList.Single(b => b.ex_option == 0);
 		Assert.Equal(11001, eventHero.buff_value_1);
+		Assert.Equal(80010, eventHero.buff_value_2);
 		Assert.True(eventHero.IsActive());
 
 		UIPanel_ShortcutEvents shortcuts = PanelRoot.Show<UIPanel_ShortcutEvents>();
@@ -90,10 +91,17 @@ public class StoreTests
 		shortcuts.OnBtnClick_EventHero();
 		Assert.True(PanelRoot.Contains<UIPanel_EventHero>());
 		Assert.False(PanelRoot.Contains<UIPanel_Message_Confirm>());
-		// Shown, it opens on the event tab, which lists the event hero.
-		UIDraggablePanel2 list = PanelRoot.Get<UIPanel_EventHero>().DragPanel.GetComponent<UIDraggablePanel2>();
+		// Shown, it opens on the event tab, which lists the event hero and its skill's stat rates; the special tab, the special one.
+		UIPanel_EventHero panel = PanelRoot.Get<UIPanel_EventHero>();
+		UIDraggablePanel2 list = panel.DragPanel.GetComponent<UIDraggablePanel2>();
 		LobbyTests.RunUntil(() => list.InitComplete);
 		Assert.Equal(11001, (int)list.GetItem(0).Target.GetComponent<UIItem_Book>().herobookInfo.index);
+		Assert.Equal(string.Format(LocaleString.Find("Lobby.EventHero.Notice_2"), 10, 10, 5, 10, 5), panel.label_Notice_2.text);
+		panel.Radio_SpecialEvent.isChecked = true;
+		list = panel.SpecialEventDragPanel.GetComponent<UIDraggablePanel2>();
+		LobbyTests.RunUntil(() => list.InitComplete);
+		Assert.Equal(51001, (int)list.GetItem(0).Target.GetComponent<UIItem_Book>().herobookInfo.index);
+		Assert.Equal(string.Format(LocaleString.Find("Lobby.EventHero.Notice_2"), 20, 20, 10, 20, 10), panel.label_Notice_2.text);
 
 		// An about button of Table_About_Info's row 1: its title and text.
 		UIButton_About about = new GameObject("About").AddComponent<UIButton_About>();

@@ -78,8 +78,15 @@ static partial class Replies
         new CashEntry { shop_no = 1, shop_type = "Popup", product_id = "3001", cash_type = "G", item_type = "Gold", price = 10, quantity = 15000, item = "{\"type\":1,\"index\":0,\"amount\":15000}", regen_hour = 24, regen_prob = 100 },
     };
 
-    /// <summary>The server's period events (GAME_EVENT_R): one event hero, hero 11001 (grade 2), with no event skill, for the week from yesterday.</summary>
-    static readonly object[][] periodEvents = { new object[] { 10, 11001, 0, 0, (byte)0, "Event hero", "Paladin is this week's event hero." } };
+    /// <summary>
+    /// The server's period events (GAME_EVENT_R), for the week from yesterday: the event hero, hero 11001 (grade 2), and the special
+    /// event hero (ex_option 1), hero 51001 (grade 6), each with its event skill of Table_Skill_Info (its stat rates).
+    /// </summary>
+    static readonly object[][] periodEvents =
+    {
+        new object[] { 10, 11001, 80010, 0, (byte)0, "Event hero", "Paladin is this week's event hero." },
+        new object[] { 10, 51001, 80020, 0, (byte)1, "Special event hero", "Archon is this week's special event hero." },
+    };
     /// <summary>The banners (ReadBannerInfoTable): seq_no, the page's image on the CDN, its link (none). The client shows them at sign-in.</summary>
     static readonly object[][] banners = { new object[] { 1, "banner/1.png", string.Empty } };
 
