@@ -76,6 +76,18 @@ public class DungeonTests
 		LobbyTests.Run(level.Coroutine_RoundEndClear());
 		Assert.Equal(10, Player_Info.instance.EventDungeonInfo.coin);
 		Assert.Equal(gold, (int)Player_Info.instance.Gold);
+
+		// The coin shop's first row (ReadMailShopTable "EventCoin") bought, as its Buy's Yes buys it: the coins taken, its item mailed;
+		// again with too few coins: refused.
+		UIItem_EventDoungeonReward row = new GameObject("Row").AddComponent<UIItem_EventDoungeonReward>();
+		row.EventDungeon_RewardInfo = Player_Info.instance.EventDungeonInfo.shopInfo[0];
+		Assert.Equal(10, row.EventDungeon_RewardInfo.Price);
+		row.SendMessage("OnBuy_OK");
+		LobbyTests.RunUntil(() => Player_Info.instance.EventDungeonInfo.coin == 0 && PanelRoot.Contains<UIPanel_Message_Confirm>());
+		Assert.Single(MailManager.instance.MailList.Values, m => m.title == row.EventDungeon_RewardInfo.Title && m.attach_item_string.Contains("\"amount\":10000"));
+		row.SendMessage("OnBuy_OK");
+		LobbyTests.RunUntil(() => PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text == LocaleString.Find("Lobby.EventDungeon.NotEnough"));
+		Assert.Equal(0, Player_Info.instance.EventDungeonInfo.coin);
 	}
 
 	/// <summary>The starting party is fire, ice and electric: the fire dungeon turns it away; with the leader (fire) alone it plays.</summary>

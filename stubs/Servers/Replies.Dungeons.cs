@@ -22,6 +22,8 @@ static partial class Replies
     const int PigCycle = 24 * 60 * 60;
     // What a cleared round gives: event coins (event dungeon), essence of the stage's element (attribute dungeon).
     const int EventCoinsPerClear = 10, EssencePerClear = 10;
+    // The event dungeon's one event (its coins are spent in the coin shop, Replies.Shop.cs).
+    const int EventDungeonKey = 1;
 
     static readonly Dictionary<int, int> roundBuffPrices = new Dictionary<int, int>();
     static readonly Dictionary<int, int> stageElements = new Dictionary<int, int>();   // stage index -> StageType (0 fire .. 3 earth)
@@ -66,7 +68,7 @@ static partial class Replies
         {
             // A plain call (no session): one event, always on (int.MaxValue: no end).
             Set(output, "is_active", true);
-            Set(output, "event_key", 1);
+            Set(output, "event_key", EventDungeonKey);
             Set(output, "remain_sec", int.MaxValue);
             done = true;
             return;

@@ -1,5 +1,5 @@
 // Stand-in for the game servers' shop and quests: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold, honor or friendship),
-// the server's own gold and cash lists, gem-paid packages (their items sent by mail: gold, a name-change ticket), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
+// the server's own gold and cash lists, gem-paid packages (their items sent by mail: gold, a name-change ticket), the event dungeon's coin shop (its items by mail too), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -87,6 +87,12 @@ static partial class Replies
         new object[] { 10, 11001, 80010, 0, (byte)0, "Event hero", "Paladin is this week's event hero." },
         new object[] { 10, 51001, 80020, 0, (byte)1, "Special event hero", "Archon is this week's special event hero." },
     };
+    /// <summary>The event dungeon's coin shop (ReadMailShopTable "EventCoin"): Index, title, text, price in event coins, sprite, the item sent by mail.</summary>
+    static readonly object[][] eventCoinShop =
+    {
+        new object[] { 1, "Gold x10,000", "10,000 gold, sent to the mailbox.", 10, "gold_box", "{\"type\":1,\"index\":0,\"amount\":10000}" },
+        new object[] { 2, "Paladin", "The hero Paladin, sent to the mailbox.", 30, "lottery_hero_Icon", "{\"type\":4,\"index\":11001,\"amount\":1}" },
+    };
     /// <summary>The banners (ReadBannerInfoTable): seq_no, the page's image on the CDN, its link (none). The client shows them at sign-in.</summary>
     static readonly object[][] banners = { new object[] { 1, "banner/1.png", string.Empty } };
 
@@ -95,6 +101,7 @@ static partial class Replies
     const int ExtensionPointShortage = 221440002;
     const int SoulStoneShortage = 221460002, SoulStoneBadPick = 221460003, ExtractPartyHero = 221450003;
     const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003, HonorShortage = 220440002;
+    const int EventKeyWrong = 221430001, EventShopRowWrong = 221430002, EventCoinShortage = 221430003;   // Defines.eInvenErrorCode
 
     /// <summary>Reads the prices of Table_Shop_Info, the quests of Table_Quest_Info and the days of Table_Attend_Reward.</summary>
     internal static void LoadShop(string root)
@@ -210,6 +217,10 @@ static partial class Replies
                     shop_no = c.shop_no, shop_type = c.shop_type, product_id = c.product_id, price = c.price, cash_type = c.cash_type, item_type = c.item_type,
                     quantity = c.quantity, bonus_quantity = c.bonus, title_key = "Shop." + c.shop_type + "." + c.shop_no, desc_key = string.Empty, image_url = string.Empty, regen_hour = c.regen_hour, regen_prob = c.regen_prob,
                 }).ToArray();
+                return;
+            case "ReadMailShopTable":
+                if (input as string == "EventCoin")
+                    output = eventCoinShop.Select(r => new MailBoxShopInfo { Index = (int)r[0], Title = (string)r[1], Desc = (string)r[2], Price = (int)r[3], SpriteName = (string)r[4] }).ToArray();
                 return;
             case "ReadBannerInfoTable":
                 output = banners.Select(b => new BannerInfo { seq_no = (int)b[0], image_url = StandInServers.CdnUrl + "/" + b[1], link_url = (string)b[2] }).ToArray();
@@ -415,6 +426,16 @@ static partial class Replies
                 string attendItem;
                 if (attendRewards.TryGetValue(account.attend_count, out attendItem)) Post(Of(account.user_no), 0, attendItem, "Attend." + account.attend_count);
                 Set(output, "o_attended_cnt", account.attend_count);
+                break;
+            case "P_MAILBOX_EVENT_COIN_SHOP_C":
+                // An event coin buy: the running event's, its row's price taken from the coins won in the event dungeon, its item sent by mail.
+                object[] row = eventCoinShop.FirstOrDefault(r => (int)r[0] == Number(input, "i_shop_info_index"));
+                if (Number(input, "i_event_key") != EventDungeonKey) { fail = EventKeyWrong; break; }
+                if (row == null) { fail = EventShopRowWrong; break; }
+                if (account.event_coin < (int)row[3]) { fail = EventCoinShortage; break; }
+                account.event_coin -= (int)row[3];
+                Post(Of(account.user_no), 0, (string)row[5], (string)row[1]);
+                Set(output, "o_remain_event_coin", account.event_coin);
                 break;
             case "P_NICK_NAME_CHECK":
                 // A new nickname (the name-change ticket's panel): not the user's own, not another user's.
