@@ -353,6 +353,11 @@ public class ArenaTests
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_draw_cnt);
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_total_draw_cnt);
 		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
+		// The arena's points are this week's (its ranking reward is the next week's): a claim now, nothing due, is refused and pays nothing.
+		uint gems = Player_Info.instance.Gem;
+		Call(RankingManager.instance.Coroutine_P_GAME_RECORD_RANKING_REWARD_C(RankingManager.eRankingType.Arena));
+		Assert.Equal(220350001, refusals.results.Last());
+		Assert.Equal(gems, Player_Info.instance.Gem);
 
 		SignIn("arena-defender-" + tag);
 		arena.Initialize();

@@ -1,8 +1,10 @@
 // Stand-in for the arena servers' logic: the asynchronous arena (rounds on play coins, the opponent, the result, the
-// keep-win offer, the battle records that revenge reads) and the monster arena, kept per user in memory.
+// keep-win offer, the battle records that revenge reads, the week's ranking reward) and the monster arena, kept per user in memory.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
 
 static partial class Replies
 {
@@ -36,6 +38,7 @@ static partial class Replies
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
         public readonly ArenaState pvp = new ArenaState();   // its wins and defeats are this week's
         public int pvp_week, pvp_draw, pvp_total_win, pvp_total_lose, pvp_total_draw;
+        public int arena_week, arena_last_week, arena_rewarded_week;   // the arena's week (ArenaWeek), the week before's rank points, the week its reward was taken
     }
 
     // Player_Info.2.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
@@ -43,6 +46,16 @@ static partial class Replies
     const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5, PvpWinHonor = 30;
     const uint RerollGold = 1000;   // UIPanel_BattleArenaReady / UIPanel_MonsterBattleReady: cost
     static long lastArenaNo, lastRecordSeq;
+    // The arena's ranking rewards (Table_Arena_WeeklyReward: a rank's Index, its RewardCount of gems); the claim's refusal (procedure code + ordinal).
+    static readonly Dictionary<int, int> arenaWeeklyRewards = new Dictionary<int, int>();
+    const int RankingRewardNotDue = 220350001;
+
+    internal static void LoadArena(string root)
+    {
+        arenaWeeklyRewards.Clear();
+        foreach (XmlElement reward in Records(Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Arena_WeeklyReward.xml")))
+            arenaWeeklyRewards[Int(reward, "Index")] = Int(reward, "RewardCount");
+    }
 
     static partial void Arena(string method, object output, object input, Account account, ref bool done)
     {
@@ -83,8 +96,11 @@ static partial class Replies
                 Set(user, "friendship_point", Of(account.user_no).friendship);   // the social side's (Replies.Social.cs)
                 return;
             case "P_GAME_RECORD_RANK_RESET_U":
-                // The rank points that the client takes at sign-in (the weeks are not reset here: no previous week's points).
+                // The rank points that the client takes at sign-in: the arena's of this week and, while its reward is not taken, of the
+                // week before (the other rankings' weeks are not turned here: no previous week's points).
+                ArenaWeek(account);
                 Set(output, "o_arena_rank_point", account.arena.rank_point);
+                Set(output, "o_prev_arena_week", account.arena_rewarded_week == account.arena_week ? 0 : account.arena_last_week);
                 Set(output, "o_minor_arena_rank_point", account.monster.rank_point);
                 Set(output, "o_wave_rank_point", account.wave_rank_point);
                 return;
@@ -195,6 +211,7 @@ static partial class Replies
                 }
                 bool win = Number(input, "i_win_flag") == 1;
                 state.round = 0;
+                if (!minor) ArenaWeek(account);
                 state.rank_point = Math.Max(0, state.rank_point + (int)Number(input, "i_rank_point"));
                 account.honor_point += (int)Number(input, "i_honor_point");
                 if (win)
@@ -235,6 +252,21 @@ static partial class Replies
                 Set(output, "o_cur_gemstone", account.gem_stone);
                 Set(output, "o_cur_honor_point", account.honor_point);
                 Set(output, "o_game_start_time", DateTime.Now);
+                return;
+            case "P_GAME_RECORD_RANKING_REWARD_C":
+                // The arena's ranking reward, once a week: the gems of the Table_Arena_WeeklyReward row of the user's rank by the week
+                // before's points (every account's week turned first); nothing due (another ranking, no points, taken, no row) is refused.
+                foreach (Account a in byPlatformId.Values) ArenaWeek(a);
+                int rank = 1 + byPlatformId.Values.Count(a => a.arena_last_week > account.arena_last_week), reward;
+                if (Get(input, "i_reward_type") as string != "AR" || account.arena_last_week <= 0 || account.arena_rewarded_week == account.arena_week
+                    || !arenaWeeklyRewards.TryGetValue(rank, out reward))
+                {
+                    Set(output, "o_result", RankingRewardNotDue);
+                    return;
+                }
+                account.arena_rewarded_week = account.arena_week;
+                account.gem_stone += (uint)reward;
+                Set(output, "o_cur_gemstone", account.gem_stone);
                 return;
             case "P_ARENA_VICTORY_MESSAGE_U":
                 account.victory_message = Get(input, "i_victory_message") as string ?? string.Empty;
@@ -331,6 +363,17 @@ static partial class Replies
         int[] counts = { account.pvp.win, account.pvp.defeat, account.pvp_draw, account.pvp_total_win, account.pvp_total_lose, account.pvp_total_draw };
         string[] names = { "win", "lose", "draw", "total_win", "total_lose", "total_draw" };
         for (int i = 0; i < names.Length; i++) Set(target, prefix + names[i] + "_cnt", counts[i]);
+    }
+
+    /// <summary>The arena's week (days from a Monday over 7) turned: the rank points become the week before's (none when a week went by
+    /// unplayed) and the new week's start at 0.</summary>
+    static void ArenaWeek(Account account)
+    {
+        int week = (int)((DateTime.Today - new DateTime(2001, 1, 1)).TotalDays / 7);
+        if (account.arena_week == week) return;
+        account.arena_last_week = account.arena_week == week - 1 ? account.arena.rank_point : 0;
+        account.arena.rank_point = 0;
+        account.arena_week = week;
     }
 
     static long NextNo(ref long counter)

@@ -42,6 +42,7 @@ public static class StandInServers
         Replies.LoadStarters(root);
         Replies.LoadShop(root);
         Replies.LoadSocial(root);
+        Replies.LoadArena(root);
         Replies.LoadAccounts(AccountsFile);
 
         Listen(new Uri(cdnUrl), ServeHttp);
