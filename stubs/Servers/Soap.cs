@@ -72,7 +72,7 @@ static class Soap
         {
             var args = (object[])pair[0].Deserialize(new XmlNodeReader(call));
             if (method.Name == "PUB_KEY")
-                result = rsa.ToXmlString(false);
+                lock (rsa) result = rsa.ToXmlString(false);   // the key is made on its first use: one key for every device
             else if (method.Name.StartsWith("SP_CALL_RAW"))
                 result = Encrypted(service, method.DeclaringType, header, (byte[])args[0], (string)args[1]);
             else
