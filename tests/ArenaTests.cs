@@ -278,18 +278,32 @@ public class ArenaTests
 		Assert.True(done(), "no reply to " + what);
 	}
 
-	/// <summary>Signs a guest in and makes its session the one the calls carry; its user number.</summary>
-	static long SignIn(string id)
+	/// <summary>Signs guests in, their calls under way together (devices signing in at once), and makes the last one's session the one the calls carry; their user numbers.</summary>
+	static long[] SignIn(params string[] ids)
 	{
-		var auth = new WebServiceFacade<Lemon.Model.API.Auth>();
-		var call = CryptoFacade.EncryptCallServiceEx<o_user_login_v20, i_user_login_v14, Lemon.Model.API.Auth>(
-			auth, auth.Service.P_USER_LOGIN, auth.Service.BeginSP_CALL_RAW, auth.Service.EndSP_CALL_RAW,
-			new i_user_login_v14 { i_platform_user_id = id, i_platform_type = 1, i_phone_num = string.Empty, i_os_type = SystemValue.os });
-		Frames(() => call.Value != null, "P_USER_LOGIN");
-		var login = call.Value;
+		var calls = ids.Select(id =>
+		{
+			var auth = new WebServiceFacade<Lemon.Model.API.Auth>();
+			return CryptoFacade.EncryptCallServiceEx<o_user_login_v20, i_user_login_v14, Lemon.Model.API.Auth>(
+				auth, auth.Service.P_USER_LOGIN, auth.Service.BeginSP_CALL_RAW, auth.Service.EndSP_CALL_RAW,
+				new i_user_login_v14 { i_platform_user_id = id, i_platform_type = 1, i_phone_num = string.Empty, i_os_type = SystemValue.os });
+		}).ToArray();
+		Frames(() => calls.All(c => c.Value != null), "P_USER_LOGIN");
+		var login = calls.Last().Value;
 		CryptoFacade.InitializeSession(login.o_session_no);
 		Player_Info.instance.User_no = login.o_user_login_info.user_no;
-		return Player_Info.instance.User_no;
+		return calls.Select(c => c.Value.o_user_login_info.user_no).ToArray();
+	}
+
+	/// <summary>The member login that follows a sign-in (Patcher.Coroutine_UserLogin): the user's info that the client takes.</summary>
+	static member_user_info MemberLogin()
+	{
+		var auth = new WebServiceFacade<Lemon.Model.API.Auth>();
+		var call = CryptoFacade.EncryptCallServiceEx<o_member_login_v25, i_member_login_v16, Lemon.Model.API.Auth>(
+			auth, auth.Service.P_MEMBER_LOGIN, auth.Service.BeginSP_CALL_RAW, auth.Service.EndSP_CALL_RAW,
+			new i_member_login_v16 { i_user_no = Player_Info.instance.User_no, i_os_type = SystemValue.os });
+		Frames(() => call.Value != null, "P_MEMBER_LOGIN");
+		return call.Value.o_user_info[0];
 	}
 
 	/// <summary>
@@ -308,10 +322,17 @@ public class ArenaTests
 		new GameObject("RootScript").AddComponent<RootScript>();
 		var refusals = new Refusals();
 		RootScript.RegisterWebServiceHelper(refusals);
-		CryptoFacade.InitializeCrypto(new WebServiceFacade<Lemon.Model.API.Auth>().Service.PUB_KEY());
+		// Two devices at once: the key asked on two threads is one key, and both sign-ins go through.
+		var keys = new string[2];
+		var threads = keys.Select((k, i) => new Thread(() => keys[i] = new WebServiceFacade<Lemon.Model.API.Auth>().Service.PUB_KEY())).ToArray();
+		foreach (var thread in threads) thread.Start();
+		foreach (var thread in threads) thread.Join();
+		Assert.Equal(keys[0], keys[1]);
+		CryptoFacade.InitializeCrypto(keys[0]);
 		string tag = DateTime.Now.Ticks.ToString();
-		long defender = SignIn("arena-defender-" + tag);
-		long attacker = SignIn("arena-attacker-" + tag);
+		long[] users = SignIn("arena-defender-" + tag, "arena-attacker-" + tag);
+		long defender = users[0], attacker = users[1];
+		Assert.True(defender > 0 && attacker > 0 && defender != attacker);
 		ArenaManager arena = new ArenaManager();
 
 		Call(arena.Coroutine_P_ARENA_ROUND_C(false));
@@ -341,6 +362,10 @@ public class ArenaTests
 		Call(arena.Coroutine_P_ARENA_ROUND_END_U(true, 24, 10, 60));
 		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
 		Assert.Equal(24, (int)Player_Info.instance.Arena_rank_point);
+		// Signed in again, the member login gives the arena's counts back.
+		SignIn("arena-attacker-" + tag);
+		member_user_info user = MemberLogin();
+		Assert.Equal(new[] { 1, 0 }, new[] { user.arena_win_count, user.arena_defeat_count });
 
 		// A real-time round (its start takes a coin) that ends in a draw keeps the honor and counts the draw.
 		int honor = Player_Info.instance.Honor_point;

@@ -317,9 +317,6 @@ static partial class Replies
                 }
                 break;
             case "o_member_login_v25":
-                Fill(method, output, input, account);
-                var users = Get(output, "o_user_info") as Array;
-                if (users != null && users.Length > 0) Set(users.GetValue(0), "friendship_point", my.friendship);
                 if (my.invite_rewarded > 0)
                 {
                     // The invite reward taken last ("IV").
@@ -327,7 +324,7 @@ static partial class Replies
                     Set(rewarded, "reward_type", "IV");
                     Set(rewarded, "reward_value", my.invite_rewarded);
                 }
-                return true;
+                return false;   // the user's info and friendship points: Replies.Arena.cs
 
             // ---- Mailbox
             case "o_mailbox_r":
