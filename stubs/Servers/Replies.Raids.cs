@@ -26,7 +26,6 @@ static partial class Replies
 
     partial class Account
     {
-        public int dungeon_coins = RaidCoinMax, boss_coins = RaidCoinMax;
         public uint loyalty;
         public ulong clan_score;
         public long friend_match, friend_match_target;
@@ -34,8 +33,7 @@ static partial class Replies
         public int dungeon_mission;
     }
 
-    // Player_Info.2.cs: two guild dungeon and two giant boss plays a day.
-    const int RaidCoinMax = 2, DungeonClanScore = 50, DungeonScore = 10, DungeonLoyalty = 10, BossLoyalty = 10, FriendMatchFriendship = 10;
+    const int DungeonClanScore = 50, DungeonScore = 10, DungeonLoyalty = 10, BossLoyalty = 10, FriendMatchFriendship = 10;
 
     static readonly Dictionary<int, List<FloorClear>> floorClears = new Dictionary<int, List<FloorClear>>();   // guild -> floors
     static readonly Dictionary<int, GiantBoss> giantBosses = new Dictionary<int, GiantBoss>();                 // guild -> boss
@@ -78,15 +76,13 @@ static partial class Replies
             case "P_CLAN_TOWER_START":
                 // A floor is played on one of the day's plays; the one above the highest cleared floor (or a cleared one again).
                 if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
-                if (account.dungeon_coins <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
+                if (Plays(account, "C", 0, output, "o_remain_play_coin", "o_passed_sec") <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
                 int mission = (int)Number(input, "i_mission_index");
                 int top = floorClears.ContainsKey(clan.no) && floorClears[clan.no].Count > 0 ? floorClears[clan.no].Max(f => f.mission) : Record_GuildDungeonReward_Info.MissionIndexBegin;
                 if (mission > top + 1) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
-                account.dungeon_coins--;
                 account.dungeon_mission = mission;
                 Round(output, account);
-                Set(output, "o_remain_play_coin", account.dungeon_coins);
-                Set(output, "o_passed_sec", 1);
+                Plays(account, "C", -1, output, "o_remain_play_coin", "o_passed_sec");
                 break;
             case "P_CLAN_TOWER_END":
                 // A clear adds to the guild's score and the member's score and loyalty, and keeps the floor's best time.
@@ -115,8 +111,7 @@ static partial class Replies
                 Set(output, "o_after_clan_score", clan.score);
                 Set(output, "o_cur_score", account.clan_score);
                 Set(output, "o_cur_loyalty", account.loyalty);
-                Set(output, "o_remain_play_coin", account.dungeon_coins);
-                Set(output, "o_passed_sec", 1);
+                Plays(account, "C", 0, output, "o_remain_play_coin", "o_passed_sec");
                 break;
             case "P_CLAN_TOWER_REWARD":
                 // The round's reward is the one Fill pays for the round just played (rewarded_list, gold).
@@ -152,15 +147,13 @@ static partial class Replies
                 boss = Boss(clan);
                 if (Number(input, "i_boss_no") != boss.no || Number(input, "i_mission_index") != bossMission) { fail = (int)Result.INVALID_BOSS; break; }
                 if (boss.damage >= bossMaxHp) { fail = (int)Result.ALREADY_CLEAR_MISSION; break; }
-                if (account.boss_coins <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
+                if (Plays(account, "G", 0, output, "o_remain_play_coin", "o_passed_sec") <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
                 foreach (long helper in new[] { Number(input, "i_helper_user_no_1"), Number(input, "i_helper_user_no_2") }.Take((int)Number(input, "i_helper_cnt")))
                     if (!clan.members.Contains(helper) || helper == me) fail = (int)Result.NOT_MATCHED_HELPER;
                 if (fail >= 0) break;
-                account.boss_coins--;
                 Round(output, account);
                 Set(output, "o_boss_damage", boss.damage);
-                Set(output, "o_remain_play_coin", account.boss_coins);
-                Set(output, "o_passed_sec", 1);
+                Plays(account, "G", -1, output, "o_remain_play_coin", "o_passed_sec");
                 break;
             case "P_CLAN_BOSS_END":
                 // The round's damage (up to the boss's HP left) goes on the boss and the member; the hit that ends it is the last.

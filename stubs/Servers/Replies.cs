@@ -19,6 +19,7 @@ static partial class Replies
         public long last_game_no;
         public int stamina = StaminaMax, round_stage, revivals;     // play coins (the Mission board); the round's stage, its revivals for gems
         public DateTime stamina_time = DateTime.Now;                // the start of the charge under way (now when full)
+        public readonly Dictionary<string, long[]> plays = new Dictionary<string, long[]>();   // a mode's board (game_type): plays, the start of the charge (ticks)
         public long reward_game;                                    // the round whose reward was paid
         public readonly List<int> reward_candidates = new List<int>();   // its other cards' gold (candidate_list 1, 2; -1 when taken)
         public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index, char_level, char_exp
@@ -42,6 +43,16 @@ static partial class Replies
     const int StaminaMax = 20, StaminaCycle = 10 * 60;
     // The stage starts whose client takes the Mission play coin from the reply (UIPanel_StageInfo, UIPanel_BuffShopNFriends).
     static readonly string[] staminaStarts = { "P_GAME_ROUND_START", "P_GAME_EVENT_DUNGEON_ROUND_START", "P_GAME_ATTRIBUTE_ROUND_START" };
+    // Player_Info.2.cs's other boards than the stamina, the arenas' (Replies.Arena.cs) and Pikun's (Replies.Dungeons.cs): plays at most,
+    // seconds for one back; and the starts that spend a play of the board (the guild's: Replies.Raids.cs).
+    static readonly Dictionary<string, int[]> playBoards = new Dictionary<string, int[]>
+    {
+        { "W", new[] { 5, 30 * 60 } }, { "T", new[] { 5, 30 * 60 } }, { "C", new[] { 2, 24 * 60 * 60 } }, { "G", new[] { 2, 24 * 60 * 60 } }, { "L", new[] { 10, 30 * 60 } },
+    };
+    static readonly Dictionary<string, string> playStarts = new Dictionary<string, string>
+    {
+        { "P_GAME_WAVE_ROUND_START", "W" }, { "P_GAME_TOWER_ROUND_START", "T" }, { "P_ARENA_PVP_LEAGUE_ROUND_START", "L" },
+    };
 
     /// <summary>
     /// A new account's heroes are the grade-1 player heroes of the shipped Table_Hero_Info (IsNpc false), the first three its
@@ -184,6 +195,24 @@ static partial class Replies
         Set(output, passed, (long)(DateTime.Now - account.stamina_time).TotalSeconds);
     }
 
+    /// <summary>
+    /// A mode's plays (playBoards) after those charged since its time by the client's rule, then add; the reply's count and the
+    /// seconds since its time, 0 when full (at least 1 else: the daily boards read 0 as full).
+    /// </summary>
+    static int Plays(Account account, string type, int add, object output, string count, string passed)
+    {
+        int[] board = playBoards[type];
+        long[] plays;
+        if (!account.plays.TryGetValue(type, out plays)) account.plays[type] = plays = new[] { board[0], DateTime.Now.Ticks };
+        int charged = (int)Math.Min((long)(DateTime.Now - new DateTime(plays[1])).TotalSeconds / board[1], Math.Max(0, board[0] - plays[0]));
+        plays[0] += charged;
+        plays[1] = plays[0] >= board[0] ? DateTime.Now.Ticks : plays[1] + charged * board[1] * TimeSpan.TicksPerSecond;
+        plays[0] += add;
+        Set(output, count, plays[0]);
+        Set(output, passed, plays[0] >= board[0] ? 0 : Math.Max(1, (long)(DateTime.Now - new DateTime(plays[1])).TotalSeconds));
+        return (int)plays[0];
+    }
+
     /// <summary>A drop bag's gold as DropBagFacade.Drop rolls it: its DropPercent, then the first Drop whose DropRange covers a roll below RandomRange; 0 when none or not gold.</summary>
     static int BagGold(XmlElement bag)
     {
@@ -270,13 +299,13 @@ static partial class Replies
         }
 
         if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
-            // The stamina board is the account's; the others read as a day since the last play, so the client's own charge rule fills them.
+            // The stamina board and the modes' plays are the account's (the arenas' and Pikun's boards: their parts).
             foreach (char type in "MAWTPCBGVL")
             {
                 object board = Element(output, "p_boards");
                 Set(board, "game_type", type.ToString());
-                Set(board, "passed_sec", "PCG".IndexOf(type) >= 0 ? 0 : 86400);
                 if (type == 'M') Stamina(account, 0, board, "p_coin", "passed_sec");
+                if (playBoards.ContainsKey(type.ToString())) Plays(account, type.ToString(), 0, board, "p_coin", "passed_sec");
             }
         if (Array.IndexOf(staminaStarts, method) >= 0)
         {
@@ -300,13 +329,27 @@ static partial class Replies
             else Stamina(account, -use, output, "o_remain_play_coin", "o_passed_sec");
             Console.WriteLine("[Battle] " + method + ": stage " + Number(input, "i_mission_index") + ", " + use + (gems ? " gems" : " stamina") + " spent, stamina " + account.stamina + ", gems " + account.gem_stone + ", buffs " + cost + " gold");
         }
+        string mode;
+        if (playStarts.TryGetValue(method, out mode))
+        {
+            // A play of the mode's board, or 5 gems when the user chose them with none left (UIPanel_BuffShopNFriends, the arenas' price).
+            int left = Plays(account, mode, 0, output, "o_remain_play_coin", "o_passed_sec");
+            bool gems = left <= 0 && Number(input, "use_gemstone") != 0;
+            if (left <= 0 && (!gems || account.gem_stone < CoinGems))
+            {
+                Set(output, "o_result", gems ? StartGemShortage : StartStaminaShortage);
+                return;
+            }
+            if (gems) account.gem_stone -= CoinGems;
+            else left = Plays(account, mode, -1, output, "o_remain_play_coin", "o_passed_sec");
+            Console.WriteLine("[Battle] " + method + ": " + (gems ? CoinGems + " gems" : "a play") + " spent, plays " + left + ", gems " + account.gem_stone);
+        }
         if (method.Contains("ROUND_START"))
         {
             account.last_game_no = Interlocked.Increment(ref lastGameNo);
             account.round_stage = (int)Number(input, "i_mission_index");
             account.revivals = 0;
             Set(output, "o_game_no", account.last_game_no);
-            if (Array.IndexOf(staminaStarts, method) < 0) Set(output, "o_passed_sec", 86400);
             Set(output, "o_cur_money", account.money);
             Set(output, "o_cur_gemstone", account.gem_stone);
             Set(output, "o_gem", account.gem_stone);
