@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -82,7 +83,7 @@ public class ModeTests
 		LobbyTests.RunUntil(() => (bool)events.GetMethod("HasHistory").Invoke(manager, new object[] { "EndTutorial" }), 10);
 	}
 
-	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin, cleared; the reward card, the floor marked clear.</summary>
+	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin (one of five spent), cleared; the reward card (the floor's first-clear 100 gold), the floor marked clear.</summary>
 	[Fact]
 	public void TowerFloorOneIsClearedFromTheLobby()
 	{
@@ -95,16 +96,18 @@ public class ModeTests
 		Click("Panel_Message_YesNo(Clone)/Yes", () => GameObject.Find("Panel_BuffShopNFriends(Clone)/Button_Start") != null);
 		Click("Panel_BuffShopNFriends(Clone)/Button_Start", InLevel, 60);
 		Assert.IsType(typeof(Level_Annihilation).Assembly.GetType("Level_Tower"), Level.instance);
+		Assert.Equal(4, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Tower).Current);
 		Commands.Execute("click autoBattleButton");
 		LobbyTests.RunUntil(() => GameObject.Find("Panel_TowerReward(Clone)/OK") != null, 120);
 		Assert.Equal(Level.eResult.Success, Level.instance.result);
 		Assert.True(StageManager.instance.FindStage(20001).isClear);
-		Assert.NotEmpty(Reward_Info.instance.RewardItemList);
+		Assert.Equal(100, Reward_Info.instance.RewardItemList.Values.Single().value);
 	}
 
 	/// <summary>
-	/// The infinite wave from the lobby: the HP potion (shown in this mode) heals for 5 gems; the last wave's clear ends the
-	/// run in success, the round end counts the potion and the new best asks for the rank update.
+	/// The infinite wave from the lobby (one of its five plays spent): the HP potion (shown in this mode) heals for 5 gems; the last
+	/// wave's clear ends the run in success, the round end counts the potion and the new best asks for the rank update; the reward
+	/// pays no gold (the shipped Table_Wave_CompleteReward has none).
 	/// </summary>
 	[Fact]
 	public void InfiniteWaveRunsToItsClearWithAPotion()
@@ -116,6 +119,7 @@ public class ModeTests
 		Click("Panel_Message_YesNo(Clone)/Yes", () => GameObject.Find("Panel_BuffShopNFriends(Clone)/Button_Start") != null);
 		Click("Panel_BuffShopNFriends(Clone)/Button_Start", InLevel, 60);
 		Assert.IsType<Level_InfiniteWave>(Level.instance);
+		Assert.Equal(4, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Wave).Current);
 
 		uint gems = Player_Info.instance.Gem;
 		Click("hpPotionButton", () => GameObject.Find("LevelHpPotionPanel(Clone)/Button_Yes") != null);
@@ -128,5 +132,6 @@ public class ModeTests
 		Assert.Equal(1, (int)((Level_InfiniteWave)Level.instance).clearWave);
 		Assert.True(WaveManager.instance.Need_Redis_Rank_Update);
 		Assert.True(Player_Info.instance.Wave_rank_point > 0);
+		Assert.Equal(0, Reward_Info.instance.RewardItemList.Values.Single().value);
 	}
 }

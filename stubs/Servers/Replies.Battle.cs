@@ -1,8 +1,11 @@
 // Stand-in for the game server's single-player modes beyond a normal stage: the infinite wave (the user's level on
 // start, honor and the wave rank point on end, the rank record), the HP potion, revival and reward re-roll for gems, the
-// battle tutorial's round logs. Each round's end (cleared, auto battle and auto skill counts) and the history's event
-// keys are logged as the server records them. The rounds' common parts (game number, money, exp, reward) are Replies.cs's.
+// battle tutorial's round logs, the tower's and the wave's round rewards (their stages have no drop bag). Each round's end
+// (cleared, auto battle and auto skill counts) and the history's event keys are logged as the server records them. The
+// rounds' common parts (game number, money, exp, reward) are Replies.cs's.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Xml;
 
@@ -11,9 +14,46 @@ static partial class Replies
     partial class Account
     {
         public int wave_rank_point, wave_best_stage;
+        public readonly HashSet<int> tower_floors = new HashSet<int>();   // the floors whose reward was asked (a clear's)
     }
 
     const uint PotionGems = 5, RerollGems = 5;   // UIPanel_Level_Reward: a re-roll asks for 5 gems
+
+    static readonly Dictionary<int, XmlElement> towerRewards = new Dictionary<int, XmlElement>();   // Table_TowerReward's Mission by Index
+    static readonly List<XmlElement> waveRewards = new List<XmlElement>();                         // Table_Wave_CompleteReward
+
+    static void LoadBattleTables(string tables)
+    {
+        towerRewards.Clear();
+        foreach (XmlElement floor in Records(Path.Combine(tables, "Table_TowerReward.xml")))
+            towerRewards[int.Parse(floor.GetAttribute("Index"))] = floor;
+        waveRewards.Clear();
+        waveRewards.AddRange(Records(Path.Combine(tables, "Table_Wave_CompleteReward.xml")));
+    }
+
+    /// <summary>
+    /// The gold of a round reward whose stage has no drop bag: the tower floor's (asked on a clear) first reward group, then its
+    /// repeat one (UIPanel_TowerInfo), a Reward picked by its prob; the wave's complete rewards whose Index the waves cleared reach
+    /// (none for none); else nothing.
+    /// </summary>
+    static int ModeGold(string method, object input, Account account)
+    {
+        int mission = (int)Number(input, "i_mission_index");
+        XmlElement floor;
+        if (method == "P_GAME_TOWER_ROUND_REWARD" && towerRewards.TryGetValue(mission, out floor))
+        {
+            var rewards = floor.GetElementsByTagName("RewardGroup").OfType<XmlElement>().ElementAt(account.tower_floors.Add(mission) ? 0 : 1)
+                .GetElementsByTagName("Reward").OfType<XmlElement>().ToList();
+            int roll = roundRandom.Next(rewards.Sum(r => Int(r, "prob")));
+            XmlElement reward = rewards.First(r => (roll -= Int(r, "prob")) < 0);
+            return Int(reward, "type") == 1 ? Int(reward, "value") : 0;   // Reward_Info.eType.gold
+        }
+        if (method == "P_GAME_WAVE_ROUND_REWARD")
+            return waveRewards.Where(r => Int(r, "Index") <= Number(input, "i_cleared_stage") && r.HasAttribute("type")
+                && (Record_WaveCompleteReward.eRewardType)Enum.Parse(typeof(Record_WaveCompleteReward.eRewardType), r.GetAttribute("type"), true) == Record_WaveCompleteReward.eRewardType.Gold)
+                .Sum(r => Int(r, "value"));
+        return 0;
+    }
 
     static partial void Battle(string method, object output, object input, Account account, ref bool done)
     {

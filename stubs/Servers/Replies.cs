@@ -70,6 +70,7 @@ static partial class Replies
         LoadHeroTables(tables);
         LoadDungeonTables(tables);
         LoadRaids(tables);
+        LoadBattleTables(tables);
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_Level_Info.xml")))
             foreach (XmlElement stage in level.GetElementsByTagName("StageInfo"))
                 stages[int.Parse(stage.GetAttribute("Index"))] = stage;
@@ -379,10 +380,10 @@ static partial class Replies
         {
             // One gold reward a round (the client reads rewarded_list[0]), paid once, to the round just played, and two other
             // cards (candidate_list, one of which a re-roll for gems pays): the drop bag of the request's stage (Table_Level_Info's
-            // DropBagIndex in Table_DropBag), rolled as DropBagFacade rolls it; a stage without one pays 100.
+            // DropBagIndex in Table_DropBag), rolled as DropBagFacade rolls it; a stage without one pays its mode's (Replies.Battle.cs).
             XmlElement stage, bag = null;
             if (stages.TryGetValue((int)Number(input, "i_mission_index"), out stage)) dropBags.TryGetValue(stage.GetAttribute("DropBagIndex"), out bag);
-            int[] gold = bag == null ? new[] { 100 } : new[] { BagGold(bag), BagGold(bag), BagGold(bag) };
+            int[] gold = bag == null ? new[] { ModeGold(method, input, account) } : new[] { BagGold(bag), BagGold(bag), BagGold(bag) };
             if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
             {
                 account.money += (uint)gold[0];
