@@ -94,6 +94,7 @@ static partial class Replies
                 Set(user, "minor_arena_defeat_count", account.monster.defeat);
                 PvpCounts(account, user, "pvp_");
                 Set(user, "friendship_point", Of(account.user_no).friendship);   // the social side's (Replies.Social.cs)
+                Dungeons(method, output, input, account, ref done);
                 return;
             case "P_GAME_RECORD_RANK_RESET_U":
                 // The rank points that the client takes at sign-in: the arena's of this week and, while its reward is not taken, of the

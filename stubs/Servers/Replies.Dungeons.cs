@@ -81,6 +81,13 @@ static partial class Replies
                 Set(output, "o_day_of_week", (int)DateTime.Now.DayOfWeek + 1);
                 done = true;
                 return;
+            case "P_MEMBER_LOGIN":
+                // The event dungeon's coins that the sign-in gives back (Patcher: "ED", the event's key, its coins).
+                object coins = Element(output, "o_rewarded");
+                Set(coins, "reward_type", "ED");
+                Set(coins, "reward_value", EventDungeonKey);
+                Set(coins, "reward_value2", account.event_coin);
+                return;
             case "P_GAME_PLAY_BOARD_R_V21":
                 Fill(method, output, input, account);
                 foreach (object board in (Array)Get(output, "p_boards"))
