@@ -120,6 +120,10 @@ public class SocialTests
 		LobbyTests.RunRefused(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_COUNT_U(item.ShopType, (int)item.Index));
 		Assert.Equal(0L, stock.ClanShopArrange.item_cnt);
 		Assert.Equal((int)item.ArrangeCount, MailManager.instance.MailList.Values.Count(m => m.title == "Guild shop"));
+		// The mail's rune box taken: a rune drawn into the stock.
+		int runes = Player_Info.instance.RuneList.Values.Sum(r => (int)r.count);
+		LobbyTests.Run(MailManager.instance.Coroutine_GetRune(MailManager.instance.MailList.Values.First(m => m.title == "Guild shop").mail_no));
+		Assert.Equal(runes + 1, Player_Info.instance.RuneList.Values.Sum(r => (int)r.count));
 
 		LobbyTests.Run(GuildManager.instance.Coroutine_MESSAGE_UPDATE("hello board"));
 		LobbyTests.Run(GuildManager.instance.Coroutine_ReadGuildBoard());

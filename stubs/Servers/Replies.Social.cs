@@ -364,10 +364,12 @@ static partial class Replies
                         Set(hero, "char_index", attached.index);
                         Set(hero, "char_level", 1);
                     }
-                if (attached.type == (int)AttachedItemJson.E_Type.RuneIndex)
+                if (attached.type == (int)AttachedItemJson.E_Type.RuneIndex || attached.type == (int)AttachedItemJson.E_Type.RuneGacha)
                 {
-                    AddRunes(account, attached.index, attached.amount);
-                    Set(output, "made_runes", new[] { attached.index });
+                    // A rune box (RuneGacha, the guild shop's): a grade-1 rune drawn as the shop's rune draw draws it.
+                    int rune = attached.type == (int)AttachedItemJson.E_Type.RuneIndex ? attached.index : AnyRune(r => r.cls == 1).index;
+                    AddRunes(account, rune, attached.amount);
+                    Set(output, "made_runes", new[] { rune });
                 }
                 Set(output, "o_cur_money", account.money);
                 Set(output, "o_cur_gemstone", account.gem_stone);
