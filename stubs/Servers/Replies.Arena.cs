@@ -50,10 +50,10 @@ static partial class Replies
     static readonly Dictionary<int, int> arenaWeeklyRewards = new Dictionary<int, int>();
     const int RankingRewardNotDue = 220350001;
 
-    internal static void LoadArena(string root)
+    static void LoadArena(string tables)
     {
         arenaWeeklyRewards.Clear();
-        foreach (XmlElement reward in Records(Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Arena_WeeklyReward.xml")))
+        foreach (XmlElement reward in Records(Path.Combine(tables, "Table_Arena_WeeklyReward.xml")))
             arenaWeeklyRewards[Int(reward, "Index")] = Int(reward, "RewardCount");
     }
 

@@ -71,6 +71,7 @@ static partial class Replies
         LoadDungeonTables(tables);
         LoadRaids(tables);
         LoadBattleTables(tables);
+        LoadArena(tables);
         foreach (XmlElement level in Records(Path.Combine(tables, "Table_Level_Info.xml")))
             foreach (XmlElement stage in level.GetElementsByTagName("StageInfo"))
                 stages[int.Parse(stage.GetAttribute("Index"))] = stage;

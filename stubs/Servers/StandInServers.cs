@@ -42,7 +42,6 @@ public static class StandInServers
         Replies.LoadStarters(root);
         Replies.LoadShop(root);
         Replies.LoadSocial(root);
-        Replies.LoadArena(root);
         Replies.LoadAccounts(AccountsFile);
 
         Listen(new Uri(cdnUrl), ServeHttp);
