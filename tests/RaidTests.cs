@@ -68,6 +68,15 @@ public class RaidTests
 		GuildDunseon_Clearinfo clear = GuildManager.instance.FindGuildDunseonClearinfo(Record_GuildDungeonReward_Info.MissionIndex(1));
 		Assert.NotNull(clear);
 		Assert.Contains("|Dungeon|", clear.public_data);
+		// The clear's loyalty (the panel's gain) is the member's: it buys the guild shop's Period stamina, once stocked for guild points.
+		Assert.Equal(10, StartLevel_Info.getServicePoint);
+		GuildShopItem stamina = ((Record_GuildShopInfo)GameKernel.GameDatabase.FindRecord("Table_Guild_Shop_Info", 1)).GuildShopItemList[0];
+		LobbyTests.Run(GuildManager.instance.Coroutine_P_CLAN_SHOP_ARRANGE_C(stamina.ShopType, (int)stamina.Index, null));
+		int coins = Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current;
+		LobbyTests.Run(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_PLAYCOIN_U(stamina.ShopType, (int)stamina.Index));
+		Assert.Equal(10u - (uint)(int)stamina.Price, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).loyalty);
+		Assert.Equal(coins + (int)stamina.Quentity, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current);
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_PLAYCOIN_U(stamina.ShopType, (int)stamina.Index));
 		// A floor above the next one is refused.
 		Stage_Info floor = WorldMapManager.instance.FindRecordStageInfo(Record_GuildDungeonReward_Info.MissionIndex(1));
 		typeof(Stage_Info).GetField("Index").SetValue(floor, new GameKernel.SecureInt(Record_GuildDungeonReward_Info.MissionIndex(3)));

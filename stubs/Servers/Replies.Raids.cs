@@ -26,7 +26,6 @@ static partial class Replies
 
     partial class Account
     {
-        public uint loyalty;
         public ulong clan_score;
         public long friend_match, friend_match_target;
         public readonly HashSet<long> platform_friends = new HashSet<long>();   // the game's users among the platform friends the client read
@@ -93,7 +92,7 @@ static partial class Replies
                 {
                     clan.score += DungeonClanScore;
                     account.clan_score += DungeonScore;
-                    account.loyalty += DungeonLoyalty;
+                    Of(me).loyalty += DungeonLoyalty;
                     Set(output, "o_add_score", DungeonScore);
                     if (!floorClears.ContainsKey(clan.no)) floorClears[clan.no] = new List<FloorClear>();
                     int cleared = account.dungeon_mission;
@@ -110,7 +109,7 @@ static partial class Replies
                 else account.last_game_no = 0;
                 Set(output, "o_after_clan_score", clan.score);
                 Set(output, "o_cur_score", account.clan_score);
-                Set(output, "o_cur_loyalty", account.loyalty);
+                Set(output, "o_cur_loyalty", Of(me).loyalty);
                 Plays(account, "C", 0, output, "o_remain_play_coin", "o_passed_sec");
                 break;
             case "P_CLAN_TOWER_REWARD":
@@ -174,10 +173,10 @@ static partial class Replies
                 Set(output, "o_before_clan_score", clan.score);
                 clan.score += (ulong)damage;
                 account.clan_score += (ulong)damage;
-                account.loyalty += BossLoyalty;
+                Of(me).loyalty += BossLoyalty;
                 Set(output, "o_after_clan_score", clan.score);
                 Set(output, "o_cur_score", account.clan_score);
-                Set(output, "o_cur_loyalty", account.loyalty);
+                Set(output, "o_cur_loyalty", Of(me).loyalty);
                 Set(output, "o_boss_damage", boss.damage);
                 Set(output, "o_is_last_damage", last ? 1 : 0);
                 if (last) Action(clan, (int)ChattingManager.chat_msg.clan_action_body.E_Type.BossKill, account.nick_name, bossMission.ToString());
