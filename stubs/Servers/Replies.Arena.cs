@@ -1,5 +1,5 @@
 // Stand-in for the arena servers' logic: the asynchronous arena (rounds on play coins, the opponent, the result, the
-// keep-win offer, the battle records that revenge reads, the week's ranking reward) and the monster arena, kept per user in memory.
+// keep-win offer, the battle records that revenge reads, the rankings' weekly rewards) and the monster arena, kept per user in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,7 +38,9 @@ static partial class Replies
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
         public readonly ArenaState pvp = new ArenaState();   // its wins and defeats are this week's
         public int pvp_week, pvp_draw, pvp_total_win, pvp_total_lose, pvp_total_draw;
-        public int arena_week, arena_last_week, arena_rewarded_week;   // the arena's week (ArenaWeek), the week before's rank points, the week its reward was taken
+        // The rankings' week (ArenaWeek); by ranking (rankingTypes) the week before's points and the week its reward was taken.
+        public int arena_week;
+        public int[] last_week = new int[4], rewarded_week = new int[4];
     }
 
     // Player_Info.2.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
@@ -46,15 +48,22 @@ static partial class Replies
     const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5, PvpWinHonor = 30;
     const uint RerollGold = 1000;   // UIPanel_BattleArenaReady / UIPanel_MonsterBattleReady: cost
     static long lastArenaNo, lastRecordSeq;
-    // The arena's ranking rewards (Table_Arena_WeeklyReward: a rank's Index, its RewardCount of gems); the claim's refusal (procedure code + ordinal).
-    static readonly Dictionary<int, int> arenaWeeklyRewards = new Dictionary<int, int>();
+    // The rankings whose reward the claim pays (RankingManager's i_reward_type: the arena, the wave, the monster arena, the real-time
+    // arena's league), their rewards (a rank's Index, its RewardCount of gems) and the tables of these; the claim's refusal (procedure
+    // code + ordinal).
+    static readonly string[] rankingTypes = { "AR", "WR", "BR", "PL" };
+    static readonly string[] rankingTables = { "Table_Arena_WeeklyReward", "Table_Wave_WeeklyReward", "Table_Monster_Arena_WeeklyReward", "Table_ArenaNet_League_MonthReward" };
+    static readonly Dictionary<int, int>[] rankingRewards = rankingTables.Select(t => new Dictionary<int, int>()).ToArray();
     const int RankingRewardNotDue = 220350001;
 
     static void LoadArena(string tables)
     {
-        arenaWeeklyRewards.Clear();
-        foreach (XmlElement reward in Records(Path.Combine(tables, "Table_Arena_WeeklyReward.xml")))
-            arenaWeeklyRewards[Int(reward, "Index")] = Int(reward, "RewardCount");
+        for (int i = 0; i < rankingTables.Length; i++)
+        {
+            rankingRewards[i].Clear();
+            foreach (XmlElement reward in Records(Path.Combine(tables, rankingTables[i] + ".xml")))
+                rankingRewards[i][Int(reward, "Index")] = Int(reward, "RewardCount");
+        }
     }
 
     static partial void Arena(string method, object output, object input, Account account, ref bool done)
@@ -97,13 +106,15 @@ static partial class Replies
                 Dungeons(method, output, input, account, ref done);
                 return;
             case "P_GAME_RECORD_RANK_RESET_U":
-                // The rank points that the client takes at sign-in: the arena's of this week and, while its reward is not taken, of the
-                // week before (the other rankings' weeks are not turned here: no previous week's points).
+                // The rank points that the client takes at sign-in: this week's and, of each ranking whose reward is not taken, the
+                // week before's.
                 ArenaWeek(account);
                 Set(output, "o_arena_rank_point", account.arena.rank_point);
-                Set(output, "o_prev_arena_week", account.arena_rewarded_week == account.arena_week ? 0 : account.arena_last_week);
                 Set(output, "o_minor_arena_rank_point", account.monster.rank_point);
                 Set(output, "o_wave_rank_point", account.wave_rank_point);
+                string[] prev = { "o_prev_arena_week", "o_prev_wave_week", "o_prev_minor_arena_week", "o_prev_pvp_league_month" };
+                for (int i = 0; i < prev.Length; i++)
+                    Set(output, prev[i], account.rewarded_week[i] == account.arena_week ? 0 : account.last_week[i]);
                 return;
             case "P_ARENA_ROUND_C":
             case "P_MINOR_ARENA_ROUND_C":
@@ -212,7 +223,7 @@ static partial class Replies
                 }
                 bool win = Number(input, "i_win_flag") == 1;
                 state.round = 0;
-                if (!minor) ArenaWeek(account);
+                ArenaWeek(account);
                 state.rank_point = Math.Max(0, state.rank_point + (int)Number(input, "i_rank_point"));
                 account.honor_point += (int)Number(input, "i_honor_point");
                 if (win)
@@ -255,17 +266,17 @@ static partial class Replies
                 Set(output, "o_game_start_time", DateTime.Now);
                 return;
             case "P_GAME_RECORD_RANKING_REWARD_C":
-                // The arena's ranking reward, once a week: the gems of the Table_Arena_WeeklyReward row of the user's rank by the week
-                // before's points (every account's week turned first); nothing due (another ranking, no points, taken, no row) is refused.
+                // A ranking's reward, once a week: the gems of its table's row of the user's rank by the week before's points (every
+                // account's week turned first), paid here (no mail); nothing due (another ranking, no points, taken, no row) is refused.
                 foreach (Account a in byPlatformId.Values) ArenaWeek(a);
-                int rank = 1 + byPlatformId.Values.Count(a => a.arena_last_week > account.arena_last_week), reward;
-                if (Get(input, "i_reward_type") as string != "AR" || account.arena_last_week <= 0 || account.arena_rewarded_week == account.arena_week
-                    || !arenaWeeklyRewards.TryGetValue(rank, out reward))
+                int kind = Array.IndexOf(rankingTypes, Get(input, "i_reward_type") as string), reward;
+                if (kind < 0 || account.last_week[kind] <= 0 || account.rewarded_week[kind] == account.arena_week
+                    || !rankingRewards[kind].TryGetValue(1 + byPlatformId.Values.Count(a => a.last_week[kind] > account.last_week[kind]), out reward))
                 {
                     Set(output, "o_result", RankingRewardNotDue);
                     return;
                 }
-                account.arena_rewarded_week = account.arena_week;
+                account.rewarded_week[kind] = account.arena_week;
                 account.gem_stone += (uint)reward;
                 Set(output, "o_cur_gemstone", account.gem_stone);
                 return;
@@ -352,6 +363,7 @@ static partial class Replies
     /// prefix + "win_cnt" (..., "total_draw_cnt"); a null target only turns the week.</summary>
     static void PvpCounts(Account account, object target, string prefix)
     {
+        ArenaWeek(account);   // first, so that the week before's wins are the league's points before they start again
         int week = System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(DateTime.Now, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
         if (account.pvp_week != week)
         {
@@ -366,14 +378,16 @@ static partial class Replies
         for (int i = 0; i < names.Length; i++) Set(target, prefix + names[i] + "_cnt", counts[i]);
     }
 
-    /// <summary>The arena's week (days from a Monday over 7) turned: the rank points become the week before's (none when a week went by
-    /// unplayed) and the new week's start at 0.</summary>
+    /// <summary>The rankings' week (days from a Monday over 7) turned: the points of each (rankingTypes: the arena's rank points, the
+    /// wave's best rank point, the monster arena's rank points, for the league the real-time arena's wins) become the week before's
+    /// (none when a week went by unplayed) and the new week's start at 0.</summary>
     static void ArenaWeek(Account account)
     {
         int week = (int)((DateTime.Today - new DateTime(2001, 1, 1)).TotalDays / 7);
         if (account.arena_week == week) return;
-        account.arena_last_week = account.arena_week == week - 1 ? account.arena.rank_point : 0;
-        account.arena.rank_point = 0;
+        int[] points = { account.arena.rank_point, account.wave_rank_point, account.monster.rank_point, account.pvp.win };
+        for (int i = 0; i < points.Length; i++) account.last_week[i] = account.arena_week == week - 1 ? points[i] : 0;
+        account.arena.rank_point = account.wave_rank_point = account.monster.rank_point = account.pvp.win = 0;
         account.arena_week = week;
     }
 

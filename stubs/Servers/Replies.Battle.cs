@@ -76,8 +76,10 @@ static partial class Replies
                 Set(output, "o_user_level", account.user_level);
                 break;
             case "P_GAME_WAVE_ROUND_END_v20":
-                // The run's honor is added; the rank point is the best run's (a new best asks for the rank record).
+                // The run's honor is added; the rank point is the week's best run's (the rankings' week turned first, Replies.Arena.cs;
+                // a new best asks for the rank record).
                 account.honor_point += (int)Number(input, "i_add_honor_point");
+                ArenaWeek(account);
                 int now = (int)Number(input, "i_now_rank_point");
                 bool best = now > account.wave_rank_point;
                 if (best) account.wave_rank_point = now;
