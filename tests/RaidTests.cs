@@ -100,6 +100,23 @@ public class RaidTests
 	}
 
 	[Fact]
+	public void GiantBossTryLostLeavesByTheFailPanelsTapToTheLobby()
+	{
+		GuildMaster("Lost");
+		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/BigBoss") != null);
+		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/GiantBossReady") != null);
+		Click("Panel_GuildGiantBoss(Clone)/GiantBossReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		// Once the try runs, its leader falls (the stand-in's boss would fall first): the try is lost, and the fail panel shows its result and waits for a tap.
+		Assert.Equal(Level.eResult.Fail, Battle(() =>
+		{
+			if (((Level_GiantBoss)Level.instance).realPlayingTime > 0) AvatarManager.instance.avatarPlayer.formula.currentStatus.hp = 0;
+			return GameObject.Find("LevelFailPanel(Clone)/nodeButtonClose") != null;
+		}));
+		Click("LevelFailPanel(Clone)", () => Application.loadedLevelName == "Character_select");
+		Assert.Equal(1, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).guildGiantBossClannerInfo.TryCnt);
+	}
+
+	[Fact]
 	public void FriendMatchAgainstAFriendsPartyEndsWithItsResult()
 	{
 		string friendDir = DirOf("Rival");

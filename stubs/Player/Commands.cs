@@ -97,10 +97,12 @@ public static class Commands
 					Console.WriteLine("[Player] disabled " + arg);
 				else
 				{
-					// A tap as UICamera sends it: pressed, released, clicked.
+					// A tap as UICamera sends it: pressed, released, clicked, the touch's current object the one tapped.
+					UICamera.currentTouch = new UICamera.MouseOrTouch { current = target };
 					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+					UICamera.currentTouch = null;
 				}
 				break;
 			case "type":

@@ -52,7 +52,7 @@ public static partial class Scenes
 	/// <summary>
 	/// Prefabs the lobby's code reads the contents of: the event blocker is only its script (no show/hide: hidden, it stays,
 	/// as the world map's flags, which take clicks only while it is there, expect); a world map part (Table_WorldMap's
-	/// PrefabName) holds a flag for each stage of its maps in the difficulty played.
+	/// PrefabName) holds a flag for each stage of its maps in the difficulty played; a level group node is a button.
 	/// </summary>
 	public static bool LobbyPrefab(GameObject prefab)
 	{
@@ -60,6 +60,12 @@ public static partial class Scenes
 		{
 			prefab.AddComponent("UIPanel_UIEventBlocker");
 			return true;
+		}
+		// A level group node (Table_SelectLevelGroup's PrefabPath, UINode_Difficulty*) is a button; the panel that makes it sends the click to itself.
+		if (prefab.name.StartsWith("UINode_Difficulty"))
+		{
+			prefab.AddComponent<BoxCollider>();
+			prefab.AddComponent<UIButtonMessage>().functionName = "OnButtonClick";
 		}
 		// A lobby background (Table_LevelDifficulty's PrefabLobbyBackground) holds a place for each of the party's three heroes.
 		if (prefab.name.StartsWith("LobbyBG_"))

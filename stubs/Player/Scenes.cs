@@ -232,11 +232,16 @@ public static partial class Scenes
 						}
 					continue;
 				}
-				// A list item's OnClickItem, a floor node's OnButtonClick: the item itself is its button, as the item prefab's collider is.
-				if (buttons && (method.Name == "OnClickItem" || method.Name == "OnButtonClick" && type.Name.StartsWith("UINode_")) && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
+				// A list item's OnClickItem, a floor node's or a panel's OnButtonClick: the item itself is its button, as the item prefab's collider is;
+				// and each Button_ name that the handler compares with the tapped object's (a string in its code, ldstr) a button under it.
+				if (buttons && (method.Name == "OnClickItem" || method.Name == "OnButtonClick" && (type.Name.StartsWith("UINode_") || type.Name.StartsWith("UIPanel_"))) && method.GetParameters().Length == 0 && owner.GetComponent("UIButtonMessage") == null)
 				{
 					owner.AddComponent<BoxCollider>();
 					owner.AddComponent<UIButtonMessage>().functionName = method.Name;
+					byte[] il = method.GetMethodBody().GetILAsByteArray();
+					for (int i = 0; i + 4 < il.Length; ++i)
+						if (il[i] == 0x72 && il[i + 4] == 0x70 && method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)).StartsWith("Button_"))
+							Button(owner, method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)), owner, method.Name);
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).

@@ -135,7 +135,9 @@ namespace UnityEngine
 		{
 			lock (gate) Console.Out.WriteLine(type == LogType.Exception ? prefix + message + "\n" + stack : prefix + message);
 			var h = Application.logHandler;
-			if (h != null) h(message, stack, type);
+			// A script's log callback that throws is reported (not to the callback again) and the game goes on.
+			try { if (h != null) h(message, stack, type); }
+			catch (Exception e) { lock (gate) Console.Out.WriteLine("ERROR: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 		}
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
