@@ -195,7 +195,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void QuestOfAClearedStageIsRewardedOnceWithItsTableGold()
+	public void QuestAndDailyQuestOfAClearedStageAreRewardedOnceWithTheirTableGold()
 	{
 		Lobby();
 		QuestInfo quest = QuestManager.instance.FindQuestInfo(1);
@@ -213,6 +213,16 @@ public class ShopTests
 		Assert.Equal(gold + 500, Player_Info.instance.Gold);
 		LobbyTests.Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(1));
 		Assert.Equal(gold + 500, Player_Info.instance.Gold);
+
+		// The clear as the day's quest counts it (Table_Quest_Daily_Info 201, a win: 300 gold): paid once, then shown done.
+		LobbyTests.Run(QuestManager.instance.Coroutine_UpdateDailyQuestProgress(Quest_Task.eType.mission_success, 1, 0));
+		LobbyTests.Run(QuestManager.instance.Coroutine_FlushQuestCreateAndUpdate());
+		Assert.True(QuestManager.instance.DailyQuestList[201].IsEnableReward);
+		LobbyTests.Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(201));
+		Assert.Equal(gold + 800, Player_Info.instance.Gold);
+		LobbyTests.Run(QuestManager.instance.Coroutine_RequestQuestProgressComplete(201));
+		Assert.Equal(gold + 800, Player_Info.instance.Gold);
+		Assert.Contains(201, QuestManager.instance.CompleteDailyQuestList.Keys);
 	}
 
 	[Fact]

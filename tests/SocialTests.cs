@@ -183,6 +183,12 @@ public class SocialTests
 		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite" && LitJson.JsonMapper.ToObject<AttachedItemJson>(m.attach_item_string).amount == (int)reward.Amount);
 		LobbyTests.RunRefused(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(10));
 		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite");
+		// Ten more invited: the 20 invites' row (Button_Reward2) by mail too.
+		for (int i = 10; i < 20; ++i)
+			LobbyTests.Run(CommunityManager.instance.Coroutine_Invate_CU("friend" + i));
+		LobbyTests.Run(MailManager.instance.Coroutine_FRIEND_INVITE_REWARD(20));
+		reward = (Record_Invite_Reward)GameKernel.GameDatabase.FindRecord("Table_Invite_Reward", 20);
+		Assert.Single(MailManager.instance.MailList.Values, m => m.title == "Invite" && LitJson.JsonMapper.ToObject<AttachedItemJson>(m.attach_item_string).amount == (int)reward.Amount);
 
 		// A guildless user's guild chat tab: the code's own line (Lobby.Chatting.NoGuild, a plain text body) in the public list.
 		PanelRoot.Show<UIPanel_Chatting>().SendMessage("OnClick_CheckBox_Guild", true);

@@ -1,5 +1,5 @@
 // Stand-in for the game servers' shop and quests: the draws and buys of Table_Shop_Info (its prices, paid in gems, gold, honor or friendship),
-// the server's own gold and cash lists, gem-paid packages (their items sent by mail: gold, a name-change ticket), the event dungeon's coin shop (its items by mail too), timed buffs and the quests of Table_Quest_Info (progress, rewards), kept per user in memory.
+// the server's own gold and cash lists, gem-paid packages (their items sent by mail: gold, a name-change ticket), the event dungeon's coin shop (its items by mail too), timed buffs and the quests of Table_Quest_Info and Table_Quest_Daily_Info (progress, rewards), kept per user in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +21,7 @@ static partial class Replies
         public readonly Dictionary<int, DateTime> questStarts = new Dictionary<int, DateTime>(), questsDone = new Dictionary<int, DateTime>();
     }
 
-    /// <summary>A Table_Quest_Info quest as the server checks it: its tasks' goals and its rewards (type, value).</summary>
+    /// <summary>A Table_Quest_Info or Table_Quest_Daily_Info quest as the server checks it: its tasks' goals and its rewards (type, value).</summary>
     class QuestEntry
     {
         public int[] goals;
@@ -103,7 +103,7 @@ static partial class Replies
     const int NickIsMine = 221530002, NickTaken = 221530003, AttendedToday = 220810003, HonorShortage = 220440002;
     const int EventKeyWrong = 221430001, EventShopRowWrong = 221430002, EventCoinShortage = 221430003;   // Defines.eInvenErrorCode
 
-    /// <summary>Reads the prices of Table_Shop_Info, the quests of Table_Quest_Info and the days of Table_Attend_Reward.</summary>
+    /// <summary>Reads the prices of Table_Shop_Info, the quests of Table_Quest_Info and Table_Quest_Daily_Info and the days of Table_Attend_Reward.</summary>
     internal static void LoadShop(string root)
     {
         string tables = Path.Combine(root, "src", "AssetBundles", "GameDatabase");
@@ -116,7 +116,7 @@ static partial class Replies
                     quantity = Math.Max(1, Int(item, "Quantity")), price = Int(item, "Price"), period = Int(item, "Period"), buffValue = Int(item, "BuffValue"),
                 });
         questEntries.Clear();
-        foreach (XmlElement quest in Records(Path.Combine(tables, "Table_Quest_Info.xml")))
+        foreach (XmlElement quest in new[] { "Table_Quest_Info.xml", "Table_Quest_Daily_Info.xml" }.SelectMany(t => Records(Path.Combine(tables, t))))
             questEntries[Int(quest, "Index")] = new QuestEntry
             {
                 goals = quest.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "QuestTask").Select(e => Int(e, "Goal")).ToArray(),
