@@ -136,7 +136,18 @@ public class StageManager
     /// </summary>
     public IEnumerator Coroutine_SetStageClear()
     {
+        WebServiceFacade<Game> service = new WebServiceFacade<Game>();
+        service.Service.EShdValue = CryptoFacade._header;
+        CoroutineExention.Coroutine<o_game_mission_clear_info_read_v18> read = CryptoFacade.EncryptCallServiceEx<o_game_mission_clear_info_read_v18, i_game_mission_clear_info_read, Game>(
+            service, service.Service.P_GAME_MISSION_CLEAR_INFO_READ, service.Service.BeginSP_CALL_RAW_GAME, service.Service.EndSP_CALL_RAW_GAME, new i_game_mission_clear_info_read());
+        yield return read.coroutine;
+        if (read.Value != null && read.Value.o_result == 0 && read.Value.o_clear_mission_list != null)
+            foreach (int index in read.Value.o_clear_mission_list)
+            {
+                Stage stage = FindStage(index);
+                if (stage != null)
+                    stage.isClear = true;
+            }
         m_firstClearStage = null;
-        yield break;
     }
 }

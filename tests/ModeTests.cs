@@ -23,12 +23,12 @@ public class ModeTests
 		return Level.instance != null && Level.instance.state == Level.eState.InLevel && AvatarManager.instance.avatarPlayer != null;
 	}
 
-	/// <summary>A new account of the given user level (the modes' level gates) in the lobby.</summary>
-	static void ToLobby(uint level)
+	/// <summary>A new account of the given user level (the modes' level gates) in the lobby (the data folder's own, when it has signed in).</summary>
+	static void ToLobby(uint level, string dir = null)
 	{
 		uint before = StandInServers.NewAccountLevel;
 		StandInServers.NewAccountLevel = level;
-		try { LobbyTests.ToLobby(); }
+		try { LobbyTests.ToLobby(dir); }
 		finally { StandInServers.NewAccountLevel = before; }
 	}
 
@@ -83,11 +83,12 @@ public class ModeTests
 		LobbyTests.RunUntil(() => (bool)events.GetMethod("HasHistory").Invoke(manager, new object[] { "EndTutorial" }), 10);
 	}
 
-	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin (one of five spent), cleared; the reward card (the floor's first-clear 100 gold), the floor marked clear, floor 2 next.</summary>
+	/// <summary>The tower from the lobby: floor 1 (its reward in the info), started for its play coin (one of five spent), cleared; the reward card (the floor's first-clear 100 gold), the floor marked clear, floor 2 next, also after signing in again.</summary>
 	[Fact]
 	public void TowerFloorOneIsClearedFromTheLobby()
 	{
-		ToLobby(12);
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
+		ToLobby(12, dir);
 		Click("UIPanel_BottomMenu/Button_Challenge", () => GameObject.Find("Button_Enter_Tower") != null);
 		Click("Button_Enter_Tower", () => GameObject.Find("TowerStart") != null && GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text.Length > 0);
 		Assert.Equal("Floor 1", GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text);
@@ -104,6 +105,12 @@ public class ModeTests
 		Assert.Equal(100, Reward_Info.instance.RewardItemList.Values.Single().value);
 		// The reward's OK goes back to the tower, whose next floor is floor 2.
 		Click("Panel_TowerReward(Clone)/Button_OK", () => GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName") != null && GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text.Length > 0, 60);
+		Assert.Equal("Floor 2", GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text);
+		// Signed in again on the same device: the sign-in reads the cleared floor back, floor 2 is still next.
+		ToLobby(12, dir);
+		Assert.True(StageManager.instance.FindStage(20001).isClear);
+		Click("UIPanel_BottomMenu/Button_Challenge", () => GameObject.Find("Button_Enter_Tower") != null);
+		Click("Button_Enter_Tower", () => GameObject.Find("TowerStart") != null && GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text.Length > 0);
 		Assert.Equal("Floor 2", GameObject.Find("Panel_TowerInfo(Clone)/labelFloorName").GetComponent<UILabel>().text);
 	}
 

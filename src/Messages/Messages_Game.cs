@@ -1295,8 +1295,10 @@ public class o_game_event_r {
 [Serializable]
 [XmlType(Namespace="http://dev.norvaria.example:7069")]
 public class o_game_mission_clear_info_read_v18 {
+    private int[] o_clear_mission_listField;
     private int o_resultField;
 
+    public int[] o_clear_mission_list { get { return o_clear_mission_listField; } set { o_clear_mission_listField = value; } }
     public int o_result { get { return o_resultField; } set { o_resultField = value; } }
 }
 

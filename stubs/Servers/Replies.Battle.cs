@@ -1,8 +1,9 @@
 // Stand-in for the game server's single-player modes beyond a normal stage: the infinite wave (the user's level on
 // start, honor and the wave rank point on end, the rank record), the HP potion, revival and reward re-roll for gems, the
 // battle tutorial's round logs, the tower's and the wave's round rewards (their stages have no drop bag). Each round's end
-// (cleared, auto battle and auto skill counts) and the history's event keys are logged as the server records them. The
-// rounds' common parts (game number, money, exp, reward) are Replies.cs's.
+// (cleared, auto battle and auto skill counts) and the history's event keys are logged as the server records them; a round
+// ended as cleared keeps its stage for the sign-in's clear info (P_GAME_MISSION_CLEAR_INFO_READ). The rounds' common parts
+// (game number, money, exp, reward) are Replies.cs's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +16,7 @@ static partial class Replies
     {
         public int wave_rank_point, wave_best_stage;
         public readonly HashSet<int> tower_floors = new HashSet<int>();   // the floors whose reward was asked (a clear's)
+        public readonly HashSet<int> cleared_stages = new HashSet<int>();   // the stages (tower floors too) of the rounds ended as cleared
     }
 
     const uint PotionGems = 5, RerollGems = 5;   // UIPanel_Level_Reward: a re-roll asks for 5 gems
@@ -62,8 +64,17 @@ static partial class Replies
             Console.WriteLine("[Battle] " + method + ": game " + Number(input, "i_game_no") + ", cleared " + (Number(input, "i_cleared_stage") + Number(input, "i_stage_clear"))
                 + ", auto battle " + Number(input, "i_auto_battle_cnt") + ", auto skill " + Number(input, "i_auto_skill_cnt")
                 + ", hp potions " + Number(input, "i_hp_potion_cnt"));
+        // The stage of a single-player round ended as cleared (not the arenas'; the wave's count is of waves, not a clear).
+        if (method.StartsWith("P_GAME_") && method.Contains("ROUND_END") && !method.Contains("WAVE") && Number(input, "i_game_no") == account.last_game_no
+            && account.last_game_no != 0 && Number(input, "i_cleared_stage") + Number(input, "i_stage_clear") > 0)
+            account.cleared_stages.Add(account.round_stage);
         switch (method)
         {
+            case "P_GAME_MISSION_CLEAR_INFO_READ":
+                // At sign-in (StageManager.Coroutine_SetStageClear): the stages and tower floors the account has cleared.
+                ((o_game_mission_clear_info_read_v18)output).o_clear_mission_list = account.cleared_stages.ToArray();
+                done = true;
+                break;
             case "P_GAME_RECORD_HISTORYFLAGS_U":
                 // The events the user has been through (the tutorials' keys), as the history's bits name them.
                 byte[] flags = Convert.FromBase64String(Get(input, "i_history_flags") as string ?? string.Empty);
