@@ -71,9 +71,9 @@ static partial class Replies
         return social;
     }
 
-    static void Post(Person to, long from, string item, string title)
+    static void Post(Person to, long from, string item, string title, string message = "")
     {
-        to.mails.Add(new Mail { no = ++lastMailNo, from = from, item = item, title = title });
+        to.mails.Add(new Mail { no = ++lastMailNo, from = from, item = item, title = title, message = message });
     }
 
     static Account UserNo(long no)
@@ -618,7 +618,8 @@ static partial class Replies
                 break;
             case "P_CLAN_SHOP_BUY_COUNT_U":
             case "P_CLAN_SHOP_BUY_DETAIL_U":
-                // A member buys one of a stocked "C" item's buys for its Price in loyalty; its MailboxItems come by mail.
+                // A member buys one of a stocked "C" item's buys for its Price in loyalty; its MailboxItems come by mail (the text's
+                // item_value: the item's name as UIMailInfo gives it, before the count it adds).
                 if (mine == null) { fail = (int)Result.CREW_NOT_FOUND_CLAN_SHOP; break; }
                 var bought = GuildShopItem(input);
                 long[] left;
@@ -627,7 +628,7 @@ static partial class Replies
                 my.loyalty -= (uint)Int(bought, "Price");
                 left[0]--;
                 foreach (XmlElement mail in bought.GetElementsByTagName("MailboxItem"))
-                    Post(my, 0, "{\"type\":" + Int(mail, "Type") + ",\"index\":" + Int(mail, "ItemIndex") + ",\"amount\":" + Int(mail, "Amount") + "}", "Guild shop");
+                    Post(my, 0, "{\"type\":" + Int(mail, "Type") + ",\"index\":" + Int(mail, "ItemIndex") + ",\"amount\":" + Int(mail, "Amount") + "}", "Guild shop", "item_value");
                 Set(output, "o_cur_loyalty", my.loyalty);
                 Set(output, "o_arrange_remain_cnt", left[0]);
                 Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShop, account.nick_name, bought.GetAttribute("ShopType"), bought.GetAttribute("Index"),
