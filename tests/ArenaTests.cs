@@ -394,6 +394,25 @@ public class ArenaTests
 		arena.Initialize();
 		Call(arena.Coroutine_P_ARENA_BATTLE_RECORD_R());
 		Assert.Empty(arena.RevengeList);
+
+		// The defender's streak of one, lost: the lose panel's decline (0 gems) lets it go, so the next win is a streak of one;
+		// lost again, its keep (the mail's gems taken) is Table_Arena_KeepWin_Price's 10 gems, and no other price.
+		Action<bool> round = win => { Call(arena.Coroutine_P_ARENA_ROUND_C(false)); Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0)); Call(arena.Coroutine_P_ARENA_ROUND_START_U()); Call(arena.Coroutine_P_ARENA_ROUND_END_U(win, 0, 30, 60)); };
+		round(true);
+		round(false);
+		Call(arena.Coroutine_P_ARENA_ROUND_KEEPWIN_U(0, 1));
+		round(true);
+		Assert.Equal(1, (int)Player_Info.instance.Arena_win_cnt_acc);
+		round(false);
+		MailManager.instance.Initialize();
+		Call(MailManager.instance.Coroutine_MailCheck(true));
+		Call(MailManager.instance.Coroutine_GetPointReward(MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":2,")).mail_no));
+		gems = Player_Info.instance.Gem;
+		Call(arena.Coroutine_P_ARENA_ROUND_KEEPWIN_U(5, 1));
+		Assert.Equal((int)GameServerResult.SP_ERROR_NULL, refusals.results.Last());
+		Call(arena.Coroutine_P_ARENA_ROUND_KEEPWIN_U(10, 1));
+		Assert.Equal(1, (int)Player_Info.instance.Arena_win_cnt_acc);
+		Assert.Equal(gems - 10, Player_Info.instance.Gem);
 		RootScript.RegisterWebServiceHelper(new DefaultWebServiceHelper());
 	}
 }

@@ -156,31 +156,33 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void CrushGivesTheEssenceThatFinalityStrengthenSpends()
 	{
-		// A grade-1 fire hero crushed for the stamp: 10 fire essence and 5 karma a grade.
-		HeroInfo crushed = Spare(1001);
+		// A grade-1 and a grade-6 fire hero crushed for the stamp: 10 fire essence and 5 karma a grade.
+		HeroInfo crushed = Spare(1001), top = Me.HeroList.Values.First(h => h.Class == 6), crushedTop = Me.HeroList.Values.First(h => h.Class == 6 && h != top);
 		int fire = Me.FireEssence, karma = Me.Karma;
-		var list = new List<ultimate_crush_elem> { new ultimate_crush_elem { char_no = crushed.char_no, char_index = crushed.index } };
+		var list = new List<ultimate_crush_elem> { new ultimate_crush_elem { char_no = crushed.char_no, char_index = crushed.index }, new ultimate_crush_elem { char_no = crushedTop.char_no, char_index = crushedTop.index } };
 		LobbyTests.Run(Me.Coroutine_P_CHARACTER_ULTIMATE_C(list));
-		Assert.Equal(fire + 10, Me.FireEssence);
-		Assert.Equal(karma + 5, Me.Karma);
+		Assert.Equal(fire + 70, Me.FireEssence);
+		Assert.Equal(karma + 35, Me.Karma);
 		Assert.Equal(0, Me.CrushStamp);
 		// With no stamp left the server refuses the next one (the procedure's band plus 2), and the hero stays.
 		HeroInfo kept = Spare(1001, crushed);
-		list[0] = new ultimate_crush_elem { char_no = kept.char_no, char_index = kept.index };
+		list = new List<ultimate_crush_elem> { new ultimate_crush_elem { char_no = kept.char_no, char_index = kept.index } };
 		RootScript.StartRootCoroutine(Me.Coroutine_P_CHARACTER_ULTIMATE_C(list));
 		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Message_Confirm>() && PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text.Contains("221470002"));
 		Click(PanelRoot.Get<UIPanel_Message_Confirm>(), "OnClick_Confirm");
 
-		// Step 1 of the grade-6 fire hero, as the setting view's Accept sends it: Table_Hero_EssenceStamp_Price_Info's step 1.
-		HeroInfo top = Me.HeroList.Values.First(h => h.Class == 6);
+		// Steps 1 and 2 of the other grade-6 fire hero, as the setting view's Accept sends them: Table_Hero_EssenceStamp_Price_Info's
+		// 10 essence and 5 karma, then 20 and 10.
 		LobbyTests.Run(Me.Coroutine_P_CHARACTER_ULTIMATE_U(top, 1, 1, (byte)Record_HeroEssenceStempInfo.eOption.AttackPower));
-		Assert.Equal(fire, Me.FireEssence);
-		Assert.Equal(karma, Me.Karma);
+		LobbyTests.Run(Me.Coroutine_P_CHARACTER_ULTIMATE_U(top, 1, 2, (byte)Record_HeroEssenceStempInfo.eOption.HpMax));
+		Assert.Equal(fire + 40, Me.FireEssence);
+		Assert.Equal(karma + 20, Me.Karma);
 		Assert.Equal(Record_HeroEssenceStempInfo.eOption.AttackPower, top.EssenceStempList[1].OptionType);
+		Assert.Equal(Record_HeroEssenceStempInfo.eOption.HpMax, top.EssenceStempList[2].OptionType);
 		ReadAgain();
 		Assert.False(Me.HeroList.ContainsKey(crushed.char_no));
 		Assert.True(Me.HeroList.ContainsKey(kept.char_no));
-		Assert.Equal(1, (int)Me.HeroList[top.char_no].EssenceStemp_Step);
+		Assert.Equal(2, (int)Me.HeroList[top.char_no].EssenceStemp_Step);
 	}
 
 	[Fact]

@@ -54,10 +54,15 @@ static partial class Replies
     static readonly string[] rankingTypes = { "AR", "WR", "BR", "PL" };
     static readonly string[] rankingTables = { "Table_Arena_WeeklyReward", "Table_Wave_WeeklyReward", "Table_Monster_Arena_WeeklyReward", "Table_ArenaNet_League_MonthReward" };
     static readonly Dictionary<int, int>[] rankingRewards = rankingTables.Select(t => new Dictionary<int, int>()).ToArray();
+    // The keep-win price of a streak (Table_Arena_KeepWin_Price: the price of the highest Successive reached).
+    static readonly SortedDictionary<int, int> keepWinPrices = new SortedDictionary<int, int>();
     const int RankingRewardNotDue = 220350001;
 
     static void LoadArena(string tables)
     {
+        keepWinPrices.Clear();
+        foreach (XmlElement price in Records(Path.Combine(tables, "Table_Arena_KeepWin_Price.xml")))
+            keepWinPrices[Int(price, "Successive")] = Int(price, "Price");
         for (int i = 0; i < rankingTables.Length; i++)
         {
             rankingRewards[i].Clear();
@@ -250,15 +255,17 @@ static partial class Replies
                 Set(output, "o_win_cnt_accmax", state.win_acc_max);
                 return;
             case "P_ARENA_ROUND_KEEPWIN_U":
-                // The streak lost in the last round comes back for the gems asked (ArenaManager.GetArenaKeepWinPrice).
+                // The streak lost in the last round comes back for its price (ArenaManager.GetArenaKeepWinPrice); the decline's 0 gems
+                // (UIPanel_Level_Lose, UIPanel_ArenaKeepWin) lets it go.
                 int price = (int)Number(input, "i_use_gemstone");
-                if (state.win_acc_prev == 0 || Number(input, "i_prev_win_cnt_acc") != state.win_acc_prev || price < 0 || account.gem_stone < price)
+                if (state.win_acc_prev == 0 || Number(input, "i_prev_win_cnt_acc") != state.win_acc_prev || account.gem_stone < price
+                    || price != 0 && price != keepWinPrices.Where(p => p.Key <= state.win_acc_prev).Select(p => p.Value).LastOrDefault())
                 {
                     Set(output, "o_result", (int)GameServerResult.SP_ERROR_NULL);
                     return;
                 }
                 account.gem_stone -= (uint)price;
-                state.win_acc = state.win_acc_prev;
+                if (price > 0) state.win_acc = state.win_acc_prev;
                 state.win_acc_prev = 0;
                 Set(output, "o_win_cnt_acc", state.win_acc);
                 Set(output, "o_cur_gemstone", account.gem_stone);
