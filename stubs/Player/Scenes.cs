@@ -240,8 +240,10 @@ public static partial class Scenes
 					owner.AddComponent<UIButtonMessage>().functionName = method.Name;
 					byte[] il = method.GetMethodBody().GetILAsByteArray();
 					for (int i = 0; i + 4 < il.Length; ++i)
-						if (il[i] == 0x72 && il[i + 4] == 0x70 && method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)).StartsWith("Button_"))
-							Button(owner, method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)), owner, method.Name);
+					{
+						string compared = il[i] == 0x72 && il[i + 4] == 0x70 ? method.Module.ResolveString(BitConverter.ToInt32(il, i + 1)) : null;
+						if (compared != null && compared.StartsWith("Button_")) Button(owner, compared, owner, method.Name);
+					}
 				}
 				// OnCkick_ is the spelling some of the game's handlers have.
 				// OnPress_X: a button X that sends it on the press (UIButtonMessage trigger OnPress).

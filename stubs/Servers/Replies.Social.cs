@@ -644,9 +644,13 @@ static partial class Replies
                 if (timed == null || !mine.shop.TryGetValue(timed.GetAttribute("ShopType") + "|" + timed.GetAttribute("Index"), out until) || until[1] <= DateTime.Now.Ticks) { fail = (int)Result.NOT_ENOUGH_PLAYCOIN_QUOTA; break; }
                 if (my.loyalty < Int(timed, "Price")) { fail = (int)Result.NOT_ENOUGH_CLAN_LOYALTY; break; }
                 my.loyalty -= (uint)Int(timed, "Price");
-                int potion = method.EndsWith("PLAYCOIN_U") ? -1 : (int)Enum.Parse(typeof(BuffInfo.FunctionType), timed.GetAttribute("Type"));
-                if (potion < 0) Stamina(account, Int(timed, "Quentity"), output, "o_cur_play_coin", "o_passed_sec");
-                else { account.buffs[potion] = new[] { new DateTime(until[1]) }; account.buffValues[potion] = Int(timed, "Quentity"); }
+                if (method.EndsWith("PLAYCOIN_U")) Stamina(account, Int(timed, "Quentity"), output, "o_cur_play_coin", "o_passed_sec");
+                else
+                {
+                    int potion = (int)Enum.Parse(typeof(BuffInfo.FunctionType), timed.GetAttribute("Type"));
+                    account.buffs[potion] = new[] { new DateTime(until[1]) };
+                    account.buffValues[potion] = Int(timed, "Quentity");
+                }
                 Set(output, "o_cur_loyalty", my.loyalty);
                 Set(output, "o_arrange_remain_sec", (int)(new DateTime(until[1]) - DateTime.Now).TotalSeconds);
                 Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdShop, account.nick_name, Get(input, "i_shop_type") as string ?? string.Empty, Number(input, "i_shop_index").ToString());
