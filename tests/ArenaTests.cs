@@ -378,8 +378,35 @@ public class ArenaTests
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_draw_cnt);
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_total_draw_cnt);
 		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
-		// The arena's points are this week's (its ranking reward is the next week's): a claim now, nothing due, is refused and pays nothing.
+		// A real-time win: on the reward tab (the arena panels as the competition modes open them) the 1-win row's Receive is the
+		// one button shown, and enabled; it mails the row's 10 gems, once: the row is then received (its button disabled, which the
+		// Player's click refuses) and the server refuses the claim again.
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START());
+		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(1, 180));
+		Assert.Equal(1, (int)Player_Info.instance.Pvp_win_cnt);
+		PanelRoot.Show<UIPanel_BattleArenaNet>();
+		PanelRoot.Show<UIPanel_BattleArenaNetReward>();
+		Commands.Execute("click Radio_Reward");
+		Func<Collider[]> buttons = () => UnityEngine.Object.FindObjectsOfType<Collider>().Where(c => c.gameObject.activeInHierarchy && c.name == "m_Button_Reward").ToArray();
+		Frames(() => PanelRoot.Get<UIPanel_BattleArenaNetReward>().GetComponentsInChildren<UIItem_ArenaNet_Reward>().Length == 3 && buttons().Length == 1, "the reward rows");
+		Assert.True(buttons().Single().enabled);
+		MailManager.instance.Initialize();
 		uint gems = Player_Info.instance.Gem;
+		Commands.Execute("click m_DragPanel_Reward/Grid/TemplatePrefab/m_Button_Reward#1");
+		Frames(() => Player_Info.instance.Pvp_reward_win_cnt == 1 && MailManager.instance.MailList.Values.Any(m => m.attach_item_string == "{\"type\":2,\"index\":0,\"amount\":10}"), "the 1-win reward's mail");
+		Assert.Equal(gems, Player_Info.instance.Gem);
+		Assert.False(buttons().Single().enabled);
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_REWARD_U(1));
+		Assert.Equal(221630001, refusals.results.Last());
+		MailManager.instance.Initialize();
+		Call(MailManager.instance.Coroutine_MailCheck(true));
+		long reward = MailManager.instance.MailList.Values.Single(m => m.attach_item_string == "{\"type\":2,\"index\":0,\"amount\":10}").mail_no;
+		Call(MailManager.instance.Coroutine_GetPointReward(reward));
+		Assert.Equal(gems + 10, Player_Info.instance.Gem);
+		PanelRoot.Hide<UIPanel_BattleArenaNetReward>();
+		PanelRoot.Hide<UIPanel_BattleArenaNet>();
+		// The arena's points are this week's (its ranking reward is the next week's): a claim now, nothing due, is refused and pays nothing.
+		gems = Player_Info.instance.Gem;
 		Call(RankingManager.instance.Coroutine_P_GAME_RECORD_RANKING_REWARD_C(RankingManager.eRankingType.Arena));
 		Assert.Equal(220350001, refusals.results.Last());
 		Assert.Equal(gems, Player_Info.instance.Gem);

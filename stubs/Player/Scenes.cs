@@ -258,9 +258,9 @@ public static partial class Scenes
 					continue;
 				string name = tab ? method.Name.Substring(2) : method.Name.Substring(press ? "OnPress_".Length : prefix.Length);
 				Transform existing = owner.transform.Find(name);
-				// A button field of the script (Button_X, button_X, any case) is the handler's button, the one the code enables and disables
-				// (not another script's X on the same object: the rune screen's tab page Compose).
-				FieldInfo buttonField = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(f => f.Name.StartsWith("button_", StringComparison.OrdinalIgnoreCase) && (string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(f.Name, "Button_" + name, StringComparison.OrdinalIgnoreCase)));
+				// A button field of the script (Button_X, button_X, m_Button_X, any case) is the handler's button, the one the code enables and
+				// disables (not another script's X on the same object: the rune screen's tab page Compose).
+				FieldInfo buttonField = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(f => (f.Name.StartsWith("button_", StringComparison.OrdinalIgnoreCase) && string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase)) || string.Equals(f.Name, "Button_" + name, StringComparison.OrdinalIgnoreCase) || string.Equals(f.Name, "m_Button_" + name, StringComparison.OrdinalIgnoreCase));
 				UnityEngine.Object buttonObject = buttonField == null ? null : buttonField.GetValue(component) as UnityEngine.Object;
 				if (!toggled && buttonObject != null && (buttonObject is GameObject || buttonObject is Component))
 					existing = buttonObject is GameObject ? ((GameObject)buttonObject).transform : ((Component)buttonObject).transform;

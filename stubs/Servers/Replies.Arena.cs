@@ -38,6 +38,7 @@ static partial class Replies
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
         public readonly ArenaState pvp = new ArenaState();   // its wins and defeats are this week's
         public int pvp_week, pvp_draw, pvp_total_win, pvp_total_lose, pvp_total_draw;
+        public int pvp_rewarded;   // the most wins whose weekly reward (Table_Arena_Net_WeeklyReward) was taken this week
         // The rankings' week (ArenaWeek); by ranking (rankingTypes) the week before's points and the week its reward was taken.
         public int arena_week;
         public int[] last_week = new int[4], rewarded_week = new int[4];
@@ -57,6 +58,10 @@ static partial class Replies
     // The keep-win price of a streak (Table_Arena_KeepWin_Price: the price of the highest Successive reached).
     static readonly SortedDictionary<int, int> keepWinPrices = new SortedDictionary<int, int>();
     const int RankingRewardNotDue = 220350001;
+    // The real-time arena's weekly win rewards by their wins: the mail's item of the row's gems or honor; the claim's refusal
+    // (PVP_OVER_MAX_REWARD_COUNT, which the client answers by reading the week's counts again).
+    static readonly Dictionary<int, string> pvpRewards = new Dictionary<int, string>();
+    const int PvpRewardNotDue = 221630001;
 
     static void LoadArena(string tables)
     {
@@ -68,6 +73,14 @@ static partial class Replies
             rankingRewards[i].Clear();
             foreach (XmlElement reward in Records(Path.Combine(tables, rankingTables[i] + ".xml")))
                 rankingRewards[i][Int(reward, "Index")] = Int(reward, "RewardCount");
+        }
+        pvpRewards.Clear();
+        foreach (XmlElement reward in Records(Path.Combine(tables, "Table_Arena_Net_WeeklyReward.xml")))
+        {
+            // Its RewardType's gems (E_Type.Gemstone, 2) or honor (E_Type.Point 5, E_PointType.HonorPoint 3).
+            int type = Int(reward, "RewardType");
+            if (type == (int)Candidate_RewardItem.eRewardType.Gem || type == (int)Candidate_RewardItem.eRewardType.HonorPoint)
+                pvpRewards[Int(reward, "WinCount")] = "{\"type\":" + (type == (int)Candidate_RewardItem.eRewardType.Gem ? "2,\"index\":0" : "5,\"index\":3") + ",\"amount\":" + Int(reward, "RewardCount") + "}";
         }
     }
 
@@ -107,6 +120,11 @@ static partial class Replies
                 Set(user, "minor_arena_win_count", account.monster.win);
                 Set(user, "minor_arena_defeat_count", account.monster.defeat);
                 PvpCounts(account, user, "pvp_");
+                // The week's most wins whose reward was taken ("PR": the week, the wins).
+                object pvpRewarded = Element(output, "o_rewarded");
+                Set(pvpRewarded, "reward_type", "PR");
+                Set(pvpRewarded, "reward_value", account.pvp_week);
+                Set(pvpRewarded, "reward_value2", account.pvp_rewarded);
                 Set(user, "friendship_point", Of(account.user_no).friendship);   // the social side's (Replies.Social.cs)
                 Dungeons(method, output, input, account, ref done);
                 return;
@@ -166,6 +184,20 @@ static partial class Replies
                 }
                 PvpCounts(account, output, "o_");
                 Set(output, "o_cur_honor_point", account.honor_point);
+                return;
+            case "P_ARENA_PVP_REWARD_U":
+                // A weekly win reward, by mail, once a week and from the fewest wins up (UIItem_ArenaNet_Reward: the most wins taken marks
+                // the rows up to it taken): refused for another week, wins not reached, a row at or under the last taken, no row.
+                PvpCounts(account, null, null);
+                int wins = (int)Number(input, "i_reward_win_cnt");
+                string pvpReward;
+                if (Number(input, "i_pvp_week") != account.pvp_week || wins > state.win || wins <= account.pvp_rewarded || !pvpRewards.TryGetValue(wins, out pvpReward))
+                {
+                    Set(output, "o_result", PvpRewardNotDue);
+                    return;
+                }
+                account.pvp_rewarded = wins;
+                Post(Of(account.user_no), 0, pvpReward, "Real-time arena", "item_value");
                 return;
             case "P_ARENA_PVP_RECORD_RESET_U":
                 PvpCounts(account, output, "o_");
@@ -375,7 +407,7 @@ static partial class Replies
         if (account.pvp_week != week)
         {
             account.pvp_week = week;
-            account.pvp.win = account.pvp.defeat = account.pvp_draw = 0;
+            account.pvp.win = account.pvp.defeat = account.pvp_draw = account.pvp_rewarded = 0;
         }
         if (target == null) return;
         Set(target, prefix + "week", week);

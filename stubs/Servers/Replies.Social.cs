@@ -355,6 +355,7 @@ static partial class Replies
                 if (attached.type == (int)AttachedItemJson.E_Type.Gold) account.money += (uint)attached.amount;
                 if (attached.type == (int)AttachedItemJson.E_Type.Gemstone) account.gem_stone += (uint)attached.amount;
                 if (attached.type == (int)AttachedItemJson.E_Type.Point && attached.index == (int)AttachedItemJson.E_PointType.FriendShipPoint) my.friendship += attached.amount;
+                if (attached.type == (int)AttachedItemJson.E_Type.Point && attached.index == (int)AttachedItemJson.E_PointType.HonorPoint) account.honor_point += attached.amount;
                 if (attached.type == (int)AttachedItemJson.E_Type.HeroGachaIndex)
                     for (int i = 0; i < attached.amount; i++)
                     {
