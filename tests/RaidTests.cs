@@ -106,6 +106,20 @@ public class RaidTests
 		// A boss already down takes no other try.
 		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLAN_BOSS_START(new GuildUserinfo[0]));
 		Assert.Equal((int)Result.ALREADY_CLEAR_MISSION, GuildManager.instance.ErrorCode);
+		// The clear's reward (the boss panel's Reward) pays its loyalty once: a second is refused, and the boss read again (as at sign-in) offers none.
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_INFO_R());
+		Assert.True(GuildManager.instance.GuildGiantBossInfo.CanReward);
+		uint loyalty = me.loyalty;
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_REWARD_INFO_U(null));
+		Assert.True(me.loyalty > loyalty);
+		loyalty = me.loyalty;
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLANNER_BOSS_REWARD_INFO_U(null));
+		Assert.Equal(loyalty, me.loyalty);
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_INFO_R());
+		Assert.False(GuildManager.instance.GuildGiantBossInfo.CanReward);
+		// The member list read again has the member's score: the boss's damage.
+		LobbyTests.Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
+		Assert.Equal((ulong)maxHp, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).score);
 	}
 
 	[Fact]

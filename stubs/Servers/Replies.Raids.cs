@@ -9,6 +9,7 @@ using System.Xml;
 static partial class Replies
 {
     /// <summary>A floor of the guild dungeon that a guild cleared: the best time and who made it (client's public data).</summary>
+    [Serializable]
     class FloorClear
     {
         public int mission, play_sec;
@@ -16,12 +17,21 @@ static partial class Replies
         public DateTime time = DateTime.Now;
     }
 
-    /// <summary>A guild's giant boss: its number, the damage it took, and each member's tries and damage.</summary>
+    /// <summary>A guild's giant boss: its number, the damage it took, each member's tries and damage, and the members paid its clear's reward.</summary>
+    [Serializable]
     class GiantBoss
     {
         public int no = 1, damage;
         public long last_hitter;
         public readonly Dictionary<long, int[]> players = new Dictionary<long, int[]>();   // user -> tries, damage
+        public readonly HashSet<long> rewarded = new HashSet<long>();
+    }
+
+    /// <summary>A guild's battles, kept with it (the accounts' file): the dungeon floors it cleared and its giant boss.</summary>
+    partial class Guild
+    {
+        public List<FloorClear> floors;
+        public GiantBoss boss;
     }
 
     partial class Account
@@ -33,10 +43,11 @@ static partial class Replies
     }
 
     const int DungeonClanScore = 50, DungeonScore = 10, DungeonLoyalty = 10, BossLoyalty = 10, FriendMatchFriendship = 10;
+    // The giant boss's clear reward, once a member who fought it: loyalty, and each Gold item of its Table_GuildGiantBoss_Reward record by mail.
+    const int BossRewardLoyalty = 50, BossRewardGold = 1000;
 
-    static readonly Dictionary<int, List<FloorClear>> floorClears = new Dictionary<int, List<FloorClear>>();   // guild -> floors
-    static readonly Dictionary<int, GiantBoss> giantBosses = new Dictionary<int, GiantBoss>();                 // guild -> boss
     static int bossMission, bossMaxHp;
+    static readonly List<XmlElement> bossRewards = new List<XmlElement>();   // the Item records of the boss's Table_GuildGiantBoss_Reward
 
     /// <summary>The giant boss stage: the first stage of Table_Level_Info's level 104 (GuildManager.GUILD_GIANTBOSS_GROUP_NO), its MaxHp the boss's.</summary>
     static partial void LoadRaids(string tables)
@@ -48,6 +59,9 @@ static partial class Replies
                 bossMission = int.Parse(stage.GetAttribute("Index"));
                 bossMaxHp = int.Parse(stage.GetAttribute("MaxHp"));
             }
+        bossRewards.Clear();
+        foreach (XmlElement reward in Records(Path.Combine(tables, "Table_GuildGiantBoss_Reward.xml")).Where(r => r.GetAttribute("Index") == bossMission.ToString()))
+            bossRewards.AddRange(reward.GetElementsByTagName("Item").OfType<XmlElement>());
     }
 
     static partial void Raids(string method, object output, object input, Account account, ref bool done)
@@ -61,9 +75,8 @@ static partial class Replies
         {
             // ---- Guild dungeon (tower)
             case "P_CLAN_MISSION_CLEAR_INFO_R":
-                List<FloorClear> floors;
-                if (clan != null && floorClears.TryGetValue(clan.no, out floors))
-                    foreach (FloorClear floor in floors)
+                if (clan != null)
+                    foreach (FloorClear floor in Floors(clan))
                     {
                         object item = Element(output, "clan_mission_clear_infos");
                         Set(item, "mission_index", floor.mission);
@@ -77,7 +90,7 @@ static partial class Replies
                 if (clan == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
                 if (Plays(account, "C", 0, output, "o_remain_play_coin", "o_passed_sec") <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
                 int mission = (int)Number(input, "i_mission_index");
-                int top = floorClears.ContainsKey(clan.no) && floorClears[clan.no].Count > 0 ? floorClears[clan.no].Max(f => f.mission) : Record_GuildDungeonReward_Info.MissionIndexBegin;
+                int top = Floors(clan).Count > 0 ? Floors(clan).Max(f => f.mission) : Record_GuildDungeonReward_Info.MissionIndexBegin;
                 if (mission > top + 1) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
                 account.dungeon_mission = mission;
                 Round(output, account);
@@ -94,11 +107,10 @@ static partial class Replies
                     account.clan_score += DungeonScore;
                     Of(me).loyalty += DungeonLoyalty;
                     Set(output, "o_add_score", DungeonScore);
-                    if (!floorClears.ContainsKey(clan.no)) floorClears[clan.no] = new List<FloorClear>();
                     int cleared = account.dungeon_mission;
                     int seconds = (int)Number(input, "i_play_sec");
-                    FloorClear best = floorClears[clan.no].FirstOrDefault(f => f.mission == cleared);
-                    if (best == null) floorClears[clan.no].Add(best = new FloorClear { mission = cleared, play_sec = int.MaxValue });
+                    FloorClear best = Floors(clan).FirstOrDefault(f => f.mission == cleared);
+                    if (best == null) Floors(clan).Add(best = new FloorClear { mission = cleared, play_sec = int.MaxValue });
                     if (seconds < best.play_sec)
                     {
                         best.play_sec = seconds;
@@ -125,8 +137,21 @@ static partial class Replies
                 Set(output, "o_mission_index", bossMission);
                 Set(output, "o_boss_damage", boss.damage);
                 Set(output, "o_is_clear", (byte)(boss.damage >= bossMaxHp ? 1 : 0));
-                Set(output, "o_can_reward", (byte)(boss.damage >= bossMaxHp && boss.players.ContainsKey(me) ? 1 : 0));
+                Set(output, "o_can_reward", (byte)(boss.damage >= bossMaxHp && boss.players.ContainsKey(me) && !boss.rewarded.Contains(me) ? 1 : 0));
                 Set(output, "o_regen_remain_sec", 86400);
+                break;
+            case "P_CLANNER_BOSS_REWARD_INFO_U":
+                // The cleared boss's reward, once a member who fought it (see BossRewardLoyalty); the mail's items come with the mailbox's refresh.
+                if (clan == null || Number(input, "i_mission_index") != bossMission) { fail = (int)Result.NOT_EXISTS_MISSION; break; }
+                boss = Boss(clan);
+                if (boss.damage < bossMaxHp) { fail = (int)Result.REWARD_NOT_YET; break; }
+                if (!boss.players.ContainsKey(me) || !boss.rewarded.Add(me)) { fail = (int)Result.NOT_EXISTS_MISSION_LOG; break; }
+                Of(me).loyalty += BossRewardLoyalty;
+                var gold = bossRewards.Where(i => i.GetAttribute("ItemName") == AttachedItemJson.E_Type.Gold.ToString()).ToList();
+                foreach (XmlElement item in gold)
+                    Post(Of(me), 0, "{\"type\":" + (int)AttachedItemJson.E_Type.Gold + ",\"index\":0,\"amount\":" + BossRewardGold + "}", "Giant boss");
+                Set(output, "o_cur_loyalty", Of(me).loyalty);
+                Set(output, "o_refresh_mail", gold.Count > 0 ? 1 : 0);
                 break;
             case "P_CLANNER_BOSS_PLAYERS_R":
                 if (clan == null) { fail = (int)Result.NOT_EXISTS_MISSION_LOG; break; }
@@ -252,8 +277,11 @@ static partial class Replies
 
     static GiantBoss Boss(Guild clan)
     {
-        GiantBoss boss;
-        if (!giantBosses.TryGetValue(clan.no, out boss)) giantBosses[clan.no] = boss = new GiantBoss();
-        return boss;
+        return clan.boss ?? (clan.boss = new GiantBoss());
+    }
+
+    static List<FloorClear> Floors(Guild clan)
+    {
+        return clan.floors ?? (clan.floors = new List<FloorClear>());
     }
 }

@@ -30,7 +30,7 @@ static partial class Replies
     }
 
     [Serializable]
-    class Guild
+    partial class Guild
     {
         public int no, grade = 1, icon, back, need_accept, block_all, level_lower, attend_cnt;
         public string name, comment = string.Empty, notice = string.Empty;
@@ -491,6 +491,7 @@ static partial class Replies
                     Set(item, "clanner_message", social.message);
                     Set(item, "public_data", social.clan_pub);
                     Set(item, "loyalty", social.loyalty);
+                    Set(item, "score", user.clan_score);
                 }
                 break;
             case "P_CLANNER_KICK":
