@@ -94,8 +94,21 @@ public class RaidTests
 		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/BigBoss") != null);
 		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/GiantBossReady") != null);
 		Click("Panel_GuildGiantBoss(Clone)/GiantBossReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
-		Assert.Equal(Level.eResult.Success, Battle(() => PanelRoot.Contains<UIPanel_Level_Clear>() && GuildManager.instance.clan_boss_end != null));
+		// The boss fights by its AI phase: its hits take the leader's HP, its skill 12 stuns it (effect 14).
+		bool hit = false, stunned = false;
+		Assert.Equal(Level.eResult.Success, Battle(() =>
+		{
+			if (Level.instance is Level_GiantBoss && Level.instance.state == Level.eState.InLevel)
+			{
+				Formula leader = AvatarManager.instance.avatarPlayer.formula;
+				hit |= leader.currentStatus.hp < leader.currentStatus.maxHp;
+				stunned |= leader.FindFormula_Effect(14) != null;
+			}
+			return PanelRoot.Contains<UIPanel_Level_Clear>() && GuildManager.instance.clan_boss_end != null;
+		}));
 		Assert.IsType<Level_GiantBoss>(Level.instance);
+		Assert.True(hit);
+		Assert.True(stunned);
 		// The boss's HP all taken: the damage is the member's, the boss is down, the last hit this member's.
 		Assert.Equal(maxHp, GuildManager.instance.GuildGiantBossInfo.BossDamage);
 		Assert.True(GuildManager.instance.GuildGiantBossInfo.IsClear);

@@ -6,7 +6,7 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The giant boss stage's prefab: one spawn info for the stage's level design, the boss the hero its BossName names
-	/// ("Hero.N.Name") at the level whose HP is the stage's MaxHp, ahead of the party facing it, the two guild members beside the player, no spawners in its design;
+	/// ("Hero.N.Name") at the level whose HP is the stage's MaxHp, under the giant boss controller (its AI phases), ahead of the party facing it, the two guild members beside the player, no spawners in its design;
 	/// the player's camera path with its animator.
 	/// </summary>
 	static void GiantBossSpawn(Level level, Stage_Info stage)
@@ -16,7 +16,7 @@ public static partial class Scenes
 			return;
 		int hero;
 		int.TryParse(new string(stage.BossName.Where(char.IsDigit).ToArray()), out hero);
-		Level_GiantBoss.GiantBossSpawnInfo info = new Level_GiantBoss.GiantBossSpawnInfo { giantBossIndex = hero, stageInfoKey = stage.LevelDesignName };
+		Level_GiantBoss.GiantBossSpawnInfo info = new Level_GiantBoss.GiantBossSpawnInfo { giantBossIndex = hero, useGiantBossController = true, stageInfoKey = stage.LevelDesignName };
 		info.giantBossMinLevel = info.giantBossMaxLevel = BossLevel(hero, stage.MaxHp);
 		info.bossStartPointTransform = Point(level.gameObject, "BossStartPoint", new Vector3(0, 0, 6), Quaternion.Euler(0, 180, 0));
 		info.guildMemberTransform1 = Point(level.gameObject, "GuildMemberPoint1", new Vector3(-2, 0, -3), Quaternion.identity);
