@@ -378,6 +378,28 @@ public class ArenaTests
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_draw_cnt);
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_total_draw_cnt);
 		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
+		// A league round (the ranking match; the party read as the lobby reads it) takes a play of its board; its win, against an
+		// opponent of no more points, pays 20 rank points and the honor of a win, counted once; the sign-in and the league's ranking read them.
+		Call(Player_Info.instance.Coroutine_ReadHeroInfo());
+		ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNetLeague;
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_LEAGUE_ROUND_START());
+		Assert.Equal(9, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.PvpLeague).Current);
+		Assert.NotEqual(0, (int)Player_Info.instance.Pvp_League_Rank_Month);
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_LEAGUE_ROUND_START_U());
+		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(1, 180));
+		Assert.Equal(new[] { 20, 30 }, new[] { StartLevel_Info.getRankPoint, StartLevel_Info.getHonorPoint });
+		Assert.Equal(new[] { 20, honor + 30, 1, 0 }, new[] { (int)Player_Info.instance.Pvp_League_Rank_Point, (int)Player_Info.instance.Honor_point, (int)Player_Info.instance.Pvp_League_Win_Cnt, (int)Player_Info.instance.Pvp_League_Lose_Cnt });
+		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(1, 180));
+		Assert.Equal(new[] { 20, honor + 30, 1 }, new[] { (int)Player_Info.instance.Pvp_League_Rank_Point, (int)Player_Info.instance.Honor_point, (int)Player_Info.instance.Pvp_League_Win_Cnt });
+		user = MemberLogin();
+		Assert.Equal(new[] { 1, 0, (int)Player_Info.instance.Pvp_League_Rank_Month }, new[] { user.pvp_league_win_cnt, user.pvp_league_lose_cnt, user.pvp_league_month });
+		Player_Info.instance.Pvp_League_Rank_Point = 0;
+		Call(RankingManager.instance.Coroutine_P_GAME_RECORD_RANK_RESET_U());
+		Assert.Equal(20, (int)Player_Info.instance.Pvp_League_Rank_Point);
+		Call(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.PvpLeague, RankPeriod.MONTH));
+		Assert.True(RankingManager.instance.MyPvpLeagueRank >= 1);
+		Assert.Equal(20, (int)Player_Info.instance.Pvp_League_Rank_Point);
+		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
 		// The arena's points are this week's (its ranking reward is the next week's): a claim now, nothing due, is refused and pays nothing.
 		uint gems = Player_Info.instance.Gem;
 		Call(RankingManager.instance.Coroutine_P_GAME_RECORD_RANKING_REWARD_C(RankingManager.eRankingType.Arena));

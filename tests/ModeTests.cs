@@ -117,8 +117,8 @@ public class ModeTests
 	/// <summary>
 	/// The infinite wave from the lobby (one of its five plays spent): the HP potion (shown in this mode) heals for 5 gems; the last
 	/// wave's clear ends the run in success, the round end counts the potion and the new best asks for the rank update; the reward
-	/// pays the gold of Table_Wave_CompleteReward's first wave. The run as last week's (the account's week moved back): the wave's
-	/// ranking reward pays the first rank's gems of Table_Wave_WeeklyReward once, another claim is refused.
+	/// pays the gold of Table_Wave_CompleteReward's first wave; the wave's ranking has the run's best. The run as last week's (the account's
+	/// week moved back): the ranking has no entry of this week, the wave's ranking reward pays the first rank's gems of Table_Wave_WeeklyReward once, another claim is refused.
 	/// </summary>
 	[Fact]
 	public void InfiniteWaveRunsToItsClearWithAPotion()
@@ -145,11 +145,20 @@ public class ModeTests
 		Assert.True(Player_Info.instance.Wave_rank_point > 0);
 		Assert.Equal(100, Reward_Info.instance.RewardItemList.Values.Single().value);
 
+		int best = Player_Info.instance.Wave_rank_point;
+		LobbyTests.Run(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Wave));
+		Assert.True(RankingManager.instance.GetMyRank_OK);
+		Assert.Equal(best, (int)Player_Info.instance.Wave_rank_point);
 		var accounts = (System.Collections.IDictionary)typeof(StandInServers).Assembly.GetType("Replies").GetField("byPlatformId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 		object account = accounts.Values.Cast<object>().Single(a => (long)a.GetType().GetField("user_no").GetValue(a) == Player_Info.instance.User_no);
 		account.GetType().GetField("arena_week").SetValue(account, (int)account.GetType().GetField("arena_week").GetValue(account) - 1);
 		LobbyTests.Run(RankingManager.instance.Coroutine_P_GAME_RECORD_RANK_RESET_U());
 		Assert.True(Player_Info.instance.Wave_pre_rank_point > 0);
+		// In the new week the week's points start again: the wave's ranking has no entry of the user's, last week's best is not its score.
+		Assert.Equal(0, (int)Player_Info.instance.Wave_rank_point);
+		LobbyTests.Run(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.Wave));
+		Assert.False(RankingManager.instance.GetMyRank_OK);
+		Assert.Equal(0, (int)Player_Info.instance.Wave_rank_point);
 		gems = Player_Info.instance.Gem;
 		LobbyTests.Run(RankingManager.instance.Coroutine_P_GAME_RECORD_RANKING_REWARD_C(RankingManager.eRankingType.Wave));
 		Assert.Equal(gems + 80, Player_Info.instance.Gem);

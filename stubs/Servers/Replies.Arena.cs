@@ -38,6 +38,9 @@ static partial class Replies
         public readonly List<ArenaRecord> arena_records = new List<ArenaRecord>();
         public readonly ArenaState pvp = new ArenaState();   // its wins and defeats are this week's
         public int pvp_week, pvp_draw, pvp_total_win, pvp_total_lose, pvp_total_draw;
+        // The league (the real-time ranking match): its rank points, wins, defeats and draws are the rankings' week's (ArenaWeek).
+        public readonly ArenaState league = new ArenaState();
+        public int league_draw;
         // The rankings' week (ArenaWeek); by ranking (rankingTypes) the week before's points and the week its reward was taken.
         public int arena_week;
         public int[] last_week = new int[4], rewarded_week = new int[4];
@@ -52,6 +55,7 @@ static partial class Replies
     // arena's league), their rewards (a rank's Index, its RewardCount of gems) and the tables of these; the claim's refusal (procedure
     // code + ordinal).
     static readonly string[] rankingTypes = { "AR", "WR", "BR", "PL" };
+    static readonly string[] rankingNames = { "battle_score", "wave_mission_score", "minor_battle_score", "pvp_lg_score" };   // RankingManager's rankNames
     static readonly string[] rankingTables = { "Table_Arena_WeeklyReward", "Table_Wave_WeeklyReward", "Table_Monster_Arena_WeeklyReward", "Table_ArenaNet_League_MonthReward" };
     static readonly Dictionary<int, int>[] rankingRewards = rankingTables.Select(t => new Dictionary<int, int>()).ToArray();
     // The keep-win price of a streak (Table_Arena_KeepWin_Price: the price of the highest Successive reached).
@@ -107,6 +111,7 @@ static partial class Replies
                 Set(user, "minor_arena_win_count", account.monster.win);
                 Set(user, "minor_arena_defeat_count", account.monster.defeat);
                 PvpCounts(account, user, "pvp_");
+                LeagueCounts(account, user, "pvp_league_");
                 Set(user, "friendship_point", Of(account.user_no).friendship);   // the social side's (Replies.Social.cs)
                 Dungeons(method, output, input, account, ref done);
                 return;
@@ -117,6 +122,8 @@ static partial class Replies
                 Set(output, "o_arena_rank_point", account.arena.rank_point);
                 Set(output, "o_minor_arena_rank_point", account.monster.rank_point);
                 Set(output, "o_wave_rank_point", account.wave_rank_point);
+                Set(output, "o_pvp_league_rank_point", account.league.rank_point);
+                Set(output, "o_cur_rank_month", account.arena_week);
                 string[] prev = { "o_prev_arena_week", "o_prev_wave_week", "o_prev_minor_arena_week", "o_prev_pvp_league_month" };
                 for (int i = 0; i < prev.Length; i++)
                     Set(output, prev[i], account.rewarded_week[i] == account.arena_week ? 0 : account.last_week[i]);
@@ -149,7 +156,13 @@ static partial class Replies
                 Set(output, "o_game_no", account.last_game_no);
                 PvpCounts(account, output, "o_");
                 return;
+            case "P_ARENA_PVP_LEAGUE_ROUND_START":
+                // A play of the league's board (Replies.cs), and the league's counts.
+                Fill(method, output, input, account);
+                LeagueCounts(account, output, "o_");
+                return;
             case "P_ARENA_PVP_ROUND_START_U":
+            case "P_ARENA_PVP_LEAGUE_ROUND_START_U":
                 return;   // the round keeps the game of its start (the generic answer would give it another)
             case "P_ARENA_PVP_ROUND_END":
                 // The started round's result (1 win, 2 defeat, 3 draw: LevelArenaNetReceiver_Swift), counted once; a win pays honor.
@@ -165,6 +178,28 @@ static partial class Replies
                     }
                 }
                 PvpCounts(account, output, "o_");
+                Set(output, "o_cur_honor_point", account.honor_point);
+                return;
+            case "P_ARENA_PVP_LEAGUE_ROUND_END":
+                // The started league round's result, counted once: its rank points by the server's rule that RankingManager.GetTakeRankPoint
+                // writes down (a win 24 against an opponent of more points at the match, else 20; a defeat -12, else -15; none below 0),
+                // and a win's honor as the exhibition round's.
+                if (Number(input, "i_game_no") == account.last_game_no && account.last_game_no != 0)
+                {
+                    account.last_game_no = 0;
+                    ArenaWeek(account);
+                    bool upper = Number(input, "i_target_user_rank_point") > account.league.rank_point;
+                    int add = 0;
+                    switch (Number(input, "i_win_flag"))
+                    {
+                        case 1: account.league.win++; add = upper ? 24 : 20; account.honor_point += PvpWinHonor; break;
+                        case 2: account.league.defeat++; add = Math.Max(upper ? -12 : -15, -account.league.rank_point); break;
+                        case 3: account.league_draw++; break;
+                    }
+                    account.league.rank_point += add;
+                    Set(output, "o_add_rank_point", add);
+                }
+                LeagueCounts(account, output, "o_");
                 Set(output, "o_cur_honor_point", account.honor_point);
                 return;
             case "P_ARENA_PVP_RECORD_RESET_U":
@@ -370,7 +405,6 @@ static partial class Replies
     /// prefix + "win_cnt" (..., "total_draw_cnt"); a null target only turns the week.</summary>
     static void PvpCounts(Account account, object target, string prefix)
     {
-        ArenaWeek(account);   // first, so that the week before's wins are the league's points before they start again
         int week = System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(DateTime.Now, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
         if (account.pvp_week != week)
         {
@@ -385,16 +419,36 @@ static partial class Replies
         for (int i = 0; i < names.Length; i++) Set(target, prefix + names[i] + "_cnt", counts[i]);
     }
 
-    /// <summary>The rankings' week (days from a Monday over 7) turned: the points of each (rankingTypes: the arena's rank points, the
-    /// wave's best rank point, the monster arena's rank points, for the league the real-time arena's wins) become the week before's
-    /// (none when a week went by unplayed) and the new week's start at 0.</summary>
+    /// <summary>The league's season (the rankings' week, its "month") and counts, as the reply's names prefix + "month" ("cur_month"),
+    /// "win_cnt", "lose_cnt", "draw_cnt", "cur_rank_point".</summary>
+    static void LeagueCounts(Account account, object target, string prefix)
+    {
+        ArenaWeek(account);
+        Set(target, prefix + "month", account.arena_week);
+        Set(target, prefix + "cur_month", account.arena_week);
+        Set(target, prefix + "win_cnt", account.league.win);
+        Set(target, prefix + "lose_cnt", account.league.defeat);
+        Set(target, prefix + "draw_cnt", account.league_draw);
+        Set(target, prefix + "cur_rank_point", account.league.rank_point);
+    }
+
+    /// <summary>The points of each ranking (rankingTypes: the arena's rank points, the wave's best rank point, the monster arena's
+    /// rank points, the league's rank points) this week.</summary>
+    static int[] RankPoints(Account account)
+    {
+        return new[] { account.arena.rank_point, account.wave_rank_point, account.monster.rank_point, account.league.rank_point };
+    }
+
+    /// <summary>The rankings' week (days from a Monday over 7) turned: the points of each (RankPoints) become the week before's (none
+    /// when a week went by unplayed) and the new week's start at 0, the league's counts with them.</summary>
     static void ArenaWeek(Account account)
     {
         int week = (int)((DateTime.Today - new DateTime(2001, 1, 1)).TotalDays / 7);
         if (account.arena_week == week) return;
-        int[] points = { account.arena.rank_point, account.wave_rank_point, account.monster.rank_point, account.pvp.win };
+        int[] points = RankPoints(account);
         for (int i = 0; i < points.Length; i++) account.last_week[i] = account.arena_week == week - 1 ? points[i] : 0;
-        account.arena.rank_point = account.wave_rank_point = account.monster.rank_point = account.pvp.win = 0;
+        account.arena.rank_point = account.wave_rank_point = account.monster.rank_point = account.league.rank_point = 0;
+        account.league.win = account.league.defeat = account.league_draw = 0;
         account.arena_week = week;
     }
 

@@ -45,7 +45,7 @@ static partial class Replies
 
     static readonly Dictionary<long, Person> socials = new Dictionary<long, Person>();
     static readonly List<Guild> clans = new List<Guild>();
-    static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score, opt
+    static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score (the account's, read when ranked), opt
     static readonly List<XmlElement> guildShop = new List<XmlElement>();   // the Item records of Table_Guild_Shop_Info
     static readonly List<XmlElement> clanBuffs = new List<XmlElement>();   // the Buff records of Table_ClanConfiguration's grades
     static readonly List<XmlElement> inviteRewards = new List<XmlElement>();   // Table_Invite_Reward
@@ -129,15 +129,16 @@ static partial class Replies
         var my = Of(me);
         if (method.Contains("ROUND_END"))
         {
-            // The ranking scores: the arenas' rank points (the arena's own count, valid rounds only, read when ranked) and the
-            // wave mission's rank point, with the client's opt (i_pub_data, RankingManager.GetRankingOpt: "version|hero|level|nick").
-            string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
+            // The rankings' entries: the arenas', the league's and the wave mission's, with the client's opt (i_pub_data,
+            // RankingManager.GetRankingOpt: "version|hero|level|nick"; the wave's of the week's best run, which Replies.Battle.cs keeps
+            // after this); the scores are the account's points of the week, read when ranked.
+            string rank = method.Contains("MINOR_ARENA") ? "minor_battle_score" : method.Contains("PVP_LEAGUE") ? "pvp_lg_score" : method.Contains("PVP") ? null : method.Contains("ARENA") ? "battle_score" : method.Contains("WAVE") ? "wave_mission_score" : null;
             if (rank == null) return false;
             if (!scores.ContainsKey(rank)) scores[rank] = new Dictionary<long, string[]>();
-            // (the wave's: the best run's)
-            long score = rank.EndsWith("battle_score") ? 0 : Math.Max(Number(input, "i_now_rank_point"), scores[rank].ContainsKey(me) ? long.Parse(scores[rank][me][0]) : 0);
+            ArenaWeek(account);
+            if (rank == "wave_mission_score" && scores[rank].ContainsKey(me) && Number(input, "i_now_rank_point") <= account.wave_rank_point) return false;
             string opt = Get(input, "i_pub_data") as string;
-            scores[rank][me] = new[] { score.ToString(), string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
+            scores[rank][me] = new[] { "0", string.IsNullOrEmpty(opt) ? "1|0|" + account.user_level + "|" + account.nick_name : opt };
             return false;
         }
         Guild mine = ClanOf(me);
@@ -740,9 +741,11 @@ static partial class Replies
     {
         Dictionary<long, string[]> table;
         if (!scores.TryGetValue((string)args[1], out table)) table = new Dictionary<long, string[]>();
-        // An arena's score is its rank point as Replies.Arena keeps it.
-        if (((string)args[1]).EndsWith("battle_score"))
-            table = table.ToDictionary(p => p.Key, p => new[] { (UserNo(p.Key) == null ? 0 : ((string)args[1] == "battle_score" ? UserNo(p.Key).arena : UserNo(p.Key).monster).rank_point).ToString(), p.Value[1] });
+        // A score is the ranking's points of the week as Replies.Arena.cs keeps them (every account's week turned first); none: not ranked.
+        int kind = Array.IndexOf(rankingNames, (string)args[1]);
+        foreach (Account a in byPlatformId.Values) ArenaWeek(a);
+        table = table.Where(p => kind >= 0 && UserNo(p.Key) != null && RankPoints(UserNo(p.Key))[kind] > 0)
+            .ToDictionary(p => p.Key, p => new[] { RankPoints(UserNo(p.Key))[kind].ToString(), p.Value[1] });
         var ranked = table.OrderByDescending(p => long.Parse(p.Value[0])).Select((p, i) => new { user = p.Key, rank = i + 1, score = p.Value[0], opt = p.Value[1] }).ToList();
         var shown = method == "GetTopRank" ? ranked.Take(Convert.ToInt32(args[3]))
             : method == "GetMyRank" ? ranked.Where(r => r.user == Convert.ToInt64(args[3]))
