@@ -1,5 +1,6 @@
 // Stand-in for the arena servers' logic: the asynchronous arena (rounds on play coins, the opponent, the result, the
-// keep-win offer, the battle records that revenge reads, the rankings' weekly rewards) and the monster arena, kept per user in memory.
+// keep-win offer, the battle records that revenge reads, the rankings' weekly rewards), the monster arena and the real-time
+// arena's exhibition and league rounds, kept per user in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
