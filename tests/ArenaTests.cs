@@ -378,9 +378,32 @@ public class ArenaTests
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_draw_cnt);
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_total_draw_cnt);
 		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
+		// A league round (the ranking match; the party read as the lobby reads it) takes a play of its board; its win, against an
+		// opponent of no more points, pays 20 rank points and the honor of a win, counted once; the sign-in and the league's ranking read them.
+		Call(Player_Info.instance.Coroutine_ReadHeroInfo());
+		ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNetLeague;
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_LEAGUE_ROUND_START());
+		Assert.Equal(9, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.PvpLeague).Current);
+		Assert.NotEqual(0, (int)Player_Info.instance.Pvp_League_Rank_Month);
+		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_LEAGUE_ROUND_START_U());
+		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(1, 180));
+		Assert.Equal(new[] { 20, 30 }, new[] { StartLevel_Info.getRankPoint, StartLevel_Info.getHonorPoint });
+		Assert.Equal(new[] { 20, honor + 30, 1, 0 }, new[] { (int)Player_Info.instance.Pvp_League_Rank_Point, (int)Player_Info.instance.Honor_point, (int)Player_Info.instance.Pvp_League_Win_Cnt, (int)Player_Info.instance.Pvp_League_Lose_Cnt });
+		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(1, 180));
+		Assert.Equal(new[] { 20, honor + 30, 1 }, new[] { (int)Player_Info.instance.Pvp_League_Rank_Point, (int)Player_Info.instance.Honor_point, (int)Player_Info.instance.Pvp_League_Win_Cnt });
+		user = MemberLogin();
+		Assert.Equal(new[] { 1, 0, (int)Player_Info.instance.Pvp_League_Rank_Month }, new[] { user.pvp_league_win_cnt, user.pvp_league_lose_cnt, user.pvp_league_month });
+		Player_Info.instance.Pvp_League_Rank_Point = 0;
+		Call(RankingManager.instance.Coroutine_P_GAME_RECORD_RANK_RESET_U());
+		Assert.Equal(20, (int)Player_Info.instance.Pvp_League_Rank_Point);
+		Call(RankingManager.instance.Coroutine_GetMyRank(RankingManager.eRankingType.PvpLeague, RankPeriod.MONTH));
+		Assert.True(RankingManager.instance.MyPvpLeagueRank >= 1);
+		Assert.Equal(20, (int)Player_Info.instance.Pvp_League_Rank_Point);
+		Assert.Equal(new[] { (int)GameServerResult.SP_ERROR_NULL }, refusals.results);
 		// A real-time win: on the reward tab (the arena panels as the competition modes open them) the 1-win row's Receive is the
 		// one button shown, and enabled; it mails the row's 10 gems, once: the row is then received (its button disabled, which the
 		// Player's click refuses) and the server refuses the claim again.
+		ArenaNetManager.instance.Mode = ArenaNetManager.eMode.ArenaNet;
 		Call(ArenaNetManager.instance.Coroutine_P_ARENA_PVP_ROUND_START());
 		Call(ArenaNetManager.instance.Coroutine_ArenaPvPEnd(1, 180));
 		Assert.Equal(1, (int)Player_Info.instance.Pvp_win_cnt);
