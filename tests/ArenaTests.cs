@@ -415,5 +415,37 @@ public class ArenaTests
 		Assert.Equal(gems - 10, Player_Info.instance.Gem);
 		RootScript.RegisterWebServiceHelper(new DefaultWebServiceHelper());
 	}
+
+	/// <summary>
+	/// The league from the lobby (user level 5): a new account owns the five kinds of grade-1 hero that ArenaNetManager.IsSameHero
+	/// tells apart (Knight, Mage, Priest, Archer, Warlock), so the league panel's Ready goes on to the matching (its waiting
+	/// message), not to "Put heroes in your party first.".
+	/// </summary>
+	[Fact]
+	public void LeagueReadyGoesOnWithFiveKindsOfHero()
+	{
+		uint level = StandInServers.NewAccountLevel;
+		StandInServers.NewAccountLevel = 5;
+		try { LobbyTests.ToLobby(); }
+		finally { StandInServers.NewAccountLevel = level; }
+		try
+		{
+			foreach (var step in new[] { Tuple.Create("UIPanel_BottomMenu/Button_Challenge", "Button_Enter_RealTimeArana"), Tuple.Create("Button_Enter_RealTimeArana", "Button_Enter_RankingMatch"),
+				Tuple.Create("Button_Enter_RankingMatch", "Panel_BattleArenaNet(Clone)/Ready"), Tuple.Create("Panel_BattleArenaNet(Clone)/Ready", "Panel_Message_Wating(Clone)") })
+			{
+				// Clicked again each second while a fade or a panel still coming drops the click; stops at a message.
+				DateTime next = DateTime.Now;
+				LobbyTests.RunUntil(() =>
+				{
+					if (DateTime.Now > next && GameObject.Find(step.Item1) != null) { Commands.Execute("click " + step.Item1); next = DateTime.Now.AddSeconds(1); }
+					return GameObject.Find(step.Item2) != null || PanelRoot.Contains<UIPanel_Message_Confirm>();
+				}, 30);
+				Assert.False(PanelRoot.Contains<UIPanel_Message_Confirm>(), PanelRoot.Contains<UIPanel_Message_Confirm>() ? PanelRoot.Get<UIPanel_Message_Confirm>().Label_messageTxt.text : null);
+			}
+			Assert.Equal(ArenaNetManager.eMode.ArenaNetLeague, ArenaNetManager.instance.Mode);
+			Assert.True(PanelRoot.Get<UIPanel_BattleArenaNet>().IsReady);
+		}
+		finally { Manager.INSTANCE.ShutDown(); }
+	}
 }
 

@@ -84,12 +84,12 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void InventoryListsThePartyAndTheSpares()
 	{
-		// A new account: the three starting heroes in the party, spares of each outside it; the panel counts them against
+		// A new account: the first three of its five starting heroes in the party, spares of each outside it; the panel counts them against
 		// the account's slots (20, and one for each spare and each of the four heroes of the evolution and transcend jobs).
 		Assert.Equal(3, Me.HeroList.Values.Count(h => h.used));
 		Assert.True(Me.HeroList.Values.Count(h => !h.used) > 0);
 		Open("OnOpenTeamSetting");
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>() && PanelRoot.Get<UIPanel_Inventory>().Own_Value.text == Me.HeroList.Count + "/33");
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_Inventory>() && PanelRoot.Get<UIPanel_Inventory>().Own_Value.text == Me.HeroList.Count + "/39");
 	}
 
 	[Fact]
@@ -253,18 +253,18 @@ public class HeroTests : IClassFixture<HeroLobby>
 	[Fact]
 	public void HeroBookMarksTheOwnedHeroes()
 	{
-		// The book's string: bit i is Table_Hero_Illust's record i (heroes 1001, 1002, 1003, 11001, 51001); the account's heroes
+		// The book's string: bit i is Table_Hero_Illust's record i (heroes 1001, 1002, 1003, 11001, 51001, 1004, 1005); the account's heroes
 		// are marked (another test of the class may have made an Archon).
 		LobbyTests.Run(Me.Coroutine_UpdateIllust(new[] { 1001, 1002, 1003 }));
 		Assert.True(Me.OwnHeroIllustCheck(1001) && Me.OwnHeroIllustCheck(1002) && Me.OwnHeroIllustCheck(1003));
 		Assert.Equal(7, Convert.FromBase64String(Me.IllustString)[0] & 7);
-		// The book lists the five player heroes of Table_Hero_Info (index above 1000), the marked ones owned.
-		int[] marked = new[] { 1001, 1002, 1003, 11001, 51001 }.Where(i => Me.OwnHeroIllustCheck(i)).ToArray();
+		// The book lists the seven player heroes of Table_Hero_Info (index above 1000), the marked ones owned.
+		int[] marked = new[] { 1001, 1002, 1003, 1004, 1005, 11001, 51001 }.Where(i => Me.OwnHeroIllustCheck(i)).ToArray();
 		Open("OnOpenHeroBook");
 		Func<UIItem_Book[]> shown = () => PanelRoot.Get<UIPanel_HeroBook>().GetComponentsInChildren<UIItem_Book>().Where(r => r.herobookInfo != null).ToArray();
-		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_HeroBook>() && PanelRoot.Get<UIPanel_HeroBook>().Own_Value.text == marked.Length + "/5" && shown().Length == 5);
+		LobbyTests.RunUntil(() => PanelRoot.Contains<UIPanel_HeroBook>() && PanelRoot.Get<UIPanel_HeroBook>().Own_Value.text == marked.Length + "/7" && shown().Length == 7);
 		UIItem_Book[] rows = shown();
-		Assert.Equal(new[] { 1001, 1002, 1003, 11001, 51001 }, rows.Select(r => (int)r.herobookInfo.index).OrderBy(i => i));
+		Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005, 11001, 51001 }, rows.Select(r => (int)r.herobookInfo.index).OrderBy(i => i));
 		Assert.Equal(marked, rows.Where(r => r.herobookInfo.owned).Select(r => (int)r.herobookInfo.index).OrderBy(i => i));
 	}
 
