@@ -175,6 +175,10 @@ public class ShopTests
 		BuffInfo buff = Player_Info.instance.Buff_UI_Mgr.FindShopBuffInfo(BuffInfo.FunctionType.ExpPotion);
 		Assert.NotNull(buff);
 		Assert.InRange((buff.expire_time - DateTime.Now).TotalHours, potion.Period - 0.1, potion.Period);
+		// Its icon in the top menu (Buff_1) tells the time left with each part's unit: 6 days, 23 hours and 59 minutes of its 168 hours.
+		UIPanel_TopMenu top = GameObject.Find("UIPanel_TopMenu").GetComponent<UIPanel_TopMenu>();
+		LobbyTests.RunUntil(() => { if (GameObject.Find("Buff_1") != null) Commands.Execute("click Buff_1"); return top.panel_Buff_Desc.label_Remain.text.Length > 0; }, 10);
+		Assert.Equal(LocaleString.Find("Common.RemainTime") + " 6d 23h 59m", top.panel_Buff_Desc.label_Remain.text);
 	}
 
 	[Fact]
@@ -256,7 +260,8 @@ public class ShopTests
 		// The lobby's entry asked for the day's attendance (its panel closed by the sign-in): day 1 of Table_Attend_Reward.
 		Assert.Equal(1, AttendRewardManager.instance.attendCount);
 		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
-		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string == "{\"type\":1,\"index\":0,\"amount\":1000}");
+		// Its mail is titled as the attendance panel names the day ("Day 1 bonus"), not a key.
+		Assert.Contains(MailManager.instance.MailList.Values, m => m.attach_item_string == "{\"type\":1,\"index\":0,\"amount\":1000}" && m.title == string.Format(LocaleString.Find("Lobby.AttendReward.DailyBonus"), 1));
 
 		// Asked again the same day (a new start whose last reward reads as yesterday's): refused, the count kept, no panel.
 		AttendRewardManager.instance.Initialize();

@@ -30,6 +30,7 @@ static partial class Replies
 
     static readonly Dictionary<int, QuestEntry> questEntries = new Dictionary<int, QuestEntry>();
     static readonly Dictionary<int, string> attendRewards = new Dictionary<int, string>();           // day -> mail item
+    static string attendTitle;      // the attendance panel's "Day {0} bonus" (Lobby.AttendReward.DailyBonus of the locale table)
 
     /// <summary>A Table_Shop_Info item as the server prices it.</summary>
     class ShopEntry
@@ -138,6 +139,7 @@ static partial class Replies
         attendRewards.Clear();
         foreach (XmlElement day in Records(Path.Combine(tables, "Table_Attend_Reward.xml")))
             attendRewards[Int(day, "Index")] = "{\"type\":" + Int(day, "Type") + ",\"index\":" + Int(day, "ItemIndex") + ",\"amount\":" + Int(day, "Amount") + "}";
+        attendTitle = Records(Path.Combine(tables, "Table_LocaleString.xml")).Where(r => r.GetAttribute("Index") == "Lobby.AttendReward.DailyBonus").Select(r => r.GetAttribute("Value")).FirstOrDefault() ?? "{0}";
     }
 
     /// <summary>
@@ -419,12 +421,13 @@ static partial class Replies
                 ExtensionPoints(account, output, "o_cur_");
                 break;
             case "P_MAILBOX_EVENT_ATTEND_REWARD_C":
-                // The daily attendance: once a day, the next day's Table_Attend_Reward item sent by mail.
+                // The daily attendance: once a day, the next day's Table_Attend_Reward item sent by mail, titled as the attendance
+                // panel names the day (UIPanel_AttendRewardLoginEvent: the day of the 28-day page, AttendRewardManager.IndexToDay).
                 if (account.attend_reward_date.Date == DateTime.Today) { fail = AttendedToday; break; }
                 account.attend_count++;
                 account.attend_reward_date = DateTime.Now;
                 string attendItem;
-                if (attendRewards.TryGetValue(account.attend_count, out attendItem)) Post(Of(account.user_no), 0, attendItem, "Attend." + account.attend_count);
+                if (attendRewards.TryGetValue(account.attend_count, out attendItem)) Post(Of(account.user_no), 0, attendItem, string.Format(attendTitle, (account.attend_count - 1) % 28 + 1));
                 Set(output, "o_attended_cnt", account.attend_count);
                 break;
             case "P_MAILBOX_EVENT_COIN_SHOP_C":
