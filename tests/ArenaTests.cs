@@ -481,7 +481,7 @@ public class ArenaTests
 		try
 		{
 			foreach (var step in new[] { Tuple.Create("UIPanel_BottomMenu/Button_Challenge", "Button_Enter_RealTimeArana"), Tuple.Create("Button_Enter_RealTimeArana", "Button_Enter_RankingMatch"),
-				Tuple.Create("Button_Enter_RankingMatch", "Panel_BattleArenaNet(Clone)/Ready"), Tuple.Create("Panel_BattleArenaNet(Clone)/Ready", "Panel_Message_Wating(Clone)") })
+				Tuple.Create("Button_Enter_RankingMatch", "Panel_BattleArenaNet(Clone)/m_Button_Ready"), Tuple.Create("Panel_BattleArenaNet(Clone)/m_Button_Ready", "Panel_Message_Wating(Clone)") })
 			{
 				// Clicked again each second while a fade or a panel still coming drops the click; stops at a message.
 				DateTime next = DateTime.Now;
