@@ -415,6 +415,7 @@ public class ArenaTests
 		Assert.True(buttons().Single().enabled);
 		MailManager.instance.Initialize();
 		uint gems = Player_Info.instance.Gem;
+		UITouchBlocker.Unlock();   // the tab's tap holds the touch a moment
 		Commands.Execute("click m_DragPanel_Reward/Grid/TemplatePrefab/m_Button_Reward#1");
 		Frames(() => Player_Info.instance.Pvp_reward_win_cnt == 1 && MailManager.instance.MailList.Values.Any(m => m.attach_item_string == "{\"type\":2,\"index\":0,\"amount\":10}"), "the 1-win reward's mail");
 		Assert.Equal(gems, Player_Info.instance.Gem);
