@@ -147,11 +147,11 @@ static partial class Replies
                 if (boss.damage < bossMaxHp) { fail = (int)Result.REWARD_NOT_YET; break; }
                 if (!boss.players.ContainsKey(me) || !boss.rewarded.Add(me)) { fail = (int)Result.NOT_EXISTS_MISSION_LOG; break; }
                 Of(me).loyalty += BossRewardLoyalty;
-                var gold = bossRewards.Where(i => i.GetAttribute("ItemName") == AttachedItemJson.E_Type.Gold.ToString()).ToList();
-                foreach (XmlElement item in gold)
+                int golds = bossRewards.Count(i => i.GetAttribute("ItemName") == AttachedItemJson.E_Type.Gold.ToString());
+                for (int n = 0; n < golds; n++)
                     Post(Of(me), 0, "{\"type\":" + (int)AttachedItemJson.E_Type.Gold + ",\"index\":0,\"amount\":" + BossRewardGold + "}", "Giant boss");
                 Set(output, "o_cur_loyalty", Of(me).loyalty);
-                Set(output, "o_refresh_mail", gold.Count > 0 ? 1 : 0);
+                Set(output, "o_refresh_mail", golds > 0 ? 1 : 0);
                 break;
             case "P_CLANNER_BOSS_PLAYERS_R":
                 if (clan == null) { fail = (int)Result.NOT_EXISTS_MISSION_LOG; break; }
