@@ -194,7 +194,7 @@ public static partial class Scenes
 					Type element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.GetGenericArguments()[0];
 					Array parts = Array.CreateInstance(element, slots);
 					for (int i = 0; i < slots; ++i)
-						parts.SetValue(element == typeof(GameObject) ? (object)Blank(owner, field.Name + "_" + i) : Part(owner, field.Name + "_" + i, element, buttons, depth), i);
+						parts.SetValue(Slot(owner, field.Name + "_" + i, element, buttons, depth), i);
 					field.SetValue(component, fieldType.IsArray ? parts : Activator.CreateInstance(fieldType, parts));
 					continue;
 				}
@@ -338,6 +338,23 @@ public static partial class Scenes
 		{ "UIPanel_BattleArenaNetReady.m_MyParty", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyParty", 3 },
 		{ "UIPanel_StageInfo.monsterIcon", 4 },
 	};
+
+	/// <summary>
+	/// A slot of a prefab's array or list: a blank, a part, or an instance of a plain serializable class of parts (a skill's
+	/// preview, a guild skill's button) with its part fields made.
+	/// </summary>
+	static object Slot(GameObject owner, string name, Type type, bool buttons, int depth)
+	{
+		if (type == typeof(GameObject))
+			return Blank(owner, name);
+		if (typeof(Component).IsAssignableFrom(type))
+			return Part(owner, name, type, buttons, depth);
+		object slot = Activator.CreateInstance(type);
+		foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+			if (field.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType))
+				field.SetValue(slot, Slot(owner, name + "_" + field.Name, field.FieldType, buttons, depth));
+		return slot;
+	}
 
 	/// <summary>A blank child that, like a missing prefab's placeholder, carries whatever script the code looks up on it.</summary>
 	static GameObject Blank(GameObject parent, string name)
