@@ -12,9 +12,10 @@ public class BattleTests
 	/// bottom menu's Start opens the world map, the stage's flag opens its stage panel, and that
 	/// panel's Start sends the round start and loads the scene "Level".
 	/// </summary>
-	static void StartStage(int stageIndex)
+	static void StartStage(int stageIndex, Action inLobby = null)
 	{
 		LobbyTests.ToLobby();
+		if (inLobby != null) inLobby();
 		Click("UIPanel_BottomMenu/Button_Start", () => GameObject.Find("Stage_" + stageIndex) != null);
 		Click("Stage_" + stageIndex, () => PanelRoot.Contains<UIPanel_StageInfo>());
 		Click("Panel_StageInfo(Clone)/Button_Start", () => Application.loadedLevelName == "Level");
@@ -71,9 +72,12 @@ public class BattleTests
 	[Fact]
 	public void NormalStageEndsInClearWithReward()
 	{
-		StartStage(1);
+		// A spare hero as the party's first supporter: the battle has its button.
+		HeroInfo supporter = null;
+		StartStage(1, () => LobbyTests.Run(Player_Info.instance.Coroutine_InsertPartyList(Player_Info.instance.CurrentPartyGroup, Player_Info.ePartySlot.eSupporters_1, supporter = Player_Info.instance.HeroList.Values.First(h => !h.used))));
 		Assert.IsType<Level_Annihilation>(Level.instance);
 		Assert.NotNull(AvatarManager.instance.avatarPlayer);
+		Run(() => UnityEngine.Object.FindObjectsOfType<UIButton_Level_DeckHero>().Any(b => b.gameObject.activeInHierarchy && b.playHeroInfo.char_no == supporter.char_no), 10);
 		uint goldBefore = Player_Info.instance.Gold;
 		// The start took the stage's stamina (Table_Level_Info's UseStamina) from a new account's full board.
 		PlayCoin stamina = Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission);

@@ -213,6 +213,9 @@ public class HeroTests : IClassFixture<HeroLobby>
 		uint gems = Me.Gem;
 		UIPanel_HeroInfo_Popup info = PanelRoot.Show<UIPanel_HeroInfo_Popup>();
 		info.heroInfo = hero;
+		// A tap on the first skill shows its name (and mana) in the skill description.
+		Click(info, "OnClick_Sprite_Skill_1");
+		Assert.StartsWith(hero.recordHeroInfo.HeroSkillList[0].recordSkillInfo.Name + "(", GameObject.Find("Panel_SkillDesc_Popup(Clone)/label_Name").GetComponent<UILabel>().text);
 		// The Yes of the panel's gem question (UIPanel_Message_YesNo_UseGem calls the panel's OnRandomLvUp).
 		Click(info, "OnRandomLvUp");
 		LobbyTests.RunUntil(() => (int)hero.lv > level);

@@ -57,6 +57,11 @@ public static partial class Scenes
 				});
 				deck.typeSetList.Add(new TypeSet_TeamEffect { bg = (UISprite)Part(type, "bg", typeof(UISprite), buttons, depth), type = (UISprite)Part(type, "type", typeof(UISprite), buttons, depth) });
 			}
+		// A party slot's hero parts are under its Slot, hidden with it when the slot is emptied.
+		UIItem_PartySlot partySlot = component as UIItem_PartySlot;
+		if (partySlot != null)
+			foreach (Component part in new Component[] { partySlot.sprite_Item, partySlot.sprite_Frame, partySlot.label_LV, partySlot.label_add, partySlot.TypeIcon.transform, partySlot.ClassIcon.transform, partySlot.sprite_event.transform })
+				part.transform.parent = partySlot.Slot.transform;
 		// The hero popup's finality strengthen button is its field's object (shown for grade 6 and up), whose name the field spells.
 		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
 		if (heroPopup != null)

@@ -142,6 +142,8 @@ public static partial class Scenes
 				Wire(item);
 				result.m_RewardCardResultList.Add(item);
 			}
+			// Its hero cards are hidden until the level-up shows each (their OnEnable plays it).
+			result.m_ClearResultHeroList.ForEach(hero => hero.gameObject.SetActive(false));
 		}
 		if (prefab.name == "LevelRewardPanel")
 		{

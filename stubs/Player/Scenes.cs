@@ -160,10 +160,8 @@ public static partial class Scenes
 		if (component is UIClassIcon) rows.Add(((UIClassIcon)component).StarList);
 		if (component is UIClassIcon_Rune) rows.Add(((UIClassIcon_Rune)component).StarList);
 		if (component is UIPanel_Strengthen) rows.Add(((UIPanel_Strengthen)component).SlotImageList);
-		UIPanel_HeroInfo_Popup popup = component as UIPanel_HeroInfo_Popup;
-		if (popup != null) rows.AddRange(new[] { popup.IceFXPreabs, popup.FireFXPreabs, popup.ElectricFXPreabs, popup.EarthFXPreabs });
-		UIPanel_HeroInfo_Simple_Popup simplePopup = component as UIPanel_HeroInfo_Simple_Popup;
-		if (simplePopup != null) rows.AddRange(new[] { simplePopup.IceFXPreabs, simplePopup.FireFXPreabs, simplePopup.ElectricFXPreabs, simplePopup.EarthFXPreabs });
+		foreach (string fx in new[] { "IceFXPreabs", "FireFXPreabs", "ElectricFXPreabs", "EarthFXPreabs" })
+			if (component.GetType().GetField(fx) != null) rows.Add((List<GameObject>)component.GetType().GetField(fx).GetValue(component));
 		foreach (List<GameObject> row in rows)
 			for (int i = row.Count; i < (component is UIClassIcon ? 6 : component is UIClassIcon_Rune ? 7 : 4); ++i)
 			{
@@ -337,6 +335,13 @@ public static partial class Scenes
 		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll3", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll4", 3 },
 		{ "UIPanel_BattleArenaNetReady.m_MyParty", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyParty", 3 },
 		{ "UIPanel_StageInfo.monsterIcon", 4 },
+		// The battle's five supporter buttons (the party's supporter slots); the hero popups' three skill previews (OnClick_Sprite_Skill_1..3);
+		// the clear result's three hero cards (the party's).
+		{ "UIPanel_Level_HeroDeck.deckHeroButtonPool", 5 },
+		{ "UIPanel_HeroInfo_Popup.SkillPreviewList", 3 }, { "UIPanel_HeroInfo_Simple_Popup.SkillPreviewList", 3 }, { "UIPanel_HeroBook_Preview.SkillPreviewList", 3 },
+		{ "UIPanel_HeroInfo_Gacha_Popup.SkillPreviewList", 3 }, { "UIPanel_VisitHeroInfo.SkillPreviewList", 3 }, { "UIPanel_Evolution_Result_Select_Popup.SkillPreviewList", 3 },
+		{ "UIPanel_SoulStone_Result_Select_Popup.SkillPreviewList", 3 }, { "UIPanel_GaChaHeroInfo_Popup.SkillPreviewList", 3 },
+		{ "UIPanel_Level_ClearResult.m_ClearResultHeroList", 3 },
 	};
 
 	/// <summary>
