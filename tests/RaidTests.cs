@@ -133,6 +133,21 @@ public class RaidTests
 		// The member list read again has the member's score: the boss's damage.
 		LobbyTests.Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
 		Assert.Equal((ulong)maxHp, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).score);
+		// The boss comes back a day after its clear: read now, a day's time is left; once it has passed (the guild's clear moved back a
+		// day) the read finds the guild's next boss, whole, with no tries and no reward.
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_INFO_R());
+		Assert.InRange(GuildManager.instance.GuildGiantBossInfo.RegenRemainSec, 86000, 86402);
+		object clan = ((System.Collections.IList)typeof(StandInServers).Assembly.GetType("Replies").GetField("clans", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))
+			.Cast<object>().Single(c => ((System.Collections.Generic.List<long>)c.GetType().GetField("members").GetValue(c)).Contains(Player_Info.instance.User_no));
+		clan.GetType().GetField("boss_clear").SetValue(clan, ((DateTime)clan.GetType().GetField("boss_clear").GetValue(clan)).AddDays(-1));
+		int bossNo = GuildManager.instance.GuildGiantBossInfo.BossNo;
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_INFO_R());
+		Assert.Equal(bossNo + 1, GuildManager.instance.GuildGiantBossInfo.BossNo);
+		Assert.Equal(0, GuildManager.instance.GuildGiantBossInfo.BossDamage);
+		Assert.False(GuildManager.instance.GuildGiantBossInfo.IsClear);
+		Assert.False(GuildManager.instance.GuildGiantBossInfo.CanReward);
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_PLAYERS_R());
+		Assert.Equal(0, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).guildGiantBossClannerInfo.TryCnt);
 	}
 
 	[Fact]

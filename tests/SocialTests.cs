@@ -64,6 +64,21 @@ public class SocialTests
 		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
 		LobbyTests.Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
 		Assert.Equal(new[] { master, other }.OrderBy(n => n), GuildManager.instance.GuildUserinfoList.Select(u => u.nick_name).OrderBy(n => n));
+
+		// The day's attendance reaching the first tier of the guild's grade (Table_ClanConfiguration's RewardGroup; the day's count
+		// before it moved up to one short) mails the tier's reward to the member who came, once: the next member's attendance mails none.
+		Clan_RewardGroup tier = ((Record_ClanConfiguration)GameKernel.GameDatabase.FindRecord("Table_ClanConfiguration", 1)).Grade[0].RewardGroup[0];
+		object clan = ((IList)typeof(StandInServers).Assembly.GetType("Replies").GetField("clans", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Cast<object>().Single(c => (string)c.GetType().GetField("name").GetValue(c) == name);
+		clan.GetType().GetField("attend_cnt").SetValue(clan, tier.UserCount.Value - 1);
+		clan.GetType().GetField("attend_date").SetValue(clan, DateTime.Now);
+		LobbyTests.Run(GuildManager.instance.Coroutine_Attend_And_Reward());
+		Assert.Equal(tier.UserCount.Value, GuildManager.instance.MyGuildInfo.attend_cnt);
+		Assert.Equal("{\"type\":1,\"index\":0,\"amount\":" + tier.Reward[0].Amount.Value + "}", MailManager.instance.MailList.Values.Single(m => m.title == "Guild attendance").attach_item_string);
+		SignInAgain(master);
+		LobbyTests.Run(GuildManager.instance.Coroutine_Attend_And_Reward());
+		Assert.Equal(tier.UserCount.Value + 1, GuildManager.instance.MyGuildInfo.attend_cnt);
+		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
+		Assert.DoesNotContain(MailManager.instance.MailList.Values, m => m.title == "Guild attendance");
 	}
 
 	/// <summary>The new user's gold mail taken, as the mail panel's Get button does (a guild costs 10000 gold); then the lobby's chat is

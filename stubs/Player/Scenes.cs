@@ -337,6 +337,7 @@ public static partial class Scenes
 		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll3", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll4", 3 },
 		{ "UIPanel_BattleArenaNetReady.m_MyParty", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyParty", 3 },
 		{ "UIPanel_StageInfo.monsterIcon", 4 },
+		{ "UIPanel_Guild_AttendanceReward.AttendanceCountList", 3 }, { "UIPanel_Guild_AttendanceReward.AttendanceRewardList", 3 },   // a label for each of a grade's attendance tiers (Table_ClanConfiguration's RewardGroups)
 	};
 
 	/// <summary>

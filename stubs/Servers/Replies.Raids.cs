@@ -27,11 +27,12 @@ static partial class Replies
         public readonly HashSet<long> rewarded = new HashSet<long>();
     }
 
-    /// <summary>A guild's battles, kept with it (the accounts' file): the dungeon floors it cleared and its giant boss.</summary>
+    /// <summary>A guild's battles, kept with it (the accounts' file): the dungeon floors it cleared, its giant boss and when that was cleared.</summary>
     partial class Guild
     {
         public List<FloorClear> floors;
         public GiantBoss boss;
+        public DateTime boss_clear;
     }
 
     partial class Account
@@ -45,6 +46,8 @@ static partial class Replies
     const int DungeonClanScore = 50, DungeonScore = 10, DungeonLoyalty = 10, BossLoyalty = 10, FriendMatchFriendship = 10;
     // The giant boss's clear reward, once a member who fought it: loyalty, and each Gold item of its Table_GuildGiantBoss_Reward record by mail.
     const int BossRewardLoyalty = 50, BossRewardGold = 1000;
+    // A cleared giant boss gives way to the guild's next one (o_boss_no + 1) this long after its clear.
+    const int BossRegenSec = 86400;
 
     static int bossMission, bossMaxHp;
     static readonly List<XmlElement> bossRewards = new List<XmlElement>();   // the Item records of the boss's Table_GuildGiantBoss_Reward
@@ -138,7 +141,7 @@ static partial class Replies
                 Set(output, "o_boss_damage", boss.damage);
                 Set(output, "o_is_clear", (byte)(boss.damage >= bossMaxHp ? 1 : 0));
                 Set(output, "o_can_reward", (byte)(boss.damage >= bossMaxHp && boss.players.ContainsKey(me) && !boss.rewarded.Contains(me) ? 1 : 0));
-                Set(output, "o_regen_remain_sec", 86400);
+                Set(output, "o_regen_remain_sec", boss.damage >= bossMaxHp ? (int)Math.Ceiling((clan.boss_clear.AddSeconds(BossRegenSec) - DateTime.Now).TotalSeconds) : 0);
                 break;
             case "P_CLANNER_BOSS_REWARD_INFO_U":
                 // The cleared boss's reward, once a member who fought it (see BossRewardLoyalty); the mail's items come with the mailbox's refresh.
@@ -194,7 +197,7 @@ static partial class Replies
                 bool wasAlive = boss.damage < bossMaxHp;
                 boss.damage += damage;
                 bool last = wasAlive && boss.damage >= bossMaxHp;
-                if (last) boss.last_hitter = me;
+                if (last) { boss.last_hitter = me; clan.boss_clear = DateTime.Now; }
                 Set(output, "o_before_clan_score", clan.score);
                 clan.score += (ulong)damage;
                 account.clan_score += (ulong)damage;
@@ -275,8 +278,11 @@ static partial class Replies
         Set(output, "o_cur_gemstone", account.gem_stone);
     }
 
+    /// <summary>The guild's giant boss; a cleared one, BossRegenSec after its clear, gives way to the next (no damage, tries or rewards).</summary>
     static GiantBoss Boss(Guild clan)
     {
+        if (clan.boss != null && clan.boss.damage >= bossMaxHp && DateTime.Now >= clan.boss_clear.AddSeconds(BossRegenSec))
+            clan.boss = new GiantBoss { no = clan.boss.no + 1 };
         return clan.boss ?? (clan.boss = new GiantBoss());
     }
 

@@ -48,6 +48,7 @@ static partial class Replies
     static readonly Dictionary<string, Dictionary<long, string[]>> scores = new Dictionary<string, Dictionary<long, string[]>>(); // rank name -> user -> score (the account's, read when ranked), opt
     static readonly List<XmlElement> guildShop = new List<XmlElement>();   // the Item records of Table_Guild_Shop_Info
     static readonly List<XmlElement> clanBuffs = new List<XmlElement>();   // the Buff records of Table_ClanConfiguration's grades
+    static readonly List<XmlElement> attendTiers = new List<XmlElement>();   // the RewardGroup records (attendance tiers) of its grades
     static readonly List<XmlElement> inviteRewards = new List<XmlElement>();   // Table_Invite_Reward
     static int lastClanNo;
     static long lastMailNo;
@@ -536,7 +537,8 @@ static partial class Replies
                 my.clan_pub = Get(input, "i_public_data") as string ?? my.clan_pub;
                 break;
             case "P_CLANNER_ATTEND_AND_REWARD_CU":
-                // Once a day: the guild's score grows by ten, and the reward is open once five members came that day.
+                // Once a day: the guild's score grows by ten; the member whose attendance makes the day's count a tier's UserCount (a
+                // RewardGroup of the guild's grade in Table_ClanConfiguration) has the tier's Rewards mailed to each member who came that day.
                 if (mine == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
                 if (my.attend.Date == DateTime.Today) { fail = (int)Result.ALREADY_EXISTS_ATTENDANCE; break; }
                 my.attend = DateTime.Now;
@@ -548,7 +550,12 @@ static partial class Replies
                 Set(output, "o_attend_count", mine.attend_cnt);
                 Set(output, "o_after_clan_score", mine.score);
                 Set(output, "o_cur_score", before);
-                Set(output, "o_can_reward", mine.attend_cnt >= 5 ? 1 : 0);
+                XmlElement tier = attendTiers.FirstOrDefault(t => Int((XmlElement)t.ParentNode, "Index") == mine.grade && Int(t, "UserCount") == mine.attend_cnt);
+                if (tier != null)
+                    foreach (long no in mine.members.Where(n => Of(n).attend.Date == DateTime.Today))
+                        foreach (XmlElement reward in tier.GetElementsByTagName("Reward"))
+                            Post(Of(no), 0, "{\"type\":" + reward.GetAttribute("Type") + ",\"index\":" + reward.GetAttribute("ItemIndex") + ",\"amount\":" + reward.GetAttribute("Amount") + "}", "Guild attendance");
+                Set(output, "o_can_reward", tier != null ? 1 : 0);
                 Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdAttend, account.nick_name, my.attend.ToString("s"));
                 break;
             case "P_CLAN_GRADE_UP":
@@ -685,8 +692,12 @@ static partial class Replies
         foreach (XmlElement tab in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Guild_Shop_Info.xml")))
             guildShop.AddRange(tab.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "Item"));
         clanBuffs.Clear();
+        attendTiers.Clear();
         foreach (XmlElement info in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_ClanConfiguration.xml")))
+        {
             clanBuffs.AddRange(info.GetElementsByTagName("Buff").OfType<XmlElement>());
+            attendTiers.AddRange(info.GetElementsByTagName("RewardGroup").OfType<XmlElement>());
+        }
         inviteRewards.Clear();
         inviteRewards.AddRange(Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Invite_Reward.xml")));
     }
