@@ -78,10 +78,18 @@ public class RaidTests
 		Assert.Equal(coins + (int)stamina.Quentity, Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission).Current);
 		LobbyTests.RunRefused(GuildManager.instance.Coroutine_P_CLAN_SHOP_BUY_PLAYCOIN_U(stamina.ShopType, (int)stamina.Index));
 		// A floor above the next one is refused.
-		Stage_Info floor = WorldMapManager.instance.FindRecordStageInfo(Record_GuildDungeonReward_Info.MissionIndex(1));
-		typeof(Stage_Info).GetField("Index").SetValue(floor, new GameKernel.SecureInt(Record_GuildDungeonReward_Info.MissionIndex(3)));
-		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLAN_TOWER_START(floor, null));
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLAN_TOWER_START(WorldMapManager.instance.FindRecordStageInfo(Record_GuildDungeonReward_Info.MissionIndex(3)), null));
 		Assert.False(GuildManager.instance.CLAN_TOWER_START_OK);
+		// Floor 2 opens after floor 1: the tower, entered again from the lobby, offers it and it is played and kept.
+		Click("LevelGuildTowerClearPanel(Clone)/Button_Exit", () => GameObject.Find("UIPanel_BottomMenu/Button_Guild") != null);
+		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/GuildTower") != null);
+		Click("UIGuild_MyGuild_Renewal/GuildTower", () => GameObject.Find("Panel_GuildDungeonMenu(Clone)/TowerStart") != null);
+		Assert.Equal("Floor 2", GameObject.Find("Panel_GuildDungeonInfo(Clone)/labelFloorName").GetComponent<UILabel>().text);
+		Click("Panel_GuildDungeonMenu(Clone)/TowerStart", () => GameObject.Find("Panel_Message_YesNo(Clone)/Yes") != null);
+		Click("Panel_Message_YesNo(Clone)/Yes", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		Assert.Equal(Level.eResult.Success, Battle(() => PanelRoot.Contains<UIPanel_Level_GuildTowerClear>()));
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLAN_MISSION_CLEAR_INFO_R());
+		Assert.NotNull(GuildManager.instance.FindGuildDunseonClearinfo(Record_GuildDungeonReward_Info.MissionIndex(2)));
 	}
 
 	[Fact]
