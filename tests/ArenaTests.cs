@@ -319,7 +319,8 @@ public class ArenaTests
 		Program.Setup(root);
 		StandInServers.Start(root);
 		EngineHost.LoadFirstScene("ArenaTest");
-		new GameObject("RootScript").AddComponent<RootScript>();
+		// The tables (the ready panel makes the opponent's heroes from them) and the root script.
+		LoadTables();
 		var refusals = new Refusals();
 		RootScript.RegisterWebServiceHelper(refusals);
 		// Two devices at once: the key asked on two threads is one key, and both sign-ins go through.
@@ -348,6 +349,12 @@ public class ArenaTests
 			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
 		Assert.Equal(defender, arena.EnemyUserInfo.o_target_user_no);
 		Assert.Equal(3, arena.EnemyUserInfo.character_info_list.Length);
+		// The ready panel (the arena's BattleStart opens it) lists the opponent's three heroes, in slot order, each with its level.
+		PanelRoot.Show<UIPanel_BattleArenaReady>();
+		Func<string[]> enemy = () => PanelRoot.Get<UIPanel_BattleArenaReady>().m_EnemyPartySlotInfoList.Where(s => s.gameObject.activeSelf && s.heroInfo != null).Select(s => (int)s.heroInfo.index + " " + s.label_LV.text).ToArray();
+		Frames(() => enemy().Length == 3, "the opponent's heroes");
+		Assert.Equal(arena.EnemyUserInfo.character_info_list.OrderBy(c => c.slot_no).Select(c => c.char_index + " Lv." + c.char_level), enemy());
+		PanelRoot.Hide<UIPanel_BattleArenaReady>();
 		// The ready panel's reroll (OnClick_ReserchEnemy) is open.
 		Assert.True(arena.EnemyUserInfo.o_arena_start_flag >= 2);
 		Call(arena.Coroutine_P_ARENA_ROUND_START_U());

@@ -92,8 +92,8 @@ public class RaidTests
 		Assert.Equal(0, boss.BossDamage);
 		int maxHp = WorldMapManager.instance.FindRecordStageInfo(boss.MissionIndex).MaxHp;
 		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/BigBoss") != null);
-		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/GiantBossReady") != null);
-		Click("Panel_GuildGiantBoss(Clone)/GiantBossReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/m_Button_BattleReady") != null);
+		Click("Panel_GuildGiantBoss(Clone)/m_Button_BattleReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
 		// The boss fights by its AI phase: its hits take the leader's HP, its skill 12 stuns it (effect 14).
 		bool hit = false, stunned = false;
 		Assert.Equal(Level.eResult.Success, Battle(() =>
@@ -140,8 +140,8 @@ public class RaidTests
 	{
 		GuildMaster("Lost");
 		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/BigBoss") != null);
-		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/GiantBossReady") != null);
-		Click("Panel_GuildGiantBoss(Clone)/GiantBossReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/m_Button_BattleReady") != null);
+		Click("Panel_GuildGiantBoss(Clone)/m_Button_BattleReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
 		// Once the try runs, its leader falls (the stand-in's boss would fall first): the try is lost, and the fail panel shows its result and waits for a tap.
 		Assert.Equal(Level.eResult.Fail, Battle(() =>
 		{

@@ -13,18 +13,18 @@ public static partial class Scenes
 
 	static partial void HeroPrefabData(Component component, bool buttons, int depth)
 	{
-		// The rune setting panel's twelve slots, each of its colour; a slot's rune and empty place are its buttons.
-		UIPanel_RuneSetting runeSetting = component as UIPanel_RuneSetting;
-		if (runeSetting != null && runeSetting.m_RuneSlotInfoList.Count == 0)
+		// The rune setting panel's twelve slots (and a visited hero's rune panel's), each of its colour; a slot's rune and empty place are its buttons.
+		System.Collections.Generic.List<UIItem_RuneSlot> runeSlots = component is UIPanel_RuneSetting ? ((UIPanel_RuneSetting)component).m_RuneSlotInfoList : component is UIPanel_VisitRuneInfo ? ((UIPanel_VisitRuneInfo)component).m_RuneSlotInfoList : null;
+		if (runeSlots != null && runeSlots.Count == 0)
 			for (int i = 0; i < RuneSlotTypes.Length; ++i)
 			{
-				UIItem_RuneSlot slot = (UIItem_RuneSlot)Part(runeSetting.gameObject, "RuneSlot_" + i, typeof(UIItem_RuneSlot), buttons, depth);
+				UIItem_RuneSlot slot = (UIItem_RuneSlot)Part(component.gameObject, "RuneSlot_" + i, typeof(UIItem_RuneSlot), buttons, depth);
 				slot.index = i;
 				slot.eType = RuneSlotTypes[i];
 				HandlerOn(slot.gameObject, "RuneSlot", slot.Button_Rune);
 				HandlerOn(slot.gameObject, "RuneSlotEmpty", slot.Button_RuneEmpty);
 				slot.UpdateInfo();
-				runeSetting.m_RuneSlotInfoList.Add(slot);
+				runeSlots.Add(slot);
 			}
 		// The rune screens' material slots: two runes composed, one evolution material besides the target, one rune sold.
 		UIRune_Compose compose = component as UIRune_Compose;

@@ -93,10 +93,13 @@ public static partial class Scenes
 				m_Icon = Child(button, "m_Icon", true).AddComponent<UISprite>(),
 				m_Lv = Child(button, "m_Lv", true).AddComponent<UILabel>(),
 			}).ToArray());
-		// The guild buff description has a tail for each of the four buff slots.
+		// The guild buff description has a tail for each of its panel's buff slots (four, the manager tab's five).
 		UIPanel_GuildSkill_Desc buffDesc = component as UIPanel_GuildSkill_Desc;
 		if (buffDesc != null && buffDesc.tail_BuffList.Count == 0)
-			buffDesc.tail_BuffList.AddRange(Enumerable.Range(0, 4).Select(i => Child(buffDesc.gameObject, "Tail" + i, false)));
+			buffDesc.tail_BuffList.AddRange(Enumerable.Range(0, buffDesc.transform.parent.GetComponents<UIGuild_Manager_Renewal>().Length > 0 ? 5 : 4).Select(i => Child(buffDesc.gameObject, "Tail" + i, false)));
+		// The giant boss panel's ready button (OnClick_GiantBossReady) is its field m_Button_BattleReady (disabled once the boss is down), whose name the field spells.
+		if (component is UIPanel_GuildGiantBoss)
+			HandlerOn(component.gameObject, "GiantBossReady", ((UIPanel_GuildGiantBoss)component).m_Button_BattleReady.gameObject);
 		// The invite list's reward buttons are its Button_Reward1..4 (OnClick_Button_RewardN), one an invite count (10, 20, 30, 40).
 		UIGrid_Kakao_InviteList invites = component as UIGrid_Kakao_InviteList;
 		if (invites != null && invites.Button_GetReward.Length == 0)

@@ -336,6 +336,23 @@ public static partial class Scenes
 		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll1", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll2", 3 },
 		{ "UIPanel_BattleArenaNetReady.m_EnemyPartyAll3", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyPartyAll4", 3 },
 		{ "UIPanel_BattleArenaNetReady.m_MyParty", 3 }, { "UIPanel_BattleArenaNetReady.m_EnemyParty", 3 },
+		// The mode menus' party previews: three heroes and five supporters (the monster battles' three monsters, empty or not each);
+		// the asynchronous arena's ready panel, three heroes a side; a visited guild's four skills, the manager tab's five; the
+		// guild shop's three buy counts (its shop types).
+		{ "UIPanel_TowerMenu.m_PartySlotInfoList", 3 }, { "UIPanel_TowerMenu.m_SupportersInfoList", 5 },
+		{ "UIPanel_Wave.m_PartySlotInfoList", 3 }, { "UIPanel_Wave.m_SupportersInfoList", 5 },
+		{ "UIPanel_PikunMountain.m_PartySlotInfoList", 3 }, { "UIPanel_PikunMountain.m_SupportersInfoList", 5 },
+		{ "UIPanel_EventDungeon.m_PartySlotInfoList", 3 }, { "UIPanel_EventDungeon.m_SupportersInfoList", 5 },
+		{ "UIPanel_AttributeDungeon.m_PartySlotInfoList", 3 }, { "UIPanel_AttributeDungeon.m_SupportersInfoList", 5 },
+		{ "UIPanel_GuildDungeonMenu.m_PartySlotInfoList", 3 }, { "UIPanel_GuildDungeonMenu.m_SupportersInfoList", 5 },
+		{ "UIPanel_GuildGiantBoss.m_PartySlotInfoList", 3 }, { "UIPanel_GuildGiantBoss.m_SupportersInfoList", 5 },
+		{ "UIPanel_BattleArena.m_PartySlotInfoList", 3 }, { "UIPanel_BattleArenaNet.m_PartySlotInfoList", 3 },
+		{ "UIPanel_MonsterBattle.m_MonsterPartySlotInfoList", 3 }, { "UIPanel_MonsterBattle.m_MonsterPartySlotEmptyList", 3 },
+		{ "UIPanel_MonsterBattleReady.m_PartySlotInfoList", 3 }, { "UIPanel_MonsterBattleReady.m_PartySlotEmptyList", 3 },
+		{ "UIPanel_MonsterBattleReady.m_EnemyPartySlotInfoList", 3 }, { "UIPanel_MonsterBattleReady.m_EnemyPartySlotEmptyList", 3 },
+		{ "UIPanel_BattleArenaReady.m_PartySlotInfoList", 3 }, { "UIPanel_BattleArenaReady.m_EnemyPartySlotInfoList", 3 },
+		{ "UIPanel_Guild_Visit_Info.buffList", 4 }, { "UIGuild_Manager_Renewal.m_GuildBuff", 5 },
+		{ "UIGuild_Shop_Renewal.m_ItemCounts", 3 }, { "UIGuild_Shop_Renewal.m_Label_ItemCounts", 3 },
 		{ "UIPanel_StageInfo.monsterIcon", 4 },
 	};
 
