@@ -424,7 +424,8 @@ static partial class Replies
     /// <summary>The account's party (group 1: leader, party 1, party 2) as the reply's hero list at path.</summary>
     static void PartyOf(Account target, object output, string path)
     {
-        foreach (int[] slot in target.party)
+        // The current party (group 1, not the monster party).
+        foreach (int[] slot in target.party.Where(p => p[1] == 0))
         {
             object info = Element(output, path);
             Set(info, "char_no", target.heroes[slot[0]][0]);
