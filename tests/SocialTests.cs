@@ -79,6 +79,9 @@ public class SocialTests
 		Assert.Equal(tier.UserCount.Value + 1, GuildManager.instance.MyGuildInfo.attend_cnt);
 		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		Assert.DoesNotContain(MailManager.instance.MailList.Values, m => m.title == "Guild attendance");
+		// The guild read again (its detail panel's "Today") counts the day's attendance.
+		LobbyTests.Run(GuildManager.instance.Coroutine_Clan_Read());
+		Assert.Equal(tier.UserCount.Value + 1, GuildManager.instance.MyGuildInfo.GetAttend_Today());
 	}
 
 	/// <summary>The new user's gold mail taken, as the mail panel's Get button does (a guild costs 10000 gold); then the lobby's chat is

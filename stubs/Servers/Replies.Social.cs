@@ -32,10 +32,10 @@ static partial class Replies
     [Serializable]
     partial class Guild
     {
-        public int no, grade = 1, icon, back, need_accept, block_all, level_lower, attend_cnt;
+        public int no, grade = 1, icon, back, need_accept, block_all, level_lower, attend_cnt, prev_attend_cnt;
         public string name, comment = string.Empty, notice = string.Empty;
         public ulong score;
-        public DateTime ipt = DateTime.Now, attend_date = DateTime.MinValue;
+        public DateTime ipt = DateTime.Now, attend_date = DateTime.MinValue, prev_attend_date = DateTime.MinValue;   // the last attendance day's, and the one before's
         public readonly List<long> members = new List<long>(), applicants = new List<long>();
         public readonly List<long[]> buffs = new List<long[]>();   // buff type, value, ends (ticks)
         public readonly List<string> log = new List<string>();
@@ -441,6 +441,8 @@ static partial class Replies
                 Set(output, "o_notice_message", read.notice);
                 Set(output, "o_attend_cnt", read.attend_cnt);
                 Set(output, "o_attend_date", read.attend_date);
+                Set(output, "o_prev_attend_cnt", read.prev_attend_cnt);
+                Set(output, "o_prev_attend_date", read.prev_attend_date);
                 Buffs(output, read);
                 break;
             case "P_CLAN_RECOMMEND_SEARCH":
@@ -545,7 +547,7 @@ static partial class Replies
                 if (mine == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
                 if (my.attend.Date == DateTime.Today) { fail = (int)Result.ALREADY_EXISTS_ATTENDANCE; break; }
                 my.attend = DateTime.Now;
-                if (mine.attend_date.Date != DateTime.Today) mine.attend_cnt = 0;
+                if (mine.attend_date.Date != DateTime.Today) { mine.prev_attend_date = mine.attend_date; mine.prev_attend_cnt = mine.attend_cnt; mine.attend_cnt = 0; }
                 mine.attend_date = DateTime.Now;
                 mine.attend_cnt++;
                 ulong before = mine.score;
