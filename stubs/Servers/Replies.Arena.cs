@@ -421,8 +421,9 @@ static partial class Replies
         return (long)(DateTime.Now - state.coin_time).TotalSeconds;
     }
 
-    /// <summary>The account's party (group 1: leader, party 1, party 2) as the reply's hero list at path.</summary>
-    static void PartyOf(Account target, object output, string path)
+    /// <summary>The account's party (group 1: leader, party 1, party 2) as the reply's hero list at path; with runes, each hero's
+    /// fitted runes (rune_N), as a visit sends them.</summary>
+    static void PartyOf(Account target, object output, string path, bool runes = false)
     {
         // The current party (group 1, not the monster party).
         foreach (int[] slot in target.party.Where(p => p[1] == 0))
@@ -432,6 +433,8 @@ static partial class Replies
             Set(info, "char_index", target.heroes[slot[0]][1]);
             Set(info, "char_level", target.heroes[slot[0]][2]);
             Set(info, "slot_no", slot[2]);
+            foreach (long[] rune in target.equipped.Where(e => runes && e[0] == target.heroes[slot[0]][0]))
+                Set(info, "rune_" + rune[1], rune[2]);
         }
     }
 

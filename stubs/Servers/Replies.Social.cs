@@ -309,17 +309,7 @@ static partial class Replies
                 Set(output, "o_user_level", visited.user_level);
                 var visitedClan = ClanOf(visited.user_no);
                 if (visitedClan != null) { Set(output, "o_clan_no", visitedClan.no); Set(output, "o_clan_name", visitedClan.name); }
-                // The current party (group 1, not the monster party) with each hero's fitted runes.
-                foreach (int[] slot in visited.party.Where(p => p[1] == 0))
-                {
-                    object hero = Element(output, "char_infos");
-                    Set(hero, "char_no", visited.heroes[slot[0]][0]);
-                    Set(hero, "char_index", visited.heroes[slot[0]][1]);
-                    Set(hero, "char_level", visited.heroes[slot[0]][2]);
-                    Set(hero, "slot_no", slot[2]);
-                    foreach (long[] rune in visited.equipped.Where(e => e[0] == visited.heroes[slot[0]][0]))
-                        Set(hero, "rune_" + rune[1], rune[2]);
-                }
+                PartyOf(visited, output, "char_infos", true);
                 break;
             case "o_member_login_v25":
                 if (my.invite_rewarded > 0)
