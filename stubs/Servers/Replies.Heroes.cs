@@ -15,7 +15,8 @@ static partial class Replies
         public readonly SortedDictionary<int, int> runes = new SortedDictionary<int, int>(); // rune index -> count
         public readonly List<long[]> equipped = new List<long[]>();                      // char_no, slot, rune index
         public readonly Dictionary<long, string> ultimate = new Dictionary<long, string>(); // char_no -> finality strengthen steps (ultimate_data)
-        public int soul_stamp, elem_fire_point, elem_ice_point, elem_electric_point, elem_earth_point, karma;
+        public int soul_stamp, elem_fire_point, elem_ice_point, elem_electric_point, elem_earth_point, karma, rand_evolution_ticket;
+        public readonly Dictionary<long, List<int>> evolutions = new Dictionary<long, List<int>>(); // char_no -> the class evolved from, then the random evolution's candidates
     }
 
     class HeroRecord { public int index, cls, lvMax, expInfo, enchantExp, materialExp, price; public bool npc; public string type; }
@@ -48,6 +49,7 @@ static partial class Replies
         { "P_CHARACTER_DELETE", 220040000 }, { "P_CHARACTER_PARTY_U_V22", 220060000 }, { "P_CHARACTER_PARTY_D", 220080000 },
         { "P_CHARACTER_PARTY_SWAP_U", 220060000 }, { "P_CHARACTER_PARTY_AUTODECK_U", 220060000 },
         { "P_CHARACTER_ENCHANT_UD", 220190000 }, { "P_CHARACTER_EVOLUTION_CD", 220200000 }, { "P_CHARACTER_ILLUST_CHECK_U", 220230000 },
+        { "P_CHARACTER_EVOLUTION_RETRY_U", 220310000 }, { "P_CHARACTER_EVOLUTION_CHOICE_U", 220310000 },   // (the choice has no band of its own)
         { "P_CHARACTER_TRANSCENDENCE_UD", 221000000 }, { "P_CHARACTER_RANDOM_LEVELEXP_U", 221010000 },
         { "P_CHARACTER_RUNE_C", 220460000 }, { "P_CHARACTER_RUNE_U", 220470000 }, { "P_CHARACTER_RUNE_D", 220480000 },
         { "P_QUEST_CHAR_ILLUST_PROGRESS_D", 220640000 }, { "P_CHARACTER_ULTIMATE_C", 221470000 }, { "P_CHARACTER_ULTIMATE_U", 221480000 },
@@ -116,6 +118,7 @@ static partial class Replies
         foreach (int[] place in account.party.Where(p => p[0] > position)) place[0]--;
         account.enchants.Remove(char_no);
         account.ultimate.Remove(char_no);
+        account.evolutions.Remove(char_no);
         account.equipped.RemoveAll(e => e[0] == char_no);
     }
 
@@ -216,10 +219,10 @@ static partial class Replies
 
     static partial void HeroLogin(object user, Account account);
 
-    /// <summary>The login's crush stamps, essences and karma.</summary>
+    /// <summary>The login's crush stamps, essences, karma and random evolution tickets.</summary>
     static partial void HeroLogin(object user, Account account)
     {
-        foreach (string name in new[] { "soul_stamp", "elem_fire_point", "elem_ice_point", "elem_electric_point", "elem_earth_point", "karma" })
+        foreach (string name in new[] { "soul_stamp", "elem_fire_point", "elem_ice_point", "elem_electric_point", "elem_earth_point", "karma", "rand_evolution_ticket" })
             Set(user, name, typeof(Account).GetField(name).GetValue(account));
     }
 
@@ -313,10 +316,51 @@ static partial class Replies
                 list[0][1] = next[dice.Next(next.Length)].index;
                 list[0][2] = 1;
                 list[0][3] = 0;
+                account.evolutions[list[0][0]] = new List<int> { record.cls, (int)list[0][1] };
                 Set(output, "o_char_no", list[0][0]);
                 Set(output, "o_char_index", list[0][1]);
                 Set(output, "o_cur_gemstone", account.gem_stone);
                 Set(output, "o_current_money", account.money);
+                return 0;
+            }
+
+            case "P_CHARACTER_EVOLUTION_RETRY_U":
+            {
+                // The random evolution's next candidate: another hero of the evolved class, drawn as the evolution draws it (the
+                // hero shown as it), at Table_Hero_Price_Info's RandomPrice_Phase_<n> of the class evolved from (n the candidates
+                // so far, up to 3) in gems, or for one random evolution ticket (consume type 1).
+                long[] hero = Hero(account, Number(input, "i_char_no"));
+                List<int> chain;
+                if (hero == null || !account.evolutions.TryGetValue(hero[0], out chain)) return NotFound;
+                int price = Table("Table_Hero_Price_Info", chain[0], "RandomPrice_Phase_" + (chain.Count - 1));
+                bool ticket = Number(input, "i_consume_type") == 1;
+                if (price == 0) return Refused;
+                if (ticket ? account.rand_evolution_ticket < 1 : account.gem_stone < price) return TooLittle;
+                if (ticket) account.rand_evolution_ticket--;
+                else account.gem_stone -= (uint)price;
+                HeroRecord[] next = heroRecords.Values.Where(r => r.cls == chain[0] + 1 && !r.npc).ToArray();
+                hero[1] = next[dice.Next(next.Length)].index;
+                chain.Add((int)hero[1]);
+                Set(output, "o_cur_gemstone", account.gem_stone);
+                Set(output, "o_cur_rand_evolution_ticket", account.rand_evolution_ticket);
+                Set(output, "o_char_no", hero[0]);
+                Set(output, "o_char_index", hero[1]);
+                return 0;
+            }
+
+            case "P_CHARACTER_EVOLUTION_CHOICE_U":
+            {
+                // The candidate chosen (i_choice_no, in the order drawn: the evolution's first) is kept as the evolved hero; the
+                // others are dropped.
+                long[] hero = Hero(account, Number(input, "i_char_no"));
+                List<int> chain;
+                if (hero == null || !account.evolutions.TryGetValue(hero[0], out chain)) return NotFound;
+                int choice = (int)Number(input, "i_choice_no");
+                if (choice < 0 || choice > chain.Count - 2) return Refused;
+                hero[1] = chain[choice + 1];
+                account.evolutions.Remove(hero[0]);
+                Set(output, "o_char_no", hero[0]);
+                Set(output, "o_char_index", hero[1]);
                 return 0;
             }
 
