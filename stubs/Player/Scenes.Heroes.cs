@@ -66,6 +66,23 @@ public static partial class Scenes
 		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
 		if (heroPopup != null)
 			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
+		// The evolution results' re-roll buttons are their fields' objects (hidden when no re-roll is left); a candidate of the select
+		// popup tells its place (the choice).
+		UIPanel_Evolution_Result_Popup evolved = component as UIPanel_Evolution_Result_Popup;
+		if (evolved != null)
+		{
+			HandlerOn(evolved.gameObject, "Button_RetryByGem", evolved.Button_ReEvolution);
+			HandlerOn(evolved.gameObject, "Button_RetryByTicket", evolved.Button_ReEvolution_Ticket);
+		}
+		UIPanel_Evolution_Result_Select_Popup choice = component as UIPanel_Evolution_Result_Select_Popup;
+		if (choice != null)
+		{
+			HandlerOn(choice.gameObject, "Button_RetryByGem", choice.Button_ReEvolution);
+			HandlerOn(choice.gameObject, "Button_RetryByTicket", choice.Button_ReEvolution_ByTicket);
+			var candidates = (System.Collections.Generic.List<UIItem_Book>)typeof(UIPanel_Evolution_Result_Select_Popup).GetField("evolutionHeroList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(choice);
+			for (int i = 0; i < candidates.Count; ++i)
+				typeof(UIItem_Book).GetField("index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(candidates[i], i);
+		}
 		// The hero book's close button (handler OnCloseBook).
 		if (component is UIPanel_HeroBook && component.transform.Find("Close") == null)
 			Button(component.gameObject, "Close", component.gameObject, "OnCloseBook");
