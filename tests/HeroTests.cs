@@ -116,8 +116,9 @@ public class HeroTests : IClassFixture<HeroLobby>
 	}
 
 	[Fact]
-	public void EvolutionMakesTheTargetAHeroOfTheNextGradeAndSpendsTheMaterialAndItsBookQuestPays()
+	public void EvolutionMakesTheTargetAHeroOfTheNextGradeAndSpendsTheMaterialAndItsRerollAndChoiceAndBookQuestPay()
 	{
+		ShopTests.TakeGemMail();
 		HeroInfo target = Spare(1001), material = Spare(0, target);
 		long targetNo = target.char_no;
 		uint gold = Me.Gold;
@@ -135,9 +136,29 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Assert.Equal(11001, (int)Me.HeroList[targetNo].index);
 		Assert.False(Me.HeroList.ContainsKey(material.char_no));
 
-		// The new hero is in the book, so the book quest of Table_Quest_Illust_Info (hero 11001) pays its 10 gems and leaves the list.
-		Assert.True(Me.OwnHeroIllustCheck(11001));
+		// The random evolution (Evolution.Random.Open): the result popup's gem re-roll, at Table_Hero_Price_Info's RandomPrice_Phase_1
+		// of grade 1 (10 gems), draws a second grade-2 candidate; the select popup's choice of the first keeps it as the evolved hero.
+		// (Each popup is tapped once the white fade has let go of the touch.)
+		Until(() => PanelRoot.Contains<UIPanel_Evolution_Result_Popup>() && UITouchBlocker.TryLock());
 		uint gems = Me.Gem;
+		Click(PanelRoot.Get<UIPanel_Evolution_Result_Popup>(), "OnClick_Button_RetryByGem");
+		Until(() => PanelRoot.Contains<UIPanel_Message_YesNo_UseGem>());
+		Click(PanelRoot.Get<UIPanel_Message_YesNo_UseGem>(), "OnClick_Accept");
+		Until(() => PanelRoot.Contains<UIPanel_Evolution_Result_Select_Popup>() && UITouchBlocker.TryLock());
+		Assert.Equal(gems - 10, Me.Gem);
+		List<HeroInfo> candidates = panel.EvolutionNewHeroList.ToList();
+		Assert.Equal(2, candidates.Count);
+		Assert.Equal(2, candidates[1].Class);
+		UIPanel_Evolution_Result_Select_Popup select = PanelRoot.Get<UIPanel_Evolution_Result_Select_Popup>();
+		select.ChoiceNum = 0;
+		Click(select, "OnClick_Button_Select");
+		Until(() => !PanelRoot.Contains<UIPanel_Evolution_Result_Select_Popup>());
+		ReadAgain();
+		Assert.Equal(candidates[0].index, Me.HeroList[targetNo].index);
+
+		// The chosen hero is in the book, so the book quest of Table_Quest_Illust_Info (hero 11001) pays its 10 gems and leaves the list.
+		Assert.True(Me.OwnHeroIllustCheck(11001));
+		gems = Me.Gem;
 		LobbyTests.Run(QuestManager.instance.Coroutine_RequestIllustComplete(101));
 		Assert.Equal(gems + 10, Me.Gem);
 		Assert.False(QuestManager.instance.IllustQuestList.ContainsKey(101));
