@@ -11,6 +11,9 @@ static partial class Replies
     partial class Account
     {
         public uint max_char_slot = 20, soul_stone;
+        public long soulStoneCharNo;                                                             // the soul-stone draw's hero while its re-rolls are open
+        public int[] soulStonePicks = new int[0];                                                // that draw's picks, the list a re-roll draws from
+        public readonly List<int> soulStoneCandidates = new List<int>();                        // the heroes it drew, in order (the client's choice numbers)
         public byte attend_count;
         public DateTime attend_reward_date = DateTime.MinValue;                                     // the day's attendance reward taken
         public readonly Dictionary<int, DateTime[]> buffs = new Dictionary<int, DateTime[]>();   // buff type -> { end } (value in buffValues)
@@ -47,10 +50,10 @@ static partial class Replies
         public int price, quantity, bonus, regen_hour, regen_prob;
     }
 
-    /// <summary>A Table_SoulStone_Hero_List step: its price in soul stones, how many heroes the user picks, the heroes (index -> draw weight).</summary>
+    /// <summary>A Table_SoulStone_Hero_List step: its price in soul stones, how many heroes the user picks, a re-roll's price in gems, the heroes (index -> draw weight).</summary>
     class SoulStoneStep
     {
-        public int selectCount, soulStone;
+        public int selectCount, soulStone, reTryGemStone;
         public Dictionary<int, int> heroes;
     }
 
@@ -127,7 +130,7 @@ static partial class Replies
         foreach (XmlElement step in Records(Path.Combine(tables, "Table_SoulStone_Hero_List.xml")))
             soulStoneSteps[Int(step, "Step")] = new SoulStoneStep
             {
-                selectCount = Int(step, "SelectCount"), soulStone = Int(step, "SoulStone"),
+                selectCount = Int(step, "SelectCount"), soulStone = Int(step, "SoulStone"), reTryGemStone = Int(step, "ReTryGemStone"),
                 heroes = step.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "HeroInfo").ToDictionary(e => Int(e, "Index"), e => Int(e, "Prob")),
             };
         extensionCosts.Clear();
@@ -177,6 +180,15 @@ static partial class Replies
     static ShopEntry ShopItem(int tab, long index)
     {
         return shopItems.FirstOrDefault(i => i.tab == tab && i.index == index);
+    }
+
+    /// <summary>One of the heroes, by their weights in the step.</summary>
+    static int SoulStoneDraw(SoulStoneStep step, int[] heroes)
+    {
+        int roll = shopRandom.Next(heroes.Sum(p => Math.Max(1, step.heroes[p])));
+        foreach (int hero in heroes)
+            if ((roll -= Math.Max(1, step.heroes[hero])) < 0) return hero;
+        return heroes[0];
     }
 
     /// <summary>Spends the price in the item's currency; false (nothing spent) when the user has too little.</summary>
@@ -384,13 +396,41 @@ static partial class Replies
                 if (account.heroes.Count + 1 > account.max_char_slot) { fail = (int)WebErrorCode.INVALID_CHARACTER_REWARD; break; }
                 if (account.soul_stone < step.soulStone) { fail = SoulStoneShortage; break; }
                 account.soul_stone -= (uint)step.soulStone;
-                int roll = shopRandom.Next(picks.Sum(p => Math.Max(1, step.heroes[p]))), drawn = picks[0];
-                foreach (int pick in picks)
-                    if ((roll -= Math.Max(1, step.heroes[pick])) < 0) { drawn = pick; break; }
+                int drawn = SoulStoneDraw(step, picks);
                 account.heroes.Add(new long[] { ++lastCharNo, drawn, 1, 0 });
+                account.soulStoneCharNo = lastCharNo;
+                account.soulStonePicks = picks;
+                account.soulStoneCandidates.Clear();
+                account.soulStoneCandidates.Add(drawn);
                 Set(output, "o_current_soul_stone", account.soul_stone);
                 Set(output, "o_char_no", lastCharNo);
                 Set(output, "o_char_index", drawn);
+                break;
+            case "P_CHARACTER_SOUL_STONE_GACHA_RETRY_U":
+                // A re-roll of the open draw (up to three candidates, as the result popups offer): its step's ReTryGemStone spent, another of
+                // the picks drawn as the next candidate; the drawn hero (its number kept) is that candidate until the choice.
+                long[] drawnHero = Hero(account, Number(input, "i_char_no"));
+                if (!soulStoneSteps.TryGetValue((int)Number(input, "i_step"), out step) || drawnHero == null || drawnHero[0] != account.soulStoneCharNo || account.soulStoneCandidates.Count >= 3)
+                { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                if (!Pay(account, "Gem", step.reTryGemStone)) { fail = (int)WebErrorCode.CURRENCY_GEMSTONE_INSUFFICIENT; break; }
+                int[] others = account.soulStonePicks.Where(p => p != drawnHero[1]).ToArray();
+                drawnHero[1] = SoulStoneDraw(step, others.Length > 0 ? others : account.soulStonePicks);
+                account.soulStoneCandidates.Add((int)drawnHero[1]);
+                Set(output, "o_current_gemstone", account.gem_stone);
+                Set(output, "o_char_no", drawnHero[0]);
+                Set(output, "o_char_index", (int)drawnHero[1]);
+                break;
+            case "P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U":
+                // The candidate chosen (its place in the draw's order) is the hero kept; the others are dropped and the draw closed.
+                drawnHero = Hero(account, Number(input, "i_char_no"));
+                int choice = (int)Number(input, "i_choice_no");
+                if (drawnHero == null || drawnHero[0] != account.soulStoneCharNo || choice >= account.soulStoneCandidates.Count)
+                { fail = (int)WebErrorCode.BAD_REQUEST; break; }
+                drawnHero[1] = account.soulStoneCandidates[choice];
+                account.soulStoneCharNo = 0;
+                account.soulStoneCandidates.Clear();
+                Set(output, "o_char_no", drawnHero[0]);
+                Set(output, "o_char_index", (int)drawnHero[1]);
                 break;
             case "P_USER_LEVEL_EXTENTION_RESET":
                 // The level points back for the function item's gems (the table's price, not the client's figure): every step undone.
