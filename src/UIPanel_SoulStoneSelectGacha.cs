@@ -527,8 +527,8 @@ public class UIPanel_SoulStoneSelectGacha : MonoBehaviour
         if (m_NewHeroInfo != null)
         {
             // Granted heroes are collected for the whole panel session; the list is only cleared
-            // in Start.
-            m_SoulStoneNewHeroList.Add(NewHeroInfo);
+            // in Start. It takes a copy, as the re-draws do: a re-draw updates the drawn hero itself.
+            m_SoulStoneNewHeroList.Add(Player_Info.instance.CreateHero(desc));
             m_NewHeroInfo.new_hero = true;
             m_NewHeroInfo.event_skill = Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)m_NewHeroInfo.index);
         }

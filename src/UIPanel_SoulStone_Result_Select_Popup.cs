@@ -348,19 +348,8 @@ public class UIPanel_SoulStone_Result_Select_Popup : MonoBehaviour
 			return;
 		}
 
-		// The coroutine is started before this panel is hidden; it keeps running on this component
-		// and calls Close when done.
+		// The coroutine runs on this component, so the panels stay until its Close hides them.
 		StartCoroutine(Coroutine_P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U());
-
-		if (PanelRoot.Contains<UIPanel_SoulStoneSelectGacha>() == true)
-		{
-			PanelRoot.Hide<UIPanel_SoulStoneSelectGacha>();
-		}
-
-		// touch start.
-		Player_Info.instance.useTouch(true);
-
-		PanelRoot.Hide(this);
 	}
 
 	/// <summary>
