@@ -39,6 +39,23 @@ public class StoreTests
 		gacha.gameObject.SendMessage("OnClick_Gacha");
 		Assert.True(PanelRoot.Contains<UIPanel_Message_Confirm>());
 		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
+
+		// The result's gem re-roll: the step's ReTryGemStone spent, the other pick drawn as the next candidate of the same hero; the choice
+		// popup's first card, chosen, keeps the first draw.
+		HeroInfo drawn = gacha.NewHeroInfo;
+		int first = (int)drawn.index, other = first == 1001 ? 1002 : 1001;
+		uint gems = Player_Info.instance.Gem;
+		gacha.isOnMoreGachaHero = true;
+		LobbyTests.Run(gacha.Coroutine_P_CHARACTER_SOUL_STONE_GACHA_RETRY_U());
+		Assert.Equal(gems - (uint)(int)step.ReTryGemStone, Player_Info.instance.Gem);
+		Assert.Equal(new[] { first, other }, gacha.SoulStoneNewHeroList.Select(h => (int)h.index));
+		Assert.Equal(other, (int)drawn.index);
+		UIPanel_SoulStone_Result_Select_Popup choice = PanelRoot.Get<UIPanel_SoulStone_Result_Select_Popup>();
+		choice.ChoiceNum = 0;
+		choice.heroInfo = gacha.SoulStoneNewHeroList[0];
+		LobbyTests.Run(choice.Coroutine_P_CHARACTER_SOUL_STONE_GACHA_CHOICE_U());
+		Assert.Equal(first, (int)Player_Info.instance.HeroList[drawn.char_no].index);
+		Assert.Equal(heroes + 1, Player_Info.instance.HeroList.Count);
 	}
 
 	[Fact]
