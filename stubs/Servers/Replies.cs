@@ -320,6 +320,8 @@ static partial class Replies
             bool gems = Number(input, "use_gemstone") != 0;
             // A normal stage's buffs (the stage panel's checkboxes) for their gold, Table_RoundBuffInfoList's (the dungeons' in Replies.Dungeons.cs).
             int cost = method != "P_GAME_ROUND_START" ? 0 : ((Get(input, "i_used_buff_list") as int[]) ?? new int[0]).Sum(b => roundBuffPrices.ContainsKey(b) ? roundBuffPrices[b] : 0);
+            // A round of the repeat battle (use_continuation_mode) for the stage's AutoCost gold too, as the stage panel asked.
+            if (method == "P_GAME_ROUND_START" && Number(input, "use_continuation_mode") != 0 && stage != null) cost += int.Parse(stage.GetAttribute("AutoCost"));
             Stamina(account, 0, output, "o_remain_play_coin", "o_passed_sec");
             if ((gems ? account.gem_stone < use : account.stamina < use) || cost > account.money)
             {
@@ -329,7 +331,7 @@ static partial class Replies
             account.money -= (uint)cost;
             if (gems) account.gem_stone -= (uint)use;
             else Stamina(account, -use, output, "o_remain_play_coin", "o_passed_sec");
-            Console.WriteLine("[Battle] " + method + ": stage " + Number(input, "i_mission_index") + ", " + use + (gems ? " gems" : " stamina") + " spent, stamina " + account.stamina + ", gems " + account.gem_stone + ", buffs " + cost + " gold");
+            Console.WriteLine("[Battle] " + method + ": stage " + Number(input, "i_mission_index") + ", " + use + (gems ? " gems" : " stamina") + " spent, stamina " + account.stamina + ", gems " + account.gem_stone + ", buffs " + cost + " gold" + (Number(input, "use_continuation_mode") != 0 ? " with the repeat battle's, money " + account.money : ""));
         }
         string mode;
         if (playStarts.TryGetValue(method, out mode))
