@@ -1,4 +1,4 @@
-// The host's part: the store, notice, settings and quest screens' prefab parts that no field name tells.
+// The host's part: the store, notice, settings, quest and stage screens' prefab parts that no field name tells.
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -25,6 +25,18 @@ public static partial class Scenes
 			UnityEngine.Object.Destroy(attend.AttendRewardPrefab);
 			attend.AttendRewardPrefab = Child(attend.gameObject, "AttendRewardPrefab", false);
 			Wire(attend.AttendRewardPrefab.AddComponent<UIAttendRewardInfo>());
+		}
+		// The stage panel's repeat battle buttons, Auto_ButtonStart and Auto_ButtonStop (one shown at a time), are in its auto battle
+		// layout and send its OnClick_Button_Auto.
+		UIPanel_StageInfo stage = component as UIPanel_StageInfo;
+		if (stage != null && stage.transform.Find("Button_Auto") != null)
+		{
+			UIButtonMessage stop = stage.Auto_ButtonStop.AddComponent<UIButtonMessage>();
+			stop.target = stage.gameObject;
+			stop.functionName = "OnClick_Button_Auto";
+			stage.Auto_ButtonStop.AddComponent<BoxCollider>();
+			HandlerOn(stage.gameObject, "Button_Auto", stage.Auto_ButtonStart);
+			stage.Auto_ButtonStart.transform.parent = stage.Auto_ButtonStop.transform.parent = stage.autoBattle.transform;
 		}
 		// The top menu's buff icons are its buttons Buff_1..14 (OnClick_Buff_N), each with its sprite; its description has a tail for each.
 		UIPanel_TopMenu top = component as UIPanel_TopMenu;
