@@ -109,6 +109,45 @@ public class BattleTests
 		Assert.Equal(left, stamina.Current);
 	}
 
+	/// <summary>
+	/// The repeat battle (Table_Console_Value's consecutivelyBattle): the stage panel's Auto_ButtonStart asks for the stage's
+	/// AutoCost, and from the confirm on the stage is played again by itself, each round started, ended and rewarded as a
+	/// single round, until the player stops it.
+	/// </summary>
+	[Fact]
+	public void RepeatBattlePlaysRoundsUntilStopped()
+	{
+		LobbyTests.ToLobby();
+		Click("UIPanel_BottomMenu/Button_Start", () => GameObject.Find("Stage_1") != null);
+		Click("Stage_1", () => GameObject.Find("Panel_StageInfo(Clone)/autoBattle/Auto_ButtonStart") != null);
+		Stage_Info stage = WorldMapManager.instance.FindRecordStageInfo(1);
+		Click("Auto_ButtonStart", () => PanelRoot.Contains<UIPanel_Message_YesNo>());
+		Assert.Equal(string.Format(LocaleString.Find("Lobby.AutoGameStart_Check"), stage.AutoCost.Value), PanelRoot.Get<UIPanel_Message_YesNo>().Label_messageTxt.text);
+		Click("Panel_Message_YesNo(Clone)/Yes", () => GameOption.enableAutoGame);
+		PlayCoin stamina = Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Mission);
+		long game = 0;
+		for (int round = 1; round <= 2; ++round)
+		{
+			uint gold = Player_Info.instance.Gold;
+			int left = stamina.Current;
+			// The round starts by itself: the stage's stamina and its AutoCost gold taken.
+			Run(() => Application.loadedLevelName == "Level" && StartLevel_Info.gameNo != game, 60);
+			game = StartLevel_Info.gameNo;
+			Assert.Equal(gold - (uint)stage.AutoCost.Value, Player_Info.instance.Gold);
+			Assert.Equal(left - (int)stage.UseStamina, stamina.Current);
+			gold = Player_Info.instance.Gold;
+			// It ends in a clear and one reward card picked by itself: the round's take and that card's gold paid, once.
+			Run(() => PanelRoot.Contains<UIPanel_Level_Reward>() && Reward_Info.instance.RewardItemList.Count > 0, 120);
+			Assert.Equal(Level.eResult.Success, Level.instance.result);
+			Candidate_RewardItem reward = Reward_Info.instance.RewardItemList.Values.First();
+			Assert.Equal(Candidate_RewardItem.eRewardType.Gold, reward.type);
+			Assert.Equal(gold + (uint)EndLevel_Info.takeGold + (uint)reward.value, Player_Info.instance.Gold);
+		}
+		// The auto battle message's Release stops it: the round's reward panel waits for the player's pick.
+		Click("Panel_Message_AutoBattle(Clone)/Release", () => !GameOption.enableAutoGame);
+		Run(() => PanelRoot.Contains<UIPanel_Message_Notice_Top>(), 5);
+	}
+
 	[Fact]
 	public void DamageFormulaCriticalResistImmune()
 	{
