@@ -87,7 +87,13 @@ public static partial class Scenes
 
 		GameObject nickName = Child(anchor, "panelNickName", false);
 		nickName.AddComponent<TweenScale>();
-		Wire(nickName.AddComponent<UIPanel_InputNicName>());
+		// The recommender panel that the nickname panel opens (GameOption.enableRecommander): a popup of its own beside it.
+		GameObject recommender = Child(anchor, "panelRecommender", false);
+		recommender.AddComponent<TweenScale>();
+		Wire(recommender.AddComponent<UIPanel_InputRecommender>());
+		UIPanel_InputNicName inputNickName = nickName.AddComponent<UIPanel_InputNicName>();
+		inputNickName.panelRecommender = recommender;
+		Wire(inputNickName);
 		patcher.panelNickName = nickName;
 
 		GameObject panelPatch = Child(anchor, "UIPanel_Patch", true);
