@@ -53,7 +53,7 @@ static partial class Replies
     static int lastClanNo;
     static long lastMailNo;
 
-    const int ClanCreateGold = 10000, GiftFriendship = 10, HelpFriendship = 10, FriendMax = 50, NameCheckDuplicate = 250220002;
+    const int ClanCreateGold = 10000, GiftFriendship = 10, HelpFriendship = 10, FriendMax = 50, NameCheckDuplicate = 250220002, RecommenderNotExist = 221580002;
     /// <summary>The stand-in's one coupon: 100 gems, once a user.</summary>
     const string Coupon = "COUPON1";
 
@@ -109,6 +109,17 @@ static partial class Replies
         social.clan = 0;
         social.grade = 0;
         if (clan.members.Count == 0) clans.Remove(clan);
+    }
+
+    /// <summary>A deleted account's social side: out of its guild, the others' friends and requests, the rankings.</summary>
+    static void Forget(long user_no)
+    {
+        Guild clan = ClanOf(user_no);
+        if (clan != null) Leave(clan, user_no);
+        foreach (Guild other in clans) other.applicants.Remove(user_no);
+        socials.Remove(user_no);
+        foreach (Person person in socials.Values) { person.friends.Remove(user_no); person.sent.Remove(user_no); }
+        foreach (var table in scores.Values) table.Remove(user_no);
     }
 
     /// <summary>The social calls; false for the others (Fill answers those).</summary>
@@ -284,6 +295,11 @@ static partial class Replies
                 string invitee = Get(input, "i_platform_user_id") as string ?? string.Empty;
                 if (invitee.Length > 0 && !my.invited.Contains(invitee)) my.invited.Add(invitee);
                 Set(output, "o_cur_invite_cnt", my.invited.Count);
+                break;
+            case "o_mailbox_invite_code_u":
+                // A new account's recommender (UIPanel_InputRecommender): another account's nickname, else "no such user".
+                string recommender = Get(input, "i_invite_code") as string ?? string.Empty;
+                if (!byPlatformId.Values.Any(a => a != account && a.nick_name.Length > 0 && a.nick_name == recommender)) fail = RecommenderNotExist;
                 break;
             case "o_friend_invite_game_r":
                 foreach (string id in my.invited)

@@ -104,8 +104,8 @@ public static class StandInServers
         if (path.StartsWith(cdnFolderPath, StringComparison.OrdinalIgnoreCase) && cdnFiles.TryGetValue(path.Substring(cdnFolderPath.Length), out file))
             Answer(context, file, "application/octet-stream");
         else if (name.StartsWith("gameOption.", StringComparison.OrdinalIgnoreCase) && name.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
-            // Patcher.GameSetting: sign-in as guest is offered, friends can be invited; the shops are shown as the code's defaults say.
-            Answer(context, Encoding.UTF8.GetBytes("{\"enableGuestLogin\":true,\"enableCupon\":true,\"enable30DaysShop\":true,\"enablePremiumShop\":true,\"enableInviteFriend\":true,\"enableRecommander\":false}"), "application/json");
+            // Patcher.GameSetting: sign-in as guest is offered, friends can be invited, a new account names its recommender; the shops are shown as the code's defaults say.
+            Answer(context, Encoding.UTF8.GetBytes("{\"enableGuestLogin\":true,\"enableCupon\":true,\"enable30DaysShop\":true,\"enablePremiumShop\":true,\"enableInviteFriend\":true,\"enableRecommander\":true}"), "application/json");
         else if (name.IndexOf("status", StringComparison.OrdinalIgnoreCase) >= 0)
             // Protocol_Garena_ServiceStatus: "0" = in service; Url is the SOAP root, ext the patch folder.
             Answer(context, Encoding.UTF8.GetBytes("{\"Code\":\"" + StatusCode + "\",\"Url\":\"" + serviceUrl + "\",\"Msg\":\"\",\"ext\":\"" + cdnFolderUrl + "\"}"), "application/json");
