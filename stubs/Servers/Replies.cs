@@ -276,6 +276,12 @@ static partial class Replies
                 Set(user, "current_group_no", 0);
                 HeroLogin(user, account);
                 break;
+            case "P_USER_UNREGISTER":
+                // The account is deleted (UIPanel_Setting's Unregister): the device's next sign-in makes a new one.
+                byPlatformId.Remove(account.platform_id);
+                bySession.Remove(account.session);
+                Forget(account.user_no);
+                break;
             case "P_CHARACTER_LEVELEXP_U":
                 // The heroes' levels and exp after the round, as the client worked them out.
                 foreach (object item in (Get(input, "i_char_list") as Array) ?? new object[0])
