@@ -76,7 +76,9 @@ public class LobbyTests
 			Commands.Run();
 			if (once("btn_GuestLogin")) { Commands.Execute("click Checkbox_Terms"); Commands.Execute("click btn_GuestLogin"); }
 			if (once("Yes")) Commands.Execute("click Yes");
-			if (once("input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
+			if (once("panelNickName/input_NicName")) { Commands.Execute("type input_NicName " + nick); Commands.Execute("click Button_OK"); }
+			// No recommender: the skip, whose Yes the line above clicks.
+			if (once("panelRecommender/Button_Exit")) Commands.Execute("click panelRecommender/Button_Exit");
 			if (once("btn_Start"))
 			{
 				PlayerPrefs.SetString(Player_Info.instance.User_no + ".IntroMovie", SystemValue.version);
@@ -119,6 +121,36 @@ public class LobbyTests
 		panel.gameObject.SendMessage("OnClick_Accept");
 		RunUntil(() => PanelRoot.Contains<UIPanel_Message_YesNo>());
 		Assert.Equal(gems, Player_Info.instance.Gem);
+	}
+
+	/// <summary>The settings' account deletion (Unregister, Yes) goes back to the Patch scene; the device's next guest sign-in is a new account, named anew.</summary>
+	[Fact]
+	public void ADeletedAccountsDeviceSignsInToANewOne()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", "unregister" + DateTime.Now.Ticks);
+		ToLobby(dir);
+		long deleted = Player_Info.instance.User_no;
+		// Each click once its panel has been open a second, as the typed commands take them.
+		DateTime next = DateTime.Now;
+		RunUntil(() =>
+		{
+			if (DateTime.Now > next && GameObject.Find("Button_Setting") != null) { Commands.Execute("click Button_Setting"); next = DateTime.Now.AddSeconds(1); }
+			return PanelRoot.Contains<UIPanel_Setting>();
+		});
+		next = DateTime.Now.AddSeconds(1);
+		RunUntil(() => DateTime.Now > next);
+		Commands.Execute("click Button_Unregister");
+		RunUntil(() => PanelRoot.Contains<UIPanel_Message_YesNo>());
+		Assert.Equal(LocaleString.Find("Lobby.Kakao.Confirm.UserUnregister"), PanelRoot.Get<UIPanel_Message_YesNo>().Label_messageTxt.text);
+		next = DateTime.Now.AddSeconds(1);
+		RunUntil(() => DateTime.Now > next);
+		Commands.Execute("click Yes");
+		RunUntil(() => Application.loadedLevelName == "Patch" && GameObject.Find("btn_GuestLogin") != null);
+
+		string nick = "Anew" + DateTime.Now.ToString("mmss");
+		ToLobby(dir, nick);
+		Assert.NotEqual(deleted, Player_Info.instance.User_no);
+		Assert.Equal(nick, Player_Info.instance.NicName);
 	}
 
 	[Fact]

@@ -73,6 +73,20 @@ public class PatchTests
 
 			Commands.Execute("type input_NicName Hero01");
 			Commands.Execute("click Button_OK");
+			// The recommender panel (UIPanel_InputRecommender): a nickname no other account holds is refused, the panel stays; the skip goes on.
+			WaitFor("panelRecommender");
+			Wait(1f);
+			Commands.Execute("type input_NicName Nobody" + DateTime.Now.Ticks % 100000);
+			Commands.Execute("click Button_OK");
+			UIPanel_InputRecommender recommender = GameObject.Find("panelRecommender").GetComponent<UIPanel_InputRecommender>();
+			RunUntil(() => recommender.Label_duplication.text.Length > 0, 10f);
+			Assert.Equal(LocaleString.Find("System.Patch.RecommanderNotExit"), recommender.Label_duplication.text);
+			Assert.True(recommender.gameObject.activeInHierarchy);
+			Assert.False(patcher.btn_Start.activeInHierarchy);
+			Wait(1f);
+			Commands.Execute("click Button_Exit");
+			Wait(1f);
+			Commands.Execute("click Yes");
 			WaitFor("btn_Start");
 			// The login through Auth.PUB_KEY, P_USER_LOGIN and P_MEMBER_LOGIN gave a user number and the starter party.
 			Assert.True(Player_Info.instance.User_no > 0);
@@ -93,7 +107,13 @@ public class PatchTests
 			Wait(1f);
 			Commands.Execute("type input_NicName Hero02");
 			Commands.Execute("click Button_OK");
+			// The first device's nickname is a known recommender: accepted, the sign-in goes on.
+			WaitFor("panelRecommender");
+			Wait(1f);
+			Commands.Execute("type input_NicName Hero01");
+			Commands.Execute("click Button_OK");
 			WaitFor("btn_Start");
+			Assert.Null(GameObject.Find("panelRecommender"));
 			Assert.Equal("Hero02", Player_Info.instance.NicName);
 		}
 		finally { StandInServers.StatusCode = "0"; }
