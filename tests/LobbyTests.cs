@@ -99,11 +99,16 @@ public class LobbyTests
 		return instance != null && (bool)state.GetProperty("isAfterNoticeEnded").GetValue(instance, null);
 	}
 
-	/// <summary>One sign-in (the process holds one session): the hero inventory, then a stamina purchase with too few gems.</summary>
+	/// <summary>One sign-in (the process holds one session): the hero inventory, the team setting closed on party 2 (user level 10) read back
+	/// at the next sign-in, then a stamina purchase with too few gems.</summary>
 	[Fact]
-	public void HeroInventoryListsTheHeroesAndTooFewGemsAreRefused()
+	public void HeroInventoryListsTheHeroesThePartyGroupIsKeptAndTooFewGemsAreRefused()
 	{
-		ToLobby();
+		string dir = Path.Combine(Path.GetTempPath(), "lobby-tests", DateTime.Now.Ticks.ToString());
+		uint level = StandInServers.NewAccountLevel;
+		StandInServers.NewAccountLevel = 10;
+		try { ToLobby(dir); }
+		finally { StandInServers.NewAccountLevel = level; }
 		Assert.NotEmpty(Player_Info.instance.HeroList);
 		// A click while a fade holds the touch lock is dropped, as on the device: clicked again each second.
 		DateTime next = DateTime.Now;
@@ -112,6 +117,26 @@ public class LobbyTests
 			if (DateTime.Now > next && GameObject.Find("Button_TeamSetting") != null) { Commands.Execute("click Button_TeamSetting"); next = DateTime.Now.AddSeconds(1); }
 			return PanelRoot.Contains<UIPanel_Inventory>();
 		});
+
+		// Party 2's tab, a spare its leader, the team setting closed (its save of the current group): signed in again on the
+		// same device, the lobby's party is party 2.
+		next = DateTime.Now;
+		RunUntil(() =>
+		{
+			if (DateTime.Now > next) { Commands.Execute("click Radio_Party2"); next = DateTime.Now.AddSeconds(1); }
+			return Player_Info.instance.CurrentPartyGroup == Player_Info.ePartyGroup.eGroup_2;
+		});
+		HeroInfo spare = Player_Info.instance.HeroList.Values.First(h => !h.used);
+		Run(Player_Info.instance.Coroutine_InsertPartyList(Player_Info.ePartyGroup.eGroup_2, Player_Info.ePartySlot.eLeader, spare));
+		next = DateTime.Now;
+		RunUntil(() =>
+		{
+			if (DateTime.Now > next && GameObject.Find("Button_Close_Inventory") != null) { Commands.Execute("click Button_Close_Inventory"); next = DateTime.Now.AddSeconds(1); }
+			return GameObject.Find("Button_Close_Inventory") == null && GameObject.Find("Button_TeamSetting") != null;
+		});
+		ToLobby(dir);
+		Assert.Equal(Player_Info.ePartyGroup.eGroup_2, Player_Info.instance.CurrentPartyGroup);
+		Assert.Equal(spare.char_no, Player_Info.instance.CurrentPartyList[Player_Info.ePartySlot.eLeader].char_no);
 
 		uint gems = Player_Info.instance.Gem;
 		UIPanel_Store_StaminaRecovery panel = PanelRoot.Show<UIPanel_Store_StaminaRecovery>();

@@ -421,12 +421,12 @@ static partial class Replies
         return (long)(DateTime.Now - state.coin_time).TotalSeconds;
     }
 
-    /// <summary>The account's party (group 1: leader, party 1, party 2) as the reply's hero list at path; with runes, each hero's
+    /// <summary>The account's current party (its current group: leader, party 1, party 2) as the reply's hero list at path; with runes, each hero's
     /// fitted runes (rune_N), as a visit sends them.</summary>
     static void PartyOf(Account target, object output, string path, bool runes = false)
     {
-        // The current party (group 1, not the monster party).
-        foreach (int[] slot in target.party.Where(p => p[1] == 0))
+        // The current group's party (the team setting's, not the monster party).
+        foreach (int[] slot in target.party.Where(p => p[1] == target.party_group))
         {
             object info = Element(output, path);
             Set(info, "char_no", target.heroes[slot[0]][0]);

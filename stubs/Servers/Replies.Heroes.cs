@@ -472,6 +472,11 @@ static partial class Replies
             case "P_CHARACTER_PARTY_U_V22":
                 return SetPlace(account, (int)Number(input, "i_group_no"), (int)Number(input, "i_slot_no"), Number(input, "i_char_no"));
 
+            case "P_CHARACTER_PARTY_GROUP_U":
+                // The group that the team setting closes on; the monster party is no current group (the client goes back to its last group).
+                if (Number(input, "i_group_no") < (int)Player_Info.ePartyGroup.eDefault) account.party_group = (int)Number(input, "i_group_no");
+                return 0;
+
             case "P_CHARACTER_PARTY_D":
                 account.party.RemoveAll(p => p[1] == Number(input, "i_group_no") && p[2] == Number(input, "i_slot_no"));
                 return 0;

@@ -24,6 +24,7 @@ static partial class Replies
         public readonly List<int> reward_candidates = new List<int>();   // its other cards' gold (candidate_list 1, 2; -1 when taken)
         public readonly List<long[]> heroes = new List<long[]>();   // char_no, char_index, char_level, char_exp
         public readonly List<int[]> party = new List<int[]>();      // position in heroes, group_no, slot_no
+        public int party_group;                                     // the current party group (the team setting's, current_group_no)
     }
 
     static readonly Dictionary<string, Account> bySession = new Dictionary<string, Account>();
@@ -273,7 +274,7 @@ static partial class Replies
                     Set(user, name, typeof(Account).GetField(name).GetValue(account));
                 Set(user, "max_char_slot", account.max_char_slot);
                 LoginExtension(account, output, user);
-                Set(user, "current_group_no", 0);
+                Set(user, "current_group_no", account.party_group);
                 HeroLogin(user, account);
                 break;
             case "P_CHARACTER_LEVELEXP_U":
