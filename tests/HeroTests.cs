@@ -216,6 +216,10 @@ public class HeroTests : IClassFixture<HeroLobby>
 		// A tap on the first skill shows its name (and mana) in the skill description.
 		Click(info, "OnClick_Sprite_Skill_1");
 		Assert.StartsWith(hero.recordHeroInfo.HeroSkillList[0].recordSkillInfo.Name + "(", GameObject.Find("Panel_SkillDesc_Popup(Clone)/label_Name").GetComponent<UILabel>().text);
+		// A hero of two skills (each starting hero): its second skill's button shows, its third's is hidden with the empty preview.
+		Assert.Equal(2, hero.recordHeroInfo.HeroSkillList.Length);
+		Assert.NotNull(GameObject.Find("Panel_HeroInfo_Popup(Clone)/Sprite_Skill_2"));
+		Assert.Null(GameObject.Find("Panel_HeroInfo_Popup(Clone)/Sprite_Skill_3"));
 		// The Yes of the panel's gem question (UIPanel_Message_YesNo_UseGem calls the panel's OnRandomLvUp).
 		Click(info, "OnRandomLvUp");
 		LobbyTests.RunUntil(() => (int)hero.lv > level);

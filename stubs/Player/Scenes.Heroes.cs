@@ -66,6 +66,18 @@ public static partial class Scenes
 		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
 		if (heroPopup != null)
 			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
+		// The hero popups' skill previews: a preview's image is its button Sprite_Skill_N (OnClick_Sprite_Skill_N), hidden with it past the hero's skills.
+		System.Reflection.FieldInfo previews = component.GetType().GetField("SkillPreviewList");
+		if (previews != null && previews.FieldType == typeof(System.Collections.Generic.List<SkillPreview>))
+		{
+			var list = (System.Collections.Generic.List<SkillPreview>)previews.GetValue(component);
+			for (int i = 0; i < list.Count; ++i)
+				if (list[i].sprite_Skill != null && list[i].sprite_Skill.name != "Sprite_Skill_" + (i + 1))
+				{
+					HandlerOn(component.gameObject, "Sprite_Skill_" + (i + 1), list[i].sprite_Skill.gameObject);
+					list[i].sprite_Skill.name = "Sprite_Skill_" + (i + 1);
+				}
+		}
 		// The hero book's close button (handler OnCloseBook).
 		if (component is UIPanel_HeroBook && component.transform.Find("Close") == null)
 			Button(component.gameObject, "Close", component.gameObject, "OnCloseBook");
