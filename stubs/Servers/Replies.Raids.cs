@@ -41,6 +41,7 @@ static partial class Replies
         public long friend_match, friend_match_target;
         public readonly HashSet<long> platform_friends = new HashSet<long>();   // the game's users among the platform friends the client read
         public int dungeon_mission;
+        public readonly Dictionary<long, long> help_records = new Dictionary<long, long>();   // the giant boss's helper records: seq_no -> the member who picked this one
     }
 
     const int DungeonClanScore = 50, DungeonScore = 10, DungeonLoyalty = 10, BossLoyalty = 10, FriendMatchFriendship = 10;
@@ -175,9 +176,9 @@ static partial class Replies
                 if (Number(input, "i_boss_no") != boss.no || Number(input, "i_mission_index") != bossMission) { fail = (int)Result.INVALID_BOSS; break; }
                 if (boss.damage >= bossMaxHp) { fail = (int)Result.ALREADY_CLEAR_MISSION; break; }
                 if (Plays(account, "G", 0, output, "o_remain_play_coin", "o_passed_sec") <= 0) { fail = (int)Result.NOT_ENOUGHT_COUNT; break; }
-                foreach (long helper in new[] { Number(input, "i_helper_user_no_1"), Number(input, "i_helper_user_no_2") }.Take((int)Number(input, "i_helper_cnt")))
-                    if (!clan.members.Contains(helper) || helper == me) fail = (int)Result.NOT_MATCHED_HELPER;
-                if (fail >= 0) break;
+                long[] helpers = new[] { Number(input, "i_helper_user_no_1"), Number(input, "i_helper_user_no_2") }.Take((int)Number(input, "i_helper_cnt")).ToArray();
+                if (helpers.Any(helper => !clan.members.Contains(helper) || helper == me)) { fail = (int)Result.NOT_MATCHED_HELPER; break; }
+                foreach (long helper in helpers) UserNo(helper).help_records[NextNo(ref lastRecordSeq)] = me;
                 Round(output, account);
                 Set(output, "o_boss_damage", boss.damage);
                 Plays(account, "G", -1, output, "o_remain_play_coin", "o_passed_sec");
@@ -208,6 +209,25 @@ static partial class Replies
                 Set(output, "o_boss_damage", boss.damage);
                 Set(output, "o_is_last_damage", last ? 1 : 0);
                 if (last) Action(clan, (int)ChattingManager.chat_msg.clan_action_body.E_Type.BossKill, account.nick_name, bossMission.ToString());
+                break;
+            case "P_BOSS_HELPER_RECORD_R":
+                // A member picked as a try's helper (P_CLAN_BOSS_START) has a record of who picked it; taken, it pays a try's loyalty (BossLoyalty).
+                foreach (var record in account.help_records)
+                {
+                    Account from = UserNo(record.Value);
+                    object item = Element(output, "help_records");
+                    Set(item, "seq_no", record.Key);
+                    Set(item, "char_index", from.heroes.Count > 0 ? from.heroes[0][1] : 0);
+                    Set(item, "user_level", from.user_level);
+                    Set(item, "nick_name", from.nick_name);
+                    Set(item, "from_user_no", from.user_no);
+                }
+                break;
+            case "P_BOSS_HELPER_RECORD_D":
+                if (clan == null) { fail = (int)Result.NOT_EXISTS_BOSS_HELPER_REWARD_USER; break; }
+                if (!account.help_records.Remove(Number(input, "i_seq_no"))) { fail = (int)Result.NOT_EXISTS_SEQ_NO; break; }
+                Of(me).loyalty += BossLoyalty;
+                Set(output, "o_cur_loyalty", Of(me).loyalty);
                 break;
 
             // ---- Friend match
