@@ -9,16 +9,19 @@ public class RaidTests
 {
 	static string DirOf(string nick) { return Path.Combine(Path.GetTempPath(), "raid-tests", nick + DateTime.Now.Ticks); }
 
-	/// <summary>A fresh account of the guild level signs in, takes its gold mail (a guild costs 10000) and founds a guild, as the guild panel does.</summary>
-	static void GuildMaster(string nick)
+	/// <summary>A fresh account of the guild level signs in, takes its gold mail (a guild costs 10000) and founds a guild, as the guild panel does;
+	/// returns its data folder.</summary>
+	static string GuildMaster(string nick)
 	{
+		string dir = DirOf(nick);
 		StandInServers.NewAccountLevel = 12;
-		LobbyTests.ToLobby(DirOf(nick), nick);
+		LobbyTests.ToLobby(dir, nick);
 		StandInServers.NewAccountLevel = 1;
 		LobbyTests.Run(MailManager.instance.Coroutine_MailCheck());
 		LobbyTests.Run(MailManager.instance.Coroutine_GetPointReward(MailManager.instance.MailList.Values.First(m => m.attach_item_string.Contains("\"type\":1,")).mail_no));
 		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild("G" + nick + DateTime.Now.Ticks % 100000, 1, 1, string.Empty, 0));
 		Assert.True(GuildManager.instance.guildBaseInfo.joined_Guild);
+		return dir;
 	}
 
 	/// <summary>Clicks the object, again each second while a touch lock drops the click, until the condition holds; then waits for the
@@ -95,13 +98,22 @@ public class RaidTests
 	[Fact]
 	public void GiantBossKilledRecordsTheDamageAndRefusesAnotherTry()
 	{
-		GuildMaster("Boss");
+		// A second member joins the guild, then the master picks it as the try's helper.
+		string masterDir = GuildMaster("Boss");
+		long master = Player_Info.instance.User_no;
+		int guildNo = GuildManager.instance.MyGuildInfo.guild_no;
+		string helperDir = DirOf("BossHelp");
+		LobbyTests.ToLobby(helperDir, "BossHelp");
+		LobbyTests.Run(GuildManager.instance.Coroutine_ApplyGuild(guildNo));
+		long helper = Player_Info.instance.User_no;
+		LobbyTests.ToLobby(masterDir, "Boss");
 		GuildGiantBossInfo boss = GuildManager.instance.GuildGiantBossInfo;
 		Assert.Equal(0, boss.BossDamage);
 		int maxHp = WorldMapManager.instance.FindRecordStageInfo(boss.MissionIndex).MaxHp;
 		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/BigBoss") != null);
 		Click("UIGuild_MyGuild_Renewal/BigBoss", () => GameObject.Find("Panel_GuildGiantBoss(Clone)/m_Button_BattleReady") != null);
 		Click("Panel_GuildGiantBoss(Clone)/m_Button_BattleReady", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
+		Click("Panel_BuffShopNMultiSelect(Clone)/Grid/Grid/TemplatePrefab/button_Select", () => PanelRoot.Get<UIPanel_BuffShopNMultiSelect>().GetMember(helper));
 		// The boss fights by its AI phase: its hits take the leader's HP, its skill 12 stuns it (effect 14).
 		bool hit = false, stunned = false;
 		Assert.Equal(Level.eResult.Success, Battle(() =>
@@ -156,6 +168,22 @@ public class RaidTests
 		Assert.False(GuildManager.instance.GuildGiantBossInfo.CanReward);
 		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_BOSS_PLAYERS_R());
 		Assert.Equal(0, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).guildGiantBossClannerInfo.TryCnt);
+		// The helper, signed in again, has the record of the master's pick (its boss panel's list); taken, it pays the loyalty once.
+		LobbyTests.ToLobby(helperDir, "BossHelp");
+		LobbyTests.Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
+		LobbyTests.Run(GuildManager.instance.Coroutine_BOSS_HELPER_RECORD_R());
+		help_record record = GuildManager.instance.GuildGiantBossHelperRecords.Single();
+		Assert.Equal(master, record.from_user_no);
+		Assert.Equal("Boss", record.nick_name);
+		GuildUserinfo helped = GuildManager.instance.FindGuildUser(helper);
+		Assert.Equal(0u, helped.loyalty);
+		LobbyTests.Run(GuildManager.instance.Coroutine_BOSS_HELPER_RECORD_D(record.seq_no));
+		Assert.Equal(10u, helped.loyalty);
+		Assert.Empty(GuildManager.instance.GuildGiantBossHelperRecords);
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_BOSS_HELPER_RECORD_D(record.seq_no));
+		Assert.Equal(10u, helped.loyalty);
+		LobbyTests.Run(GuildManager.instance.Coroutine_BOSS_HELPER_RECORD_R());
+		Assert.Empty(GuildManager.instance.GuildGiantBossHelperRecords);
 	}
 
 	[Fact]
