@@ -22,6 +22,7 @@ static partial class Replies
         public readonly List<string> invited = new List<string>();   // platform user ids invited
         public string pub = string.Empty, clan_pub = string.Empty, message = string.Empty;   // pub: the community's public data; clan_pub: the guild's (clanner_pub_data)
         public DateTime joined, attend = DateTime.MinValue;
+        public DateTime tower_reward;   // the guild tower's weekly reward last taken (MinValue: never)
         public readonly List<long> friends = new List<long>();
         public readonly Dictionary<long, DateTime> sent = new Dictionary<long, DateTime>();  // request to user -> when
         public readonly Dictionary<long, DateTime> tags = new Dictionary<long, DateTime>();  // friend*3+tag -> last sent
@@ -50,10 +51,13 @@ static partial class Replies
     static readonly List<XmlElement> clanBuffs = new List<XmlElement>();   // the Buff records of Table_ClanConfiguration's grades
     static readonly List<XmlElement> attendTiers = new List<XmlElement>();   // the RewardGroup records (attendance tiers) of its grades
     static readonly List<XmlElement> inviteRewards = new List<XmlElement>();   // Table_Invite_Reward
+    static readonly Dictionary<int, int> towerWeekly = new Dictionary<int, int>();   // a guild tower floor's mission -> its weekly reward (Table_GuildDungeonReward's group 3)
     static int lastClanNo;
     static long lastMailNo;
 
     const int ClanCreateGold = 10000, GiftFriendship = 10, HelpFriendship = 10, FriendMax = 50, NameCheckDuplicate = 250220002;
+    // The guild tower's weekly reward refused: taken this week already, or no floor of the guild's cleared.
+    const int TowerRewardTaken = 250310001, TowerRewardNoFloor = 250310002;
     /// <summary>The stand-in's one coupon: 100 gems, once a user.</summary>
     const string Coupon = "COUPON1";
 
@@ -417,6 +421,8 @@ static partial class Replies
                 Set(output, "o_mark_icon", shown.icon);
                 Set(output, "o_mark_back", shown.back);
                 Set(output, "o_attend_date", my.attend);
+                // The last weekly reward taken; never: a week before now (the client enables the claim in a week other than the last one's).
+                Set(output, "o_reward_date_1", my.tower_reward == DateTime.MinValue ? DateTime.Now.AddDays(-7) : my.tower_reward);
                 Set(output, "o_clan_joined", mine != null ? 1 : 0);
                 Set(output, "o_clan_appl_submmitted", applied != null ? 1 : 0);
                 Set(output, "o_clanner_grade", my.grade);
@@ -552,6 +558,19 @@ static partial class Replies
                             Post(Of(no), 0, "{\"type\":" + reward.GetAttribute("Type") + ",\"index\":" + reward.GetAttribute("ItemIndex") + ",\"amount\":" + reward.GetAttribute("Amount") + "}", "Guild attendance");
                 Set(output, "o_can_reward", tier != null ? 1 : 0);
                 Action(mine, (int)ChattingManager.chat_msg.clan_action_body.E_Type.GdAttend, account.nick_name, my.attend.ToString("s"));
+                break;
+            case "P_CLANNER_TOWER_REWARD_INFO_U":
+                // Once a week (from Monday): the weekly reward (gems) of the guild's highest floor cleared.
+                if (mine == null) { fail = (int)Result.NOT_EXISTS_CREW_MEMBER; break; }
+                if (my.tower_reward >= DateTime.Today.AddDays(-(((int)DateTime.Today.DayOfWeek + 6) % 7))) { fail = TowerRewardTaken; break; }
+                int weekly;
+                if (Floors(mine).Count == 0 || !towerWeekly.TryGetValue(Floors(mine).Max(f => f.mission), out weekly)) { fail = TowerRewardNoFloor; break; }
+                my.tower_reward = DateTime.Now;
+                account.gem_stone += (uint)weekly;
+                object paid = Element(output, "o_mission_reward.rewarded_list");
+                Set(paid, "type", 4);
+                Set(paid, "value", weekly);
+                Set(output, "o_db.o_cur_gemstone", account.gem_stone);
                 break;
             case "P_CLAN_GRADE_UP":
             case "P_CLAN_BUFF_C":
@@ -695,6 +714,10 @@ static partial class Replies
         }
         inviteRewards.Clear();
         inviteRewards.AddRange(Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_Invite_Reward.xml")));
+        towerWeekly.Clear();
+        foreach (XmlElement floor in Records(System.IO.Path.Combine(root, "src", "AssetBundles", "GameDatabase", "Table_GuildDungeonReward.xml")))
+            foreach (XmlElement reward in floor.SelectNodes("RewardGroup[@index='3']/Reward").OfType<XmlElement>().Take(1))
+                towerWeekly[Int(floor, "Index")] = Int(reward, "value");
     }
 
     /// <summary>The shop item of the call's i_shop_type and i_shop_index.</summary>
