@@ -546,11 +546,10 @@ static partial class Replies
                 if (mine.attend_date.Date != DateTime.Today) { mine.prev_attend_date = mine.attend_date; mine.prev_attend_cnt = mine.attend_cnt; mine.attend_cnt = 0; }
                 mine.attend_date = DateTime.Now;
                 mine.attend_cnt++;
-                ulong before = mine.score;
                 mine.score += 10;
                 Set(output, "o_attend_count", mine.attend_cnt);
                 Set(output, "o_after_clan_score", mine.score);
-                Set(output, "o_cur_score", before);
+                Set(output, "o_cur_score", account.clan_score);   // the member's own contribution (the client's member row)
                 XmlElement tier = attendTiers.FirstOrDefault(t => Int((XmlElement)t.ParentNode, "Index") == mine.grade && Int(t, "UserCount") == mine.attend_cnt);
                 if (tier != null)
                     foreach (long no in mine.members.Where(n => Of(n).attend.Date == DateTime.Today))
