@@ -97,6 +97,9 @@ public static partial class Scenes
 		UIPanel_GuildSkill_Desc buffDesc = component as UIPanel_GuildSkill_Desc;
 		if (buffDesc != null && buffDesc.tail_BuffList.Count == 0)
 			buffDesc.tail_BuffList.AddRange(Enumerable.Range(0, buffDesc.transform.parent.GetComponents<UIGuild_Manager_Renewal>().Length > 0 ? 5 : 4).Select(i => Child(buffDesc.gameObject, "Tail" + i, false)));
+		// My guild tab's and the manager tab's buff description shows when a skill is tapped (OnClick_GuildSkill), hidden till then (as the visit panel hides its own).
+		if (component is UIGuild_MyGuild_Renewal || component is UIGuild_Manager_Renewal)
+			((Component)component.GetType().GetField("m_Panel_GuildBuffDesc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component)).gameObject.SetActive(false);
 		// The giant boss panel's ready button (OnClick_GiantBossReady) is its field m_Button_BattleReady (disabled once the boss is down), whose name the field spells.
 		if (component is UIPanel_GuildGiantBoss)
 			HandlerOn(component.gameObject, "GiantBossReady", ((UIPanel_GuildGiantBoss)component).m_Button_BattleReady.gameObject);
