@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -85,11 +86,27 @@ public class RaidTests
 		Click("UIPanel_BottomMenu/Button_Guild", () => GameObject.Find("UIGuild_MyGuild_Renewal/GuildTower") != null);
 		Click("UIGuild_MyGuild_Renewal/GuildTower", () => GameObject.Find("Panel_GuildDungeonMenu(Clone)/TowerStart") != null);
 		Assert.Equal("Floor 2", GameObject.Find("Panel_GuildDungeonInfo(Clone)/labelFloorName").GetComponent<UILabel>().text);
+		// The member's last weekly reward (never: in another week) lets the floor panel's claim on; its weekly value is the floor's group 3.
+		Assert.True(GameObject.Find("Panel_GuildDungeonInfo(Clone)/Button_Reward").GetComponent<UIButton>().isEnabled);
+		int weekly = ((Record_GuildDungeonReward_Info)GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", Record_GuildDungeonReward_Info.MissionIndex(2))).TowerRewardGroup.Single(g => g.index == 3).TowerReward[0].value;
+		Assert.Equal(weekly.ToString("#,0"), GameObject.Find("Panel_GuildDungeonInfo(Clone)/labelWeeklyRewardText").GetComponent<UILabel>().text);
 		Click("Panel_GuildDungeonMenu(Clone)/TowerStart", () => GameObject.Find("Panel_Message_YesNo(Clone)/Yes") != null);
 		Click("Panel_Message_YesNo(Clone)/Yes", () => PanelRoot.Contains<UIPanel_BuffShopNMultiSelect>());
 		Assert.Equal(Level.eResult.Success, Battle(() => PanelRoot.Contains<UIPanel_Level_GuildTowerClear>()));
 		LobbyTests.Run(GuildManager.instance.Coroutine_CLAN_MISSION_CLEAR_INFO_R());
 		Assert.NotNull(GuildManager.instance.FindGuildDunseonClearinfo(Record_GuildDungeonReward_Info.MissionIndex(2)));
+		// The weekly reward of the highest floor cleared (2) is paid in gems once a week; a second claim is refused.
+		uint gems = Player_Info.instance.Gem;
+		LobbyTests.Run(GuildManager.instance.Coroutine_CLANNER_TOWER_REWARD_INFO_U());
+		Assert.Equal(gems + (uint)weekly, Player_Info.instance.Gem);
+		LobbyTests.RunRefused(GuildManager.instance.Coroutine_CLANNER_TOWER_REWARD_INFO_U());
+		Assert.Equal(gems + (uint)weekly, Player_Info.instance.Gem);
+		// The next day's attendance (the member's last one put on yesterday) answers the member's own contribution (the two clears' 10 each), not the guild's score.
+		object member = ((System.Collections.IDictionary)typeof(StandInServers).Assembly.GetType("Replies").GetField("socials", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))[Player_Info.instance.User_no];
+		member.GetType().GetField("attend").SetValue(member, DateTime.Today.AddDays(-1));
+		LobbyTests.Run(GuildManager.instance.Coroutine_Guild_User_Read_All());
+		LobbyTests.Run(GuildManager.instance.Coroutine_Attend_And_Reward());
+		Assert.Equal(20UL, GuildManager.instance.FindGuildUser(Player_Info.instance.User_no).score);
 	}
 
 	[Fact]
