@@ -345,6 +345,11 @@ public class ArenaTests
 		uint gold = Player_Info.instance.Gold;
 		Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
 		Assert.Equal(gold - 1000u, Player_Info.instance.Gold);
+		// The next search goes on from the last opponent: from just before the defender, past the other tests' accounts.
+		object me = ((System.Collections.IDictionary)typeof(StandInServers).Assembly.GetType("Replies").GetField("byPlatformId", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+			.Values.Cast<object>().Single(a => (long)a.GetType().GetField("user_no").GetValue(a) == attacker);
+		object state = me.GetType().GetField("arena").GetValue(me);
+		state.GetType().GetField("target").SetValue(state, defender - 1);
 		for (int search = 0; search < 50 && arena.EnemyUserInfo.o_target_user_no != defender; ++search)
 			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
 		Assert.Equal(defender, arena.EnemyUserInfo.o_target_user_no);
