@@ -66,8 +66,8 @@ public static partial class Scenes
 		UIPanel_HeroInfo_Popup heroPopup = component as UIPanel_HeroInfo_Popup;
 		if (heroPopup != null)
 			HandlerOn(heroPopup.gameObject, "Button_FinalityStrengthen", heroPopup.Button_FinalityStrenthen);
-		// The evolution results' re-roll buttons are their fields' objects (hidden when no re-roll is left); a candidate of the select
-		// popup tells its place (the choice).
+		// The evolution results' re-roll buttons are their fields' objects (hidden when no re-roll is left); a candidate of the evolution's
+		// and the soul-stone draw's select popups tells its place (the choice).
 		UIPanel_Evolution_Result_Popup evolved = component as UIPanel_Evolution_Result_Popup;
 		if (evolved != null)
 		{
@@ -79,7 +79,10 @@ public static partial class Scenes
 		{
 			HandlerOn(choice.gameObject, "Button_RetryByGem", choice.Button_ReEvolution);
 			HandlerOn(choice.gameObject, "Button_RetryByTicket", choice.Button_ReEvolution_ByTicket);
-			var candidates = (System.Collections.Generic.List<UIItem_Book>)typeof(UIPanel_Evolution_Result_Select_Popup).GetField("evolutionHeroList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(choice);
+		}
+		if (choice != null || component is UIPanel_SoulStone_Result_Select_Popup)
+		{
+			var candidates = (System.Collections.Generic.List<UIItem_Book>)component.GetType().GetField("evolutionHeroList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(component);
 			for (int i = 0; i < candidates.Count; ++i)
 				typeof(UIItem_Book).GetField("index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(candidates[i], i);
 		}

@@ -103,15 +103,6 @@ public static partial class Scenes
 				helpItem.m_HelpType = type;
 				helpItem.m_Background = Child(item, "Background", true).AddComponent<UISprite>();
 			}
-		// The soul-stone draw's choice popup: a hero card a candidate (the first draw and its two re-rolls), each its place in the draw's order.
-		System.Collections.Generic.List<UIItem_Book> candidates = component is UIPanel_SoulStone_Result_Select_Popup ? (System.Collections.Generic.List<UIItem_Book>)typeof(UIPanel_SoulStone_Result_Select_Popup)
-			.GetField("evolutionHeroList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(component) : null;
-		if (candidates != null && candidates.Count == 0)
-			for (int i = 0; i < 3; ++i)
-			{
-				candidates.Add((UIItem_Book)Part(component.gameObject, "Candidate_" + i, typeof(UIItem_Book), true, 1));
-				typeof(UIItem_Book).GetField("index", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(candidates[i], i);
-			}
 		// The user-level panel's stat rows (as many as the colour with the most Table_UserLv_Extension_Info rows: the panel hides
 		// the rest) and its Decision button, whose handler is Button_Decision.
 		UIPanel_UserLvExtension extension = component as UIPanel_UserLvExtension;

@@ -365,8 +365,8 @@ public static partial class Scenes
 		{ "UIPanel_HeroInfo_Gacha_Popup.SkillPreviewList", 3 }, { "UIPanel_VisitHeroInfo.SkillPreviewList", 3 }, { "UIPanel_Evolution_Result_Select_Popup.SkillPreviewList", 3 },
 		{ "UIPanel_SoulStone_Result_Select_Popup.SkillPreviewList", 3 }, { "UIPanel_GaChaHeroInfo_Popup.SkillPreviewList", 3 },
 		{ "UIPanel_Level_ClearResult.m_ClearResultHeroList", 3 },
-		// The evolution's candidates to choose from: the evolution's and one a random re-roll (its three phases).
-		{ "UIPanel_Evolution_Result_Select_Popup.evolutionHeroList", 4 },
+		// The candidates to choose from: the evolution's and one a random re-roll (its three phases); the soul-stone draw's and its two re-rolls.
+		{ "UIPanel_Evolution_Result_Select_Popup.evolutionHeroList", 4 }, { "UIPanel_SoulStone_Result_Select_Popup.evolutionHeroList", 3 },
 		// A guild grade's three attendance tiers (Table_ClanConfiguration's RewardGroups), a count and a reward label each.
 		{ "UIPanel_Guild_AttendanceReward.AttendanceCountList", 3 }, { "UIPanel_Guild_AttendanceReward.AttendanceRewardList", 3 },
 	};

@@ -212,7 +212,7 @@ static partial class Replies
                 break;
             case "P_BOSS_HELPER_RECORD_R":
                 // A member picked as a try's helper (P_CLAN_BOSS_START) has a record of who picked it; taken, it pays a try's loyalty (BossLoyalty).
-                foreach (var record in account.help_records)
+                foreach (var record in account.help_records.Where(r => UserNo(r.Value) != null))   // (not one of a deleted account)
                 {
                     Account from = UserNo(record.Value);
                     object item = Element(output, "help_records");
