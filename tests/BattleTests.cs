@@ -18,7 +18,8 @@ public class BattleTests
 		if (inLobby != null) inLobby();
 		Click("UIPanel_BottomMenu/Button_Start", () => GameObject.Find("Stage_" + stageIndex) != null);
 		Click("Stage_" + stageIndex, () => PanelRoot.Contains<UIPanel_StageInfo>());
-		Click("Panel_StageInfo(Clone)/Button_Start", () => Application.loadedLevelName == "Level");
+		// The panel's own Start, or, in the auto battle layout (the account's tutorial over), that layout's.
+		Click(PanelRoot.Get<UIPanel_StageInfo>().autoBattle.activeSelf ? "Panel_StageInfo(Clone)/autoBattle/Button_Start" : "Panel_StageInfo(Clone)/Button_Start", () => Application.loadedLevelName == "Level");
 		Run(() => Level.instance != null && Level.instance.state == Level.eState.InLevel, 60);
 	}
 

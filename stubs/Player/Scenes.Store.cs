@@ -27,7 +27,7 @@ public static partial class Scenes
 			Wire(attend.AttendRewardPrefab.AddComponent<UIAttendRewardInfo>());
 		}
 		// The stage panel's repeat battle buttons, Auto_ButtonStart and Auto_ButtonStop (one shown at a time), are in its auto battle
-		// layout and send its OnClick_Button_Auto.
+		// layout and send its OnClick_Button_Auto; that layout, which hides the panel's Button_Start, has its own single start (with auto_staminaUse).
 		UIPanel_StageInfo stage = component as UIPanel_StageInfo;
 		if (stage != null && stage.transform.Find("Button_Auto") != null)
 		{
@@ -37,6 +37,7 @@ public static partial class Scenes
 			stage.Auto_ButtonStop.AddComponent<BoxCollider>();
 			HandlerOn(stage.gameObject, "Button_Auto", stage.Auto_ButtonStart);
 			stage.Auto_ButtonStart.transform.parent = stage.Auto_ButtonStop.transform.parent = stage.autoBattle.transform;
+			Button(stage.autoBattle, "Button_Start", stage.gameObject, "OnClick_Button_Start");
 		}
 		// The top menu's buff icons are its buttons Buff_1..14 (OnClick_Buff_N), each with its sprite; its description has a tail for each.
 		UIPanel_TopMenu top = component as UIPanel_TopMenu;
