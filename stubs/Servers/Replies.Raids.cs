@@ -212,9 +212,10 @@ static partial class Replies
                 break;
             case "P_BOSS_HELPER_RECORD_R":
                 // A member picked as a try's helper (P_CLAN_BOSS_START) has a record of who picked it; taken, it pays a try's loyalty (BossLoyalty).
-                foreach (var record in account.help_records.Where(r => UserNo(r.Value) != null))   // (not one of a deleted account)
+                foreach (var record in account.help_records)
                 {
                     Account from = UserNo(record.Value);
+                    if (from == null) continue;   // (one of a deleted account)
                     object item = Element(output, "help_records");
                     Set(item, "seq_no", record.Key);
                     Set(item, "char_index", from.heroes.Count > 0 ? from.heroes[0][1] : 0);
