@@ -40,7 +40,7 @@ public class ACS_ArenaNetPlayer_AutoBattle_Idle : AvatarControllerState
             }
 
 
-            if (m_avatarController.avatar.Check_ComboAttack(0, targetAvatar) == true)
+            if (null != m_avatarController.avatar.targetAvatar && m_avatarController.avatar.Check_ComboAttack(0, m_avatarController.avatar.targetAvatar) == true)
             {
                 m_avatarController.StartComboAttack();
             }
