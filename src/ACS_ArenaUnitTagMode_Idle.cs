@@ -224,6 +224,7 @@ public class ACS_ArenaUnitTagMode_Idle : AvatarControllerState
             m_avatarController.avatar.TagHero(statusHealUnit.playHeroInfo, true);
 
             tagCool = TagCoolTime;
+            tagedTime = Level.instance.playtime;
         }
         else if (null != statusNotHealUnit)
         {
@@ -231,6 +232,7 @@ public class ACS_ArenaUnitTagMode_Idle : AvatarControllerState
             m_avatarController.avatar.TagHero(statusNotHealUnit.playHeroInfo, true);
 
             tagCool = TagCoolTime;
+            tagedTime = Level.instance.playtime;
         }
         else
         {
