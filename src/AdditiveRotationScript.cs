@@ -20,8 +20,8 @@ public class AdditiveRotationScript : MonoBehaviour
 	    Quaternion quat = Quaternion.Euler(0, 0, Time.time *rotateSpeed*-1);
         // Angle in degrees is -time*speed, so a positive speed turns clockwise.
         Matrix4x4 RotateMatrix = Matrix4x4.TRS(Vector3.zero, quat, scale);
-        Matrix4x4 ToCenter = Matrix4x4.TRS(-RotationCenterUV, Quaternion.identity, scale);
-        Matrix4x4 FromCenter = Matrix4x4.TRS(RotationCenterUV, Quaternion.identity, scale);
+        Matrix4x4 ToCenter = Matrix4x4.TRS(-RotationCenterUV, Quaternion.identity, Vector3.one);
+        Matrix4x4 FromCenter = Matrix4x4.TRS(RotationCenterUV, Quaternion.identity, Vector3.one);
 
         // Moves the centre to the origin, rotates, then moves it back, so the spin is about
         // RotationCenterUV. The material property gives this renderer its own material copy.
