@@ -765,7 +765,7 @@ public class ArenaNetManager
 									i_auto_battle_cnt					= GameOption.autoBattle ? ( sbyte )1 : ( sbyte )0,
 									i_auto_skill_cnt					= GameOption.autoSkill ? ( sbyte )1 : ( sbyte )0,
 									i_play_real_sec						= play_sec,
-									i_remain_play_coin					= ( short )Player_Info.instance.GetPlayCoin( PlayCoin.PlayCoinType.Pvp ).Current,
+									i_remain_play_coin					= ( short )Player_Info.instance.GetPlayCoin( PlayCoin.PlayCoinType.PvpLeague ).Current,
 									i_pub_data							= pub_data,
 									i_rank_month_when_match_start		= m_rankMonthWhenMatchStart,
 									i_rank_point_when_match_start		= m_rankPointWhenMatchStart,
