@@ -955,8 +955,10 @@ public class Avatar : MonoBehaviour
 			return false;
 
 		// The combo count wraps around the combo list, so with 3 entries a count of 4 uses index
-		// 1. An empty list would make the modulo throw, and the length check below cannot catch
-		// that.
+		// 1. An empty list is checked first so the modulo cannot divide by zero.
+		if (formula.currentStatus.playHeroInfo.recordHeroInfo.ComboAttackList.Length == 0)
+			return false;
+
 		int iComboIndex = i_iComboCount % formula.currentStatus.playHeroInfo.recordHeroInfo.ComboAttackList.Length;
 
         if (formula.currentStatus.playHeroInfo.recordHeroInfo.ComboAttackList.Length <= iComboIndex)
