@@ -1124,6 +1124,7 @@ internal class AvatarState_NetPlayer_MoveToPosition : AvatarState_NetPlayer
 			// toward the start.
 			if(true == IsStraightPath(vEnd, vStart))
 			{
+				resultPath.Push(vEnd);
 				break;
 			}
 
