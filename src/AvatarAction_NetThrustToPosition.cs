@@ -73,7 +73,7 @@ internal class AvatarAction_NetThrustToPosition : AvatarAction_ThrustToPosition
 		}
 		else
 		{
-			predictedPosition = Thrust(m_fMoveLength);
+			predictedPosition = ( null != AstarPath.active ) ? Thrust(m_fMoveLength) : startedPosition;
 			receivedProcess = false;
 		}
 
