@@ -69,6 +69,8 @@ internal class AvatarAction_TargetGoAround : AvatarAction {
 		
 		base.Update();
 		
+		accTime += Time.deltaTime;
+		
 		if( accTime >= moveTime )
 		{
 			m_isComplete = true;
@@ -262,19 +264,19 @@ internal class AvatarAction_TargetGoAround : AvatarAction {
 		{
 			regionPoint = pathList[iIndex];
 			
+			resultPath.Push(regionPoint);
+			
 			if (IsStraightPath(regionPoint, startPoint))
 			{
 				break;
 			}
-			
-			resultPath.Push(regionPoint);
 		}
 		
 		resultPath.Push(pathList[0]);
 	}
 	
 	/// <summary>
-	/// Samples the line every 0.45 units and fails on a missing node, on a walkable node without
+	/// Samples the line every 0.45 units and fails on a missing node, on an unwalkable node without
 	/// tag 1, or on a height change of 0.15 or more from the first node.
 	/// </summary>
 	protected bool IsStraightPath(Vector3 start, Vector3 end)
@@ -297,7 +299,7 @@ internal class AvatarAction_TargetGoAround : AvatarAction {
 			if (gridNode == null)
 				return false;
 			
-			if (gridNode.Walkable && gridNode.Tag != 1u)
+			if (!gridNode.Walkable && gridNode.Tag != 1u)
 				return false;
 			
 			if (Mathf.Abs(lastGridNode.position.y - gridNode.position.y) >= 0.15f)
