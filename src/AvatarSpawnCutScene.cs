@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -270,7 +271,7 @@ public class AvatarSpawnCutScene : MonoBehaviour
             if (splitter.Length <= i)
                 continue;
 
-            parameters[i] = (float)Convert.ToDouble(splitter[i]);
+            parameters[i] = (float)Convert.ToDouble(splitter[i], CultureInfo.InvariantCulture);
         }
 
         StartCoroutine(Coroutine_Shaking(parameters[0], parameters[1], parameters[2], parameters[3]));
@@ -309,6 +310,6 @@ public class AvatarSpawnCutScene : MonoBehaviour
             return;
 
         // The argument is the path percentage at which to stop, for example "0.8".
-        StartCoroutine(Coroutine_Stopper((float)Convert.ToDouble(reachedPointEvent.eventArgument1)));
+        StartCoroutine(Coroutine_Stopper((float)Convert.ToDouble(reachedPointEvent.eventArgument1, CultureInfo.InvariantCulture)));
     }
 }
