@@ -37,7 +37,7 @@ class AvatarState_NetPlayer_DamageDead : AvatarState_NetPlayer_Skill
 
     public override void OnEnterState()
     {
-        base.OnEnterState(new object[] { });
+        InitEnterState();
         m_isComplete = true;
     }
     /// <summary>
