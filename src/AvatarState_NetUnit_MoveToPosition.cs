@@ -181,7 +181,7 @@ internal class AvatarState_NetUnit_MoveToPosition : AvatarState_NetUnit
 			
 			// Stops adding points at the first one reachable in a straight line, leaving out every
 			// point before it.
-			if( true == IsStraightPath(vStart, i_vEnd) ) break;
+			if( true == IsStraightPath(vStart, i_vEnd) ) { resultPath.Push(vStart); break; }
 			
 			resultPath.Push(vStart);
 		}
