@@ -181,7 +181,10 @@ internal class AvatarState_Unit_MoveToPosition : AvatarState
             vPos = i_listPath[i];
 
             if (IsStraightPath(vPos, vStartPos))
+            {
+                resultPath.Push(vPos);
                 break;
+            }
 
             resultPath.Push(vPos);
         }
