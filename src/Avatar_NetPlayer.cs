@@ -125,7 +125,7 @@ public class Avatar_NetPlayer : Avatar_Net
             }
         } while (true);
 
-        return uniqueMarionetteNo;
+        return uniqueMarionetteNo - 1;
     }
 
     protected static bool CheckValid(long no)
