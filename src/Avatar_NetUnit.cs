@@ -396,9 +396,9 @@ public class Avatar_NetUnit : Avatar_Net
             {
                 AvatarManager.instance.avatarPlayer.StartAction("NetThrustToPosition", null, direction, null, totalDistanceOrVelocity, output_duration, maxHeight, safe_attack_push, destination.x, destination.y, destination.z);
 
-                if (figure.animation.IsPlaying("STUN001") == false)
+                if (AvatarManager.instance.avatarPlayer.figure.animation.IsPlaying("STUN001") == false)
                 {
-                    StartAction("Animation", null, "DAMAGE001", 1.0f, 0.0f, 0.3f, false);
+                    AvatarManager.instance.avatarPlayer.StartAction("Animation", null, "DAMAGE001", 1.0f, 0.0f, 0.3f, false);
                 }
             }
         }
@@ -419,7 +419,7 @@ public class Avatar_NetUnit : Avatar_Net
             {
                 avatar.StartAction("NetThrustToPosition", null, direction, null, totalDistanceOrVelocity, output_duration, maxHeight, safe_attack_push, destination.x, destination.y, destination.z);
 
-                if (figure.animation.IsPlaying("STUN001") == false)
+                if (avatar.figure.animation.IsPlaying("STUN001") == false)
                 {
                     avatar.StartAction("Animation", null, "DAMAGE001", 1.0f, 0.0f, 0.3f, false);
                 }
