@@ -314,7 +314,11 @@ public class Avatar_Remote : Avatar
 				if( null != prefabActivateFx )
 				{			
 					GameObject					objectFx						= Instantiate( prefabActivateFx ) as GameObject;				
-					GameObject					objectSocket					= m_avatarCaster.figure.GetAttackSocket((int)remoteInfo.AttackSocketIndex);
+					GameObject					objectSocket					= null;
+					if( null != m_avatarCaster && null != m_avatarCaster.figure )
+					{
+						objectSocket				= m_avatarCaster.figure.GetAttackSocket((int)remoteInfo.AttackSocketIndex);
+					}
 					
 					
 					// 캐스터의 손에 달라붙는다.
