@@ -160,13 +160,11 @@ public class CRMManager
                             int PrevClear = PlayerPrefs.GetInt((UserNo.ToString() + "." + m_Round.ToString() + ".WorldClearRound"), 0);
                             if (m_Round == PrevClear)
                             {
-                                m_CrmType = E_CRM_TYPE.None;
                                 continue;
                             }
 
                             if (!CheckRandom(ItemInfo.RegenProb))
                             {
-                                m_CrmType = E_CRM_TYPE.None;
                                 continue;
                             }
 
@@ -182,6 +180,7 @@ public class CRMManager
                 break;
 
             case E_CRM_TYPE.Wave:
+                m_CrmType = E_CRM_TYPE.None;
                 foreach (PopupShopItemInfo ItemInfo in m_PopupShopInfoList)
                 {
                     if (ItemInfo.Trigger != "wave")
@@ -197,26 +196,24 @@ public class CRMManager
                         int PrevClear = PlayerPrefs.GetInt((UserNo.ToString() + ".WaveClearRound"), 1);
                         if (m_Round == PrevClear)
                         {
-                            m_CrmType = E_CRM_TYPE.None;
                             continue;
                         }
 
                         if (!CheckRandom(ItemInfo.RegenProb))
                         {
-                            m_CrmType = E_CRM_TYPE.None;
                             continue;
                         }
 
                         UserNo = Player_Info.instance.User_no;
                         PlayerPrefs.SetInt((UserNo.ToString() + ".WaveClearRound"), m_Round);
                         PlayerPrefs.Save();
+                        m_CrmType = E_CRM_TYPE.Wave;
                     }
                     else
                     {
-                        // Any wave row whose LimitValue2 differs from this round resets the type
-                        // to None, even after an earlier row matched. The result therefore depends
-                        // on row order, and the last wave row decides.
-                        m_CrmType = E_CRM_TYPE.None;
+                        // A wave row whose LimitValue2 differs from this round is skipped and
+                        // leaves the result of earlier rows as it is.
+                        continue;
                     }
                 }
                 break;
