@@ -372,7 +372,7 @@ public class CameraController : MonoBehaviour
 			return;
 		}
 		// moveSpeed is SmoothDamp's smooth time, so a bigger value means slower following.
-		positionNow = Vector3.SmoothDamp( positionNow, targetPosition, ref m_velocityPosition, moveSpeed ) + shakeObject.transform.position;
+		positionNow = Vector3.SmoothDamp( positionNow, targetPosition, ref m_velocityPosition, moveSpeed );
 		
 		Vector3 eulerAngle = transform.rotation.eulerAngles;
 		eulerAngle.x = Mathf.SmoothDampAngle( eulerAngle.x, targetRotation.x, ref m_velocityRotation.x, rotationSpeed );
@@ -380,7 +380,7 @@ public class CameraController : MonoBehaviour
 		eulerAngle.z = Mathf.SmoothDampAngle( eulerAngle.z, targetRotation.z, ref m_velocityRotation.z, rotationSpeed );
 		Quaternion rotationNow = Quaternion.Euler( eulerAngle );
 		
-		Vector3 positionNewNow = positionNow;
+		Vector3 positionNewNow = positionNow + shakeObject.transform.position;
 		
 		if( false == actionMove.playing )
 		{
@@ -415,6 +415,9 @@ public class CameraController : MonoBehaviour
 	{
 		skipUpdate = true;
 		Vector3 rotationBegin = transform.rotation.eulerAngles;
+		rotationBegin = new Vector3( view.angle.x + Mathf.DeltaAngle( view.angle.x, rotationBegin.x ),
+		                             view.angle.y + Mathf.DeltaAngle( view.angle.y, rotationBegin.y ),
+		                             view.angle.z + Mathf.DeltaAngle( view.angle.z, rotationBegin.z ) );
 		float distanceBegin = m_distanceFromTarget.magnitude;
 		float beginFov = Camera.main.fieldOfView;
 		
@@ -607,23 +610,25 @@ public class CameraController : MonoBehaviour
 				}
 			}
 			
+			float fRatio = ( ResolutionChaker.GetCurrentResolution() == ResolutionChaker.eRatio.width_4_height_3 ) ? 1.4f : 1.0f;
+			
 			if( m_fChangeStartDistance <= fClosestDistance )
 			{
 				if( m_fChangeEndDistance <= fClosestDistance )
 				{
 					// Past the end distance the full extra is used. At exactly the start distance
 					// the offset is minus-max, while just below it the offset is 0.
-					m_distanceFromTarget = Quaternion.Euler( targetRotation ) * Vector3.forward * ( targetView.distanceFromTarget + m_fAddMaxDistance );
+					m_distanceFromTarget = Quaternion.Euler( targetRotation ) * Vector3.forward * ( targetView.distanceFromTarget * fRatio + m_fAddMaxDistance );
 				}
 				else
 				{
 					float fValue = Mathf.Lerp( m_fMinusMaxDistance, m_fAddMaxDistance, ( fClosestDistance - m_fChangeStartDistance ) / ( m_fChangeEndDistance - m_fChangeStartDistance ) );
-					m_distanceFromTarget = Quaternion.Euler( targetRotation ) * Vector3.forward * ( targetView.distanceFromTarget + fValue );
+					m_distanceFromTarget = Quaternion.Euler( targetRotation ) * Vector3.forward * ( targetView.distanceFromTarget * fRatio + fValue );
 				}
 			}
 			else
 			{
-				m_distanceFromTarget = Quaternion.Euler( targetRotation ) * Vector3.forward * ( targetView.distanceFromTarget );
+				m_distanceFromTarget = Quaternion.Euler( targetRotation ) * Vector3.forward * ( targetView.distanceFromTarget * fRatio );
 			}
 			
 			yield return new WaitForEndOfFrame();
