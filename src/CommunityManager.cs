@@ -948,14 +948,14 @@ public class CommunityManager
             yield break;
         }
 
-        // One dialog opens per result. user_ID keeps the last result, so every dialog's OK acts on
-        // that last user.
+        // One dialog opens per result. Each dialog's OK acts on the user shown in that dialog.
         foreach (var user in output.search_result)
         {
             user_ID = user.user_no;
+            long userNo = user.user_no;
 
             string strInfo = string.Format(LocaleString.Find("Lobby.Community.NamenLv"), user.nick_name, user.user_level);
-            PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(strInfo, OnClickOk, null, LocaleString.Find("Common.Request"), LocaleString.Find("Common.Cancel"));
+            PanelRoot.Show<UIPanel_Message_YesNo>().ShowMessage(strInfo, () => RootScript.StartRootCoroutine(Coroutine_UpdateAddFriendRequest(userNo)), null, LocaleString.Find("Common.Request"), LocaleString.Find("Common.Cancel"));
         }
     }
 
@@ -2346,7 +2346,7 @@ public class CommunityManager
         try
         {
             // Any regex failure returns the text unchanged.
-            result = Regex.Replace(text, @"/[\u1F601-\u1F64F]|[\u2702-\u27B0]|[\u1F680-\u1F6C0]|[\u1F170-\u1F251]|[\u1F600-\u1F636]{\u1F30D-\u1F567]|[\u1F300-\u1F5FF]|[\u1F600-\u1F64F]|[\u1F680-\u1F6FF]|[\u2600-\u26FF]|[\u2700-\u27BF]", string.Empty);
+            result = Regex.Replace(text, @"\uD83C[\uDD70-\uDE51]|\uD83C[\uDF00-\uDFFF]|\uD83D[\uDC00-\uDEFF]|[\u2600-\u26FF]|[\u2700-\u27BF]", string.Empty);
         }
         catch
         {
