@@ -76,16 +76,33 @@ public class LevelObjectComparer_Random : IComparer<LevelObject>
   public LevelObjectComparer_Random()
   {
   }
+  private Dictionary<LevelObject, float> keys = new Dictionary<LevelObject, float>();
+  private int keysFrame = -1;
+  private float KeyOf( LevelObject levelObject )
+  {
+    float key;
+    if( keysFrame != Time.frameCount )
+    {
+      keys.Clear();
+      keysFrame = Time.frameCount;
+    }
+    if( !keys.TryGetValue( levelObject, out key ) )
+    {
+      key = Random.value;
+      keys[ levelObject ] = key;
+    }
+    return key;
+  }
   /// <summary>
-  /// Returns a random order for each call, which is inconsistent across comparisons; List.Sort with
-  /// it may give a biased order or throw an InvalidOperationException.
+  /// Gives each object a random key on first use in a frame and orders by it, so comparisons stay
+  /// consistent within one sort while the shared instance still gives a new order each frame.
   /// </summary>
   public virtual int Compare( LevelObject levelObjectA, LevelObject levelObjectB )
   {
-    // Range is 0..100 inclusive, so 0 is returned about 1 time in 101.
-    int random = Random.Range( 0, 101 );
-    if( random == 50 ) return 0;
-    return ( random > 50 ) ? 1 : -1;
+    float keyA = KeyOf( levelObjectA );
+    float keyB = KeyOf( levelObjectB );
+    if( keyA == keyB ) return 0;
+    return ( keyA > keyB ) ? 1 : -1;
   }
 }
 public class AvatarComparer_Random : IComparer<Avatar>
@@ -93,10 +110,28 @@ public class AvatarComparer_Random : IComparer<Avatar>
   public AvatarComparer_Random()
   {
   }
+  private Dictionary<Avatar, float> keys = new Dictionary<Avatar, float>();
+  private int keysFrame = -1;
+  private float KeyOf( Avatar avatar )
+  {
+    float key;
+    if( keysFrame != Time.frameCount )
+    {
+      keys.Clear();
+      keysFrame = Time.frameCount;
+    }
+    if( !keys.TryGetValue( avatar, out key ) )
+    {
+      key = Random.value;
+      keys[ avatar ] = key;
+    }
+    return key;
+  }
   public virtual int Compare( Avatar avatarA, Avatar avatarB )
   {
-    int random = Random.Range( 0, 101 );
-    if( random == 50 ) return 0;
-    return ( random > 50 ) ? 1 : -1;
+    float keyA = KeyOf( avatarA );
+    float keyB = KeyOf( avatarB );
+    if( keyA == keyB ) return 0;
+    return ( keyA > keyB ) ? 1 : -1;
   }
 }
