@@ -372,6 +372,11 @@ public class CryptoFacade
             var coroutine = webFacade.Call<IAsyncResult>(reqContext.startMethod, reqContext.encryptedRequest, reqContext.methodName, null, null);
             yield return coroutine;
             IAsyncResult ar = coroutine.Value;
+            float waitStarted = Time.realtimeSinceStartup;
+            while (ar != null && !ar.IsCompleted && Time.realtimeSinceStartup - waitStarted < (int)(RootScript.MAX_WEB_WAIT_SECONDS * 0.6f))
+            {
+                yield return null;
+            }
 
             try
             {
@@ -382,9 +387,9 @@ public class CryptoFacade
 
                 if(ar!=null)
                 {
-                    // Blocks for up to 60% of MAX_WEB_WAIT_SECONDS, cut to whole seconds. For
+                    // Checks the wait above, up to 60% of MAX_WEB_WAIT_SECONDS, cut to whole seconds. For
                     // example, with 30 seconds it waits 18000 ms.
-                    var isLioaded = coroutine.Value.AsyncWaitHandle.WaitOne((int)(RootScript.MAX_WEB_WAIT_SECONDS * 0.6f) * 1000);
+                    var isLioaded = ar.IsCompleted;
                     if(isLioaded)
                     {
                         XnLog.Log.write("RetryLastRequestService() " + getRequestServiceLogInfo(reqContext), XnLog.EscapeTime);
