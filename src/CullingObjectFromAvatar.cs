@@ -116,7 +116,7 @@ public class CullingObjectFromAvatar : MonoBehaviour
 		{
 			if(raycastHits[hitIndex].collider.gameObject.layer == cullingLayer)
 			{
-				dictionaryCollisionObject.Add(raycastHits[hitIndex].collider.gameObject, raycastHits[hitIndex].collider.gameObject);
+				dictionaryCollisionObject[raycastHits[hitIndex].collider.gameObject] = raycastHits[hitIndex].collider.gameObject;
 			}
 		}
 		
@@ -126,6 +126,14 @@ public class CullingObjectFromAvatar : MonoBehaviour
 			KeyValuePair<GameObject, GameObject> collisionObjectPair = collisionObjectEnumerator.Current;
 			if(false == m_dictionaryHideObject.ContainsKey(collisionObjectPair.Value))
 			{
+				// An object still fading back in goes back to fading out, keeping its original shader name.
+				if(m_dictionaryShowObject.ContainsKey(collisionObjectPair.Value))
+				{
+					m_dictionaryHideObject.Add(collisionObjectPair.Value, m_dictionaryShowObject[collisionObjectPair.Value]);
+					m_dictionaryShowObject.Remove(collisionObjectPair.Value);
+					continue;
+				}
+				
 				// Hits without a renderer are skipped and looked at again on the next sweep.
 				if(null == collisionObjectPair.Value.renderer)
 					continue;
