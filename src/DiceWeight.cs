@@ -24,13 +24,13 @@ public class DiceWeight {
     public int Dice() {
 
         int iResult = 0;
-        // The upper bound is inclusive. With weights 3 and 2, the totals are 3 and 5, and a roll
-        // of 0..5 gives index 0 for 0..3 and index 1 for 4..5.
-        int iRandWeight = UnityEngine.Random.Range(0, m_iMaxWeight + 1);
+        // The upper bound is exclusive. With weights 3 and 2, the totals are 3 and 5, and a roll
+        // of 0..4 gives index 0 for 0..2 and index 1 for 3..4.
+        int iRandWeight = UnityEngine.Random.Range(0, m_iMaxWeight);
 
         foreach (int iWeight in m_listWeight) {
 
-            if (iRandWeight <= iWeight) {
+            if (iRandWeight < iWeight) {
                 break;
             }
 
