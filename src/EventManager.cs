@@ -108,10 +108,10 @@ internal class EventManager
 				}
 				else
 				{
-					// Recorded with the current time and without a sync. As a result, loaded
-					// EveryLogin keys do not rerun this session, and EveryDay keys do not rerun
+					// Recorded just before the login time and without a sync. As a result, loaded
+					// EveryLogin keys rerun this session, and EveryDay keys do not rerun
 					// today.
-					this.saveEvent(record_EventKey.EventKey, false);
+					this.eventHistory[record_EventKey.EventKey] = this.loginTime.AddTicks(-1L);
 				}
 			}
 		}
