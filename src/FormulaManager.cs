@@ -236,9 +236,10 @@ public class FormulaManager {
         Action_Info subActionInfo = null;
         for(int i = 0; i < i_actionInfo.ActionList.Length; ++i) {
             subActionInfo = i_actionInfo.ActionList[i];
-            // Sub-actions use the normal Action_Activate with the caster. Their targeting
-            // therefore centers on the caster, not the remote.
-            Action_Activate(i_avatarCaster, 
+            // Sub-actions use Action_ActivateForRemote with the same remote. Their targeting
+            // therefore centers on the remote, not the caster.
+            Action_ActivateForRemote(i_remote,
+							i_avatarCaster, 
 							subActionInfo);
         }
 		
