@@ -19,9 +19,8 @@ public class Formula_Effect_Dot : Formula_Effect
         base.OnStartEffect();
         Activate();
 
-        // Starting the timer at ActivateTime makes the first Update fire again at once, so there
-        // are two applications near the start.
-        m_fActivateTime = effectInfo.ActivateTime;
+        // Starting the timer at 0 makes the next application come one ActivateTime after the first.
+        m_fActivateTime = 0;
     }
 
     public override void OnRestartEffect(Formula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD)
@@ -29,7 +28,7 @@ public class Formula_Effect_Dot : Formula_Effect
         base.OnRestartEffect(i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster,  i_isShowHUD);
         Activate();
 
-        m_fActivateTime = effectInfo.ActivateTime;
+        m_fActivateTime = 0;
     }
 
     public override void OnEndEffect()
