@@ -26,15 +26,22 @@ public class Formula_Effect_Silence : Formula_Effect_Passive
             return;
         }
 
-        // Silence is a counter so overlapping silences stack; each Deactivate lowers it by one.
+        // Silence is a counter so overlapping silences stack; each Deactivate after a raise lowers it by one.
         formula.cc_silence.value += 1;
+        m_isSilenceRaised = true;
 
         Create_UI_HUD_Text();
     }
 
+    private bool m_isSilenceRaised = false;
+
     protected override void Deactivate()
     {
-        formula.cc_silence.value -= 1;
+        if (m_isSilenceRaised)
+        {
+            formula.cc_silence.value -= 1;
+            m_isSilenceRaised = false;
+        }
 
         // 移除特效
         if (null != m_gameObjectFx)
