@@ -282,9 +282,9 @@ public class Formula_Value
 		// 타입 스킬 블락 증가.
 		public float	allTypeSkillBlockAdd	{ 
 			get { return m_fAllTypeSkillBlockAdd; } 
-			// This setter recalculates resist rate, not type skill block, unlike
+			// This setter recalculates type skill block, like
 			// AddTypeSkillBlockAdd below.
-			set { m_fAllTypeSkillBlockAdd = value;		formula.currentStatus.Calculate_ResistRate();				}	
+			set { m_fAllTypeSkillBlockAdd = value;		formula.currentStatus.Calculate_TypeSkillBlock();				}	
 		}
 		// 타입별 스킬 블락 증가. 
 		public void		AddTypeSkillBlockAdd( Hero_Formula_Info.eType i_eType, float i_fValue )
@@ -325,8 +325,8 @@ public class Formula_Value
 		
 		/// <summary>
 		/// Copies field by field with no recalculation; the caller has to trigger it. The per-type
-		/// resist and skill block arrays, the reflected damage decrease rate, the honor bonus and
-		/// the friend time are not copied and keep this instance's values.
+		/// resist and skill block arrays are copied slot by slot, along with the reflected damage
+		/// decrease rate, the honor bonus and the friend time.
 		/// </summary>
 		public void CopyValue( Formula_Value i_formulaValue )
 		{
@@ -386,6 +386,8 @@ public class Formula_Value
 			m_fHpRecoveryPerDamageRate	= i_formulaValue.m_fHpRecoveryPerDamageRate;
 			// 반사 배율.
 			m_fDamageReflectionRate		= i_formulaValue.m_fDamageReflectionRate;
+			// 반사된 대미지의 감소율.
+			m_fReflectionDamageDecreaseRate	= i_formulaValue.m_fReflectionDamageDecreaseRate;
 			
 			// 모든 속성 저항력 증가.
 			m_fAllResistRateAdd	= i_formulaValue.m_fAllResistRateAdd;
@@ -402,6 +404,17 @@ public class Formula_Value
 			
 			// 회복량 증가 비율.
 			m_fHealingPowerRate	= i_formulaValue.m_fHealingPowerRate;
+			
+			// 명예 보정 추가.
+			m_fHonorBonusRate	= i_formulaValue.m_fHonorBonusRate;
+			// 회복 상태 지속 시간 변경.
+			m_fFriendTime		= i_formulaValue.m_fFriendTime;
+			
+			for( int i = 0; i < 4; ++i )
+			{
+				m_arrayResistRateAdd[ i ] = i_formulaValue.m_arrayResistRateAdd[ i ];
+				m_arrayTypeSkillBlockAdd[ i ] = i_formulaValue.m_arrayTypeSkillBlockAdd[ i ];
+			}
 		}
 		/// <summary>
 		/// Replaces, rather than adds to, the one field named by SrcValueName; all other fields are
@@ -828,10 +841,10 @@ public class Formula_Value
 			case Formula.eValue.hp_recoveryPerDamage:
 				m_fHpRecoveryPerDamageRate	 += i_eventValue.add_value;
 				break;
-			// This name assigns the value instead of adding it, so it discards any amount stacked
+			// This name adds the value to the same field, keeping any amount stacked
 			// earlier through hp_recoveryPerDamage.
 			case Formula.eValue.hprecoveryperdamage_rate:
-				m_fHpRecoveryPerDamageRate	 = i_eventValue.add_value;
+				m_fHpRecoveryPerDamageRate	 += i_eventValue.add_value;
 				break;
 			case Formula.eValue.damagereflection_rate:
 				m_fDamageReflectionRate 	+= i_eventValue.add_value;
