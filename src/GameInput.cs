@@ -53,9 +53,8 @@ public class GameInput
 
     static public Vector2 GetTouchCenter()
     {
-        // With one touch or none, this returns touch 0's position, so it needs at least one touch
-        // to be present.
-        if (GameInput.GetTouchCount() <= 1)
+        // With one touch, this returns touch 0's position; with none, the guard below returns zero.
+        if (GameInput.GetTouchCount() == 1)
         {
             return GameInput.GetCursorPosition();
         }
