@@ -59,6 +59,8 @@ public class GridBlocker : MonoBehaviour
 		{
 			return;
 		}
+		
+		oldPostion = new Vector3(float.MinValue, float.MinValue, float.MinValue);
 				
 		isUpdate = true;
 	}
