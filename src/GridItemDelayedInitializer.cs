@@ -95,7 +95,7 @@ public class GridItemDelayedInitializer : MonoBehaviour
         }
 
         var newObject = NGUITools.AddChild(this.gameObject, prefab);
-        newObject.transform.localPosition = this.transform.localPosition;
+        newObject.transform.localPosition = Vector3.zero;
 
         initialized = true;
         enabled = false;
