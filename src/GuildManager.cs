@@ -4651,8 +4651,8 @@ public class GuildManager
       }
 
       m_MyGuildInfo.guild_Point = output.o_cur_clan_score;
-      // The stored name comes from o_old_clan_name in the reply.
-      m_MyGuildInfo.guild_name = output.o_old_clan_name;
+      // The stored name is the new name that was sent with the request.
+      m_MyGuildInfo.guild_name = guildName;
 
       if (PanelRoot.Contains<UIPanel_ChangeName>())
       {
