@@ -68,6 +68,8 @@ public class ImageDownLoader : MonoBehaviour
 		
 		if (tt != null)
 		{
+			StopAllCoroutines();
+			completeWww = null;
 			m_Material.mainTexture = tt;
             texture.material = m_Material;
             texture.color = Color.white;
