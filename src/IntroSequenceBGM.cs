@@ -10,6 +10,7 @@ class IntroSequenceBGM: MonoBehaviour
 {
   const int maxChannelCount = 2;
   AudioSource[] channels;
+  Coroutine[] channelFades = new Coroutine[maxChannelCount];
 
   int currentChannel = 0;
 
@@ -36,11 +37,20 @@ class IntroSequenceBGM: MonoBehaviour
     currentChannel = (currentChannel + 1) % maxChannelCount;
   }
 
+  private void startChannelFade(IEnumerator fade)
+  {
+    if(channelFades[currentChannel] != null)
+    {
+      StopCoroutine(channelFades[currentChannel]);
+    }
+    channelFades[currentChannel] = StartCoroutine(fade);
+  }
+
   public void Stop(float fadeInDuration = 0f)
   {
     // The fade-out coroutine grabs the current channel before switchChannel runs, so it fades the
     // old track.
-    StartCoroutine(Coroutine_FadeOutCurrent(fadeInDuration)); 
+    startChannelFade(Coroutine_FadeOutCurrent(fadeInDuration)); 
     switchChannel();
   }
 
@@ -52,7 +62,7 @@ class IntroSequenceBGM: MonoBehaviour
       return;
     }
 
-    StartCoroutine(Coroutine_FadeOutCurrent(fadeInDuration)); 
+    startChannelFade(Coroutine_FadeOutCurrent(fadeInDuration)); 
     switchChannel();
 
     // After the switch this is the other channel; with only two, a third Play within one fade
@@ -62,7 +72,7 @@ class IntroSequenceBGM: MonoBehaviour
     channels[currentChannel].clip = i_clip;
     channels[currentChannel].Play();
 
-    StartCoroutine(Coroutine_FadeIn(fadeInDuration)); 
+    startChannelFade(Coroutine_FadeIn(fadeInDuration)); 
   }
 
   public void PlayOnce(AudioClip i_clip, float volume = 1)
