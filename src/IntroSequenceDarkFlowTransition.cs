@@ -49,7 +49,7 @@ public class IntroSequenceDarkFlowTransition: MonoBehaviour
       newObject.transform.localPosition = positionSpawn;
 
       var script = newObject.GetComponent<IntroSequenceDarkFlowLine>();
-      script.SetTarget(positionTarget);
+      script.SetTarget(transform.TransformPoint(positionTarget));
 
       // Lines appear one every durationGap seconds; with count 5 and gap 0.5 the last spawns after
       // 2.5 s.
