@@ -80,8 +80,8 @@ public class IntroSequencePathMove: MonoBehaviour
     foreach(var factor in factorIterator)
     {
       transform.localRotation = Quaternion.Lerp(rotationFrom, rotationTo, factor);
-      // Vector2.Lerp drops z, so after each step the local z is 0 whatever targetPosition holds.
-      transform.localPosition = Vector2.Lerp(positionFrom, positionTo, factor);
+      // Vector3.Lerp keeps z, so the local z follows targetPosition.
+      transform.localPosition = Vector3.Lerp(positionFrom, positionTo, factor);
       yield return new WaitForEndOfFrame();
     }
   }
