@@ -121,9 +121,8 @@ public class IntroSequenceSceneScale : MonoBehaviour
             this.transform.localPosition = Vector3.Lerp(positionFrom, positionTo, factor);
         }
 
-        // With autoDestroy the object is destroyed after the first animated step, so later steps
-        // never run.
-        if (this.autoDestroy)
+        // With autoDestroy the object is destroyed once the last animated step has finished.
+        if (this.autoDestroy && this.nextStepIndex >= this.steps.Length)
             UnityEngine.GameObject.Destroy(this.gameObject);
 
         yield break;
