@@ -37,11 +37,11 @@ public class AvatarAttachObject
 		}
 		
 		GameObject obj = Object.Instantiate( attachObject ) as GameObject;
+		// Position and rotation are set after parenting, so the prefab's local values are
+		// relative to the avatar.
+		obj.transform.parent = i_avatar.gameObject.transform;
 		obj.transform.localPosition = localPosition;
 		obj.transform.localRotation = localRotation;
-		// Position and rotation are set before parenting, so the prefab's local values end up in
-		// world space, not relative to the avatar.
-		obj.transform.parent = i_avatar.gameObject.transform;
 		
 		// A light attachment is switched off and folded into the avatar's tint instead, as color
 		// times intensity, e.g. intensity 2 doubles the color.
@@ -211,19 +211,22 @@ public class Level : MonoBehaviour {
 			LightmapSettings.lightProbes = Object.Instantiate( listProbePrefabs ) as LightProbes;
 		}
 
-		if( false == string.IsNullOrEmpty( bgmAudioInfoName ) )
+		if( null != SceneState_Level.instance && false == string.IsNullOrEmpty( bgmAudioInfoName ) )
 		{
 			SceneState_Level.instance.Preload_Audio_Info( bgmAudioInfoName );
 		}
 
-		if( false == string.IsNullOrEmpty( ambientAudioInfoName ) )
+		if( null != SceneState_Level.instance && false == string.IsNullOrEmpty( ambientAudioInfoName ) )
 		{
 			SceneState_Level.instance.Preload_Audio_Info( ambientAudioInfoName );
 		}
 
 		// The success and fail tracks are preloaded for every level, whatever its own music.
-		SceneState_Level.instance.Preload_Audio_Info( "BGM_MissionSuccess" );
-		SceneState_Level.instance.Preload_Audio_Info( "BGM_MissionFail" );
+		if( null != SceneState_Level.instance )
+		{
+			SceneState_Level.instance.Preload_Audio_Info( "BGM_MissionSuccess" );
+			SceneState_Level.instance.Preload_Audio_Info( "BGM_MissionFail" );
+		}
 
 		if( true == AstarPath.active )
 		{
@@ -236,7 +239,7 @@ public class Level : MonoBehaviour {
 			isScanPath = true;
 		}
 
-		if( null != levelDesignManager )
+		if( null != levelDesignManager && null != SceneState_Level.instance )
 		{
 			levelDesignManager.PreloadLevelDesign(SceneState_Level.instance.stageInfo.LevelDesignName);
 		}
