@@ -395,7 +395,7 @@ public class LevelArenaNetReceiver_Swift
 
 	public void OnWin()
 	{
-		// Only a win restarts time here; draw and loss leave the time scale as it is.
+		// Every match result restarts time.
 		Time.timeScale = 1f;
 		_userNoPaused = 0L;
 
@@ -422,6 +422,7 @@ public class LevelArenaNetReceiver_Swift
 	}
 	public void OnDraw()
 	{
+		Time.timeScale = 1f;
 		_userNoPaused = 0L;
 
 		if( PanelRoot.Contains<UIPanel_Message_LocalPause>() )
@@ -445,6 +446,7 @@ public class LevelArenaNetReceiver_Swift
 	}
 	public void OnLose()
 	{
+		Time.timeScale = 1f;
 		_userNoPaused = 0L;
 		
 		if( PanelRoot.Contains<UIPanel_Message_LocalPause>() )
