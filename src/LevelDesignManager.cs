@@ -90,13 +90,18 @@ public class LevelDesignManager : MonoBehaviour
     }
     /// <summary>
     /// Sets the flag false until the layout reports it is done. A name that GetLevelDesign cannot
-    /// resolve gives a null level and throws here, leaving the flag false.
+    /// resolve preloads nothing and sets the flag back to true.
     /// </summary>
     IEnumerator Coroutine_PreloadLevelDesign(string i_stringLevelDesign)
     {
         _successPreload = false;
 
         LevelDesign level = GetLevelDesign(i_stringLevelDesign);
+        if (null == level)
+        {
+            _successPreload = true;
+            yield break;
+        }
 
         StartCoroutine(level.Coroutine_Preload());
 
