@@ -162,9 +162,16 @@ public class Level_ArenaNet : Level
 		}
 		
 		// The enemy leader arrives over the network, so this waits with no timeout until
-		// AvatarManager has created it.
+		// AvatarManager has created it, or ends the level if the connection is lost.
 		while (null == AvatarManager.instance.avatarEnemyLeader)
 		{
+			if (Swift.Infra.Manager.INSTANCE.Entity.Logic.UIFLOW == LevelArenaNetReceiver_Swift.UIFlow.Disconnected)
+			{
+				result = (LevelArenaNetReceiver_Swift.GameResultState.Win == Swift.Infra.Manager.INSTANCE.Entity.Logic.GAME_RESULT_STATE) ? eResult.Success : eResult.Fail;
+				PanelRoot.Hide<UIPanel_Message_WatingDirectHide>();
+				StartCoroutine(Coroutine_EndLevel());
+				yield break;
+			}
 			yield return new WaitForEndOfFrame();
 		}
 		
