@@ -572,6 +572,7 @@ public class Level_AttributeDungeon : Level {
         if (output.o_result != (int)ReturnValue.SUCCESS)
         {
             yield return RootScript.HandleLogicErrorWebService(output);
+            yield break;
         }
 
         // Guild values change only when the server flags a score change and the player belongs to
