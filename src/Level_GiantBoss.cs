@@ -438,7 +438,7 @@ public class Level_GiantBoss : Level {
 			}
 			
 			// 종료 처리
-			yield return StartCoroutine( GuildManager.instance.Coroutine_CLAN_BOSS_END( beforeGiantBossHP.Value, giantBossAvatar.formula.currentStatus.hp, (int)playtime ) );
+			yield return StartCoroutine( GuildManager.instance.Coroutine_CLAN_BOSS_END( beforeGiantBossHP.Value, giantBossAvatar.formula.currentStatus.hp, (int)realPlayingTime ) );
 			yield return StartCoroutine( Player_Info.instance.Coroutine_HeroOptionValue( StartLevel_Info.gameNo, "U", StartLevel_Info.game_start_time, false, true ) );
 			
 			// Same handling as on success: this error code skips the result panel and leaves guild
