@@ -191,6 +191,7 @@ public class Level_InfiniteWave : Level
             clearWave = clearStage;
             currentWave = clearStage;
             AvatarManager.instance.avatarPlayer.formula.honor = WaveManager.instance.BeginHonorPoint;
+            stage_start_honor = (int)AvatarManager.instance.avatarPlayer.formula.honor;
         }
 
         PanelRoot.Show<UIPanel_Level_InfiniteWaveStatus>();
