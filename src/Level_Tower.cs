@@ -563,15 +563,16 @@ class Level_Tower : Level
 				createDesc.char_level    = 1;
 				
 				HeroInfo newHero = GameKernel.Player_Info.instance.CreateHeroInfo(createDesc);
-				// Creation failure only shows an error message; the next lines still use the
-				// result.
+				// Creation failure only shows an error message and skips marking the new hero.
 				if(newHero == null)
 				{
 					PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Error.client.HeroReward");
 				}
-
-				newHero.new_hero = true;  //new 캐릭터 들어왔음을 설정
-				newHero.event_skill = GameKernel.Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
+				else
+				{
+					newHero.new_hero = true;  //new 캐릭터 들어왔음을 설정
+					newHero.event_skill = GameKernel.Player_Info.instance.Buff_UI_Mgr.GetEventHeroBuffSKill((int)newHero.index);
+				}
 
 				int[] heroIndex = new int[] {createDesc.char_index};
 				yield return StartCoroutine(GameKernel.Player_Info.instance.Coroutine_UpdateIllust(heroIndex));
