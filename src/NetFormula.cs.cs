@@ -51,7 +51,7 @@ public class NetFormula : Formula
 	
 	public virtual void SyncHpNMana(int heroIndex ,int hp,float mpRate)
 	{
-		this.mpRate = mp;
+		this.mpRate = mpRate;
 		
 		// Hp is only written when a status exists; the mpRate assignment above runs either way.
 		if(currentStatus==null)
