@@ -21,12 +21,11 @@ public class NetFormula_Effect_Dot : NetFormula_Effect
     {
         base.OnStartEffect();
 
-        // The first tick is applied right away. The timer is then set to ActivateTime, and since
-        // Update adds deltaTime before comparing, the next tick also fires on the following
-        // Update.
+        // The first tick is applied right away. The timer is then reset to 0, so the next tick
+        // fires one ActivateTime interval later.
         Activate();
 
-        m_fActivateTime = effectInfo.ActivateTime;
+        m_fActivateTime = 0f;
     }
 
     public override void OnRestartEffect(Formula i_formula
@@ -39,7 +38,7 @@ public class NetFormula_Effect_Dot : NetFormula_Effect
 
         Activate();
 
-        m_fActivateTime = effectInfo.ActivateTime;
+        m_fActivateTime = 0f;
     }
 
     public override void OnEndEffect()
