@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class NetFormula_Effect_Silence : NetFormula_Effect_Passive
 {
+	private bool m_isSilenceApplied = false;
+
 	public NetFormula_Effect_Silence( NetFormula i_formula, Effect_Info i_effectInfo, int i_iDeadSkillIndex, Avatar i_avatarCaster, bool i_isShowHUD, bool decoration = false )
 		: base( i_formula, i_effectInfo, i_iDeadSkillIndex, i_avatarCaster, i_isShowHUD, decoration )
 	{
@@ -25,14 +27,19 @@ public class NetFormula_Effect_Silence : NetFormula_Effect_Passive
 		}
 
 		formula.cc_silence.value++;
+		m_isSilenceApplied = true;
 
 		Create_UI_HUD_Text();
 	}
 	protected override void Deactivate()
 	{
-		// Runs even when Activate returned early without incrementing, so the counter can be
-		// lowered below its earlier level.
-		formula.cc_silence.value--;
+		// Only lowered when Activate raised it, so a fully resisted silence leaves the
+		// counter at its earlier level.
+		if ( m_isSilenceApplied )
+		{
+			formula.cc_silence.value--;
+			m_isSilenceApplied = false;
+		}
 		
 		if ( null != m_gameObjectFx )
 		{
