@@ -59,6 +59,8 @@ public class NetUnitSkillComponent : MonoBehaviour
             return;
         }
 
+        canceledSkillInfos.Remove( skillIndex );
+
         // 보간
         InterpolationSkill( canceledSkillInfo );
     }
