@@ -85,7 +85,13 @@ public static class NorvariaExtension
 		// The transform's own component comes first, followed by the children's.
 		List<T> list = new List<T>(children.Length + 1);
 		list.Add(self);
-		list.AddRange(children);
+		foreach (T child in children)
+		{
+			if (child != self)
+			{
+				list.Add(child);
+			}
+		}
 		return list.ToArray();
 	}
 
