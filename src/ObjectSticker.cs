@@ -59,8 +59,8 @@ public class ObjectSticker : MonoBehaviour
 		// The ray starts half a unit behind the object along the cast direction, so surfaces
 		// touching the object can still be hit.
 		ray.origin = stickyPosition = gameObject.transform.position - (direction * 0.5f);
-		// The layerMask field is not passed to the raycast, so every layer can be hit.
-		bool b = Physics.Raycast(ray, out hit, raycastDistnace);
+		// Only layers included in layerMask can be hit.
+		bool b = Physics.Raycast(ray, out hit, raycastDistnace, layerMask);
 
 		if (b)
 		{
