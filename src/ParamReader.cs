@@ -23,8 +23,8 @@ internal class ParamReader
 		}
 		catch (Exception e)
 		{
-			// With an out-of-range index, this indexing throws again from inside the catch.
-			Debug.LogWarning(ToString() + " " + e.ToString() + " Index : " + i_iIndex + " " + m_params[i_iIndex].GetType());
+			// The stored value's type is logged only when the index is in range and the value is not null.
+			Debug.LogWarning(ToString() + " " + e.ToString() + " Index : " + i_iIndex + " " + (m_params != null && i_iIndex >= 0 && i_iIndex < m_params.Length && m_params[i_iIndex] != null ? m_params[i_iIndex].GetType().ToString() : "null"));
 		}
 		
 		return i_defaultValue;
