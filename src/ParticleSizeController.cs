@@ -30,6 +30,12 @@ public class ParticleSizeController : MonoBehaviour
 	void OnDrawGizmosSelected()
 	{
 		// Previews the growth in the editor while the object is selected.
+		if( Application.isPlaying )
+			return;
+
+		if (0 == sizeGrow)
+			return;
+
 		updateParticles(Time.deltaTime);
 	}
 	
