@@ -107,10 +107,10 @@ public class PatchInfo {
             // The entry name must match exactly, so a server archive whose version file is named
             // differently yields null here.
             data =  PatchFileManager.UnzipSingleFileToMemory(bytes, "patchinfo.ver");
-            // Only logged: a null array then makes the MemoryStream constructor below throw
-            // instead of returning null.
+            // Logged, and null is returned to the caller.
             if (data == null || data.Length <= 0) {
                 Debug.LogError("cannot find or unzip patchinfo");
+                return null;
             }
         }
 
@@ -524,9 +524,8 @@ public class PatchFileManager {
                     Stream inputStream = file.GetInputStream(entry);
                     using (var outStream = new MemoryStream()) {
                         ICSharpCode.SharpZipLib.Core.StreamUtils.Copy(inputStream, outStream, buffer);
-                        // GetBuffer returns the whole internal buffer, which can be longer than
-                        // the data written, leaving zero bytes after the content.
-                        return outStream.GetBuffer();
+                        // ToArray returns only the bytes written.
+                        return outStream.ToArray();
                     }
                 }
 
