@@ -132,6 +132,7 @@ public class PlainTextFacade
     // Important: check break after each "yield return"
     output = invoker.CheckIfBreak(out isBreaked, out wex, out ex) ?
       createOutputInstance<TOutput>(G.OperationResult.WEB_EXCEPTION) : reqContext.endMethod(result);
+    yield return output;
   }
 
   /// <summary>
@@ -155,5 +156,6 @@ public class PlainTextFacade
     // Important: check break after each "yield return"
     output = invoker.CheckIfBreak(out isBreaked, out wex, out ex) ?
       createOutputInstance<TOutput>(G.OperationResult.WEB_EXCEPTION) : reqContext.endMethod(result);
+    yield return output;
   }
 }
