@@ -4023,6 +4023,7 @@ public class Player_Info
 		// The server's int.MaxValue is turned into float.MaxValue, the value Update treats as
 		// never ending.
 		instance.EventDungeonInfo.remainSec = output.remain_sec != int.MaxValue ? output.remain_sec : float.MaxValue;
+		instance.lastUpdateTime = Time.realtimeSinceStartup;
 	}
 
 	private float lastUpdateTime = 0f;
