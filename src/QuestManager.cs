@@ -567,10 +567,12 @@ public class QuestManager
             {
                 foreach (QuestTask task in quest.Value.TaskList)
                 {
-                    // A quest with several tasks of the requested type is added once per matching
-                    // task, so its tasks may be processed more than once.
+                    // A quest is added once, at its first task of the requested type.
                     if (i_eType == task.Type)
+                    {
                         questlist.Add(quest.Value);
+                        break;
+                    }
                 }
             }
         }
@@ -590,7 +592,10 @@ public class QuestManager
                 foreach (QuestTask task in quest.Value.TaskList)
                 {
                     if (i_eType == task.Type)
+                    {
                         questlist.Add(quest.Value);
+                        break;
+                    }
                 }
             }
         }
@@ -609,7 +614,10 @@ public class QuestManager
                 foreach(QuestTask task in quest.Value.TaskList)
                 {
                     if(i_eType == task.Type)
+                    {
                         questlist.Add(quest.Value);
+                        break;
+                    }
                 }
             }
         }
@@ -647,6 +655,7 @@ public class QuestManager
                     foreach (QuestTask task in quest.TaskList)
                     {
                         if (task.IsComplete) continue;
+                        if (task.Type != i_eType) continue;
                         
                         // Adds the first argument and caps it at Goal, e.g. progress 8 plus 5 with
                         // goal 10 gives 10.
@@ -694,6 +703,7 @@ public class QuestManager
                     foreach (QuestTask task in quest.TaskList)
                     {
                         if (task.IsComplete) continue;
+                        if (task.Type != i_eType) continue;
 
                         task.Progress += i_arg[0];
                         if (task.Progress > task.Goal)
@@ -793,6 +803,7 @@ public class QuestManager
                     foreach (QuestTask task in quest.TaskList)
                     {
                         if (task.IsComplete) continue;
+                        if (task.Type != i_eType) continue;
                         
                         task.Progress += i_arg[0];
                         if (task.Progress > task.Goal)
@@ -815,6 +826,7 @@ public class QuestManager
                     foreach (QuestTask task in question.TaskList)
                     {
                         if (task.IsComplete) continue;
+                        if (task.Type != i_eType) continue;
                         // These types carry an absolute value rather than a delta; an unchanged
                         // value is skipped so nothing is queued for no reason.
                         if (task.Progress == i_arg[0]) continue;
@@ -1195,6 +1207,7 @@ public class QuestManager
         
         // 데일리 완료
         DailyQuestCompleteMoveRemove(i_questIndex);
+        GuildQuestCompleteMoveRemove(i_questIndex);
         
         // 퀘스트 보임
         QeustVisibleTerms(i_questIndex);
