@@ -498,7 +498,7 @@ public class RankingManager  {
 	
 	public void RemoveArenaAllFriendsRankingInfo()
 	{
-		m_ArenaRankingInfoTotalList.Clear();
+		m_ArenaRankingInfoFriendsList.Clear();
 	}
 	
 	private void InsertWaveUserRankingInfo(UserRankingInfo_Total i_userRankingInfo_Total)
@@ -538,8 +538,8 @@ public class RankingManager  {
 			if(Player_Info.instance.User_no==item.user_no)
 			{
 				item.user_RankingPoint = (int)Player_Info.instance.Wave_rank_point;
-				// The wave entry takes the arena percent field, not myWaveRankPercent.
-				item.user_RP = myRankPercent;
+				// The wave entry takes the wave percent field, myWaveRankPercent.
+				item.user_RP = myWaveRankPercent;
 
 				item.clearStage = myWaveClearStage;
 				item.clearTime = myWaveClearTime;
@@ -626,7 +626,7 @@ public class RankingManager  {
 			if(Player_Info.instance.User_no==item.user_no)
 			{
 				item.user_RankingPoint = (int)Player_Info.instance.Monster_rank_point;
-				item.user_RP = myRankPercent;
+				item.user_RP = monsterRankPercent;
 			}
 		}
 		
