@@ -38,7 +38,7 @@ public class Remote_BoomerangMove : Remote
         if (useYAngle == true)
         {
             // Applied after the pitch so the yaw offset is relative to the aim toward the target.
-            remoteTransform.Rotate( remoteTransform.up, yRotationAngle );
+            remoteTransform.Rotate( Vector3.up, yRotationAngle );
         }
 
         // Seeds the return point with the launch position so the return leg has a target even if
