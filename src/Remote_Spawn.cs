@@ -177,6 +177,9 @@ public class Remote_Spawn : Remote
         if (null == m_avatarRemote || null == m_avatarRemote.avatarCaster)
             return;
 
+        if (m_avatarRemote.avatarCaster.ApplicationQuitEvent == true)
+            return;
+
         if (null != spawnFx)
         {
             if (null != Level.instance && null != Level.instance.levelObjectRoot)
