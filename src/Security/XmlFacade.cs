@@ -15,6 +15,21 @@ namespace Security
     /// </summary>
     public class XmlFacade
     {
+        private static readonly Dictionary<Type, XmlSerializer> serializers = new Dictionary<Type, XmlSerializer>();
+
+        static private XmlSerializer getSerializer(Type type)
+        {
+            lock (serializers)
+            {
+                XmlSerializer ser;
+                if (!serializers.TryGetValue(type, out ser))
+                {
+                    ser = new XmlSerializer(type, createAttributeOverride(type));
+                    serializers.Add(type, ser);
+                }
+                return ser;
+            }
+        }
 
         static public string Serialize<T>(T input)
         {
@@ -133,8 +148,7 @@ namespace Security
                     // Mapping the empty prefix to the empty namespace stops the serializer adding
                     // its default xsi and xsd declarations to the root.
                     xmlNamespaces.Add(string.Empty, string.Empty);
-                    XmlAttributeOverrides xmlAttributes = createAttributeOverride(type);
-                    XmlSerializer serializer = new XmlSerializer(type, xmlAttributes);
+                    XmlSerializer serializer = getSerializer(type);
                     serializer.Serialize(xWriter, input, xmlNamespaces);
                     xmlDoc = Encoding.UTF8.GetString(mStream.ToArray());
 
@@ -159,8 +173,7 @@ namespace Security
                     // With no resolver, external DTDs and entities are not fetched while reading.
                     xReader.XmlResolver = null;
 
-                    XmlAttributeOverrides xmlAttributes = createAttributeOverride(type);
-                    XmlSerializer ser = new XmlSerializer(type, xmlAttributes);
+                    XmlSerializer ser = getSerializer(type);
                     Object result = ser.Deserialize(xReader);
                     return result;
                 }
@@ -182,6 +195,7 @@ namespace Security
             xmlOver.Add(type, xmlAttrs);
 
             Dictionary<Type, int> added = new Dictionary<Type, int>();
+            added.Add(type, 1);
             foreach (Type subType in getExtraTypes(type))
             {
                 if (added.ContainsKey(subType))
@@ -202,6 +216,11 @@ namespace Security
         /// </summary>
         static private IEnumerable<Type> getExtraTypes(Type type)
         {
+            return getExtraTypes(type, new HashSet<Type> { type });
+        }
+
+        static private IEnumerable<Type> getExtraTypes(Type type, HashSet<Type> seen)
+        {
             Type stringType = typeof(string);
             Type datetimeType = typeof(DateTime);
 
@@ -215,7 +234,7 @@ namespace Security
                 if (!tp.HasElementType)
                 {
                     yield return tp;
-                    foreach (Type subType in getExtraTypes(tp))
+                    foreach (Type subType in seen.Add(tp) ? getExtraTypes(tp, seen) : new Type[0])
                     {
                         yield return subType;
                     }
@@ -230,7 +249,7 @@ namespace Security
 
                     yield return stp;
 
-                    foreach (Type subType in getExtraTypes(stp))
+                    foreach (Type subType in seen.Add(stp) ? getExtraTypes(stp, seen) : new Type[0])
                     {
                         yield return subType;
                     }
