@@ -550,6 +550,7 @@ public class GulilBaseInfo
         joined_Guild        = false;
         submmitted_Guild    = false;
         isGuild_Master      = false;
+        isGuild_SubMaster   = false;
         delegate_Master		= true;
 
         attend_Time			= DateTime.Now;
