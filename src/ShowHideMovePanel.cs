@@ -67,8 +67,8 @@ public class ShowHideMovePanel : MonoBehaviour {
 	
 	public void Show()
 	{
-		this.showing = true;
-		this.showNow = this.showing;
+		this.showNow = true;
+		this.enabled = true;
 	}
 	
 	private void show()
@@ -80,8 +80,8 @@ public class ShowHideMovePanel : MonoBehaviour {
 	
 	public void Hide()
 	{
-		this.showing = false;
-		this.showNow = this.showing;
+		this.showNow = false;
+		this.enabled = true;
 	}
 	
 	private void hide()
