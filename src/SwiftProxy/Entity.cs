@@ -90,13 +90,13 @@ namespace SwiftProxy
       _channel.TryClose("Entity");
     }
     /// <summary>
-    /// Once a disconnect was forced or more than 20 attempts have been made, the state is resumed
+    /// Once a disconnect was forced or 20 attempts have been made, the state is resumed
     /// without reconnecting. Otherwise it pauses and reconnects as if the link had closed.
     /// </summary>
     public void ApplicationResume()
     {
       _applicationPaused = false;
-      if (_forceDisconnect || _reconnectCount > 20)
+      if (_forceDisconnect || _reconnectCount >= 20)
       {
         _state.OnResume(this);
         return;
