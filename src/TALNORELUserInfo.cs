@@ -13,9 +13,10 @@ public class TALNORELUserInfo: MonoBehaviour {
         get {
             if(_instance == null)
             {
-                // Creating a MonoBehaviour with new gives a component not attached to any
-                // GameObject; Unity warns about this.
-                _instance = new TALNORELUserInfo();
+                // The component is attached to its own GameObject, kept across scene loads.
+                GameObject go = new GameObject(typeof(TALNORELUserInfo).Name);
+                DontDestroyOnLoad(go);
+                _instance = go.AddComponent<TALNORELUserInfo>();
             }
             return _instance;
         }
