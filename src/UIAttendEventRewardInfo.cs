@@ -312,6 +312,7 @@ public class UIAttendEventRewardInfo : MonoBehaviour
 		SpriteFriendShip.SetActive(false);
 		SpriteHero.SetActive(false);
 		SpriteRune.SetActive(false);
+		SpriteGoldRune.SetActive(false);
 		SpriteExpPotion.SetActive(false);
 		SpriteGoldPotion.SetActive(false);
 		SpriteHeroSelect.SetActive(false);
