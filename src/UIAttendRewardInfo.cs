@@ -135,11 +135,19 @@ public class UIAttendRewardInfo : MonoBehaviour
 		Check.SetActive(false);
 		CheckBig.SetActive(false);
 		TodayStamp.SetActive(false);
+		SpriteSoulStamp.SetActive(false);
+		SpriteBigHeroSelect.SetActive(false);
+		SpriteBigRuneSelect.SetActive(false);
+		SpriteBigGoldRuneSelect.SetActive(false);
+		Today.SetActive(false);
+		TodayBig.SetActive(false);
+		TodayStampBig.SetActive(false);
+		Label.gameObject.SetActive(true);
 		Label_Amount_Big.gameObject.SetActive(false);
 		SpriteBG_1.SetActive(true);
 		SpriteBG_2.SetActive(false);
-		// Days 7, 14, 21 and 28 use the large layout; isBigDay is only ever set to true here,
-		// never cleared.
+		// Days 7, 14, 21 and 28 use the large layout; isBigDay is recomputed on every redraw.
+		isBigDay = false;
 		int[] bigDays = new int[4] { 7, 14, 21, 28 };
 		for (int i = 0; i < bigDays.Length; i++)
 		{
