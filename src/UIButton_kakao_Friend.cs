@@ -51,9 +51,9 @@ public class UIButton_kakao_Friend : cUIScrollListBase
 		// 이름도 가입 닉넴으로
 		TORVITRO.GroupUserInfo GG_Friend;
 		// GG.GroupUserInfo is a struct read through TryGetValue, so an unknown Platform_User_ID
-		// leaves default fields and nickname is null when copied.
+		// leaves default fields and a null nickname, which is shown as empty.
 		CalsariaFriend.Instance.CalsariaAppFriendsDic.TryGetValue(friendInfo.Platform_User_ID, out GG_Friend);
-		string GG_Friend_NicName = string.Copy(GG_Friend.nickname);
+		string GG_Friend_NicName = string.Copy(GG_Friend.nickname ?? string.Empty);
 		// Shows the platform nickname first and the in-game nickname in brackets, e.g.
 		// "Alex(Hero01)".
 		label_Name.text = string.Format("{0}({1})", GG_Friend_NicName, friendInfo.NicName);
