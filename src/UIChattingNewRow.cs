@@ -61,7 +61,7 @@ public class UIChattingNewRow : cUIScrollListBase
 			this.Label_PlainUserName.text = string.Format("[{0}][ff8c00]{1}[-] : ", LocaleString.Find("Lobby.Chatting.Message.Public"), plain_text_body.u_name);
 			// An empty text skips the assignment below, so Label_Plaincontents keeps its previous
 			// text. The slang filter only ever sees non-empty input.
-			string text = string.Copy(plain_text_body.text);
+			string text = plain_text_body.text;
 			if (!string.IsNullOrEmpty(text))
 			{
 				string text2 = SlangFilter.instance.ReplaceFiltered(text, '*');
@@ -90,7 +90,7 @@ public class UIChattingNewRow : cUIScrollListBase
 				return;
 			}
 			this.Label_PlainUserName.text = string.Format("[00ff00][{0}][-][ff8c00]{1}[-] : ", LocaleString.Find("Lobby.Chatting.Message.Guild"), plain_text_body2.u_name);
-			string text3 = string.Copy(plain_text_body2.text);
+			string text3 = plain_text_body2.text;
 			if (!string.IsNullOrEmpty(text3))
 			{
 				string text4 = SlangFilter.instance.ReplaceFiltered(text3, '*');
@@ -297,10 +297,9 @@ public class UIChattingNewRow : cUIScrollListBase
 			this.AlignPlainLabel();
 			return;
 		}
-		// ClanAction returns without touching the layout, so a reused row keeps whatever it showed
-		// before.
+		// ClanAction has no layout of its own, so the row hides all three layouts.
 		case "ClanAction":
-			return;
+			break;
 		}
 		this.PlainText.SetActive(false);
 		this.ItemText.SetActive(false);
