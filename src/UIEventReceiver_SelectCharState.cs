@@ -766,7 +766,7 @@ class UIEventReceiver_SelectCharState : MonoBehaviour
     /// </summary>
     public void OnClick_Button_Close_ItemInventory()
     {
-		if (currentState == eState.eState_TeamSetting) {
+		if (currentState == eState.eState_TeamSetting || currentState == eState.eState_OpenItemInventory) {
             OnCloseItemInventory();            
         } else if (currentState == eState.eState_EssenceStemp ) {
             OnCloseFinalityStrengthen();
@@ -1860,6 +1860,8 @@ class UIEventReceiver_SelectCharState : MonoBehaviour
 		if(readROUND_CResult != 0)
 		{
 			yield return StartCoroutine(SceneState_SelectChar.instance.Coroutine_Fadein());
+			UITouchBlocker.ForcedUnlock ();
+			--thisTouchLock;
 			yield break;
 		}
 
@@ -1871,6 +1873,8 @@ class UIEventReceiver_SelectCharState : MonoBehaviour
 		if(readBattleUserResult != 0)
 		{
 			yield return StartCoroutine(SceneState_SelectChar.instance.Coroutine_Fadein());
+			UITouchBlocker.ForcedUnlock ();
+			--thisTouchLock;
 			yield break;
 		}
 
@@ -1900,6 +1904,8 @@ class UIEventReceiver_SelectCharState : MonoBehaviour
         if (readROUND_CResult != 0)
         {
             yield return StartCoroutine(SceneState_SelectChar.instance.Coroutine_Fadein());
+            UITouchBlocker.ForcedUnlock();
+            --thisTouchLock;
             yield break;
         }
 
