@@ -37,7 +37,7 @@ public class UIGuild_Search_Renewal : UIPanel_Guild_Info.GuildTabFunction
 			m_PopupList.items.Add(itemName);
 		}
 
-		m_PopupList.selection = m_PopupListItems["추천길드"];
+		m_PopupList.selection = "추천길드";
 	}
 
 	public override void Refresh()
@@ -127,9 +127,9 @@ public class UIGuild_Search_Renewal : UIPanel_Guild_Info.GuildTabFunction
 
 		yield return StartCoroutine(GuildManager.instance.Coroutine_Clan_Recommand_Search_One(guildName));
 
-		// No match hides the loading panel and shows the no-result comment. The old results were
-		// already cleared by Refresh.
+		// No match hides the loading panel, clears the old results and shows the no-result comment.
 		if(GuildManager.instance.SearchRecommendGuildInfo == null) {
+			m_DraggablePanel_Search.RemoveAll();
 			PanelRoot.Hide<UIPanel_SyncLoading>();
 			m_SearchComment.SetActive(true);
 			yield break;
