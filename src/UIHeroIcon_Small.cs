@@ -75,6 +75,7 @@ public class UIHeroIcon_Small : MonoBehaviour
 			return;
 		}
 
+		ClassIcon.SetActive(true);
 		ClassIcon.GetComponent<UIClassIcon> ().SetHeroClass (this.m_heroInfo.recordHeroInfo, (byte)this.m_heroInfo.EssenceStemp_Step);
 		sprite_Item.spriteName	= m_heroInfo.recordHeroInfo.HeroDescInfo.SpriteName;
 	}
