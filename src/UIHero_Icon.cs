@@ -66,6 +66,8 @@ public class UIHero_Icon : MonoBehaviour
 		}
 
 		// 영웅의 타입별 아이콘
+		TypeIcon.SetActive (true);
+		ClassIcon.SetActive(true);
 		this.TypeIcon.GetComponent<UITypeIcon>().HeroType = this.m_heroInfo.recordHeroInfo.HeroFormulaInfo.Type ;
 		this.ClassIcon.GetComponent<UIClassIcon>().SetHeroClass (this.m_heroInfo.recordHeroInfo, (byte)this.m_heroInfo.EssenceStemp_Step);
 		sprite_Item.spriteName	= m_heroInfo.recordHeroInfo.HeroDescInfo.SpriteName;
