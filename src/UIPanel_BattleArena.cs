@@ -44,6 +44,8 @@ public class UIPanel_BattleArena : MonoBehaviour
 
     void BattleExit()
     {
+        start = false;
+
         RootScript.Get<UIEventReceiver_SelectCharState>().OnCloseArena();
 
         PanelRoot.Show<UIPanel_CompetitionMode_Popup>();
@@ -147,6 +149,7 @@ public class UIPanel_BattleArena : MonoBehaviour
 			if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)p) != null)
 			{
 				m_PartySlotInfoList[p].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)p);
+				m_PartySlotInfoList[p].gameObject.SetActive(true);
 				// Only slots 1 and 2 have an empty placeholder; slot 0 has none.
 				if (p == 1)
 					PartySlotEmpty1.SetActive (false);
@@ -155,8 +158,7 @@ public class UIPanel_BattleArena : MonoBehaviour
 			}
 			else
 			{
-				// An empty slot hides its icon; a filled slot sets heroInfo but does not
-				// reactivate an icon hidden earlier.
+				// An empty slot hides its icon; a filled slot shows it again.
 				m_PartySlotInfoList[p].gameObject.SetActive(false);
 				if (p == 1)
 					PartySlotEmpty1.SetActive (true);
