@@ -212,6 +212,7 @@ public class UIPanel_BattleArenaNet : MonoBehaviour
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null)
             {
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
+                m_PartySlotInfoList[i].gameObject.SetActive(true);
 
                 if (i == 1)
                     m_PartySlotEmpty1.SetActive(false);
@@ -220,8 +221,8 @@ public class UIPanel_BattleArenaNet : MonoBehaviour
             }
             else
             {
-                // A filled slot's icon is never switched back on here, so an icon hidden earlier
-                // stays hidden.
+                // An empty slot's icon is hidden here; it is switched back on once the slot is
+                // filled.
                 m_PartySlotInfoList[i].gameObject.SetActive(false);
 
                 if (i == 1)
