@@ -44,6 +44,8 @@ public class UIPanel_BattleArenaNetLeagueReady : MonoBehaviour
 
 	LevelArenaNetReceiver_Swift		logic;
 
+	bool						m_ReadySent;
+
 	void Awake()
 	{
 		PanelRoot.Register<UIPanel_BattleArenaNetLeagueReady>(this);
@@ -245,12 +247,15 @@ public class UIPanel_BattleArenaNetLeagueReady : MonoBehaviour
 	{
 		yield return StartCoroutine(Coroutine_RefreshInvenHeroList());
 		
-		// The selection window always runs its full 31 seconds, 30 to 0, even after the ready
-		// button was pressed.
+		// The selection window runs up to 31 seconds, 30 to 0, and ends early once the ready
+		// button has sent the party.
 		for (int i = MAX_HERO_SELECT_TIME; i >= 0; --i)
 		{
 			m_Label_Time.text = i.ToString();
 			yield return new WaitForSeconds(1.0f);
+
+			if (m_ReadySent)
+				yield break;
 		}
 		
 		// After the timer, the party is filled up to MAX_SELECTED_HERO_COUNT; heroes already
@@ -317,6 +322,7 @@ public class UIPanel_BattleArenaNetLeagueReady : MonoBehaviour
 		}
 
 		m_Button_ReadyComplete.isEnabled = false;
+		m_ReadySent = true;
 
 		// 챕터3 -> 서버로월 참여 알림.
 		m_Time.SetActive(false);
