@@ -88,6 +88,7 @@ public class UIPanel_BattleArenaReady : MonoBehaviour {
 		{
 			if(Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null)
 			{
+				m_PartySlotInfoList[i].gameObject.SetActive(true);
 				m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
 				// Only slots 1 and 2 have placeholder objects; slot 0 has none.
 				if(i == 1)
@@ -101,8 +102,8 @@ public class UIPanel_BattleArenaReady : MonoBehaviour {
 			}	
 			else
 			{
-				// An empty slot's icon is hidden here, but a filled slot never re-activates its
-				// icon, so once hidden it stays hidden on later shows.
+				// An empty slot's icon is hidden here; a filled slot re-activates its icon above,
+				// so it shows again on later shows.
 				m_PartySlotInfoList[i].gameObject.SetActive(false);
 				if(i == 1)
 				{
@@ -282,9 +283,9 @@ public class UIPanel_BattleArenaReady : MonoBehaviour {
 			return;
 		}
 	
-		// The reroll is refused while the opponent's o_arena_start_flag is below 2; this line also
-		// reads EnemyUserInfo without a null check, so the opponent must already be loaded.
-		if (2 > ArenaManager.instance.EnemyUserInfo.o_arena_start_flag)
+		// The reroll is refused while no opponent is loaded or the opponent's o_arena_start_flag
+		// is below 2.
+		if (ArenaManager.instance.EnemyUserInfo == null || 2 > ArenaManager.instance.EnemyUserInfo.o_arena_start_flag)
 		{
 			return;
 		}
