@@ -763,6 +763,7 @@ public class UIPanel_BuffShopNFriends : MonoBehaviour
 		{
 			case eBattleState.eBattleState_Wave:
 				{
+					useJemStart = E_UseJemStart.none;
 					// 체력 없을때 젬사용 결정
 					if (Player_Info.instance.GetPlayCoin(PlayCoin.PlayCoinType.Wave).isEmpty)
 					{
