@@ -209,11 +209,12 @@ public class UIPanel_Chatting4vs3 : MonoBehaviour
 			UIChattingNewRow script = Grid.transform.GetChild (i).GetComponent<UIChattingNewRow> ();
 			if(script == null)
 				continue;
-			// With no messages the rows keep their previous contents and no scroll happens, so
-			// switching to an empty group leaves old lines visible.
+			// With no messages every row is cleared, so switching to an empty group shows no old lines.
 			if(showMessage.Count == 0)
 			{
-				yield break;
+				script.msgString = null;
+				script.UpdateInfo();
+				continue;
 			}
 
 			if(showMessage.Count <= i)
