@@ -42,6 +42,7 @@ public class UIPanel_Community : MonoBehaviour
     //////////////////////////////////////////////////////////////////////////
 
     Vector3[] CheckBoxPos = new Vector3[4];  
+    bool checkBoxPosSaved = false;
 
     /// <summary>
     /// Badge polled every 0.5 s; the 1.0 start passes the gate on the first Update.
@@ -71,10 +72,14 @@ public class UIPanel_Community : MonoBehaviour
             // When invites are off, or on Facebook login, the game-friend tabs move into the slots
             // of the invite tab and the one after it, closing the gap left by the hidden invite
             // tab.
-            CheckBoxPos[0] = Button_kakaoFriends.transform.position;
-            CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
-            CheckBoxPos[2] = Button_GameFriends.transform.position;
-            CheckBoxPos[3] = Button_GameFriendsRequest.transform.position;
+            if (!checkBoxPosSaved)
+            {
+                CheckBoxPos[0] = Button_kakaoFriends.transform.position;
+                CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
+                CheckBoxPos[2] = Button_GameFriends.transform.position;
+                CheckBoxPos[3] = Button_GameFriendsRequest.transform.position;
+                checkBoxPosSaved = true;
+            }
 
             Button_GameFriends.transform.position = CheckBoxPos[1];
             Button_GameFriendsRequest.transform.position = CheckBoxPos[2];
@@ -83,10 +88,14 @@ public class UIPanel_Community : MonoBehaviour
         }
         else if( Player_Info.instance.CalsariaLoginInfo.platform == (int)CalsariaPlatform.FACEBOOK )
         {
-            CheckBoxPos[0] = Button_kakaoFriends.transform.position;
-            CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
-            CheckBoxPos[2] = Button_GameFriends.transform.position;
-            CheckBoxPos[3] = Button_GameFriendsRequest.transform.position;
+            if (!checkBoxPosSaved)
+            {
+                CheckBoxPos[0] = Button_kakaoFriends.transform.position;
+                CheckBoxPos[1] = Button_kakaoFriendsInvite.transform.position;
+                CheckBoxPos[2] = Button_GameFriends.transform.position;
+                CheckBoxPos[3] = Button_GameFriendsRequest.transform.position;
+                checkBoxPosSaved = true;
+            }
             
             Button_GameFriends.transform.position = CheckBoxPos[1];
             Button_GameFriendsRequest.transform.position = CheckBoxPos[2];
