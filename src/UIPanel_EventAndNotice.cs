@@ -74,14 +74,14 @@ public class UIPanel_EventAndNotice : MonoBehaviour
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
 		});
 
-		// Screen y of the top bar's upper-left corner is the web view's margin value; with a bar
-		// scale height of 40 and the bar centered at world y 300, the corner sits at 320 before
+		// Screen y of the top bar's lower-left corner, counted down from the screen top, is the web view's top margin; with a bar
+		// scale height of 40 and the bar centered at world y 300, the corner sits at 280 before
 		// projection.
-		Vector3 temp = (bar_upper.transform.position + new Vector3(-bar_upper.transform.lossyScale.x/2, bar_upper.transform.lossyScale.y/2, 0));
+		Vector3 temp = (bar_upper.transform.position + new Vector3(-bar_upper.transform.lossyScale.x/2, -bar_upper.transform.lossyScale.y/2, 0));
 		Vector3 pos = UICamera.mainCamera.WorldToScreenPoint(temp);
-		int topm = (int)pos.y;
+		int topm = Screen.height - (int)pos.y;
 
-		webViewObject.SetMargins(0, 0, 0, topm);
+		webViewObject.SetMargins(0, topm, 0, 0);
 		webViewObject.LoadURL(pageURL);
 		webViewObject.SetVisibility(true);
 
