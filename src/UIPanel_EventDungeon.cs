@@ -117,6 +117,7 @@ public class UIPanel_EventDungeon : MonoBehaviour
 			if( Player_Info.instance.FindParty( Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i ) != null )
 			{
 				m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty( Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i );
+				m_PartySlotInfoList[i].gameObject.SetActive( true );
 				
 				if( i == 1 )
 				{
@@ -129,8 +130,8 @@ public class UIPanel_EventDungeon : MonoBehaviour
 			}
 			else
 			{
-				// An empty slot hides its icon; an occupied slot only sets heroInfo and does not
-				// reactivate the icon here.
+				// An empty slot hides its icon; an occupied slot sets heroInfo and shows the icon
+				// again.
 				m_PartySlotInfoList[i].gameObject.SetActive( false );
 				
 				if( i == 1 )
