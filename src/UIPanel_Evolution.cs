@@ -333,7 +333,7 @@ public class UIPanel_Evolution : MonoBehaviour {
 		
 		// An EvolutionIndex of 0 means the table names no fixed result hero. In that case only the
 		// next class frame is previewed.
-		if( m_TargetHeroInfo.recordHeroInfo.EvolutionIndex != 0){
+		if( m_TargetHeroInfo != null && m_TargetHeroInfo.recordHeroInfo.EvolutionIndex != 0){
 			m_ResultHeroInfo = Player_Info.instance.CreateHero_ByIndex(
 					m_TargetHeroInfo.recordHeroInfo.EvolutionIndex,	// index
 					1,	// level
@@ -577,6 +577,7 @@ public class UIPanel_Evolution : MonoBehaviour {
 		// The class is recorded before the request so random re-evolution prices keep using the
 		// class the chain started from, even after the target is replaced by the evolved hero.
 		start_evolution_class = m_TargetHeroInfo.Class;
+		currentPhase = 0;
 		
 		evolution_character_info[] src_char_list = new evolution_character_info[2];
 		
