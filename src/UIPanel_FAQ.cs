@@ -38,16 +38,16 @@ public class UIPanel_FAQ : MonoBehaviour
 				Debug.Log(string.Format("CallFromJS[{0}]", msg));
             });
 
-        // Takes the top-left corner of the upper bar from its world position and half its lossy
+        // Takes the bottom-left corner of the upper bar from its world position and half its lossy
         // scale.
         Vector3 max = bar_upper.transform.position;
-        Vector3 pos = new Vector3(max.x - bar_upper.transform.lossyScale.x / 2, bar_upper.transform.position.y + bar_upper.transform.lossyScale.y / 2, bar_upper.transform.position.z);
+        Vector3 pos = new Vector3(max.x - bar_upper.transform.lossyScale.x / 2, bar_upper.transform.position.y - bar_upper.transform.lossyScale.y / 2, bar_upper.transform.position.z);
 
         pos = UICamera.mainCamera.WorldToScreenPoint(pos);
-        // The screen-space y of the bar's top edge becomes the web view's last margin argument.
-        int TopMargin = (int)pos.y;
+        // The distance from the screen top to the bar's bottom edge becomes the web view's top margin.
+        int TopMargin = (int)(Screen.height - pos.y);
 
-        webViewObject.SetMargins(0, 0, 0, TopMargin);
+        webViewObject.SetMargins(0, TopMargin, 0, 0);
         webViewObject.LoadURL(pageURL);
         webViewObject.SetVisibility(true);
 
