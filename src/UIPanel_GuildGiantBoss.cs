@@ -241,6 +241,7 @@ public class UIPanel_GuildGiantBoss : MonoBehaviour
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null)
             {
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
+                m_PartySlotInfoList[i].gameObject.SetActive(true);
 
                 if (i == 1)
                 {
@@ -253,8 +254,7 @@ public class UIPanel_GuildGiantBoss : MonoBehaviour
             }
             else
             {
-                // A filled slot's icon is never switched back on here, so an icon hidden once
-                // stays hidden until something else shows it.
+                // An empty slot's icon is hidden here; it is shown again once the slot is filled.
                 m_PartySlotInfoList[i].gameObject.SetActive(false);
 
                 if (i == 1)
