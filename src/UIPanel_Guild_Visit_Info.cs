@@ -97,12 +97,16 @@ public class UIPanel_Guild_Visit_Info : MonoBehaviour
 
 		if (Sort_Contribution)
 		{
-			// Checking a radio fires its click handler, which starts the member list load; the
-			// list is filled by that path.
+			// Checking an unchecked radio fires its click handler, which starts the member list
+			// load; when the radio is already checked the load is started here instead.
+			if (Radio_Sort_Contribution.isChecked)
+				StartCoroutine(Coroutine_Radio_Sort());
 			Radio_Sort_Contribution.isChecked = true;
 		}
 		else
 		{
+			if (Radio_Sort_Attendance.isChecked)
+				StartCoroutine(Coroutine_Radio_Sort());
 			Radio_Sort_Attendance.isChecked = true;
 		}
 
