@@ -249,12 +249,16 @@ public class UIPanel_HeroInfo_Simple_Popup : MonoBehaviour
 			label_LeaderSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
 			label_LeaderSkillDesc_Value.text = string.Empty;
 		}
-		// There is no else branch here, so a hero without a tag skill keeps the previous hero's
-		// tag skill text.
+		// A hero without a tag skill shows the same placeholder as a missing leader skill.
 		if (m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null)
 		{
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+		}
+		else
+		{
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
 		}
 		// Clears every slot first so slots beyond this hero's skill count do not keep an earlier
 		// hero's skills.
