@@ -93,9 +93,10 @@ public class UIPanel_ItemInventory : MonoBehaviour
 			
 			
 			MaterialItemInfo itemInfo = new MaterialItemInfo();
-			// Essence indices run 10001 to 10004, one per material type, which keeps them apart
-			// from the 20001, 30001 and 40003 indices used below.
-			itemInfo.Index				= 10001+ i;
+			// Essence indices are 10001, 11001, 12001 and 13001, one per material type, spaced so
+			// split stacks of one type stay apart from the next type and from the 20001, 30001 and
+			// 40003 indices used below.
+			itemInfo.Index				= 10001+ i * 1000;
 			itemInfo.Type 				= MaterialItemInfo.eType.essence;
 			itemInfo.ItemCount 			= itemCount;
 			itemInfo.MaterialType 		= (Record_HeroEssenceStampPriceInfo.eMaterialType)i;
@@ -152,7 +153,7 @@ public class UIPanel_ItemInventory : MonoBehaviour
 	}
 	/// <summary>
 	/// Counts of exactly ItemStack_Max stay in one stack. Larger counts become full stacks with
-	/// indices Index, Index+1, and so on, and the original object carries the remainder, keeping
+	/// indices Index+1, Index+2, and so on, and the original object carries the remainder, keeping
 	/// its own Index.
 	/// </summary>
 	private	void AddItem(MaterialItemInfo i_Item)
@@ -166,7 +167,7 @@ public class UIPanel_ItemInventory : MonoBehaviour
 			for( int i = 0; i < loopCount; ++i )
 			{
 				MaterialItemInfo divideItem 	= new MaterialItemInfo();
-				divideItem.Index				+= i_Item.Index+i;
+				divideItem.Index				= i_Item.Index+i+1;
 				divideItem.Type 				= i_Item.Type;
 				divideItem.MaterialType 		= i_Item.MaterialType;
 				divideItem.ItemCount 			= MaterialItemInfo.ItemStack_Max;
