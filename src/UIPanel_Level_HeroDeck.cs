@@ -207,7 +207,8 @@ public class UIPanel_Level_HeroDeck : MonoBehaviour
 		foreach ( UIButton_Level_DeckHero button in deckHeroButtonPool )
 			button.gameObject.SetActive(false);
 
-		deckHeroButtons.Clear();
+		if ( null != deckHeroButtons )
+			deckHeroButtons.Clear();
 		deckHeroButtons	=	null;
 
 		{
