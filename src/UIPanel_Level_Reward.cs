@@ -75,7 +75,7 @@ public class UIPanel_Level_Reward : MonoBehaviour
 		}
 		
 		// Set before the request starts so a second tap cannot send a second paid request; it is
-		// cleared again when a card is opened.
+		// cleared again when a card is opened or the request fails.
 		blockButton = true;
 		StartCoroutine (Coroutine_RequestRoundReward ());
 	}
@@ -420,8 +420,8 @@ public class UIPanel_Level_Reward : MonoBehaviour
 		yield return arEncrypt.coroutine;
 		
 		o_game_round_reward_bygem output = arEncrypt.Value;
-		// On any error the panel stays in its current state; blockButton stays set, so the re-roll
-		// and OK buttons stay blocked.
+		// On any error the panel stays in its current state; blockButton is cleared, so the re-roll
+		// and OK buttons respond again.
 		if (output.o_result != (int)eERROR_TYPE.ERROR_NONE) {
 			switch (output.o_result) {
 			// 유저 정보가 없습니다.
@@ -437,6 +437,7 @@ public class UIPanel_Level_Reward : MonoBehaviour
 				yield return RootScript.HandleLogicErrorWebService (output);
 				break;
 			}
+			blockButton = false;
 			yield break;
 		}
 
