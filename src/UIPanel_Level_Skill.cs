@@ -145,8 +145,7 @@ public class UIPanel_Level_Skill : MonoBehaviour
 				return;
 			}
 
-			// In a networked arena skills work only while the level is in play; this overload
-			// alone checks that.
+			// In a networked arena skills work only while the level is in play.
 			if( Level.instance is Level_ArenaNet && Level.instance.state != Level.eState.InLevel )
 			{
 				return;
@@ -164,6 +163,11 @@ public class UIPanel_Level_Skill : MonoBehaviour
 	public void OnPress_SkillButton( int skillButtonSlotIndex ) {
 		if( null != Level.instance )
 		{
+			if( Level.instance is Level_ArenaNet && Level.instance.state != Level.eState.InLevel )
+			{
+				return;
+			} // if
+
 			// 대천재 경기장이면 스킬 버튼 눌러도 작동하지 않게.(스킬 작동하지 않도록..)
 			if( Level.instance is Level_MonsterArena ) {
 				return;
@@ -175,9 +179,9 @@ public class UIPanel_Level_Skill : MonoBehaviour
 			} // if
 		} // if
 
-		// Only the upper bound is checked; the slot's button may be hidden after a build with
+		// The slot must exist and its button must be shown; it may be hidden after a build with
 		// fewer skills.
-		if( skillButtonSlotIndex >= skillSlotButtons.Length ) {
+		if( skillButtonSlotIndex >= skillSlotButtons.Length || skillSlotButtons[ skillButtonSlotIndex ].gameObject.activeSelf == false ) {
 			return;
 		} // if
 
