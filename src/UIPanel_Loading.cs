@@ -172,6 +172,13 @@ public class UIPanel_Loading : MonoBehaviour
         // max, with the max excluded.
         int iMinWeight = i_listLoadingInfo[0].minWeight;
         int iMaxWeight = i_listLoadingInfo[i_listLoadingInfo.Count-1].maxWeight;
+
+        int iRollable = 0;
+        foreach (Loading_Info info in i_listLoadingInfo)
+        {
+            if (info.maxWeight > info.minWeight)
+                ++iRollable;
+        }
         
         while (true)
         {
@@ -191,8 +198,9 @@ public class UIPanel_Loading : MonoBehaviour
             }
 
             // Rolls again until the index differs from the previous pick, so the same art is not
-            // shown twice in a row. m_iPreIndex is shared by all three lists.
-            if (iIndex != m_iPreIndex)
+            // shown twice in a row, unless fewer than two entries can be rolled. m_iPreIndex is
+            // shared by all three lists.
+            if (iIndex != m_iPreIndex || iRollable < 2)
             {
                 m_iPreIndex = iIndex;
                 break;
