@@ -24,7 +24,7 @@ public class UIPanel_Message_BigDownload : MonoBehaviour
 
 	public void SetDownloadSize(string stringDownloadSize)
 	{
-        labelDownloadSize.text = LocaleString.Find("System.Patch.BigDownload");
+        labelDownloadSize.text = string.Format(LocaleString.Find("System.Patch.BigDownload"), stringDownloadSize);
 	}
 
 	private void OnButtonClick()
