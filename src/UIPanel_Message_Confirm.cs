@@ -49,6 +49,7 @@ public class UIPanel_Message_Confirm : MonoBehaviour
         gameObject.SetActive(true);
 
         _onConfirmCallBack = onConfirmCallBack;
+        block = false;
     }
 
     public void ShowLocaleString(string i_stringKey, on_Callback onConfirmCallBack = null)
@@ -62,6 +63,7 @@ public class UIPanel_Message_Confirm : MonoBehaviour
     public IEnumerator Coroutine_ShowMessage(string i_Msg, on_Callback onConfirmCallback = null)
     {
         exitCoroutine = false;
+        block = false;
         Label_messageTxt.text = i_Msg;
         gameObject.SetActive(true);
 
