@@ -113,8 +113,13 @@ public class UIPanel_Message_YesNo_UseGoods : MonoBehaviour
     public void ShowMessage(string i_Msg, int i_price = 0, Type i_type = Type.eGold, on_Callback onYesCallBack = null, on_Callback onNoCallBack = null, string i_strYes = "", string i_strNo = "")
     {        
         this.Label_messageTxt.text = i_Msg;
-        // Only the chosen currency object is switched on; the others are never switched off here,
-        // so a reused panel may still show an earlier icon.
+        // All currency objects are switched off first, then only the chosen one is switched on.
+        this.Gold.SetActive(false);
+        this.Honor.SetActive(false);
+        this.FriendsPT.SetActive(false);
+        this.EventStone.SetActive(false);
+        this.RandomEvolutionTicket.SetActive(false);
+        this.HeroCrushStamp.SetActive(false);
         switch (i_type)
         {
         case Type.eGold:
