@@ -78,12 +78,12 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 			if (Player_Info.instance.FindParty(Player_Info.ePartyGroup.eGroup_Monster,(Player_Info.ePartySlot)i) != null)
 			{
 				m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.ePartyGroup.eGroup_Monster, (Player_Info.ePartySlot)i);
+				m_PartySlotInfoList[i].gameObject.SetActive(true);
 				m_PartySlotEmptyList[i].SetActive(false);
 			}
 			else
 			{
-				// Only the icon is hidden here; the filled branch never re-activates it, so that
-				// happens elsewhere.
+				// Only the icon is hidden here; the filled branch shows it again.
 				m_PartySlotInfoList[i].gameObject.SetActive(false);
 				m_PartySlotEmptyList[i].SetActive(true);
 			}
@@ -200,7 +200,7 @@ public class UIPanel_MonsterBattleReady : MonoBehaviour
 			return;
 
 		// Searching for a new opponent is refused until o_arena_start_flag reaches 2.
-		if (ArenaManager.instance.MonsterEnemyUserInfo.o_arena_start_flag < 2)
+		if (null == ArenaManager.instance.MonsterEnemyUserInfo || ArenaManager.instance.MonsterEnemyUserInfo.o_arena_start_flag < 2)
 			return;
 
 
