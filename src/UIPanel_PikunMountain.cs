@@ -73,6 +73,7 @@ public class UIPanel_PikunMountain : MonoBehaviour
 		for (var alpha = 0; alpha < m_PartySlotInfoList.Count; alpha++) {
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)alpha) != null)
             {
+                m_PartySlotInfoList[alpha].gameObject.SetActive(true);
                 m_PartySlotInfoList[alpha].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)alpha);
 				if (alpha == 1)
 				{
