@@ -453,6 +453,7 @@ public class UIPanel_RuneSetting : MonoBehaviour
         }
 
         m_targetHeroInfo.InsertRuneInfo(i_iSlotIndex, m_targetRuneInfo);
+		m_targetHeroInfo.CreateFormula();
 
 		// The server's remaining count is the authority. At zero the rune leaves the inventory
 		// list.
