@@ -243,7 +243,6 @@ public class UIPanel_SoulStoneSelectGacha : MonoBehaviour
             if (heroInfo.choiced)
             {
                 heroInfo.choiced = false;
-                break;
             }
         }
 
