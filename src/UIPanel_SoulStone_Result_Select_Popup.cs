@@ -252,11 +252,16 @@ public class UIPanel_SoulStone_Result_Select_Popup : MonoBehaviour
 			label_LeaderSkillDesc_Value.text = string.Empty;
 		}
 
-		// With no tag skill the labels keep their earlier text.
+		// With no tag skill the labels show the same "none" text as the leader skill.
 		if (m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null)
 		{
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+		}
+		else
+		{
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
 		}
 
 		// Every slot is blanked first so a hero with fewer skills leaves no stale icons.
