@@ -34,8 +34,9 @@ public class UIPanel_SyncMessageBox : MonoBehaviour
        
 
         label_Message.text = text;
-        // This overload never quits on Confirm, and it leaves callbacks from any earlier call in
-        // place.
+        // This overload never quits on Confirm, and Confirm runs no callback from any earlier
+        // call.
+        _onConfirmCallBack = null;
         confirmExit = false;
     }
 
