@@ -1022,14 +1022,17 @@ public class UIPanel_TeamSetting : MonoBehaviour
 
 	private IEnumerator Coroutine_AutoEquip_TeamDeckEffect(int i_TeamDeckEffectIndex)
 	{
-		// Touch stays locked during the auto-equip request. If autoEquip_OK is false, the method
-		// returns before ForcedUnlock.
+		// Touch stays locked during the auto-equip request. If autoEquip_OK is false, the lock is
+		// released before the method returns.
 		UITouchBlocker.ForcedtLock();
 		
 		yield return StartCoroutine(Player_Info.instance.Coroutine_AutoEquip_TeamDeckEffect(Player_Info.instance.CurrentPartyGroup, i_TeamDeckEffectIndex));
 	
 		if (Player_Info.instance.autoEquip_OK == false)
+		{
+			UITouchBlocker.ForcedUnlock();
 			yield break;
+		}
 		
 		// Passes false so the slot refresh does not start another team bonus recomputation
 		// coroutine right after auto-equip.
