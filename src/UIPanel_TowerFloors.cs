@@ -90,9 +90,10 @@ class UIPanel_TowerFloors : MonoBehaviour {
                 PanelRoot.Get<UIPanel_TowerMenu>().SetLastReward(0);
         }
 
-        // The last slot is marked as top floor; it throws if that floor was skipped for a missing
+        // The last slot is marked as top floor, unless that floor was skipped for a missing
         // record.
-        floors[floors.Length - 1].GetComponent<UINode_TowerFloor>().SetTopFloor();
+        if (floors[floors.Length - 1] != null)
+            floors[floors.Length - 1].GetComponent<UINode_TowerFloor>().SetTopFloor();
         gridFloors.repositionNow = true;
 	}
 
