@@ -90,10 +90,15 @@ public class UIPanel_UserLvExtension : MonoBehaviour
         {
             InitUserLvInfo();
         }
-        // If Red is already checked, its handler does not fire again. The list keeps whichever
-        // items were bound before this rebuild until a tab changes.
+        // If Red is already checked, its handler does not fire again, so the list is rebound here
+        // directly.
         if (Radio_Red.isChecked == false)
             Radio_Red.isChecked = true;
+        else
+        {
+            currentTabState = eTabState.Red;
+            UpdateStatusInfo();
+        }
     }
 
     void OnClick_Radio_Red(bool isActive)
