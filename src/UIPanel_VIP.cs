@@ -83,8 +83,11 @@ public class UIPanel_VIP : MonoBehaviour
 			SelectCount = 1;
 			MoveStep(0);
 		}
-		// GetCurrentStep is called again here without the null check done above.
-		Current_Vip_Label.text = VIPManager.instance.GetCurrentStep().Step.ToString();
+		// The current step fetched above is reused here, with the same null check.
+		if (currentValue != null)
+		{
+			Current_Vip_Label.text = currentValue.Step.ToString();
+		}
 	}
 
 	// Ratio Count 만큼 다음 Step으로 Next Lv을 이동시킨다.
