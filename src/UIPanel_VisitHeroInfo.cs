@@ -49,6 +49,8 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
 
   private GameObject Fx_UI = null;
 
+  private Color m_hpColor, m_strengthColor, m_defenseColor, m_magicStrengthColor, m_magicDefenseColor;
+
   public GameObject targetTexture;
 
   public List<SkillPreview> SkillPreviewList = new List<SkillPreview>();
@@ -81,6 +83,11 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
   private void Awake()
   {
     PanelRoot.Register<UIPanel_VisitHeroInfo>(this, null);
+    m_hpColor = label_Hp_Value.color;
+    m_strengthColor = label_Strength_Value.color;
+    m_defenseColor = label_Defense_Value.color;
+    m_magicStrengthColor = label_MagicStrength_Value.color;
+    m_magicDefenseColor = label_MagicDefense_Value.color;
     // The back action closes through the select-character receiver instead of hiding this panel
     // directly.
     UndoRoot.StackCommand(this, new UndoRoot.UndoCommand(exitVisitHeroInfo), false);
@@ -203,8 +210,12 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
     float MagicRate = m_heroInfo.GetEssenceStempValueRate(Record_HeroEssenceStempInfo.eOption.MagicPower);
     float MagicDefenceRate = m_heroInfo.GetEssenceStempValueRate(Record_HeroEssenceStempInfo.eOption.MagicDefensivePower);
 
-    // Colors are only ever set to red here and never reset, so a label that turned red stays red
-    // for later heroes shown on this panel.
+    // Colors are first reset to their original values, then set to red where a bonus applies.
+    label_Hp_Value.color = m_hpColor;
+    label_Strength_Value.color = m_strengthColor;
+    label_Defense_Value.color = m_defenseColor;
+    label_MagicStrength_Value.color = m_magicStrengthColor;
+    label_MagicDefense_Value.color = m_magicDefenseColor;
     if(0 < HpRate)
     {
         label_Hp_Value.color = Color.red;
@@ -239,11 +250,16 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
       label_LeaderSkillDesc_Value.text = string.Empty;
     }
 
-    // With no tag skill the tag labels keep whatever text they had before.
+    // With no tag skill the tag labels are cleared.
     if (null != m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo)
     {
       label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
       label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+    }
+    else
+    {
+      label_TagSkillName_Value.text = string.Empty;
+      label_TagSkillDesc_Value.text = string.Empty;
     }
     // Clears every preview slot first so slots beyond this hero's skill count stay hidden.
     foreach (SkillPreview sp in SkillPreviewList)
@@ -275,11 +291,15 @@ public class UIPanel_VisitHeroInfo : MonoBehaviour
       }
     }
 
-    // Only class 6 and up keep the essence-stamp button; it is only hidden here, never shown
-    // again.
+    // Only class 6 and up keep the essence-stamp button; it is hidden for lower classes and shown
+    // again otherwise.
     if(6 > m_heroInfo.Class)
     {
       Button_EssenceStamp.SetActive(false);
+    }
+    else
+    {
+      Button_EssenceStamp.SetActive(true);
     }
     updateFX();
   }
