@@ -286,6 +286,8 @@ public class UIPanel_WorldMap2D : MonoBehaviour
 		// already destroyed, and currentRecordWorldPart still points to it.
 		if( null == worldPartObject )
 		{
+			if (i_bFade)
+				SceneState_SelectChar.instance.blackSprite.alpha = 0.0f;
 			leftArrow.GetComponent<BoxCollider>().enabled = true;
 			rightArrow.GetComponent<BoxCollider>().enabled = true;
 			loading = false;
