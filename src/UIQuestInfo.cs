@@ -36,6 +36,7 @@ public class UIQuestInfo : MonoBehaviour
 		UpdateInfo();
 		
 		UpdateCompleteDailyQuest();
+		UpdateCompleteGuildQuest();
 		
 	}
 	
@@ -481,8 +482,7 @@ public class UIQuestInfo : MonoBehaviour
 				case Record_Quest_Info.eType.normal:
 					UpdateachieveInfo( questtask );
 					break;
-				// Special and guild quests draw no task here; guild ones are drawn only through
-				// UpdateCompleteGuildQuest.
+				// Special quests draw no task here.
 				case Record_Quest_Info.eType.special:
 					break;
 				case Record_Quest_Info.eType.daily:
@@ -492,6 +492,7 @@ public class UIQuestInfo : MonoBehaviour
 					UpdateIllustInfo( questtask );
 					break;
 				case Record_Quest_Info.eType.guild:
+					UpdateGuildInfo( questtask );
 					break;
 				}
 			}
