@@ -10,6 +10,7 @@ internal class UIShowHidePanelAlphaMove : ShowHidePanel
 	public void SetTargetPanel(UIPanel target)
 	{
 		this.targetPanel = target;
+		panels = null;
 		initPanelReference();
 	}
 
@@ -192,7 +193,7 @@ internal class UIShowHidePanelAlphaMove : ShowHidePanel
 		
 		if(showOnBegin)
 		{
-			this.transform.localPosition = getSafePanelPosition(this.positionShowEnd);
+			targetPanel.transform.localPosition = getSafePanelPosition(this.positionShowEnd);
 
 			foreach (UIPanel panel in panels)
 			{
@@ -203,7 +204,7 @@ internal class UIShowHidePanelAlphaMove : ShowHidePanel
 		}
 		else
 		{
-			this.transform.localPosition = getSafePanelPosition(this.positionHideEnd);
+			targetPanel.transform.localPosition = getSafePanelPosition(this.positionHideEnd);
 
 			foreach (UIPanel panel in panels)
 			{
