@@ -139,8 +139,8 @@ public class UISkillEffectStatus : MonoBehaviour
 			}
 			else
 			{
-				// When the pool runs out the loop stops, so later effects in listKey get no icon
-				// until slots free up.
+				// When the pool runs out, later new effects in listKey get no icon until slots
+				// free up.
 				if(m_poolUISkillEffect.Count != 0)
 				{
 					UISkillEffect uiSkillEffect	= m_poolUISkillEffect[0];
@@ -181,7 +181,7 @@ public class UISkillEffectStatus : MonoBehaviour
 				else
 				{
 					Debug.Log("m_poolUISkillEffect is empty!!");
-					break;
+					continue;
 				}
 			}
 		}
