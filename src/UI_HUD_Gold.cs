@@ -5,6 +5,7 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 {
 	public tk2dSpriteAnimator 	goldSpriteAnimator;
 	public int 		gold = 1;
+	private bool 	credited = false;
 	
 	public override void Go ()
 	{
@@ -12,6 +13,7 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 		color.a = 1f;
 		goldSpriteAnimator.Sprite.color = color;
 		
+		credited = false;
 		base.Go ();
 	}
 	private void Update()
@@ -32,6 +34,7 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 		// Gold is credited on arrival before the fade, so the counter updates as the icon reaches
 		// it.
 		AvatarManager.instance.avatarPlayer.formula.gold += gold;
+		credited = true;
 		StartCoroutine(Coroutine_Destroy());
 	}
 	
@@ -55,7 +58,8 @@ public class UI_HUD_Gold : UI_HUD_MoveToPosition
 	/// </summary>
 	public void Eraser ()
 	{
-		AvatarManager.instance.avatarPlayer.formula.gold += gold;
+		if (!credited && null != AvatarManager.instance.avatarPlayer && AvatarManager.instance.avatarPlayer.formula != null)
+			AvatarManager.instance.avatarPlayer.formula.gold += gold;
 		StopAllCoroutines ();
 		moveToPositionFlag = false;
 		gameObject.SetActive(false);
