@@ -172,7 +172,7 @@ public class UI_HUD_Text : MonoBehaviour
         ScaleEffect scaleEffect = scaleEffectList[currentScaleEffectIndex];
 
         // ̹ ϵ ߴٸ.
-        if (scaleEffect.duration <= scaleTimeAcc)
+        if (scaleEffect.duration > Mathf.Epsilon && scaleEffect.duration <= scaleTimeAcc)
         {
             startedScale = objectTransform.localScale;
             scaleTimeAcc = 0.0f;
@@ -181,9 +181,9 @@ public class UI_HUD_Text : MonoBehaviour
         // ð 0̶ .
         else if (scaleEffect.duration <= Mathf.Epsilon)
         {
+            objectTransform.localScale = scaleEffect.scale * scalingFactor;
             startedScale = objectTransform.localScale;
             scaleTimeAcc = 0.0f;
-            objectTransform.localScale = scaleEffect.scale;
             ++currentScaleEffectIndex;
         }
         // ü 
