@@ -207,6 +207,11 @@ public class UIPanel_HeroBook_Preview : MonoBehaviour {
 			label_TagSkillName_Value.text=m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text=m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
 		}
+		else
+		{
+			label_TagSkillName_Value.text="[ff0000]"+LocaleString.Find("Common.NoHave")+"[-]";
+			label_TagSkillDesc_Value.text=string.Empty;
+		}
 		
 		// 스킬 정보 초기화
 		foreach(SkillPreview skill in SkillPreviewList)
