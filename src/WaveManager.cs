@@ -233,7 +233,7 @@ public class WaveManager
                 // three characters, the team deck lookup is skipped and no deck buff is added.
                 do
                 {
-                    if (3 > enemylist.characters.Length)
+                    if (3 > enemylist.characters.Length || enemylist.characters[0] == null || enemylist.characters[1] == null || enemylist.characters[2] == null)
                     {
                         break;
                     }
