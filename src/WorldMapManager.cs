@@ -179,6 +179,8 @@ public class WorldMapManager
     {
         StageManager.StageGroup pStageGourp = StageManager.instance.FindStageGroup((int)Player_Info.instance.difficulty);
         StageManager.Stage stage = pStageGourp.FindStage(i_iStageID);
+        if (stage == null)
+            return false;
         return stage.isClear;
     }
        
