@@ -226,6 +226,7 @@ public class NetUnitMoveComponent : MonoBehaviour
          vCurrent = i_listPath[i];
          if( IsStraightPath( vCurrent, vStart ) == true )
          {
+            resultPath.Push( vCurrent );
             break;
          }
          resultPath.Push( vCurrent );
