@@ -190,6 +190,7 @@ internal class AvatarState_NetMarionette_MoveToPosition : AvatarState_NetMarione
 			vPoint = i_listPath[j];
 			if (this.IsStraightPath(vPoint, vStart))
 			{
+				this.resultPath.Push(vPoint);
 				break;
 			}
 			this.resultPath.Push(vPoint);
