@@ -54,7 +54,7 @@ public class ACS_Player_AutoBattle_Idle : AvatarControllerState
 				m_avatarController.avatar.SetTargetAvatar( selectedAvatar, true );
 			
 			// combo 어텍으로..
-			if( true == m_avatarController.avatar.Check_ComboAttack( 0, selectedAvatar ) )
+			if( true == m_avatarController.avatar.Check_ComboAttack( 0, m_avatarController.avatar.targetAvatar ) )
 			{
 				m_avatarController.StartComboAttack();
 				return;
