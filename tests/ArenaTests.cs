@@ -242,6 +242,22 @@ public class ArenaTests
 		Assert.Equal(player.transform.localRotation, unit.transform.localRotation);
 	}
 
+	/// <summary>A marionette's number (AvatarManager.CreateNetMarionette) is one no arena player holds: the first free number from the counter.</summary>
+	[Fact]
+	public void MarionetteNumberIsTheFreeOneNotTheNextPlayers()
+	{
+		var c = Setup();
+		c[0].Entity = new Entity<LevelArenaNetReceiver_Swift>(new LevelArenaNetReceiver_Swift()) { UserId = c[0].User };
+		c[0].Use();
+		var unit = new GameObject("unit").AddComponent<Avatar_NetUnit>();
+		unit.user_no = 6;
+		c[0].Entity.Logic.ArenaPlayers[6] = new LevelArenaNetReceiver_Swift.Arena_User_Info(unit);
+		Avatar_NetPlayer.uniqueMarionetteNo = 5;
+
+		Assert.Equal(5L, Avatar_NetPlayer.GetUniqueMarionetteNo());
+		Assert.Equal(7L, Avatar_NetPlayer.GetUniqueMarionetteNo());
+	}
+
 	/// <summary>The error popups a call would show: the refused calls' o_result.</summary>
 	class Refusals : WebServiceHelper
 	{
