@@ -516,7 +516,7 @@ public class RootScript : MonoBehaviour
         return StartRootCoroutine(coroutine_RetryWaiting(Code));
     }
 
-    // Longest wait for one encrypted call; RetryLastRequestService blocks on 60% of it.
+    // Longest wait for one encrypted call; RetryLastRequestService waits up to 60% of it.
     public const float MAX_WEB_WAIT_SECONDS = 30f;
 
     /// <summary>
