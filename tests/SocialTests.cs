@@ -119,6 +119,17 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void GuildRenamedByItsMasterShowsTheNewName()
+	{
+		NewUser();
+		TakeGoldMail();
+		string name = "R" + Player_Info.instance.NicName;
+		LobbyTests.Run(GuildManager.instance.Coroutine_CreateGuild(name, 1, 1, "rename", 0));
+		LobbyTests.Run(GuildManager.instance.Coroutine_GuildNameChange("N" + name, 0));
+		Assert.Equal("N" + name, GuildManager.instance.MyGuildInfo.guild_name);
+	}
+
+	[Fact]
 	public void GuildShopItemIsStockedForGuildPointsBoughtOnceAndTheBoardTellsIt()
 	{
 		NewUser();
