@@ -258,6 +258,23 @@ public class ArenaTests
 		Assert.Equal(7L, Avatar_NetPlayer.GetUniqueMarionetteNo());
 	}
 
+	[Fact]
+	public void DrawOrLossDuringAPauseRestartsTime()
+	{
+		var c = Setup();
+		LoadTables();
+		c[0].Entity = new Entity<LevelArenaNetReceiver_Swift>(new LevelArenaNetReceiver_Swift()) { UserId = c[0].User };
+		c[0].Use();
+		// The match ends while the local pause holds time; the result restarts it, as a win does.
+		foreach (Action end in new Action[] { c[0].Entity.Logic.OnDraw, c[0].Entity.Logic.OnLose })
+		{
+			c[0].Entity.Logic.OnPause();
+			Assert.Equal(0f, Time.timeScale);
+			end();
+			Assert.Equal(1f, Time.timeScale);
+		}
+	}
+
 	/// <summary>The error popups a call would show: the refused calls' o_result.</summary>
 	class Refusals : WebServiceHelper
 	{
