@@ -171,7 +171,7 @@ public class Level_FriendMatch : Level
         while ( true )
         {
             // playtime is the 180-second countdown. realPlayingTime is elapsed time, sent to the
-            // server on a win.
+            // server with the result.
             playtime -= Time.deltaTime ;
             
             realPlayingTime += Time.deltaTime;
@@ -339,12 +339,11 @@ public class Level_FriendMatch : Level
             EndLevel_Info.Clear() ;
             if ( true == StartLevel_Info.revengeMode )
             {
-                // A loss reports 0 and the time left on the clock, not realPlayingTime. After a
-                // time-out this value is 0.
-                yield return StartCoroutine(ArenaManager.instance.Coroutine_P_ARENA_REVENGE_END_U(0 , (int)playtime)) ;    
+                // A loss reports 0 and the time actually played, as a win does.
+                yield return StartCoroutine(ArenaManager.instance.Coroutine_P_ARENA_REVENGE_END_U(0 , (int)realPlayingTime)) ;    
             }else
             {
-                yield return StartCoroutine(CommunityManager.instance.Coroutine_P_FRIEND_BATTLE_END(0 , (int)playtime )) ;
+                yield return StartCoroutine(CommunityManager.instance.Coroutine_P_FRIEND_BATTLE_END(0 , (int)realPlayingTime )) ;
             }
         
             if(PanelRoot.Contains<UIPanel_SelectChannel>() == true)
