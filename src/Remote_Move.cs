@@ -29,7 +29,7 @@ public class Remote_Move : Remote
 
         if (useYAngle == true)
         {
-            remoteTransform.Rotate( remoteTransform.up, yRotationAngle );
+            remoteTransform.Rotate( Vector3.up, yRotationAngle );
         }
 	
 		StartCoroutine(Coroutine_Remote_Move());
