@@ -26,7 +26,7 @@ public class Remote_ChainMove : Remote_Move
 
         if (useYAngle == true)
         {
-            remoteTransform.Rotate( remoteTransform.up, yRotationAngle );
+            remoteTransform.Rotate( Vector3.up, yRotationAngle );
         }
     }
 
