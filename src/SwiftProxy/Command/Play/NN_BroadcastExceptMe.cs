@@ -12,6 +12,8 @@ namespace SwiftProxy.Command.Play
     }
     public void Execute(Entity<LevelArenaNetReceiver_Swift> entity, Reader reader)
     {
+      if (entity.Logic == null)
+        return;
       entity.Logic.OnRoomBroadcastExceptMe(reader);
     }
   }
