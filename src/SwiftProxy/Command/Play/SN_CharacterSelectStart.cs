@@ -11,6 +11,8 @@ namespace SwiftProxy.Command.Play
     public void Execute(Entity<LevelArenaNetReceiver_Swift> entity, Reader reader)
     {
       var logic = entity.Logic;
+      if (logic == null)
+        return;
       logic.OnCharacterSelect();
     }
   }
