@@ -28,8 +28,7 @@ public class UIChattingRow : MonoBehaviour
 			return;
 	
 		label_UserName.text = "[ff8c00]" + plainTextBody.u_name + "[-]" + ": ";
-		// A null text would throw here before the empty check below.
-		string s = string.Copy(plainTextBody.text);
+		string s = plainTextBody.text;
 
 		// On empty text the label keeps whatever it showed before.
 		if(!string.IsNullOrEmpty(s))
