@@ -74,6 +74,7 @@ public class UIPanel_AttributeDungeon : MonoBehaviour
 			if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null)
 			{
 				m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
+				m_PartySlotInfoList[i].gameObject.SetActive(true);
 
 				// Only slots 1 and 2 have an empty placeholder; slot 0 has none.
 				if (i == 1)
