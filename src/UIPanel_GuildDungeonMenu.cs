@@ -114,6 +114,7 @@ internal class UIPanel_GuildDungeonMenu : MonoBehaviour
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null)
             {
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
+                m_PartySlotInfoList[i].gameObject.SetActive(true);
 
                 // Only slots 1 and 2 have placeholder objects for an empty slot.
                 if (i == 1)
