@@ -224,6 +224,7 @@ class UIPanel_TowerMenu : MonoBehaviour {
         for (int i = 0; i < m_PartySlotInfoList.Count; i++) { // 슬롯1~3
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null) { // 캐릭터가 있을 경우
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
+                m_PartySlotInfoList[i].gameObject.SetActive( true );
                 if ( i == 1 ) {
                     PartySlotEmpty1.SetActive( false );
                 }
@@ -233,8 +234,7 @@ class UIPanel_TowerMenu : MonoBehaviour {
             }
             else // 캐릭터가 없을 경우
             {
-                // An empty slot hides its icon, and nothing here shows it again when a hero is
-                // present.
+                // An empty slot hides its icon; it is shown again once the slot is filled.
                 m_PartySlotInfoList[i].gameObject.SetActive( false );
                 if ( i == 1 ) {
                     PartySlotEmpty1.SetActive( true );
