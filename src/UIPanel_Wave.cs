@@ -108,6 +108,7 @@ public class UIPanel_Wave : MonoBehaviour
             if (Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i) != null)
             {
                 m_PartySlotInfoList[i].heroInfo = Player_Info.instance.FindParty(Player_Info.instance.CurrentPartyGroup, (Player_Info.ePartySlot)i);
+                m_PartySlotInfoList[i].gameObject.SetActive(true);
 
                 if(i==(int)Player_Info.ePartySlot.eFirstSlot)
                     PartySlotEmpty1.SetActive(false);
