@@ -41,21 +41,21 @@ public class UIPanel_SystemNotice : MonoBehaviour
 
         Vector3 worldCoord;
 
-         // Takes the top left corner of the upper bar in world space, treating lossyScale as its
+         // Takes the bottom left corner of the upper bar in world space, treating lossyScale as its
          // size.
-         worldCoord = new Vector3(bar_upper.transform.position.x-bar_upper.transform.lossyScale.x/2, bar_upper.transform.position.y+bar_upper.transform.lossyScale.y/2, bar_upper.transform.position.z);
+         worldCoord = new Vector3(bar_upper.transform.position.x-bar_upper.transform.lossyScale.x/2, bar_upper.transform.position.y-bar_upper.transform.lossyScale.y/2, bar_upper.transform.position.z);
 
         worldCoord = UICamera.mainCamera.WorldToScreenPoint(worldCoord);
 
 
 
-        // Screen y of that corner becomes the bottom margin, so the web view fills only the area
-        // above it.
-        int marginBottom = (int)(worldCoord.y);
+        // The distance from the screen top to that corner becomes the top margin, so the web view
+        // fills the area below the bar.
+        int marginTop = (int)(Screen.height - worldCoord.y);
 
 
         // Margins are in screen pixels.
-        webViewObject.SetMargins(0, 0, 0, marginBottom);
+        webViewObject.SetMargins(0, marginTop, 0, 0);
 
         webViewObject.LoadURL(pageURL);
 
