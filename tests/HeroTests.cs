@@ -360,6 +360,28 @@ public class HeroTests : IClassFixture<HeroLobby>
 	}
 
 	[Fact]
+	public void RuneEquippedRaisesTheHerosAttackAtOnce()
+	{
+		// Rune 101 (attackpower_rate 0.05 in Table_Rune_Info): the hero's attack is as the account read again shows it.
+		HeroInfo hero = Spare(1001);
+		int attack = hero.formula.currentStatus.attackPower;
+		Open("OnOpenRuneSetting", hero);
+		UIPanel_RuneSetting panel = PanelRoot.Get<UIPanel_RuneSetting>();
+		panel.targetRuneInfo = Me.RuneList[101];
+		RootScript.StartRootCoroutine(panel.Coroutine_P_CHARACTER_RUNE_C(0));
+		Until(() => hero.RuneCount() == 1);
+		int equipped = hero.formula.currentStatus.attackPower;
+		ReadAgain();
+		Assert.True(equipped > attack);
+		Assert.Equal(Me.HeroList[hero.char_no].formula.currentStatus.attackPower, equipped);
+
+		hero = Me.HeroList[hero.char_no];
+		panel.targetHeroInfo = hero;
+		RootScript.StartRootCoroutine(panel.Coroutine_P_CHARACTER_RUNE_D(0));
+		Until(() => hero.RuneCount() == 0);
+	}
+
+	[Fact]
 	public void RuneComposeTakesItsMaterialsAndHonorForTheNextGrade()
 	{
 		Open("OnOpenRuneConvert");
