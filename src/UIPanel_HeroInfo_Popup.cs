@@ -347,10 +347,13 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 			label_LeaderSkillDesc_Value.text = string.Empty;
 		}
 		
-		// With no tag skill, the tag labels keep the previous hero's text.
 		if( m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null ) {
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+		}
+		else {
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
 		}
 
 		// All previews are cleared first, so slots beyond this hero's skill count stay hidden.
