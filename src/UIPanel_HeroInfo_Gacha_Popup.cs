@@ -224,6 +224,11 @@ public class UIPanel_HeroInfo_Gacha_Popup : MonoBehaviour
 			label_TagSkillName_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
 			label_TagSkillDesc_Value.text = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
 		}
+		else
+		{
+			label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find( "Common.NoHave" ) + "[-]";
+			label_TagSkillDesc_Value.text = string.Empty;
+		}
 
 
 
