@@ -214,6 +214,9 @@ public class UIPanel_GaChaHeroInfo_Popup : MonoBehaviour {
         if (m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null) {
             label_TagSkillName_Value.text       = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
             label_TagSkillDesc_Value.text       = m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+        } else {
+            label_TagSkillName_Value.text       = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+            label_TagSkillDesc_Value.text       = string.Empty;
         }
 
         //skillPreview 스프라이트 및 텍스트 리셋
