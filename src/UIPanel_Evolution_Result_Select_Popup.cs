@@ -219,11 +219,15 @@ public class UIPanel_Evolution_Result_Select_Popup : MonoBehaviour
             this.label_LeaderSkillDesc_Value.text = string.Empty;
         }
 
-        // Unlike the leader skill, a missing tag skill leaves the old tag texts in place.
         if (this.m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo != null)
         {
             this.label_TagSkillName_Value.text = this.m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Name;
             this.label_TagSkillDesc_Value.text = this.m_heroInfo.recordHeroInfo.HeroTagSkill.recordSkillInfo.Description;
+        }
+        else
+        {
+            this.label_TagSkillName_Value.text = "[ff0000]" + LocaleString.Find("Common.NoHave") + "[-]";
+            this.label_TagSkillDesc_Value.text = string.Empty;
         }
 
         // All preview slots are reset first, so slots without a skill stay hidden and empty.
