@@ -268,7 +268,8 @@ public class MpSoul : MonoBehaviour
         // the orb is cleared early.
         if (null == targetAvatar || targetAvatar.formula == null) return;
         
-        targetAvatar.formula.mp += mp;
+        if (false == destroyProcess)
+            targetAvatar.formula.mp += mp;
 
         Destroy(this.gameObject);
     }
