@@ -182,6 +182,7 @@ class UIShowHidePanelAlphaScale : ShowHidePanel
     public void SetTargetPanel(UIPanel target)
     {
         targetPanel = target;
+        panels = null;
         initPanelReference();
     }
 
