@@ -472,7 +472,6 @@ public class UIPanel_Inventory : MonoBehaviour
 			if(heroInfo.choiced == true)
 			{
 				heroInfo.choiced = false;
-				break;
 			}
 		}
 		
