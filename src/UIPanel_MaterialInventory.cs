@@ -326,7 +326,6 @@ public class UIPanel_MaterialInventory : MonoBehaviour
         foreach ( HeroInfo info in m_HeroInfoList ) {
             if ( info.choiced ) {
                 info.choiced = false;
-                break;
             }
         }
 
