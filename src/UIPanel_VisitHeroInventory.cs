@@ -255,13 +255,11 @@ public class UIPanel_VisitHeroInventory : MonoBehaviour
 
   public void ClearAllChoicedHeroList()
   {
-    // Only the first choiced hero is cleared, as the loop stops there.
     foreach (HeroInfo hi in m_HeroInfoList)
     {
       if (hi.choiced)
       {
         hi.choiced = false;
-        break;
       }
     }
 
