@@ -6,20 +6,6 @@ using System.Xml.Serialization;
 
 public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
 {
-    // The completed events below, by the names the completion callbacks raise them with
-    private P_GAME_WAVE_ROUND_END_v20CompletedEventHandler brb { get { return this.P_GAME_WAVE_ROUND_END_v20Completed; } }
-    private P_GET_AND_UPDATE_WAVE_RANKCompletedEventHandler brc { get { return this.P_GET_AND_UPDATE_WAVE_RANKCompleted; } }
-    private P_GAME_TOWER_ROUND_STARTCompletedEventHandler brd { get { return this.P_GAME_TOWER_ROUND_STARTCompleted; } }
-    private P_GAME_TOWER_ROUND_REWARDCompletedEventHandler bre { get { return this.P_GAME_TOWER_ROUND_REWARDCompleted; } }
-    private P_GAME_TOWER_ROUND_ENDCompletedEventHandler brf { get { return this.P_GAME_TOWER_ROUND_ENDCompleted; } }
-    private P_GAME_PLAY_BOARD_R_V21CompletedEventHandler brg { get { return this.P_GAME_PLAY_BOARD_R_V21Completed; } }
-    private P_GAME_RECORD_HISTORYFLAGS_UCompletedEventHandler brh { get { return this.P_GAME_RECORD_HISTORYFLAGS_UCompleted; } }
-    private P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventHandler bri { get { return this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted; } }
-    private GAME_EVENT_RCompletedEventHandler brj { get { return this.GAME_EVENT_RCompleted; } }
-    private P_GAME_PIG_ROUND_STARTCompletedEventHandler brk { get { return this.P_GAME_PIG_ROUND_STARTCompleted; } }
-    private P_GAME_PIG_ROUND_REWARDCompletedEventHandler brl { get { return this.P_GAME_PIG_ROUND_REWARDCompleted; } }
-    private P_GAME_PIG_ROUND_ENDCompletedEventHandler brm { get { return this.P_GAME_PIG_ROUND_ENDCompleted; } }
-
     /// <summary>
     /// Starts the wave round-end call in the background and returns at once. The completion
     /// delegate is created on first use and reused afterwards. The userState travels back in the
@@ -42,13 +28,13 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// field checked here, the result and any error are dropped without a trace.
     /// </summary>
     private void OnP_GAME_WAVE_ROUND_END_v20OperationCompleted(object arg) {
-        if ((this.brb != null)) {
+        if ((this.P_GAME_WAVE_ROUND_END_v20Completed != null)) {
             // InvokeAsync always hands back InvokeCompletedEventArgs, so this cast holds. Results
             // is only meaningful when Error is null and Cancelled is false.
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // The typed args wrap the raw results array. Reading the typed result when Error is
             // set throws instead of returning null.
-            this.brb(this, new P_GAME_WAVE_ROUND_END_v20CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_WAVE_ROUND_END_v20Completed(this, new P_GAME_WAVE_ROUND_END_v20CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -114,9 +100,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// handler, the work is done but nothing is reported.
     /// </summary>
     private void OnP_GET_AND_UPDATE_WAVE_RANKOperationCompleted(object arg) {
-        if ((this.brc != null)) {
+        if ((this.P_GET_AND_UPDATE_WAVE_RANKCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brc(this, new P_GET_AND_UPDATE_WAVE_RANKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GET_AND_UPDATE_WAVE_RANKCompleted(this, new P_GET_AND_UPDATE_WAVE_RANKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -173,9 +159,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Completion for tower round start. Nothing is raised when no handler is attached.
     /// </summary>
     private void OnP_GAME_TOWER_ROUND_STARTOperationCompleted(object arg) {
-        if ((this.brd != null)) {
+        if ((this.P_GAME_TOWER_ROUND_STARTCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brd(this, new P_GAME_TOWER_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_TOWER_ROUND_STARTCompleted(this, new P_GAME_TOWER_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -229,9 +215,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Tower reward completion. Errors are visible only through the handler's args.
     /// </summary>
     private void OnP_GAME_TOWER_ROUND_REWARDOperationCompleted(object arg) {
-        if ((this.bre != null)) {
+        if ((this.P_GAME_TOWER_ROUND_REWARDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bre(this, new P_GAME_TOWER_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_TOWER_ROUND_REWARDCompleted(this, new P_GAME_TOWER_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -279,9 +265,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Tower round-end completion. Without a handler, the outcome is dropped.
     /// </summary>
     private void OnP_GAME_TOWER_ROUND_ENDOperationCompleted(object arg) {
-        if ((this.brf != null)) {
+        if ((this.P_GAME_TOWER_ROUND_ENDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brf(this, new P_GAME_TOWER_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_TOWER_ROUND_ENDCompleted(this, new P_GAME_TOWER_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -330,9 +316,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Play board completion is delivered only through the handler field checked here.
     /// </summary>
     private void OnP_GAME_PLAY_BOARD_R_V21OperationCompleted(object arg) {
-        if ((this.brg != null)) {
+        if ((this.P_GAME_PLAY_BOARD_R_V21Completed != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brg(this, new P_GAME_PLAY_BOARD_R_V21CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PLAY_BOARD_R_V21Completed(this, new P_GAME_PLAY_BOARD_R_V21CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -380,9 +366,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// If no handler is attached, a failed flag update leaves no trace on the client.
     /// </summary>
     private void OnP_GAME_RECORD_HISTORYFLAGS_UOperationCompleted(object arg) {
-        if ((this.brh != null)) {
+        if ((this.P_GAME_RECORD_HISTORYFLAGS_UCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brh(this, new P_GAME_RECORD_HISTORYFLAGS_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_RECORD_HISTORYFLAGS_UCompleted(this, new P_GAME_RECORD_HISTORYFLAGS_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -430,9 +416,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Friendship point completion. The result is dropped when no handler is attached.
     /// </summary>
     private void OnP_GAME_RECORD_FRIENDSHIP_POINT_UOperationCompleted(object arg) {
-        if ((this.bri != null)) {
+        if ((this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bri(this, new P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_RECORD_FRIENDSHIP_POINT_UCompleted(this, new P_GAME_RECORD_FRIENDSHIP_POINT_UCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -481,9 +467,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Event read completion. It is raised only when a handler is attached.
     /// </summary>
     private void OnGAME_EVENT_ROperationCompleted(object arg) {
-        if ((this.brj != null)) {
+        if ((this.GAME_EVENT_RCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brj(this, new GAME_EVENT_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.GAME_EVENT_RCompleted(this, new GAME_EVENT_RCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -531,9 +517,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig round-start completion. Nothing is raised when no handler is attached.
     /// </summary>
     private void OnP_GAME_PIG_ROUND_STARTOperationCompleted(object arg) {
-        if ((this.brk != null)) {
+        if ((this.P_GAME_PIG_ROUND_STARTCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brk(this, new P_GAME_PIG_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PIG_ROUND_STARTCompleted(this, new P_GAME_PIG_ROUND_STARTCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -582,9 +568,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig reward completion. Errors are visible only through the handler's args.
     /// </summary>
     private void OnP_GAME_PIG_ROUND_REWARDOperationCompleted(object arg) {
-        if ((this.brl != null)) {
+        if ((this.P_GAME_PIG_ROUND_REWARDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brl(this, new P_GAME_PIG_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PIG_ROUND_REWARDCompleted(this, new P_GAME_PIG_ROUND_REWARDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -632,9 +618,9 @@ public partial class Game : System.Web.Services.Protocols.SoapHttpClientProtocol
     /// Pig round-end completion. The outcome is dropped when no handler is attached.
     /// </summary>
     private void OnP_GAME_PIG_ROUND_ENDOperationCompleted(object arg) {
-        if ((this.brm != null)) {
+        if ((this.P_GAME_PIG_ROUND_ENDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.brm(this, new P_GAME_PIG_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.P_GAME_PIG_ROUND_ENDCompleted(this, new P_GAME_PIG_ROUND_ENDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 }
