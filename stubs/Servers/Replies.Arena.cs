@@ -48,7 +48,7 @@ static partial class Replies
         public int[] last_week = new int[4], rewarded_week = new int[4];
     }
 
-    // Player_Info.2.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
+    // Player_Info.cs: the arena, monster arena and real-time arena coins, 10 at most, one back every 30 minutes; 5 gems play without one
     // (UIPanel_BattleArenaNet.PRICE_GEM). A real-time win pays the honor of an arena win's base (RankingManager.GetTakeHonorPoint).
     const int CoinMax = 10, CoinCycle = 30 * 60, CoinGems = 5, PvpWinHonor = 30;
     const uint RerollGold = 1000;   // UIPanel_BattleArenaReady / UIPanel_MonsterBattleReady: cost
@@ -97,7 +97,7 @@ static partial class Replies
         done = true;
         if (method.StartsWith("P_GAME_PLAY_BOARD_R"))
         {
-            // The arenas' coins as kept here (Player_Info.2.cs: A the arena, B the monster arena, V the real-time arena), over the
+            // The arenas' coins as kept here (Player_Info.cs: A the arena, B the monster arena, V the real-time arena), over the
             // boards that Replies.Dungeons.cs fills (the others and Pikun's).
             Dungeons(method, output, input, account, ref done);
             foreach (object board in (Array)Get(output, "p_boards"))

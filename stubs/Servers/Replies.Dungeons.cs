@@ -18,7 +18,7 @@ static partial class Replies
         public int dungeon_stage;                          // the stage of the round in play
     }
 
-    // Player_Info.2.cs: the pig coin, 1 at most, back after a day.
+    // Player_Info.cs: the pig coin, 1 at most, back after a day.
     const int PigCycle = 24 * 60 * 60;
     // What a cleared round gives: event coins (event dungeon), essence of the stage's element (attribute dungeon).
     const int EventCoinsPerClear = 10, EssencePerClear = 10;

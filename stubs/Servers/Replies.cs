@@ -44,7 +44,7 @@ static partial class Replies
     const int StaminaMax = 20, StaminaCycle = 10 * 60;
     // The stage starts whose client takes the Mission play coin from the reply (UIPanel_StageInfo, UIPanel_BuffShopNFriends).
     static readonly string[] staminaStarts = { "P_GAME_ROUND_START", "P_GAME_EVENT_DUNGEON_ROUND_START", "P_GAME_ATTRIBUTE_ROUND_START" };
-    // Player_Info.2.cs's other boards than the stamina, the arenas' (Replies.Arena.cs) and Pikun's (Replies.Dungeons.cs): plays at most,
+    // Player_Info.cs's other boards than the stamina, the arenas' (Replies.Arena.cs) and Pikun's (Replies.Dungeons.cs): plays at most,
     // seconds for one back; and the starts that spend a play of the board (the guild's: Replies.Raids.cs).
     static readonly Dictionary<string, int[]> playBoards = new Dictionary<string, int[]>
     {
