@@ -25,7 +25,7 @@ public class UIPanel_LevelDifficulty : MonoBehaviour
 	/// <summary>
 	/// Maps button names to cases; it is static and built once, on the first click.
 	/// </summary>
-	static Dictionary<string, int> bpm;
+	static Dictionary<string, int> buttonIndexByName;
 	
 	void Awake()
 	{
@@ -124,17 +124,17 @@ public class UIPanel_LevelDifficulty : MonoBehaviour
 		GameObject gameObj = UICamera.currentTouch.current;
 
 		
-		if( bpm == null )
+		if( buttonIndexByName == null )
 		{
-			bpm = new Dictionary<string, int>(4);
-			bpm.Add("Button_Change",	0);
-			bpm.Add("Button_Easy",		1);
-			bpm.Add("Button_Normal", 	2);
-			bpm.Add("Button_Hard", 		3);
+			buttonIndexByName = new Dictionary<string, int>(4);
+			buttonIndexByName.Add("Button_Change",	0);
+			buttonIndexByName.Add("Button_Easy",		1);
+			buttonIndexByName.Add("Button_Normal", 	2);
+			buttonIndexByName.Add("Button_Hard", 		3);
 		}
 
 		int outValue;
-		if( bpm.TryGetValue(gameObj.name, out outValue) )
+		if( buttonIndexByName.TryGetValue(gameObj.name, out outValue) )
 		{
 			switch( outValue )
 			{

@@ -7,7 +7,7 @@ public class UIPanel_Message_BigDownload : MonoBehaviour
     /// <summary>
     /// Maps button object names to actions. It is built lazily and shared by all instances.
     /// </summary>
-    private static Dictionary<string, int> bpn;
+    private static Dictionary<string, int> buttonIndexByName;
 
 	[SerializeField]
 	UILabel	labelDownloadSize;
@@ -35,17 +35,17 @@ public class UIPanel_Message_BigDownload : MonoBehaviour
 		if (null == UICamera.currentTouch.current)
 			return;
 		
-		// The touched object's name decides the action. Names not found in bpn do nothing.
+		// The touched object's name decides the action. Names not found in buttonIndexByName do nothing.
 		GameObject gameObject = UICamera.currentTouch.current;
 		string strCurrentTouchCurrentName = gameObject.name;
 
 		if (null != strCurrentTouchCurrentName)
 		{
-			if (null == bpn)
-				bpn = new Dictionary<string, int>(2) { { "Button_Begin", 0 }, { "Button_Quit", 1 } };
+			if (null == buttonIndexByName)
+				buttonIndexByName = new Dictionary<string, int>(2) { { "Button_Begin", 0 }, { "Button_Quit", 1 } };
 			
 			int index;
-			if (bpn.TryGetValue(strCurrentTouchCurrentName, out index))
+			if (buttonIndexByName.TryGetValue(strCurrentTouchCurrentName, out index))
 			{
 				switch (index)
 				{
