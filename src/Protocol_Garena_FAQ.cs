@@ -6,8 +6,6 @@ public class Protocol_Garena_FAQ
 {
 	#region 参数
 
-	private static Predicate<TORVITRO.TokenRet> bok;
-
 	#endregion
 
 	#region 函数
