@@ -377,12 +377,12 @@ public class UIPanel_StageInfo : MonoBehaviour
 	/// </summary>
 	private void AddFriendsList()
 	{
-		UIPanel uIPanel = NGUITools.FindInParents<UIPanel>(this.Grid);
+		UIPanel panel = NGUITools.FindInParents<UIPanel>(this.Grid);
 		// Static widgets are switched off while children change, and the previous setting is
 		// restored at the end.
-		bool widgetsAreStatic = uIPanel.widgetsAreStatic;
-		uIPanel.widgetsAreStatic = false;
-		List<FriendInfo> list = new List<FriendInfo>();
+		bool widgetsAreStatic = panel.widgetsAreStatic;
+		panel.widgetsAreStatic = false;
+		List<FriendInfo> friendsWithHero = new List<FriendInfo>();
 		using (Dictionary<long, FriendInfo>.ValueCollection.Enumerator enumerator = CommunityManager.instance.FriendInfoList.Values.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
@@ -394,14 +394,14 @@ public class UIPanel_StageInfo : MonoBehaviour
 					{
 						if (current.m_HeroInfo.recordHeroInfo.HeroDescInfo != null)
 						{
-							list.Add(current);
+							friendsWithHero.Add(current);
 						}
 					}
 				}
 			}
 		}
-		list.Sort(new HeroLevelComparer());
-		List<friend_tag_info_v25> list2 = new List<friend_tag_info_v25>();
+		friendsWithHero.Sort(new HeroLevelComparer());
+		List<friend_tag_info_v25> activeJoinTags = new List<friend_tag_info_v25>();
 		using (Dictionary<long, FriendInfo>.ValueCollection.Enumerator enumerator2 = CommunityManager.instance.FriendInfoList.Values.GetEnumerator())
 		{
 			while (enumerator2.MoveNext())
@@ -412,14 +412,14 @@ public class UIPanel_StageInfo : MonoBehaviour
 				{
 					if (friend_tag_info_v.remain_sec > 0L)
 					{
-						list2.Add(friend_tag_info_v);
+						activeJoinTags.Add(friend_tag_info_v);
 					}
 				}
 			}
 		}
-		list2.Sort(new JoinTimeComparer());
-		List<FriendInfo> list3 = new List<FriendInfo>();
-		using (List<friend_tag_info_v25>.Enumerator enumerator3 = list2.GetEnumerator())
+		activeJoinTags.Sort(new JoinTimeComparer());
+		List<FriendInfo> joinedFriends = new List<FriendInfo>();
+		using (List<friend_tag_info_v25>.Enumerator enumerator3 = activeJoinTags.GetEnumerator())
 		{
 			while (enumerator3.MoveNext())
 			{
@@ -427,18 +427,18 @@ public class UIPanel_StageInfo : MonoBehaviour
 				FriendInfo item;
 				if (CommunityManager.instance.FriendInfoList.TryGetValue(current3.friend_user_no, out item))
 				{
-					list3.Add(item);
+					joinedFriends.Add(item);
 				}
 			}
 		}
-		int num = 0;
+		int rowCount = 0;
 		GameKernel.TableBase tableBase = GameKernel.GameDatabase.FindTable("Table_Hero_Example");
 		if (tableBase != null)
 		{
 			// Record ids are taken as 1 to Count, so the pick assumes the table ids are contiguous
 			// from 1.
-			int num2 = UnityEngine.Random.Range(0, tableBase.Values.Count) + 1;
-			Record_Hero_Example record_Hero_Example = GameKernel.GameDatabase.FindRecord("Table_Hero_Example", num2) as Record_Hero_Example;
+			int exampleRecordId = UnityEngine.Random.Range(0, tableBase.Values.Count) + 1;
+			Record_Hero_Example record_Hero_Example = GameKernel.GameDatabase.FindRecord("Table_Hero_Example", exampleRecordId) as Record_Hero_Example;
 			if (record_Hero_Example != null)
 			{
 				CreateHeroDesc createHeroDesc = new CreateHeroDesc();
@@ -456,7 +456,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 					friendInfo.NicName = LocaleString.Find("Lobby.HeroExample.Name");
 					friendInfo.Lv = 30;
 					friendInfo.Flatform_Logined = FriendInfo.E_FlatformType.System;
-					num++;
+					rowCount++;
 					GameObject gameObject = NGUITools.AddChild(this.Grid, this.FriendInfoPrefab);
 					UIHelperInfo component = gameObject.GetComponent<UIHelperInfo>();
 					component.friendInfo = friendInfo;
@@ -464,15 +464,15 @@ public class UIPanel_StageInfo : MonoBehaviour
 				}
 			}
 		}
-		using (List<FriendInfo>.Enumerator enumerator4 = list.GetEnumerator())
+		using (List<FriendInfo>.Enumerator enumerator4 = friendsWithHero.GetEnumerator())
 		{
 			while (enumerator4.MoveNext())
 			{
 				FriendInfo current4 = enumerator4.Current;
 				if (current4.m_HeroInfo != null)
 				{
-					bool flag = false;
-					using (List<FriendInfo>.Enumerator enumerator5 = list3.GetEnumerator())
+					bool isJoined = false;
+					using (List<FriendInfo>.Enumerator enumerator5 = joinedFriends.GetEnumerator())
 					{
 						while (enumerator5.MoveNext())
 						{
@@ -481,19 +481,19 @@ public class UIPanel_StageInfo : MonoBehaviour
 							// out here and added after the others.
 							if (current4.Platform_User_ID.Equals(current5.Platform_User_ID))
 							{
-								flag = true;
+								isJoined = true;
 								break;
 							}
 						}
 					}
-					if (!flag)
+					if (!isJoined)
 					{
 						// The sample hero also counts toward the cap of 10 rows.
-						if (num == 10)
+						if (rowCount == 10)
 						{
 							break;
 						}
-						num++;
+						rowCount++;
 						GameObject gameObject2 = NGUITools.AddChild(this.Grid, this.FriendInfoPrefab);
 						UIHelperInfo component2 = gameObject2.GetComponent<UIHelperInfo>();
 						component2.friendInfo = current4;
@@ -502,18 +502,18 @@ public class UIPanel_StageInfo : MonoBehaviour
 				}
 			}
 		}
-		using (List<FriendInfo>.Enumerator enumerator6 = list3.GetEnumerator())
+		using (List<FriendInfo>.Enumerator enumerator6 = joinedFriends.GetEnumerator())
 		{
 			while (enumerator6.MoveNext())
 			{
 				FriendInfo current6 = enumerator6.Current;
 				if (current6.m_HeroInfo != null)
 				{
-					if (num == 10)
+					if (rowCount == 10)
 					{
 						break;
 					}
-					num++;
+					rowCount++;
 					GameObject gameObject3 = NGUITools.AddChild(this.Grid, this.FriendInfoPrefab);
 					UIHelperInfo component3 = gameObject3.GetComponent<UIHelperInfo>();
 					component3.friendInfo = current6;
@@ -524,8 +524,8 @@ public class UIPanel_StageInfo : MonoBehaviour
 		// Scroll position and grid layout are reset only after every child has been added.
 		this.Grid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();
 		this.Grid.GetComponent<UIGrid>().Reposition();
-		uIPanel.Refresh();
-		uIPanel.widgetsAreStatic = widgetsAreStatic;
+		panel.Refresh();
+		panel.widgetsAreStatic = widgetsAreStatic;
 	}
 
 	private void DeleteAllFriendsList()
