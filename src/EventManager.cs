@@ -280,16 +280,15 @@ internal class EventManager
 		}
 		DateTime dateTime;
 		DateTime now = DateTime.Now;
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
-		// flag means not yet run this login, flag2 not yet run today, flag3 never run. A key with
-		// no history sets all three.
+		bool notRunThisLogin = false;
+		bool notRunToday = false;
+		bool neverRun = false;
+		// A key with no history sets all three.
 		if (!this.eventHistory.TryGetValue(eventKey, out dateTime))
 		{
-			flag = true;
-			flag2 = true;
-			flag3 = true;
+			notRunThisLogin = true;
+			notRunToday = true;
+			neverRun = true;
 		}
 		else
 		{
@@ -297,11 +296,11 @@ internal class EventManager
 			// different days.
 			if (!this.isSameDate(dateTime, now))
 			{
-				flag2 = true;
+				notRunToday = true;
 			}
 			if (dateTime < this.loginTime)
 			{
-				flag = true;
+				notRunThisLogin = true;
 			}
 		}
 		List<EventManager.EventHandler> list;
@@ -316,19 +315,19 @@ internal class EventManager
 			switch (current.RepeatMode)
 			{
 			case RepeatMode.DoNotRepeat:
-				if (flag3)
+				if (neverRun)
 				{
 					this.executeQueue.Enqueue(current);
 				}
 				break;
 			case RepeatMode.EveryDay:
-				if (flag2)
+				if (notRunToday)
 				{
 					this.executeQueue.Enqueue(current);
 				}
 				break;
 			case RepeatMode.EveryLogin:
-				if (flag)
+				if (notRunThisLogin)
 				{
 					this.executeQueue.Enqueue(current);
 				}
