@@ -111,9 +111,9 @@ public class AttendRewardManager
 	{
 		// First and last attendance index of the current page. With attendCount 30 (page 1) this
 		// is 29 to 56.
-		int num = 28 * this.AttendPage + 1;
-		int num2 = 28 * (this.AttendPage + 1);
-		return num <= i_Index && num2 >= i_Index;
+		int firstIndex = 28 * this.AttendPage + 1;
+		int lastIndex = 28 * (this.AttendPage + 1);
+		return firstIndex <= i_Index && lastIndex >= i_Index;
 	}
 
 	// Token: 0x0600867B RID: 34427 RVA: 0x003E7014 File Offset: 0x003E5414
