@@ -160,7 +160,7 @@ public class UIGaChaRenderTarget : MonoBehaviour
         }
         else
         {
-            FX_Create_ClassTail_nollustList(m_heroInfo.Class);
+            FX_Create_ClassTail_NoIllustList(m_heroInfo.Class);
 
             PlayAudioEvent(BaseAudioObject.eType.GachaPlay_Step3_OldHero);
         }
@@ -398,7 +398,7 @@ public class UIGaChaRenderTarget : MonoBehaviour
         }
     }
 
-    private void FX_Create_ClassTail_nollustList(int Class)
+    private void FX_Create_ClassTail_NoIllustList(int Class)
     {
         if (FX_Tail_NoIllustObject != null) Destroy(FX_Tail_NoIllustObject);
 
