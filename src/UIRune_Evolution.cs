@@ -337,9 +337,9 @@ public class UIRune_Evolution : UnityEngine.MonoBehaviour
 		if (null == runeTarget.runeInfo)
 		{
 			// 클래스 제한 체크
-			int iClissOpen = (int)ConsoleValue.Find("RuneClassOpen");
+			int iClassOpen = (int)ConsoleValue.Find("RuneClassOpen");
 
-			if (iClissOpen <= i_runeInfo.recordRuneInfo.Class)
+			if (iClassOpen <= i_runeInfo.recordRuneInfo.Class)
 			{
 				PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Lobby.RuneConvert.Evolution.NoMore");
 				return;
@@ -371,9 +371,9 @@ public class UIRune_Evolution : UnityEngine.MonoBehaviour
 		if (null == runeTarget.runeInfo)
 		{
 			// 클래스 제한 체크
-			int iClissOpen = (int)ConsoleValue.Find("RuneClassOpen");
+			int iClassOpen = (int)ConsoleValue.Find("RuneClassOpen");
 
-			if (iClissOpen <= i_runeInfo.recordRuneInfo.Class)
+			if (iClassOpen <= i_runeInfo.recordRuneInfo.Class)
 			{
 				PanelRoot.Show<UIPanel_Message_Confirm>().ShowLocaleString("Lobby.RuneConvert.Evolution.NoMore");
 				return false;
