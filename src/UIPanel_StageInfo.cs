@@ -110,7 +110,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 				this.Release_Button_Auto();
 				return;
 			}
-			if (!this.CalacCost())
+			if (!this.CalcCost())
 			{
 				PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.NotStartShortageGold_BuffItem"), null);
 				this.Release_Button_Auto();
@@ -714,7 +714,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 	/// Adds up the prices of the selected round buffs and compares the total with current gold.
 	/// With no buffs selected, the total is 0 and the check always passes.
 	/// </summary>
-	private bool CalacCost()
+	private bool CalcCost()
 	{
 		int num = 0;
 		Record_RoundBuffInfo record_RoundBuffInfo = null;
@@ -777,7 +777,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 			PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.NotStartShortageGold"), null);
 			return;
 		}
-		if (!this.CalacCost())
+		if (!this.CalcCost())
 		{
 			PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.NotStartShortageGold_BuffItem"), null);
 			return;
@@ -898,7 +898,7 @@ public class UIPanel_StageInfo : MonoBehaviour
 		{
 			return;
 		}
-		if (!this.CalacCost())
+		if (!this.CalcCost())
 		{
 			PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("Lobby.NotStartShortageGold"), null);
 			return;
