@@ -2,13 +2,10 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Token: 0x02000933 RID: 2355
 public class AttendRewardManager
 {
-	// Token: 0x0400309E RID: 12446
 	private AttendRewardManager.EventAttendInfo[] m_AttendInfo = new AttendRewardManager.EventAttendInfo[3];
 
-	// Token: 0x04003099 RID: 12441
 	private static AttendRewardManager _instance = null;
 
 	/// <summary>
@@ -21,7 +18,6 @@ public class AttendRewardManager
 
 	public attendElem[] AttendElemList;
 
-	// Token: 0x06008671 RID: 34417 RVA: 0x003E6DF4 File Offset: 0x003E51F4
 	public AttendRewardManager()
 	{
 		// The latest constructed instance replaces the shared one, so constructing a second
@@ -29,8 +25,6 @@ public class AttendRewardManager
 		AttendRewardManager._instance = this;
 	}
 
-	// Token: 0x170010D1 RID: 4305
-	// (get) Token: 0x06008672 RID: 34418 RVA: 0x00320F68 File Offset: 0x0031F368
 	public static AttendRewardManager instance
 	{
 		get
@@ -45,13 +39,8 @@ public class AttendRewardManager
 		}
 	}
 
-	// Token: 0x170010D2 RID: 4306
-	// (get) Token: 0x06008673 RID: 34418 RVA: 0x003E6DFC File Offset: 0x003E51FC
-	// (set) Token: 0x06008674 RID: 34420 RVA: 0x003E6E9A File Offset: 0x003E529A
 	public DateTime attendRewardDate { get; set; }
 
-	// Token: 0x170010D3 RID: 4307
-	// (get) Token: 0x06008675 RID: 34421 RVA: 0x003E6EA4 File Offset: 0x003E52A4
 	public int AttendPage
 	{
 		get
@@ -62,7 +51,6 @@ public class AttendRewardManager
 		}
 	}
 
-	// Token: 0x06008676 RID: 34422 RVA: 0x003E6ED8 File Offset: 0x003E52D8
 	public AttendRewardManager.EventAttendInfo GetEvnetAttendInfo(AttendRewardManager.eAttendEvent i_Type)
 	{
 		// The index comes straight from the enum, so eMax or any other value outside 0 to 2
@@ -70,7 +58,6 @@ public class AttendRewardManager
 		return this.m_AttendInfo[(int)i_Type];
 	}
 
-	// Token: 0x06008677 RID: 34423 RVA: 0x003E6EF4 File Offset: 0x003E52F4
 	public void ClearAttendInfo()
 	{
 		this.attendRewarded = false;
@@ -83,7 +70,6 @@ public class AttendRewardManager
 		}
 	}
 
-	// Token: 0x06008678 RID: 34424 RVA: 0x003E6F34 File Offset: 0x003E5334
 	public void SetAttendInfo(AttendRewardManager.EventAttendInfo i_AttendInfo, AttendRewardManager.eAttendEvent i_Type)
 	{
 		// Fields are copied one by one into the array slot because assigning to a struct copy
@@ -95,7 +81,6 @@ public class AttendRewardManager
 		this.m_AttendInfo[(int)i_Type].IsAttendRewarded = i_AttendInfo.IsAttendRewarded;
 	}
 
-	// Token: 0x06008679 RID: 34425 RVA: 0x003E6FA0 File Offset: 0x003E53A0
 	public void Initialize()
 	{
 		this.attendRewarded = false;
@@ -106,7 +91,6 @@ public class AttendRewardManager
 		}
 	}
 
-	// Token: 0x0600867A RID: 34426 RVA: 0x003E6FE0 File Offset: 0x003E53E0
 	public bool InnerMonth(int i_Index)
 	{
 		// First and last attendance index of the current page. With attendCount 30 (page 1) this
@@ -116,7 +100,6 @@ public class AttendRewardManager
 		return firstIndex <= i_Index && lastIndex >= i_Index;
 	}
 
-	// Token: 0x0600867B RID: 34427 RVA: 0x003E7014 File Offset: 0x003E5414
 	public int IndexToDay(int i_Index)
 	{
 		// Converts an absolute index to a day within the current page. With attendCount 30, index
@@ -124,26 +107,22 @@ public class AttendRewardManager
 		return i_Index - this.AttendPage * 28;
 	}
 
-	// Token: 0x0600867C RID: 34428 RVA: 0x003E7034 File Offset: 0x003E5434
 	public bool IsAttendEvent(AttendRewardManager.eAttendEvent i_Type)
 	{
 		return this.m_AttendInfo[(int)i_Type].AttendElem != null && this.m_AttendInfo[(int)i_Type].AttendElem.is_active;
 	}
 
-	// Token: 0x0600867D RID: 34429 RVA: 0x003E706C File Offset: 0x003E546C
 	public bool IsAttendEventPayment(AttendRewardManager.eAttendEvent i_Type, int attendCount)
 	{
 		// True for every day already counted, so it covers past days as well as the current one.
 		return attendCount <= this.m_AttendInfo[(int)i_Type].attendEventCount;
 	}
 
-	// Token: 0x0600867E RID: 34430 RVA: 0x003E7090 File Offset: 0x003E5490
 	public bool IsAttendEventCurrentDay(AttendRewardManager.eAttendEvent i_Type, int attendCount)
 	{
 		return attendCount == this.m_AttendInfo[(int)i_Type].attendEventCount;
 	}
 
-	// Token: 0x0600867F RID: 34431 RVA: 0x003E70B8 File Offset: 0x003E54B8
 	public IEnumerator Coroutine_AttendRewardCheck()
 	{
 		if (!this.attendRewarded)
@@ -164,7 +143,6 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x06008680 RID: 34432 RVA: 0x003E70D8 File Offset: 0x003E54D8
 	private IEnumerator Coroutine_AttendRewardRequest()
 	{
 		WebServiceFacade<Mailbox> webFacade = new WebServiceFacade<Mailbox>();
@@ -200,7 +178,6 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x06008682 RID: 34434 RVA: 0x003E74D8 File Offset: 0x003E58D8
 	public IEnumerator Coroutine_ReadAttendEventTable()
 	{
 		WebServiceFacade<Mailbox> webFacade = new WebServiceFacade<Mailbox>();
@@ -264,7 +241,6 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x06008683 RID: 34435 RVA: 0x003E74F4 File Offset: 0x003E58F4
 	public IEnumerator Coroutine_AttendEventRequest_DD()
 	{
 		// Info is a struct copy. Writes go through m_AttendInfo[0], and Info is re-read after
@@ -307,7 +283,6 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x06008684 RID: 34436 RVA: 0x003E7510 File Offset: 0x003E5910
 	public IEnumerator Coroutine_SpecialAttendEventRequest()
 	{
 		// Same flow as the DD request, applied to slot 1 and reward type "RA".
@@ -345,7 +320,6 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x06008685 RID: 34437 RVA: 0x003E752C File Offset: 0x003E592C
 	public IEnumerator Coroutine_NewUserAttendEventRequest()
 	{
 		// Same flow as the DD request, applied to slot 2 and reward type "RN".
@@ -383,7 +357,6 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x06008686 RID: 34438 RVA: 0x003E75A0 File Offset: 0x003E59A0
 	private IEnumerator Coroutine_P_MAILBOX_ATTEND_EVENT_REWARD_C(string i_RewardType, long i_attendEventEventKey, int i_AttendEventCount)
 	{
 		WebServiceFacade<Mailbox> webFacade = new WebServiceFacade<Mailbox>();
@@ -447,23 +420,16 @@ public class AttendRewardManager
 		yield break;
 	}
 
-	// Token: 0x02000E21 RID: 3617
 	public enum eAttendEvent
 	{
-		// Token: 0x040069B6 RID: 27062
 		eAttendEvent_DD,
-		// Token: 0x040069B7 RID: 27063
 		eAttendEvent_RA,
-		// Token: 0x040069B8 RID: 27064
 		eAttendEvent_RN,
-		// Token: 0x040069B9 RID: 27065
 		eMax
 	}
 
-	// Token: 0x02000E22 RID: 3618
 	public struct EventAttendInfo
 	{
-		// Token: 0x0600A01B RID: 40987 RVA: 0x003E761C File Offset: 0x003E5A1C
 		public void clear()
 		{
 			// attendDate MinValue never equals today, so a cleared slot does not block the daily
@@ -475,19 +441,14 @@ public class AttendRewardManager
 			this.IsAttendRewarded = false;
 		}
 
-		// Token: 0x040069BA RID: 27066
 		public DateTime attendDate;
 
-		// Token: 0x040069BB RID: 27067
 		public int attendEventCount;
 
-		// Token: 0x040069BC RID: 27068
 		public long attendEventKey;
 
-		// Token: 0x040069BD RID: 27069
 		public attendElem AttendElem;
 
-		// Token: 0x040069BE RID: 27070
 		public bool IsAttendRewarded;
 	}
 }

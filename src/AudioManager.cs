@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Token: 0x02000930 RID: 2352
 public class AudioManager : MonoBehaviour
 {
-	// Token: 0x0600864A RID: 34378 RVA: 0x003E666C File Offset: 0x003E4A6C
 	private AudioManager()
 	{
 		// The constructor registers the instance, so instance stays null until Unity creates this
@@ -12,8 +10,6 @@ public class AudioManager : MonoBehaviour
 		AudioManager._instance = this;
 	}
 
-	// Token: 0x170010CB RID: 4299
-	// (get) Token: 0x0600864C RID: 34380 RVA: 0x003E669C File Offset: 0x003E4A9C
 	public static AudioManager instance
 	{
 		get
@@ -22,9 +18,6 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x170010CC RID: 4300
-	// (get) Token: 0x0600864D RID: 34381 RVA: 0x003E66BC File Offset: 0x003E4ABC
-	// (set) Token: 0x0600864E RID: 34382 RVA: 0x003E66DC File Offset: 0x003E4ADC
 	public float volume
 	{
 		get
@@ -39,9 +32,6 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x170010CD RID: 4301
-	// (get) Token: 0x0600864F RID: 34383 RVA: 0x003E66FC File Offset: 0x003E4AFC
-	// (set) Token: 0x06008650 RID: 34384 RVA: 0x003E671C File Offset: 0x003E4B1C
 	public bool mute
 	{
 		get
@@ -57,9 +47,6 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x170010CE RID: 4302
-	// (get) Token: 0x06008651 RID: 34385 RVA: 0x003E673C File Offset: 0x003E4B3C
-	// (set) Token: 0x06008652 RID: 34386 RVA: 0x003E6758 File Offset: 0x003E4B58
 	public bool muteFx
 	{
 		get
@@ -72,9 +59,6 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x170010CF RID: 4303
-	// (get) Token: 0x06008653 RID: 34387 RVA: 0x003E6764 File Offset: 0x003E4B64
-	// (set) Token: 0x06008654 RID: 34388 RVA: 0x003E6780 File Offset: 0x003E4B80
 	public float fxVolume
 	{
 		get
@@ -87,12 +71,8 @@ public class AudioManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x170010D0 RID: 4304
-	// (get) Token: 0x06008655 RID: 34389 RVA: 0x003E678C File Offset: 0x003E4B8C
-	// (set) Token: 0x06008656 RID: 34390 RVA: 0x003E6798 File Offset: 0x003E4B98
 	public bool isStarted { get; private set; }
 
-	// Token: 0x06008657 RID: 34391 RVA: 0x003E67A4 File Offset: 0x003E4BA4
 	private void Start()
 	{
 		// One AudioSource per channel. A channel index at or above channelCount is ignored by
@@ -120,12 +100,10 @@ public class AudioManager : MonoBehaviour
 		this.isStarted = true;
 	}
 
-	// Token: 0x06008658 RID: 34392 RVA: 0x00318AA7 File Offset: 0x00316EA7
 	private void OnDestroy()
 	{
 	}
 
-	// Token: 0x06008659 RID: 34393 RVA: 0x003E6880 File Offset: 0x003E4C80
 	private void LateUpdate()
 	{
 		if (null == this.targetObject)
@@ -145,7 +123,6 @@ public class AudioManager : MonoBehaviour
 		base.transform.rotation = Quaternion.Euler(zero);
 	}
 
-	// Token: 0x0600865A RID: 34394 RVA: 0x003E6920 File Offset: 0x003E4D20
 	private bool IsPlay(string i_audioInfoName)
 	{
 		if (this.m_dictionaryPlayAudioInfo.ContainsKey(i_audioInfoName))
@@ -157,7 +134,6 @@ public class AudioManager : MonoBehaviour
 		return true;
 	}
 
-	// Token: 0x0600865B RID: 34395 RVA: 0x003E6970 File Offset: 0x003E4D70
 	private string SelectAudioClipName(string i_stringAudioInfoName, string i_stringPermissionLayer)
 	{
 		if (string.IsNullOrEmpty(i_stringAudioInfoName))
@@ -197,7 +173,6 @@ public class AudioManager : MonoBehaviour
 		return record_Audio_Info.AudioClipName;
 	}
 
-	// Token: 0x0600865C RID: 34396 RVA: 0x003E6A54 File Offset: 0x003E4E54
 	private AudioClip LoadAudioClip(string i_stringAudioClipName, bool i_cachingAudio = true)
 	{
 		// i_cachingAudio is not passed on, so caching does not depend on it.
@@ -209,7 +184,6 @@ public class AudioManager : MonoBehaviour
 		return audioClip;
 	}
 
-	// Token: 0x0600865D RID: 34397 RVA: 0x003E6A84 File Offset: 0x003E4E84
 	public void MuteChannel(int i_iChannel, bool i_isMute)
 	{
 		if (i_iChannel >= this.m_listAudioSource.Count)
@@ -232,19 +206,16 @@ public class AudioManager : MonoBehaviour
 		this.m_listAudioSource[i_iChannel].mute = i_isMute;
 	}
 
-	// Token: 0x0600865E RID: 34398 RVA: 0x003E6AEC File Offset: 0x003E4EEC
 	public bool IsMuteChannel(int i_iChannel)
 	{
 		return i_iChannel < this.m_listAudioSource.Count && this.m_listAudioSource[i_iChannel].mute;
 	}
 
-	// Token: 0x0600865F RID: 34399 RVA: 0x003E6B24 File Offset: 0x003E4F24
 	public bool IsPlaying(int i_iChannel)
 	{
 		return i_iChannel < this.m_listAudioSource.Count && this.m_listAudioSource[i_iChannel].isPlaying;
 	}
 
-	// Token: 0x06008660 RID: 34400 RVA: 0x003E6B5C File Offset: 0x003E4F5C
 	public void SetChannelVolume(int i_iChannel, float i_fVolume)
 	{
 		if (i_iChannel >= this.m_listAudioSource.Count)
@@ -266,13 +237,11 @@ public class AudioManager : MonoBehaviour
 		this.m_listAudioSource[i_iChannel].volume = i_fVolume;
 	}
 
-	// Token: 0x06008661 RID: 34401 RVA: 0x003E6BC4 File Offset: 0x003E4FC4
 	public float GetChannelVolume(int i_iChannel)
 	{
 		return (i_iChannel >= this.m_listAudioSource.Count) ? 0f : this.m_listAudioSource[i_iChannel].volume;
 	}
 
-	// Token: 0x06008662 RID: 34402 RVA: 0x003E6BF4 File Offset: 0x003E4FF4
 	public void Play(int i_iCnannel, string i_stringAudioInfoName, bool i_isLoop = false)
 	{
 		if (i_iCnannel >= this.m_listAudioSource.Count)
@@ -294,7 +263,6 @@ public class AudioManager : MonoBehaviour
 		this.m_listAudioSource[i_iCnannel].Play();
 	}
 
-	// Token: 0x06008663 RID: 34403 RVA: 0x003E6C80 File Offset: 0x003E5080
 	public void PlayOneShot(int i_iCnannel, string i_stringAudioInfoName, bool i_cachingPrefab = true)
 	{
 		if (i_iCnannel >= this.m_listAudioSource.Count)
@@ -349,7 +317,6 @@ public class AudioManager : MonoBehaviour
 		this.Stop(System.Convert.ToInt32(i_eChannel));
 	}
 
-	// Token: 0x06008664 RID: 34404 RVA: 0x003E6CEC File Offset: 0x003E50EC
 	public void PlayFx(string i_stringAudioInfoName, AudioSource i_audioSource, int i_iOwnerLayer)
 	{
 		if (null == i_audioSource)
@@ -379,7 +346,6 @@ public class AudioManager : MonoBehaviour
 		i_audioSource.PlayOneShot(audioClip);
 	}
 
-	// Token: 0x06008665 RID: 34405 RVA: 0x003E6D78 File Offset: 0x003E5178
 	public void Stop(int i_iCnannel)
 	{
 		if (i_iCnannel >= this.m_listAudioSource.Count)
@@ -391,22 +357,16 @@ public class AudioManager : MonoBehaviour
 
 	private static AudioManager _instance;
 
-	// Token: 0x0400307D RID: 12413
 	public GameObject targetObject;
 
-	// Token: 0x0400307F RID: 12415
 	public int channelCount = 2;
 
-	// Token: 0x04003080 RID: 12416
 	private List<AudioSource> m_listAudioSource = new List<AudioSource>();
 
-	// Token: 0x04003081 RID: 12417
 	private Dictionary<string, AudioManager.PlayAudioInfo> m_dictionaryPlayAudioInfo = new Dictionary<string, AudioManager.PlayAudioInfo>();
 
-	// Token: 0x02000E1D RID: 3613
 	public class PlayAudioInfo
 	{
-		// Token: 0x0600A012 RID: 40978 RVA: 0x003E6DCC File Offset: 0x003E51CC
 		public PlayAudioInfo(string i_audioInfoName)
 		{
 			this.audioInfoName = i_audioInfoName;
@@ -415,17 +375,10 @@ public class AudioManager : MonoBehaviour
 			this.lastPlayTime = Time.realtimeSinceStartup;
 		}
 
-		// Token: 0x170011BC RID: 4540
-		// (get) Token: 0x0600A013 RID: 40979 RVA: 0x003E6DE8 File Offset: 0x003E51E8
-		// (set) Token: 0x0600A014 RID: 40980 RVA: 0x003E6DF0 File Offset: 0x003E51F0
 		public string audioInfoName { get; protected set; }
 
-		// Token: 0x170011BD RID: 4541
-		// (get) Token: 0x0600A015 RID: 40981 RVA: 0x003E6DFC File Offset: 0x003E51FC
-		// (set) Token: 0x0600A016 RID: 40982 RVA: 0x003E6E04 File Offset: 0x003E5204
 		public float lastPlayTime { get; protected set; }
 
-		// Token: 0x0600A017 RID: 40983 RVA: 0x003E6E10 File Offset: 0x003E5210
 		public bool IsPlay()
 		{
 			// Playing the same name again within 0.1 s is suppressed. A blocked call leaves
