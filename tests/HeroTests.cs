@@ -263,6 +263,8 @@ public class HeroTests : IClassFixture<HeroLobby>
 		Click(sell, "OnClick_Button_Sell");
 		LobbyTests.RunUntil(() => Me.Gold != gold);
 		Assert.Equal(gold + 100, Me.Gold);
+		// The sale's quest calls take frames of their own before the popup closes; the next sale waits for it.
+		LobbyTests.RunUntil(() => sell == null);
 
 		// The server refuses a party hero (the popup's own check is passed by): gold and hero stay.
 		HeroInfo leader = Leader;
