@@ -514,7 +514,7 @@ public class NetPlayerFormula : NetFormula
 		// mpRecovery 1 gives 20 mp.
 		float mp_from_damage = i_fDamage * currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.MpRecoveryRateFromDamage * -1f * currentStatus.mpRecovery; //  -1을 곱해야 플러스가됨. 디펜스도 마찬가지.
 		// Each hit adds at most MaxMpRecoveryPerOnce.
-		mp += (float)Mathf.Min(mp_from_damage, (float)currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.MaxMpRecoveryPerOnce);
+		mp += Mathf.Min(mp_from_damage, (float)currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.MaxMpRecoveryPerOnce);
 
 		// Reflection only fires when at least 1 point is reflected (negative value). Sync effect
 		// 0x7FFFFFE1 is a shared table row; setting SrcValue changes it for every later user.
@@ -541,7 +541,7 @@ public class NetPlayerFormula : NetFormula
 		// Same sign flip and per-hit cap as OnDamage, but uses MpRecoveryRatePerDamage for damage
 		// dealt.
 		float mp_from_damage = i_fDamage * currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.MpRecoveryRatePerDamage * -1f * currentStatus.mpRecovery; //  -1을 곱해야 플러스가됨. 디펜스도 마찬가지.
-		mp += (float)Mathf.Min(mp_from_damage, (float)currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.MaxMpRecoveryPerOnce);
+		mp += Mathf.Min(mp_from_damage, (float)currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.MaxMpRecoveryPerOnce);
 
 		// Life steal from damage dealt, e.g. -300 damage at 0.05 gives 15 hp; below 1 hp nothing
 		// is applied.

@@ -90,7 +90,7 @@ public class UIClearResult_Hero : MonoBehaviour
 			}
 			float f1 = iLevelUpExp * 1.0f;
 			float f2 = heroInfo.exp * 1.0f;
-			Progress_Level.sliderValue = ((float)f2/(float)f1);
+			Progress_Level.sliderValue = f2 / f1;
 			int percent = (int)(Progress_Level.sliderValue * 100f); 
 			// The percentage replaces the exp fraction written above.
 			label_Progress.text = percent + " %";

@@ -95,7 +95,7 @@ class UINode_TowerFloor : MonoBehaviour
         isOpened = opened;
         isCurrent = current;
         FloorNumber = floorNumber;
-        StageManager.Stage stage = StageManager.instance.FindStage((int)index);
+        StageManager.Stage stage = StageManager.instance.FindStage(index);
         if (stage != null)
             isCleared = stage.isClear;
         else

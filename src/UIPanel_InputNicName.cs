@@ -53,7 +53,7 @@ public class UIPanel_InputNicName : MonoBehaviour
 			}
 		);
 		// Wait for the encrypted server call; arEncrypt.Value is read only after it completes.
-		yield return (object) arEncrypt.coroutine;
+		yield return arEncrypt.coroutine;
 		o_user_update_nickname output = arEncrypt.Value;
 
 		if (output.o_result != 0)

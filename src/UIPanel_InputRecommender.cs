@@ -74,7 +74,7 @@ public class UIPanel_InputRecommender : MonoBehaviour
 			  i_invite_code = nick_name
 			}
 		);
-		yield return (object) arEncrypt.coroutine;
+		yield return arEncrypt.coroutine;
 		o_mailbox_invite_code_u output = arEncrypt.Value;
 
 		if (output.o_result != 0)
@@ -116,7 +116,7 @@ public class UIPanel_InputRecommender : MonoBehaviour
 			  i_user_no = Player_Info.instance.User_no
 			}
 		);
-		yield return (object) arEncrypt.coroutine;
+		yield return arEncrypt.coroutine;
 
 		o_mailbox_invite_code_skip output = arEncrypt.Value;
 		if (output.o_result != 0)

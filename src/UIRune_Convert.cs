@@ -345,8 +345,8 @@ public class UIRune_Convert : MonoBehaviour {
         i_member_rune_convert postArg = new i_member_rune_convert();
         postArg.i_user_no = Player_Info.instance.User_no;
         postArg.i_src_rune_index = runeTarget.runeInfo.Index;
-        postArg.i_use_money = (int)i_gold;
-        postArg.i_use_gemstone = (int)i_gem;
+        postArg.i_use_money = i_gold;
+        postArg.i_use_gemstone = i_gem;
         postArg.i_phase = i_phase;
         postArg.i_vip_grade = (sbyte)VIPManager.instance.Vip_grade;
         postArg.i_used_vip_key = VipRunConvert ? (byte)8 : (byte)0;
