@@ -84,7 +84,7 @@ class TowerManager
                 i_user_no = Player_Info.instance.User_no,
                 i_mission_index = (int)stageInfo.Index,
                 i_used_buff_list = buff_listField,
-                i_group_no = 91,
+                i_group_no = Record_TowerReward_Info.StageGroup,
                 
                 use_gemstone = useGem,
 
