@@ -115,7 +115,7 @@ public class UIGuild_MyGuild_Renewal : UIPanel_Guild_Info.GuildTabFunction
 	{
 		// Starts at 40000 and keeps the highest mission_index seen. With no clear data, 40000
 		// itself is passed on.
-		int floor = 40000;
+		int floor = Record_GuildDungeonReward_Info.MissionIndexBegin;
 		foreach(var cleardata in GuildManager.instance.GuildDunseonClearinfo) {
 
 			if (floor < cleardata.Value.mission_index) {

@@ -34,7 +34,7 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
 
         // Starts at 40000 so that a guild with no clears keeps the base index and lands on floor
         // one as the current floor.
-        int lastClearMissionIndex = 40000;
+        int lastClearMissionIndex = Record_GuildDungeonReward_Info.MissionIndexBegin;
         foreach (var value in GuildManager.instance.GuildDunseonClearinfo)
         {
             if (lastClearMissionIndex < value.Value.mission_index)
@@ -104,7 +104,7 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
 
         
         // The info panel is only filled when a reward record exists for the current floor.
-        if(null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", 40000 + clearedLastIndex))
+        if(null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", Record_GuildDungeonReward_Info.MissionIndexBegin + clearedLastIndex))
             PanelRoot.Get<UIPanel_GuildDungeonInfo>().SetFloorInfo(clearedLastIndex);
 
 
@@ -167,7 +167,7 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
         }
 
 
-        int lastClearMissionIndex = 40000;
+        int lastClearMissionIndex = Record_GuildDungeonReward_Info.MissionIndexBegin;
         foreach (var value in GuildManager.instance.GuildDunseonClearinfo)
         {
             if (lastClearMissionIndex < value.Value.mission_index)
@@ -224,7 +224,7 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
             floors[nFloor] = floor;
         }
 
-        if (null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", 40000 + clearedLastIndex))
+        if (null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", Record_GuildDungeonReward_Info.MissionIndexBegin + clearedLastIndex))
             PanelRoot.Get<UIPanel_GuildDungeonInfo>().SetFloorInfo(clearedLastIndex);
 
         floors[floors.Length - 1].GetComponent<UINode_GuildDungeonFloor>().SetTopFloor();
