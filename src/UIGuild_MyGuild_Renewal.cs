@@ -127,10 +127,10 @@ public class UIGuild_MyGuild_Renewal : UIPanel_Guild_Info.GuildTabFunction
 		// all-cleared text instead of a number.
 		int num = Record_GuildDungeonReward_Info.FloorNumber (floor) + 1;
 
-		if (num > 30) {
+		if (num > Record_GuildDungeonReward_Info.MaxFloor) {
 			_Label_GuildDungeonFloor.text = string.Format (LocaleString.Find("Lobby.Guild.Tower.FloorClear"));
 		} else {
-			num = Mathf.Min (num, 30);
+			num = Mathf.Min (num, Record_GuildDungeonReward_Info.MaxFloor);
 			_Label_GuildDungeonFloor.text = string.Format (LocaleString.Find("Lobby.Guild.Tower.Floor"), num);
 		}
 

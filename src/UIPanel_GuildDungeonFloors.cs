@@ -48,9 +48,9 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
         int clearedLastIndex = Record_GuildDungeonReward_Info.FloorNumber(lastClearMissionIndex) + 1;
         // Floor 30 is treated as the top: once it is cleared, the index stays at 30 and that floor
         // shows as cleared rather than "try".
-        if (clearedLastIndex > 30)
+        if (clearedLastIndex > Record_GuildDungeonReward_Info.MaxFloor)
         {
-            clearedLastIndex = 30;
+            clearedLastIndex = Record_GuildDungeonReward_Info.MaxFloor;
             bMaxFloor = true;
         }
 
@@ -178,9 +178,9 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
 
         bool bMaxFloor = false;
         int clearedLastIndex = Record_GuildDungeonReward_Info.FloorNumber(lastClearMissionIndex) + 1;
-        if (clearedLastIndex > 30)
+        if (clearedLastIndex > Record_GuildDungeonReward_Info.MaxFloor)
         {
-            clearedLastIndex = 30;
+            clearedLastIndex = Record_GuildDungeonReward_Info.MaxFloor;
             bMaxFloor = true;
         }
 
