@@ -25,10 +25,10 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
     {
         // Stage group 92 holds the tower floors; without it no floor can be built, so setup stops
         // here.
-        StageManager.StageGroup group = StageManager.instance.FindStageGroup(92);
+        StageManager.StageGroup group = StageManager.instance.FindStageGroup(Record_GuildDungeonReward_Info.StageGroup);
         if (group == null)
         {
-            Debug.LogError("null group " + 92);
+            Debug.LogError("null group " + Record_GuildDungeonReward_Info.StageGroup);
             return;
         }
 
@@ -159,10 +159,10 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
         DeleteAllStageList();
 
 
-        StageManager.StageGroup group = StageManager.instance.FindStageGroup(92);
+        StageManager.StageGroup group = StageManager.instance.FindStageGroup(Record_GuildDungeonReward_Info.StageGroup);
         if (group == null)
         {
-            Debug.LogError("null group " + 92);
+            Debug.LogError("null group " + Record_GuildDungeonReward_Info.StageGroup);
             return;
         }
 
