@@ -109,7 +109,7 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 		Record_Hero_Transcend_Info Info = (Record_Hero_Transcend_Info) (GameKernel.GameDatabase.FindRecord( "TranscendenceConfiguration", m_heroInfo.recordHeroInfo.HeroDescInfo.ExpInfoIndex ));
 		if( Info == null )
 			return false;
-		if( m_heroInfo.Class < 6 )
+		if( m_heroInfo.Class < HeroInfo.Class_Max )
 			return false;
 		if( m_heroInfo.enchant_lv.Value < 5 || m_heroInfo.LvMax > m_heroInfo.lv.Value )
 			return false;
@@ -132,7 +132,7 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 	{
 		if( m_heroInfo == null )
 			return false;
-		if( m_heroInfo.Class < 6 )
+		if( m_heroInfo.Class < HeroInfo.Class_Max )
 			return false;
 
 		return true;
