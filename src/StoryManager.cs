@@ -78,7 +78,7 @@ public class StoryManager
 			return false;
 		if (null == GameDatabase.FindRecord("TranscendenceConfiguration", i_heroInfo.recordHeroInfo.HeroDescInfo.ExpInfoIndex))
 			return false;
-		if (i_heroInfo.Class < HeroInfo.Class_Max || i_heroInfo.enchant_lv.Value < 5 || i_heroInfo.Total_LvMax > i_heroInfo.lv.Value)
+		if (i_heroInfo.Class < HeroInfo.Class_Max || i_heroInfo.enchant_lv.Value < HeroInfo.Enchant_LvMax || i_heroInfo.Total_LvMax > i_heroInfo.lv.Value)
 			return false;
 		if (0 < i_heroInfo.transcend_Step.Value && (int)ConsoleValue.Find("HeroTranscendEnableLevel") <= i_heroInfo.transcend_Step.Value)
 			return false;

@@ -111,7 +111,7 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 			return false;
 		if( m_heroInfo.Class < HeroInfo.Class_Max )
 			return false;
-		if( m_heroInfo.enchant_lv.Value < 5 || m_heroInfo.LvMax > m_heroInfo.lv.Value )
+		if( m_heroInfo.enchant_lv.Value < HeroInfo.Enchant_LvMax || m_heroInfo.LvMax > m_heroInfo.lv.Value )
 			return false;
 		// The console value is truncated to int, so a value of 3.9 allows steps up to 3.
 		int MaxTranscendStep = (int) (ConsoleValue.Find("HeroTranscendEnableLevel"));

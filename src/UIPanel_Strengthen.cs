@@ -1204,7 +1204,7 @@ public class UIPanel_Strengthen : MonoBehaviour
 
     public bool IsEnchantLvMax()
     {
-        if (m_TargetHeroInfo.enchant_lv >= 5)
+        if (m_TargetHeroInfo.enchant_lv >= HeroInfo.Enchant_LvMax)
             return true;
 
         return false;
