@@ -32,7 +32,7 @@ public class Level_Arena : Level
 		type = eType.Arena;
 
 		// Defines the playing time. As the arena proceeds, check the 'playtime' field and subtracts it.
-		playtime = 180.0f;
+		playtime = ArenaTimeLimit;
 
 		// Checks how long the arena proceeded. Generally it's same with (180 - playtime).
 		realPlayingTime = 0.0f;
