@@ -83,7 +83,7 @@ class HodWebServiceHelper : WebServiceHelper
         PanelRoot.Hide<UIPanel_SyncLoading>();
         switch (code)
         {
-            case -999999: //HODResponse.Code.Web_Request_Fail:
+            case G.OperationResult.WEB_EXCEPTION: //HODResponse.Code.Web_Request_Fail:
                 PanelRoot.Show<UIPanel_SyncMessageBox>().ShowMessage(LocaleString.Find("System.Patch.Common_WebRequestFail"),
                 exitToPatchScene,
                 waitMore,
@@ -152,7 +152,7 @@ class HodWebServiceHelper : WebServiceHelper
         // The result code is read by reflection from an o_result property, and if that property is
         // missing the code falls back to the request-fail code.
         var errorCodeProperty = typeof(TOutput).GetProperty("o_result");
-        int errorCode = -999999;
+        int errorCode = G.OperationResult.WEB_EXCEPTION;
         if (errorCodeProperty != null)
             errorCode = (int)errorCodeProperty.GetValue(output, null);
         else
@@ -164,7 +164,7 @@ class HodWebServiceHelper : WebServiceHelper
 
         switch (errorCode)
         {
-            case -999999: //HODResponse.Code.Web_Request_Fail:
+            case G.OperationResult.WEB_EXCEPTION: //HODResponse.Code.Web_Request_Fail:
                 PanelRoot.Show<UIPanel_Message_Confirm>().ShowMessage(LocaleString.Find("System.Patch.Common_WebRequestFailConfirmExit"),
                 exitNowAndQuitApp);
                 return;
