@@ -123,7 +123,7 @@ internal class EventManager
 	{
 		// Trimmed to the highest set index plus one. With index 12 the length is 13, which gives
 		// 13/8+1 = 2 bytes. With no history the length is 1, which gives one zero byte.
-		BitArray bitArray = new BitArray(1024);
+		BitArray bitArray = new BitArray(MaxEvent);
 		int num = -1;
 		GameKernel.TableBase tableBase = GameKernel.GameDatabase.FindTable("Table_EventKey");
 		foreach (GameKernel.IRecord current in tableBase.Values)
