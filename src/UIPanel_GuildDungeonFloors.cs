@@ -25,16 +25,16 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
     {
         // Stage group 92 holds the tower floors; without it no floor can be built, so setup stops
         // here.
-        StageManager.StageGroup group = StageManager.instance.FindStageGroup(92);
+        StageManager.StageGroup group = StageManager.instance.FindStageGroup(Record_GuildDungeonReward_Info.StageGroup);
         if (group == null)
         {
-            Debug.LogError("null group " + 92);
+            Debug.LogError("null group " + Record_GuildDungeonReward_Info.StageGroup);
             return;
         }
 
         // Starts at 40000 so that a guild with no clears keeps the base index and lands on floor
         // one as the current floor.
-        int lastClearMissionIndex = 40000;
+        int lastClearMissionIndex = Record_GuildDungeonReward_Info.MissionIndexBegin;
         foreach (var value in GuildManager.instance.GuildDunseonClearinfo)
         {
             if (lastClearMissionIndex < value.Value.mission_index)
@@ -48,9 +48,9 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
         int clearedLastIndex = Record_GuildDungeonReward_Info.FloorNumber(lastClearMissionIndex) + 1;
         // Floor 30 is treated as the top: once it is cleared, the index stays at 30 and that floor
         // shows as cleared rather than "try".
-        if (clearedLastIndex > 30)
+        if (clearedLastIndex > Record_GuildDungeonReward_Info.MaxFloor)
         {
-            clearedLastIndex = 30;
+            clearedLastIndex = Record_GuildDungeonReward_Info.MaxFloor;
             bMaxFloor = true;
         }
 
@@ -104,7 +104,7 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
 
         
         // The info panel is only filled when a reward record exists for the current floor.
-        if(null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", 40000 + clearedLastIndex))
+        if(null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", Record_GuildDungeonReward_Info.MissionIndexBegin + clearedLastIndex))
             PanelRoot.Get<UIPanel_GuildDungeonInfo>().SetFloorInfo(clearedLastIndex);
 
 
@@ -159,15 +159,15 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
         DeleteAllStageList();
 
 
-        StageManager.StageGroup group = StageManager.instance.FindStageGroup(92);
+        StageManager.StageGroup group = StageManager.instance.FindStageGroup(Record_GuildDungeonReward_Info.StageGroup);
         if (group == null)
         {
-            Debug.LogError("null group " + 92);
+            Debug.LogError("null group " + Record_GuildDungeonReward_Info.StageGroup);
             return;
         }
 
 
-        int lastClearMissionIndex = 40000;
+        int lastClearMissionIndex = Record_GuildDungeonReward_Info.MissionIndexBegin;
         foreach (var value in GuildManager.instance.GuildDunseonClearinfo)
         {
             if (lastClearMissionIndex < value.Value.mission_index)
@@ -178,9 +178,9 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
 
         bool bMaxFloor = false;
         int clearedLastIndex = Record_GuildDungeonReward_Info.FloorNumber(lastClearMissionIndex) + 1;
-        if (clearedLastIndex > 30)
+        if (clearedLastIndex > Record_GuildDungeonReward_Info.MaxFloor)
         {
-            clearedLastIndex = 30;
+            clearedLastIndex = Record_GuildDungeonReward_Info.MaxFloor;
             bMaxFloor = true;
         }
 
@@ -224,7 +224,7 @@ internal class UIPanel_GuildDungeonFloors : MonoBehaviour
             floors[nFloor] = floor;
         }
 
-        if (null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", 40000 + clearedLastIndex))
+        if (null != GameKernel.GameDatabase.FindRecord("Table_GuildDungeonReward", Record_GuildDungeonReward_Info.MissionIndexBegin + clearedLastIndex))
             PanelRoot.Get<UIPanel_GuildDungeonInfo>().SetFloorInfo(clearedLastIndex);
 
         floors[floors.Length - 1].GetComponent<UINode_GuildDungeonFloor>().SetTopFloor();

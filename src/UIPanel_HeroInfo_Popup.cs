@@ -109,9 +109,9 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 		Record_Hero_Transcend_Info Info = (Record_Hero_Transcend_Info) (GameKernel.GameDatabase.FindRecord( "TranscendenceConfiguration", m_heroInfo.recordHeroInfo.HeroDescInfo.ExpInfoIndex ));
 		if( Info == null )
 			return false;
-		if( m_heroInfo.Class < 6 )
+		if( m_heroInfo.Class < HeroInfo.Class_Max )
 			return false;
-		if( m_heroInfo.enchant_lv.Value < 5 || m_heroInfo.LvMax > m_heroInfo.lv.Value )
+		if( m_heroInfo.enchant_lv.Value < HeroInfo.Enchant_LvMax || m_heroInfo.LvMax > m_heroInfo.lv.Value )
 			return false;
 		// The console value is truncated to int, so a value of 3.9 allows steps up to 3.
 		int MaxTranscendStep = (int) (ConsoleValue.Find("HeroTranscendEnableLevel"));
@@ -132,7 +132,7 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 	{
 		if( m_heroInfo == null )
 			return false;
-		if( m_heroInfo.Class < 6 )
+		if( m_heroInfo.Class < HeroInfo.Class_Max )
 			return false;
 
 		return true;
@@ -377,7 +377,7 @@ public class UIPanel_HeroInfo_Popup : MonoBehaviour {
 
 				SkillPreviewList[i].sprite_Skill.spriteName = m_heroInfo.recordHeroInfo.HeroSkillList[i].recordSkillInfo.SpriteName;
 
-				SkillPreviewList[i].SkillName = m_heroInfo.recordHeroInfo.HeroSkillList[i].recordSkillInfo.Name + "(" + LocaleString.Find("Common.RequireMp").ToString() + ":" + m_heroInfo.recordHeroInfo.HeroSkillList[i].recordSkillInfo.RequireMp.ToString() + ")";
+				SkillPreviewList[i].SkillName = m_heroInfo.recordHeroInfo.HeroSkillList[i].recordSkillInfo.Name + "(" + LocaleString.Find("Common.RequireMp") + ":" + m_heroInfo.recordHeroInfo.HeroSkillList[i].recordSkillInfo.RequireMp.ToString() + ")";
 				SkillPreviewList[i].SkillDesc = m_heroInfo.recordHeroInfo.HeroSkillList[i].recordSkillInfo.Description;
 			}
 		}
