@@ -383,7 +383,8 @@ public class ArenaTests
 			.Values.Cast<object>().Single(a => (long)a.GetType().GetField("user_no").GetValue(a) == attacker);
 		object state = me.GetType().GetField("arena").GetValue(me);
 		state.GetType().GetField("target").SetValue(state, defender - 1);
-		for (int search = 0; search < 50 && arena.EnemyUserInfo.o_target_user_no != defender; ++search)
+		// At least one search: an earlier one may have answered the defender already, before the target was set.
+		for (int search = 0; search < 50 && (search == 0 || arena.EnemyUserInfo.o_target_user_no != defender); ++search)
 			Call(arena.Coroutine_P_ARENA_BATTLE_USER_R(0));
 		Assert.Equal(defender, arena.EnemyUserInfo.o_target_user_no);
 		Assert.Equal(3, arena.EnemyUserInfo.character_info_list.Length);
