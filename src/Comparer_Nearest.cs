@@ -71,14 +71,15 @@ public class AvatarComparer_Farthest : IComparer<Avatar>
     return ( distanceToA < distanceToB ) ? 1 : -1;
   }
 }
-public class LevelObjectComparer_Random : IComparer<LevelObject>
+/// <summary>
+/// Random sort keys for the random comparers: each object gets one on first use in a frame, so
+/// comparisons stay consistent within one sort while a shared comparer still gives a new order each frame.
+/// </summary>
+public class FrameRandomKeys<T>
 {
-  public LevelObjectComparer_Random()
-  {
-  }
-  private Dictionary<LevelObject, float> keys = new Dictionary<LevelObject, float>();
+  private Dictionary<T, float> keys = new Dictionary<T, float>();
   private int keysFrame = -1;
-  private float KeyOf( LevelObject levelObject )
+  public float KeyOf( T item )
   {
     float key;
     if( keysFrame != Time.frameCount )
@@ -86,23 +87,23 @@ public class LevelObjectComparer_Random : IComparer<LevelObject>
       keys.Clear();
       keysFrame = Time.frameCount;
     }
-    if( !keys.TryGetValue( levelObject, out key ) )
+    if( !keys.TryGetValue( item, out key ) )
     {
       key = Random.value;
-      keys[ levelObject ] = key;
+      keys[ item ] = key;
     }
     return key;
   }
-  /// <summary>
-  /// Gives each object a random key on first use in a frame and orders by it, so comparisons stay
-  /// consistent within one sort while the shared instance still gives a new order each frame.
-  /// </summary>
+}
+public class LevelObjectComparer_Random : IComparer<LevelObject>
+{
+  public LevelObjectComparer_Random()
+  {
+  }
+  private FrameRandomKeys<LevelObject> keys = new FrameRandomKeys<LevelObject>();
   public virtual int Compare( LevelObject levelObjectA, LevelObject levelObjectB )
   {
-    float keyA = KeyOf( levelObjectA );
-    float keyB = KeyOf( levelObjectB );
-    if( keyA == keyB ) return 0;
-    return ( keyA > keyB ) ? 1 : -1;
+    return keys.KeyOf( levelObjectA ).CompareTo( keys.KeyOf( levelObjectB ) );
   }
 }
 public class AvatarComparer_Random : IComparer<Avatar>
@@ -110,28 +111,9 @@ public class AvatarComparer_Random : IComparer<Avatar>
   public AvatarComparer_Random()
   {
   }
-  private Dictionary<Avatar, float> keys = new Dictionary<Avatar, float>();
-  private int keysFrame = -1;
-  private float KeyOf( Avatar avatar )
-  {
-    float key;
-    if( keysFrame != Time.frameCount )
-    {
-      keys.Clear();
-      keysFrame = Time.frameCount;
-    }
-    if( !keys.TryGetValue( avatar, out key ) )
-    {
-      key = Random.value;
-      keys[ avatar ] = key;
-    }
-    return key;
-  }
+  private FrameRandomKeys<Avatar> keys = new FrameRandomKeys<Avatar>();
   public virtual int Compare( Avatar avatarA, Avatar avatarB )
   {
-    float keyA = KeyOf( avatarA );
-    float keyB = KeyOf( avatarB );
-    if( keyA == keyB ) return 0;
-    return ( keyA > keyB ) ? 1 : -1;
+    return keys.KeyOf( avatarA ).CompareTo( keys.KeyOf( avatarB ) );
   }
 }
