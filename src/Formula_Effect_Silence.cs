@@ -14,11 +14,6 @@ public class Formula_Effect_Silence : Formula_Effect_Passive
         // 產生持續特效物件
         m_gameObjectFx = FxManager.instance.CreateFx(effectInfo.FxName, formula.avatar.transform, Vector3.zero);
 
-        // Resistance is applied again here on top of the reduction already made in the passive
-        // base, so a rate of 0.5 leaves a quarter of the duration.
-        lifeTime *= Mathf.Clamp01(1.0f - formula.currentStatus.GetResistRate(
-            m_avatarCaster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type));
-
         // When full resistance drops the life time to zero, the silence counter is never raised.
         if(lifeTime <= 0.0f)
         {

@@ -215,6 +215,34 @@ public class BattleTests
 		Assert.True(Time.time - start >= stun.LifeTime - 0.1f);
 	}
 
+	/// <summary>The target's resistance to the caster's type cuts a stun or silence once; a self-cast silence keeps its full life time.</summary>
+	[Fact]
+	public void StunAndSilenceAreResistedOnce()
+	{
+		StartStage(1);
+		Run(() => Enemy() != null, 60);
+		Avatar caster = AvatarManager.instance.avatarPlayer, target = Enemy();
+		Hero_Formula_Info.eType type = caster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type;
+		target.formula.formulaValue.AddResistRateAdd(type, 0.5f);
+		EngineHost.RunFrame(Program.FrameTime);
+		float resist = target.formula.currentStatus.GetResistRate(type);
+		Assert.InRange(resist, 0.01f, 0.99f);
+		Func<Formula_Effect> last = () => { var list = new System.Collections.Generic.List<Formula_Effect>(); target.formula.GetUIFormulaEffectDatas(list); return list.Last(); };
+
+		// Knight's stun.
+		Effect_Info stun = Effect(12, 1);
+		target.formula.CreateFormula_Effect(stun, 0, caster);
+		Assert.Equal(stun.LifeTime * (1f - resist), last().lifeTime, 3);
+
+		// A silence of the same length, from the caster and then from the target itself.
+		Effect_Info silence = new Effect_Info { Type = Effect_Info.eType.silence };
+		typeof(Effect_Info).GetField("LifeTime").SetValue(silence, stun.LifeTime);
+		target.formula.CreateFormula_Effect(silence, 0, caster);
+		Assert.Equal(stun.LifeTime * (1f - resist), last().lifeTime, 3);
+		target.formula.CreateFormula_Effect(silence, 0, target);
+		Assert.Equal(stun.LifeTime, last().lifeTime, 3);
+	}
+
 	[Fact]
 	public void StageFailsWhenThePartyDies()
 	{
