@@ -14,11 +14,6 @@ public class Formula_Effect_Stun : Formula_Effect_Passive
         // 產生持續特效物件
         m_gameObjectFx = FxManager.instance.CreateFx(effectInfo.FxName, formula.avatar.transform, Vector3.zero);
 
-        // Like silence, resistance is applied a second time here on top of the reduction in the
-        // passive base.
-        lifeTime *= Mathf.Clamp01(1.0f - formula.currentStatus.GetResistRate(
-            m_avatarCaster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type));
-
         // A fully resisted stun ends at once and never reaches the avatar.
         if(lifeTime <= 0.0f)
         {
