@@ -15,10 +15,6 @@ public class NetFormula_Effect_Silence : NetFormula_Effect_Passive
 	protected override void Activate()
 	{
 		m_gameObjectFx = FxManager.instance.CreateFx( effectInfo.FxName, formula.avatar.transform, Vector3.zero );
-		// The resist scaling runs on top of the one already done by the passive base, so
-		// resistance is applied twice: with resist 0.5, LifeTime 4 becomes 1.
-		lifeTime *= Mathf.Clamp01( 1f - formula.currentStatus.GetResistRate( m_avatarCaster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type ) );
-
 		// A fully resisted silence finishes at once without touching the counter.
 		if ( lifeTime <= 0f )
 		{
