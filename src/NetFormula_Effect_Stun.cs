@@ -28,8 +28,6 @@ public class NetFormula_Effect_Stun : NetFormula_Effect_Passive
 
 		if ( receivedLifeTime > Utils.Epsilon )
 			lifeTime = receivedLifeTime;
-		else
-			lifeTime *= Mathf.Clamp01( 1f - formula.currentStatus.GetResistRate( m_avatarCaster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type ) );
 
 		if ( lifeTime <= 0f )
 		{
