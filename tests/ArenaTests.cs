@@ -258,6 +258,37 @@ public class ArenaTests
 		Assert.Equal(7L, Avatar_NetPlayer.GetUniqueMarionetteNo());
 	}
 
+	/// <summary>The target's resistance to the other side's type cuts a net stun or silence once; a self-cast silence keeps its full life time.</summary>
+	[Fact]
+	public void NetStunAndSilenceAreResistedOnce()
+	{
+		Setup();
+		LoadTables();
+		var caster = new GameObject("caster").AddComponent<Avatar_NetUnit>();
+		caster.formula = caster.netFormula = new NetFormula(caster, new[] { Builder_Play_Hero_Info.Build(1001, 5, 0, 0) });
+		var target = new GameObject("target").AddComponent<Avatar_NetUnit>();
+		target.formula = target.netFormula = new NetFormula(target, new[] { Builder_Play_Hero_Info.Build(1001, 5, 0, 0) });
+		Hero_Formula_Info.eType type = caster.formula.currentStatus.playHeroInfo.recordHeroInfo.HeroFormulaInfo.Type;
+		target.formula.formulaValue.AddResistRateAdd(type, 0.5f);
+		target.formula.currentStatus.Refresh();
+		float resist = target.formula.currentStatus.GetResistRate(type);
+		Assert.InRange(resist, 0.01f, 0.99f);
+
+		// Knight's stun, and a silence of the same length from the caster and from the target itself.
+		Effect_Info stun = ((Record_Skill_Info)GameDatabase.FindRecord("Table_Skill_Info", 12)).ActionList[0].EffectList[1];
+		var stunned = new NetFormula_Effect_Stun(target.netFormula, stun, 0, caster, false);
+		stunned.OnStartEffect();
+		Assert.Equal(stun.LifeTime * (1f - resist), stunned.lifeTime, 3);
+		Effect_Info silence = new Effect_Info { Type = Effect_Info.eType.silence };
+		typeof(Effect_Info).GetField("LifeTime").SetValue(silence, stun.LifeTime);
+		var silenced = new NetFormula_Effect_Silence(target.netFormula, silence, 0, caster, false);
+		silenced.OnStartEffect();
+		Assert.Equal(stun.LifeTime * (1f - resist), silenced.lifeTime, 3);
+		var self = new NetFormula_Effect_Silence(target.netFormula, silence, 0, target, false);
+		self.OnStartEffect();
+		Assert.Equal(stun.LifeTime, self.lifeTime, 3);
+	}
+
 	[Fact]
 	public void DrawOrLossDuringAPauseRestartsTime()
 	{
