@@ -121,12 +121,8 @@ public class WebSocketClient : MonoBehaviour
             // The wait before each lookup grows by one 3 to 5 second pause per failure, capped at
             // five pauses.
             address_retry_cnt = Math.Min(max_retry_cnt, address_retry_cnt + 1);
-            for (int _iter_cnt = 0; _iter_cnt < address_retry_cnt; )
+            for (int _iter_cnt = 0; _iter_cnt < address_retry_cnt; _iter_cnt++)
             {
-                // Once the cap is reached the counter stops advancing, so this loop never exits
-                // while the count stays at max.
-                if (address_retry_cnt < max_retry_cnt)
-                    _iter_cnt++;
                 yield return new WaitForSeconds(UnityEngine.Random.Range(3.0f, 5.0f));
             }
             
