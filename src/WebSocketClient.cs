@@ -180,10 +180,8 @@ public class WebSocketClient : MonoBehaviour
 
         // Same growing wait as the lookup, with 1 to 3 second pauses; OnOpen resets both counters.
         wschat_retry_cnt = Math.Min(max_retry_cnt, wschat_retry_cnt + 1);
-        for (int _iter_cnt = 0; _iter_cnt < wschat_retry_cnt; )
+        for (int _iter_cnt = 0; _iter_cnt < wschat_retry_cnt; _iter_cnt++)
         {
-            if (wschat_retry_cnt < max_retry_cnt)
-                _iter_cnt++;
             yield return new WaitForSeconds(UnityEngine.Random.Range(1.0f, 3.0f));
         }
         
