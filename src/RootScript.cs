@@ -200,16 +200,16 @@ public class RootScript : MonoBehaviour
     }
     
     /// <summary>
-    /// Does nothing when the current scene has no root.
+    /// Does nothing when the current scene has no root or no coroutine is given.
     /// </summary>
-    public static void StopRootCoroutine(string coroutine_name)
+    public static void StopRootCoroutine(UnityEngine.Coroutine coroutine)
     {
-        if (instances.ContainsKey(Application.loadedLevelName) == false)
+        if (instances.ContainsKey(Application.loadedLevelName) == false || coroutine == null)
         {
             return;
         }
         
-        instances[Application.loadedLevelName].StopCoroutine(coroutine_name);
+        instances[Application.loadedLevelName].StopCoroutine(coroutine);
     }
     
     /// <summary>

@@ -82,7 +82,7 @@ namespace SwiftProxy
     public void ApplicationPause()
     {
       _applicationPaused = true;
-      RootScript.StopRootCoroutine("Coroutine_Reconnect");
+      RootScript.StopRootCoroutine(_reconnectCoroutine);
       if (_channel == null)
       {
         return;
@@ -102,7 +102,7 @@ namespace SwiftProxy
         return;
       }
       _state.OnPause(this);
-      RootScript.StartRootCoroutine(Coroutine_Reconnect(129));
+      _reconnectCoroutine = RootScript.StartRootCoroutine(Coroutine_Reconnect(129));
     }
     /// <summary>
     /// Every packet is queued with a serial before sending, so it can be resent after a reconnect
@@ -230,7 +230,7 @@ namespace SwiftProxy
                     if (!_applicationPaused)
                     {
                       _state.OnPause(this);
-                      RootScript.StartRootCoroutine(Coroutine_Reconnect(192));
+                      _reconnectCoroutine = RootScript.StartRootCoroutine(Coroutine_Reconnect(192));
                     }
                     // Returns without reading further packets, because the reconnect coroutine
                     // clears the channel.
@@ -254,7 +254,7 @@ namespace SwiftProxy
                 if (!_applicationPaused)
                 {
                   _state.OnPause(this);
-                  RootScript.StartRootCoroutine(Coroutine_Reconnect(129));
+                  _reconnectCoroutine = RootScript.StartRootCoroutine(Coroutine_Reconnect(129));
                 }
                 return;
               }
@@ -395,6 +395,7 @@ namespace SwiftProxy
     private bool _forceDisconnect = false;
     private bool _applicationPaused = false;
     private uint _reconnectCount = 0;
+    private UnityEngine.Coroutine _reconnectCoroutine;
     private uint _recvPacketSerial = 0;
     private uint _sendPacketSerial = 0;
     private uint _connectionSuccessCount = 0;
