@@ -166,6 +166,26 @@ public class ArenaTests
 		finally { Both(c, x => Manager.INSTANCE.ShutDown()); }
 	}
 
+	[Fact]
+	public void PauseStopsTheReconnectAndResumeStartsItAgain()
+	{
+		var c = Setup();
+		try
+		{
+			MatchToBattle(c);
+			// A's socket goes, its reconnect starts; the app goes to the background before it connects.
+			var channel = typeof(Entity<LevelArenaNetReceiver_Swift>).GetField("_channel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c[0].Entity);
+			((System.Net.Sockets.Socket)channel.GetType().GetField("socket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(channel)).Close();
+			Until(() => c[0].Entity.Logic.LocalPaused, c, "A's local pause");
+			c[0].Entity.ApplicationPause();
+			for (var end = DateTime.Now.AddSeconds(2.5); DateTime.Now < end; ) Pump(c);
+			Assert.Equal(0u, c[0].Entity.ReconnectSuccessCount);
+			c[0].Entity.ApplicationResume();
+			Until(() => c[0].Entity.ReconnectSuccessCount == 1, c, "the reconnect after the resume");
+		}
+		finally { Both(c, x => Manager.INSTANCE.ShutDown()); }
+	}
+
 	/// <summary>Wraps one of Avatar_NetUnit's command readers: notes the command, then lets the unit's own reader take it.</summary>
 	class Seen
 	{

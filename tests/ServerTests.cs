@@ -102,6 +102,28 @@ public class ServerTests
 		}
 	}
 
+	/// <summary>The chat's socket after five failed lookups or five failed sockets (the retry counts at their cap): the wait
+	/// of five pauses ends and the client connects.</summary>
+	[Theory]
+	[InlineData("address_retry_cnt")]
+	[InlineData("wschat_retry_cnt")]
+	public void ChatConnectsAfterFiveFailures(string count)
+	{
+		NewScene("ServerTest");
+		new GameObject("RootScript").AddComponent<RootScript>();
+		CryptoFacade.InitializeCrypto(new WebServiceFacade<Auth>().Service.PUB_KEY());
+		Player_Info.instance.User_no = 502;
+		WebSocketClient client = new GameObject("WebSocketClient").AddComponent<WebSocketClient>();
+		try
+		{
+			typeof(WebSocketClient).GetField(count, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(client, 5);
+			WebSocketClient.Connect();
+			RunUntil(() => client.isConnected);
+			Assert.True(client.isConnected);
+		}
+		finally { WebSocketClient.ReadyToDestroy(); }
+	}
+
 	static void Wait(float seconds)
 	{
 		DateTime end = DateTime.Now.AddSeconds(seconds);
