@@ -326,11 +326,11 @@ public class MailManager
             yield return arEncrypt.coroutine;
             var output = arEncrypt.Value;
 
-            // On a failed request the error handler runs and the loop requests again with the same
-            // MaxMailNo, so the loop does not end here.
+            // On a failed request the error handler runs and the loop ends; the mail fetched so far stays.
             if (output.o_result != (int)WebErrorCode.SUCCESS)
             {
                 yield return RootScript.HandleLogicErrorWebService(output);
+                yield break;
             }
             else
             {
