@@ -415,9 +415,9 @@ public class PatchFileManager {
     public static string GenerateFileInfoHash(string filePath) {
         using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read, bufferSize)) {
             using (MemoryStream memoryStream = new MemoryStream()) {
-                // StreamWriter writes the length as text and the array through its object
-                // overload, so this result is not the same as the byte[] overload below for
-                // identical content; stored InfoHash values must come from this overload.
+                // StreamWriter writes the length as text, then the content bytes follow, so this
+                // result is not the same as the byte[] overload below for identical content;
+                // stored InfoHash values must come from this overload.
                 using (StreamWriter writer = new StreamWriter(memoryStream)) {
                     long length = stream.Length;
                     writer.Write(length);
@@ -426,7 +426,8 @@ public class PatchFileManager {
                     if (read > 0) {
                         byte[] content = new byte[read];
                         stream.Read(content, 0, read);
-                        writer.Write((object)content);
+                        writer.Flush();
+                        memoryStream.Write(content, 0, read);
                     }
                 }
 

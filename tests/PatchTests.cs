@@ -139,4 +139,17 @@ public class PatchTests
 		}
 		finally { StandInServers.StatusCode = "0"; }
 	}
+
+	[Fact]
+	public void AFileChangedToTheSameLengthHasAnotherInfoHash()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "patchtests-infohash");
+		Directory.CreateDirectory(dir);
+		string a = Path.Combine(dir, "a.assetbundle"), b = Path.Combine(dir, "b.assetbundle");
+		File.WriteAllBytes(a, new byte[] { 1, 2, 3, 4 });
+		File.WriteAllBytes(b, new byte[] { 1, 2, 3, 5 });
+		Assert.NotEqual(PatchFileManager.GenerateFileInfoHash(a), PatchFileManager.GenerateFileInfoHash(b));
+		File.WriteAllBytes(b, new byte[] { 1, 2, 3, 4 });
+		Assert.Equal(PatchFileManager.GenerateFileInfoHash(a), PatchFileManager.GenerateFileInfoHash(b));
+	}
 }
