@@ -429,8 +429,7 @@ public class UIGuild_Join : MonoBehaviour
             
             case eRECOMMEND_TAB_TYPE.FreeJoin:
             {
-                // The free-join tab uses the same level comparer as the level tab.
-                GuildManager.instance.RecommendGuildInfoList.Sort(new RecommendGuildComparer_Level());
+                GuildManager.instance.RecommendGuildInfoList.Sort(new RecommendGuildComparer_FreeJoin());
             }
             break;
         }
