@@ -259,6 +259,26 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void RecommendedGuildsFreeJoinTabSortsByFreeJoin()
+	{
+		NewUser();
+		PanelRoot.Show<UIPanel_Guild>();
+		UIGuild_Join join = PanelRoot.Get<UIPanel_Guild>().GetComponent<UIGuild_Join>();
+		// The join tab's list loaded (its search hint is shown last) and its rows built (the loading panel hidden).
+		Func<bool> idle = () => join.Label_SearchComment.gameObject.activeSelf && !(PanelRoot.Contains<UIPanel_SyncLoading>() && PanelRoot.Get<UIPanel_SyncLoading>().gameObject.activeInHierarchy);
+		LobbyTests.RunUntil(idle, 20);
+		// Guilds whose level order mixes free and closed joining; the free-join tab (a checked tab calls its handler) groups them.
+		var list = GuildManager.instance.RecommendGuildInfoList;
+		list.Clear();
+		for (int lv = 1; lv <= 4; ++lv)
+			list.Add(new RecommendGuildInfo { guild_name = "F" + lv, Lv = lv, free_Join = lv % 2 == 0 });
+		join.SendMessage("OnCheck_RecommendGuild_FreeJoinSort", true);
+		LobbyTests.RunUntil(idle, 20);
+		Assert.Equal(1, Enumerable.Range(1, list.Count - 1).Count(i => list[i].free_Join != list[i - 1].free_Join));
+		PanelRoot.Hide<UIPanel_Guild>();
+	}
+
+	[Fact]
 	public void MailRewardTakenAddsItsAmountAndLeavesTheMailbox()
 	{
 		NewUser();
