@@ -713,6 +713,8 @@ public class UIPanel_Level_Lose : UIPanel_Level_Fail
 		{
 			StartLevel_Info.arenaNetMode = false;
 			StartLevel_Info.visitUesr_no = 0;
+
+			StartCoroutine(Coroutine_LevelFail_Exit());
 		}
 	}
 
