@@ -513,6 +513,28 @@ public class ArenaTests
 		RootScript.RegisterWebServiceHelper(new DefaultWebServiceHelper());
 	}
 
+	/// <summary>The lose panel of a real-time arena match: its Restart leaves the panel, as the win panel's does.</summary>
+	[Fact]
+	public void ArenaNetLoseRestartLeavesThePanel()
+	{
+		LobbyTests.ToLobby();
+		StartLevel_Info.arenaNetMode = true;
+		UIPanel_Level_Lose lose = PanelRoot.Show<UIPanel_Level_Lose>();
+		try
+		{
+			LobbyTests.Frame();
+			UITouchBlocker.Unlock();
+			lose.SendMessage("OnClick_Button_Restart");
+			Assert.False(StartLevel_Info.arenaNetMode);
+			Assert.True(lose.isDone);
+		}
+		finally
+		{
+			StartLevel_Info.arenaNetMode = false;
+			PanelRoot.Hide<UIPanel_Level_Lose>();
+		}
+	}
+
 	/// <summary>
 	/// The league from the lobby (user level 5): a new account owns the five kinds of grade-1 hero that ArenaNetManager.IsSameHero
 	/// tells apart (Knight, Mage, Priest, Archer, Warlock), so the league panel's Ready goes on to the matching (its waiting
