@@ -108,9 +108,12 @@ public class UIPanel_Rooting_Hero_Popup : MonoBehaviour
 	
 
 
-		// Show returns the same registered instance each time, so these three calls configure one
-		// panel.
+		// Show returns the same registered instance each time, so these calls configure one
+		// panel; the buy-again data goes in before the hero, which starts the reveal.
 		PanelRoot.Show< UIPanel_Rooting_Hero_Popup_Show >();
+		PanelRoot.Show< UIPanel_Rooting_Hero_Popup_Show >().IsUseGem = IsUseGem;
+		PanelRoot.Show< UIPanel_Rooting_Hero_Popup_Show >().OneMore_Cost = oneMore_Cost;
+		PanelRoot.Show< UIPanel_Rooting_Hero_Popup_Show >().ShopItemInfo = shopItemInfo;
 		PanelRoot.Show< UIPanel_Rooting_Hero_Popup_Show >().heroInfo = m_heroInfo;
 		PanelRoot.Show< UIPanel_Rooting_Hero_Popup_Show >().transform.localPosition = new Vector3( 0, 0, -100 );	
 		

@@ -79,6 +79,30 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void SingleHeroPopupHandsItsBuyAgainItemCostAndGemFlagToTheReveal()
+	{
+		Lobby();
+		LobbyTests.Run(ShopManager.instance.Coroutine_CreateHeroGachaInfoList());
+		ShopItemInfo one = ShopManager.instance.HeroGachaInfoList.First(i => i.Type == ShopItem.eType.HighHero && i.Quantity == 1);
+		HeroInfo hero = Player_Info.instance.HeroList.Values.First();
+
+		// A gem draw's single hero shown through the popup: the reveal's buy-again (one more) keeps the item, its price and the gems.
+		UIPanel_Rooting_Hero_Popup popup = PanelRoot.Show<UIPanel_Rooting_Hero_Popup>();
+		popup.IsUseGem = true;
+		popup.OneMore_Cost = one.Price;
+		popup.ShopItemInfo = one;
+		popup.heroInfo = hero;
+		UIPanel_GaChaHeroInfo_Popup reveal = PanelRoot.Get<UIPanel_GaChaHeroInfo_Popup>();
+		Assert.Same(one, reveal.ShopItemInfo);
+		Assert.True(reveal.IsUseGem);
+		reveal.UpdateOneMore();
+		Assert.Equal(one.Price.ToString(), PanelRoot.Get<UIPanel_GaChaHeroInfo_PopupButton>().label_cost.text);
+		PanelRoot.Get<UIPanel_Rooting_Hero_Popup_Show>().OnClick_Button_Close();
+		PanelRoot.Hide(PanelRoot.Get<UIPanel_GaChaHeroInfo_PopupButton>());
+		PanelRoot.Hide(reveal);
+	}
+
+	[Fact]
 	public void RuneDrawSpendsTheTableHonorAndAddsTheRune()
 	{
 		Lobby();
