@@ -120,14 +120,11 @@ public class UIPanel_RuneInfo_Popup : MonoBehaviour
 			if( Button_Release.activeSelf == false )
 				Button_Release.SetActive( true );
 
-			// The price is written only when the price object goes from hidden to shown, so a rune
-			// assigned while it is already visible keeps the old price.
+			// Thousands-separated with no decimals: 12345 is shown as 12,345.
+			Label_Price_Value.text = string.Format( "{0:#,0}", GetCost( m_runeInfo.recordRuneInfo.Type, ( int ) m_runeInfo.recordRuneInfo.Class ) );
+
 			if( ReleasePrice.activeSelf == false )
-			{
-				// Thousands-separated with no decimals: 12345 is shown as 12,345.
-				Label_Price_Value.text = string.Format( "{0:#,0}", GetCost( m_runeInfo.recordRuneInfo.Type, ( int ) m_runeInfo.recordRuneInfo.Class ) );
 				ReleasePrice.SetActive( true );
-			}
 		}
 		// 슬롯 해제 모드가 아닐 경우
 		else

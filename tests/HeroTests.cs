@@ -362,6 +362,26 @@ public class HeroTests : IClassFixture<HeroLobby>
 	}
 
 	[Fact]
+	public void RuneInfoPopupReopenedForAnotherRuneShowsThatRunesReleaseCost()
+	{
+		// A slot's rune tapped as UIPanel_RuneSetting opens its popup: release mode, Table_Rune_Cost_Info's Release of its grade.
+		UIPanel_RuneInfo_Popup info = PanelRoot.Show<UIPanel_RuneInfo_Popup>();
+		info.ReleaseSlot = 0;
+		info.IsReleaseMode = true;
+		info.runeInfo = Me.RuneList[101];
+		Assert.Equal("100", info.Label_Price_Value.text);
+		PanelRoot.Hide(info);
+
+		// Another slot's grade-2 rune: 200 gold.
+		info = PanelRoot.Show<UIPanel_RuneInfo_Popup>();
+		info.ReleaseSlot = 1;
+		info.IsReleaseMode = true;
+		info.runeInfo = Me.RuneList[201];
+		Assert.Equal("200", info.Label_Price_Value.text);
+		PanelRoot.Hide(info);
+	}
+
+	[Fact]
 	public void RuneEquippedRaisesTheHerosAttackAtOnce()
 	{
 		// Rune 101 (attackpower_rate 0.05 in Table_Rune_Info): the hero's attack is as the account read again shows it.
